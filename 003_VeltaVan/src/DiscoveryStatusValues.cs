@@ -1,0 +1,15 @@
+namespace VeltaVan
+{
+    using System.Management;
+
+    /// <summary>
+    /// Status values reported when a scanner is found or lost during discovery.
+    /// </summary>
+    public enum DiscoveryStatusValues : int
+    {
+        /// <summary>The device has been lost.</summary>
+        DeviceLost = 0, //lost
+        /// <summary>The device has been found.</summary>
+        DeviceFound = 1 //found
+    }
+}

@@ -1,0 +1,28 @@
+using QuaroFen.Tortenix.Workbench.Core.Readers.Models;
+using QuaroFen.Tortenix.Workbench.Server.Core.Readers.ViewModels.BaseClasses;
+using QuaroFen.Tortenix.Workbench.Server.Core.Readers.ViewModels.ConfigurationModules;
+
+namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers.ViewModels
+{
+    /// <summary>
+    /// Inherits all behaviour from OkXX21ReaderViewModel; only the Type name differs.
+    /// </summary>
+    public class Ok3021ReaderViewModel : OkXX21ReaderViewModel
+    {
+        #region Properties
+
+        /// <summary>
+        /// The type name this reader view model reports.
+        /// </summary>
+        public override string Type => "OK3021";
+        #endregion
+
+        #region Constructors
+
+        public Ok3021ReaderViewModel(IReaderModel readerModel, IConfigurationModulesFactory configurationModulesFactory)
+            : base(readerModel)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+using org.bn;
+using org.bn.attributes;
+using org.bn.attributes.constraints;
+using org.bn.coders;
+using org.bn.coders.der;
+using org.bn.types;
+using org.bn.utils;
+
+namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1
+{
+    /// <summary>
+    /// Request with no content that reads the enabled contactless feature flags; it encodes as an
+    /// ASN.1 NULL.
+    /// </summary>
+    [ASN1PreparedElement]
+    [ASN1Null (Name = "EnabledCLFeaturesFlagsGet" )]            
+    public class EnabledCLFeaturesFlagsGet : IASN1PreparedElement 
+    {
+        public void initWithDefaults()
+        {   
+        }
+        /// <summary>
+        /// Shared per-type encoding metadata, built once when the class is first used.
+        /// </summary>
+        private static IASN1PreparedElementData preparedData = CoderFactory.getInstance().newPreparedElementData(typeof(EnabledCLFeaturesFlagsGet));
+        public IASN1PreparedElementData PreparedData
+        {
+            get {return preparedData; }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using org.bn;
+using org.bn.attributes;
+using org.bn.attributes.constraints;
+using org.bn.coders;
+using org.bn.coders.der;
+using org.bn.types;
+using org.bn.utils;
+
+namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1
+{
+    /// <summary>
+    /// Request with no content that reads the exchange level; it encodes as an ASN.1 NULL.
+    /// </summary>
+    [ASN1PreparedElement]
+    [ASN1Null (Name = "ExchangeLevelGet" )]            
+    public class ExchangeLevelGet : IASN1PreparedElement 
+    {            
+        public void initWithDefaults()
+        {
+        }  
+        /// <summary>
+        /// Shared per-type encoding metadata, created on first use of the class.
+        /// </summary>
+        private static IASN1PreparedElementData preparedData = CoderFactory.getInstance().newPreparedElementData(typeof(ExchangeLevelGet));
+        public IASN1PreparedElementData PreparedData
+        {
+            get {return preparedData; }
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using org.bn;
+using org.bn.attributes;
+using org.bn.attributes.constraints;
+using org.bn.coders;
+using org.bn.coders.der;
+using org.bn.compressors;
+using org.bn.types;
+using org.bn.utils;
+
+namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1
+{
+	/// <summary>
+	/// A boxed OCTET STRING holding the contactless slot count as a single byte.
+	/// </summary>
+	[ASN1PreparedElement]
+	[ASN1BoxedType(Name = "NumberOfContactlessSlotsSet")]
+	public class NumberOfContactlessSlotsSet : IASN1PreparedElement
+	{
+		
+		private byte[] val;
+		
+		/// <summary>
+		/// At most one byte is allowed, so the count is limited to the range 0 to 255 when read as
+		/// unsigned.
+		/// </summary>
+		[ASN1OctetString(Name = "NumberOfContactlessSlotsSet")]
+		[ASN1SizeConstraint(Max = 1L)]
+		public byte[] Value
+		{
+		    get { return this.val; }
+		    set { this.val = value; }
+		}
+		
+		public NumberOfContactlessSlotsSet()
+		{
+		}
+		
+		public NumberOfContactlessSlotsSet(byte[] value)
+		{
+		    this.Value = value;
+		}
+		
+		/// <summary>
+		/// Only the bytes of the BitString are copied, and its unused-bit count is not kept.
+		/// </summary>
+		public NumberOfContactlessSlotsSet(BitString value)
+		{
+		    this.Value = value.Value;
+		}
+		
+		public void initWithDefaults() {
+		}
+		
+		private static IASN1PreparedElementData preparedData = CoderFactory.getInstance().newPreparedElementData(typeof(NumberOfContactlessSlotsSet));
+		public IASN1PreparedElementData PreparedData
+		{
+		    get { return preparedData; }
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using System.Runtime.Serialization;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils;
+
+namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Apollo
+{
+    /// <summary>
+    ///     The class that supplied IClass14443BEnableGetRequest method.
+    /// </summary>
+    internal class IClass14443BEnableGetRequest : BaseOIDRequest
+    {
+        /// <summary>
+        /// Reads the iCLASS 14443B enable flag from the iCLASS configuration branch.
+        /// </summary>
+        public IClass14443BEnableGetRequest(IMessageBuilder messageBuilder) : base(messageBuilder)
+        {
+            RequestOid = OidBuilder.AddReaderConfigurationBranch()
+                        .AddConfigurationItemsBranch()
+                        .AddContactlessInterfaceBranch()
+                        .AddContactlessCommonBranch()
+                        .AddIClassConfigBranch()
+                        .AddIClass14bEnableBranch()
+                        .Build();
+            // A null value with the default PduType makes this a read.
+            PayloadItems.Add(new PayloadItem
+            {
+                Name = new OIDValue(new org.bn.types.ObjectIdentifier(RequestOid)),
+                Value = new NullValue()
+            });
+        }
+
+        /// <summary>
+        /// The flag is decoded as a boolean and returned only when the reply OID matches the
+        /// request.
+        /// </summary>
+        public override IResponse CheckAndDecodeResponse()
+        {
+            var response = new BooleanResponse(MessageBuilder, GetRawResponse());
+
+            if (response.ObjectIdentifier.Value.Value != RequestOid)
+            {
+                throw new SerializationException("OID value does not match.");
+            }
+
+            return response;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils;
+
+namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Apollo.Password
+{
+    internal class PasswordLockGetRequest : Request
+    {
+        public PasswordLockGetRequest(IMessageBuilder messageBuilder) : base(messageBuilder)
+        {
+        }
+
+        /// <summary>
+        /// This differs from the other password get requests only in the item byte, 05.
+        /// </summary>
+        public override byte[] GetRawRequest() => new byte[]
+        {
+            0xFF, 0x68, 0x00, 0x00, 0x0E, 0x00, 0x00, 0x00, 0x0D, 0x07, 0x02, 0x02, 0x01, 0x01, 0x05, 0x05, 0x00, 0x05, 0x00, 0x00
+        };
+
+        public override IResponse CheckAndDecodeResponse() => new RawResponse(MessageBuilder, GetRawResponse());
+    }
+}

@@ -1,0 +1,16 @@
+namespace QuaroFen.Tortenix.Tools.RegistryManipulator.Contract
+{
+    /// <summary>
+    /// These values double as the tool's exit codes; Success must stay 0.
+    /// </summary>
+    public enum StatusCode
+    {
+        Success,
+        SecurityException,
+        IoException,
+        InvalidArguments,
+        KeyValueNotFound,
+        KeyValueNotAccessible,
+        UnknownError
+    }
+}

@@ -1,0 +1,7 @@
+namespace Hid.Tortenix.Workbench.Wbo.Data.SpecFileModels.Base
+{
+    internal abstract class ContentItem
+    {
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace FlexiScriptBuilder
+{
+    public enum MetadataType
+    {
+        Copyright,
+        Description,
+        Title,
+        Version
+    }
+}

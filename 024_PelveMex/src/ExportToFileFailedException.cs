@@ -1,0 +1,18 @@
+using System;
+
+namespace PelveMex
+{
+	[Serializable]
+	public class ExportToFileFailedException : Exception
+	{
+		/// <summary>
+		/// Keeps the underlying failure as the inner exception so callers can still reach the
+		/// original cause.
+		/// </summary>
+		public ExportToFileFailedException(string errorMessage,
+								 Exception innerEx) :
+			base(errorMessage, innerEx)
+		{
+		}
+	}
+}

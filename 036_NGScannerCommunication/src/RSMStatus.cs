@@ -1,0 +1,46 @@
+namespace NGScannerCommunication {
+
+   /// <summary>
+   /// Result codes of remote scanner management operations
+   /// </summary>
+   public enum RSMStatus {
+      /// <summary>
+      /// Default is -1 so that Succeeded is 0. Note that default(RSMStatus) and an unset field are
+      /// therefore Succeeded, not Default.
+      /// </summary>
+      Default = -1,
+      /// <summary>
+      /// Later members count up from 0 in order, so new codes belong at the end to keep existing
+      /// values.
+      /// </summary>
+      Succeeded,
+      RegistrationFailed,
+      NoScannersFound,
+      DiscoveryFailed,
+      UnknownErrorOccurred,
+      Cancelled,
+      HostNotRegistered,
+      ParameterValidationFailure,
+      ConnectionFailure,
+      FirmwareUpdateFailure,
+      ScnrDisconnDuringFWUpdate,
+      InvalidIPAddressRange,
+      ScannerNotFound,
+      ScannerSearchError,
+      FileChecksumError,
+      FileNotFound,
+      FirmwareAlreadyResident,
+      FirmwareDownloadAlreadyUnderway,
+      FirmwareUnknown,
+      WMIGenericFailure,
+      RSMDriverCorrupted,
+      XMLReaderExceptionOccurred,
+      MethodNotSupported,
+      ConfigurationBlockedDuringFirmwareUpdate,
+      OperationTimedOut,
+      PropertyNotSupported,
+      CoreScannerGenericError,
+      PluginNotFound,
+      PluginIncompatible
+   }
+}

@@ -1,0 +1,3300 @@
+using System.Collections.Generic;
+using System.Linq;
+using MeltaLor.Properties;
+using System.Windows.Media.Animation;
+namespace MeltaLor
+{
+    /// <summary>
+    /// holds all enums
+    /// </summary>
+    public static class GlobalEnumerations
+    {
+        /// <summary>
+        /// All constants related to Slowest Decode Image used in application.
+        /// </summary>
+        public static class SlowestDecodeImageConfigFileOptions
+        {
+            /// <summary>
+            /// This is a static field rather than a const, so it is read at run time and can be
+            /// reassigned. The value is kept as one space-separated text string and is not parsed
+            /// here.
+            /// </summary>
+            public static string SLOWEST_DECODE_IMAGE_CODETYPE_COUNT = "0x30 0x8e";
+        }
+
+        /// <summary>
+        /// Options that are valid for Preferred Symbol Dropdown
+        /// </summary>
+        public static class PreferredSymbolOptions
+        {
+            #region ALL_VALUES
+            /// <summary>
+            /// Preferred Symbol 'MDF Override Check'
+            /// </summary>
+            public static string MDF_OVERRIDE_CHECK = "0";
+
+            /// <summary>
+            /// Preferred Symbol 'MDF Override Description'
+            /// </summary>
+            public static string MDF_OVERRIDE_DESC = "1";
+
+            /// <summary>
+            /// Preferred Symbol 'Codetype'
+            /// </summary>
+            public static string PS_CODETYPE = "2";
+
+            /// <summary>
+            /// Preferred Symbol 'Criteria'
+            /// </summary>
+            public static string PS_CRITERIA = "3";
+
+            /// <summary>
+            /// Preferred Symbol 'Prioritization Time'
+            /// </summary>
+            public static string PS_PRIORITIZATION_TIME = "4";
+
+            /// <summary>
+            /// Preferred Symbol 'Prioritization Help'
+            /// </summary>
+            public static string PS_PRIORITIZATION_HELP = "5";
+
+            /// <summary>
+            /// Preferred Symbol 'Prioritization Max'
+            /// </summary>
+            public static string PS_PRIORITIZATION_MAXVAL = "6";
+
+            /// <summary>
+            /// Preferred Symbol 'Prioritization Default'
+            /// </summary>
+            public static string PS_PRIORITIZATION_DEFAULT = "7";
+
+            /// <summary>
+            /// Preferred Symbol 'Prioritization Increment'
+            /// </summary>
+            public static string PS_PRIORITIZATION_INCREMENT = "8";
+
+            /// <summary>
+            /// Preferred Symbol 'Number of Codetypes'
+            /// </summary>
+            public static string PS_CODETYPE_COUNT = "9";
+
+            /// <summary>
+            /// Preferred Symbol 'Prioritization Minimum'
+            /// </summary>
+            public static string PS_PRIORITIZATION_MINVAL = "10";
+            #endregion
+        }
+
+        /// <summary>
+        /// Options that are valid for Scan Tone dropdown
+        /// </summary>
+        public static class ScanToneParameterOptions
+        {
+            #region ALL_VALUES
+            /// <summary>
+            /// ScanTone Parameter 'Filesize'
+            /// </summary>
+            public static string FILE_SIZE = "0";
+
+            /// <summary>
+            /// ScanTone Parameter 'FileFilter'
+            /// </summary>
+            public static string FILE_FILTER = "1";
+
+            /// <summary>
+            /// ScanTone Parameter 'FileHeaderRegEx'
+            /// </summary>
+            public static string FILE_HEADER_REGEX = "2";
+
+            /// <summary>
+            /// ScanTone Parameter 'StatusParameter'
+            /// </summary>
+            public static string STATUS_PARAMETER = "3";
+
+            /// <summary>
+            /// ScanTone Parameter 'EraseParameter'
+            /// </summary>
+            public static string ERASE_PARAMETER = "4";
+
+            /// <summary>
+            /// ScanTone Parameter 'DependentParameter'
+            /// </summary>
+            public static string DEPENDENT_PARAMETER = "5";
+
+            /// <summary>
+            /// ScanTone Parameter 'DependentParameterValue'
+            /// </summary>
+            public static string DEPENDENT_PARAMETER_VALUE = "6";
+
+            /// <summary>
+            /// ScanTone Parameter 'ScanToneFormatErrorText'
+            /// </summary>
+            public static string SCANTONE_FORMAT_ERRORTEXT = "7";
+            #endregion
+
+            #region ALL_VALUES
+            /// <summary>
+            /// Static field initializers run in textual order, so the eight fields declared above
+            /// already hold their values when this array is built. The array copies the string
+            /// references at type initialization, so later reassignments of those fields do not
+            /// change what it contains. Entries follow the declared order "0" to "7", and a new
+            /// option must be added both as a field and here.
+            /// </summary>
+            public static string[] ALL_VALUES = new string[] {
+                FILE_SIZE, 
+                FILE_FILTER, 
+                FILE_HEADER_REGEX, 
+                STATUS_PARAMETER, 
+                ERASE_PARAMETER, 
+                DEPENDENT_PARAMETER, 
+                DEPENDENT_PARAMETER_VALUE, 
+                SCANTONE_FORMAT_ERRORTEXT };
+            #endregion
+        }
+
+        /// <summary>
+        /// Result code returned by ADF
+        /// </summary>
+        public enum ADFReturnCodes
+        {
+            /// <summary>
+            /// ADF 'Out of Memory'
+            /// </summary>
+            ACTION_MEMORY_EXCEED,
+
+            /// <summary>
+            /// ADF 'Out of Memory'
+            /// </summary>
+            CRITERIA_MEMORY_EXCEED,
+
+            /// <summary>
+            /// ADF 'Out of Memory'
+            /// </summary>
+            PREAMBLE_MEMORY_EXCEED,
+
+            /// <summary>
+            /// ADF 'Out of Memory'
+            /// </summary>
+            TOTAL_MEMORY_EXCEED,
+
+            /// <summary>
+            /// ADF 'Success'
+            /// </summary>
+            SUCCESS,
+
+            /// <summary>
+            /// ADF 'Failed to load'
+            /// </summary>
+            UNKNOWN_ERROR,
+
+            /// <summary>
+            /// Adff 'Could not import into rule library' Error
+            /// </summary>
+            IMPORT_TO_LIBRARY_FAIL,
+
+            /// <summary>
+            /// 'Could not add to rule library' Error
+            /// </summary>
+            RULE_NAME_ALREADY_EXIST,
+
+            /// <summary>
+            /// Configuration contains a rule that is not supported by given scanner
+            /// </summary>
+            INCOMPATIBLE
+        }
+
+        /// <summary>
+        /// Representation of an ADF buffer
+        /// </summary>
+        public enum ADFBufferType
+        {
+            /// <summary>
+            /// Numbering starts at 1, so the four members are 1 to 4 and 0, the default, is
+            /// unnamed. An unassigned field of this type therefore matches none of them.
+            /// </summary>
+            HEX_REPRESENT_FULL = 1,
+
+            DIRECT_STRING_FULL,
+
+            HEX_REPRESENT_WITHOUT_PREFIX,
+
+            DIRECT_STRING_WITHOUT_PREFIX
+        }
+
+        /// <summary>
+        /// Used to determine from where Printing should be made enabled or disabled
+        /// </summary>
+        public enum SetLoadAndPrintAccess
+        {
+            /// <summary>
+            /// ModifyConfigurationGenericViewHandler
+            /// </summary>
+            BAR_CODE_PRINT_EMAIL_ENABLE,
+
+            /// <summary>
+            /// DSL Init
+            /// </summary> 
+            BAR_CODE_PRINT_DISABLE,
+
+            /// <summary>
+            /// Call from InputGroupRuleSummaryBox.GetSummaryGridData 
+            /// </summary>
+            BAR_CODE_PRINT_ENABLE_EMAIL_DISABLE
+        }
+
+        /// <summary>
+        /// result code returned by MDF
+        /// </summary>
+        public enum MDFReturnCodes
+        {
+            /// <summary>
+            /// MDF 'Success'
+            /// </summary>
+            SUCCESS,
+
+            /// <summary>
+            /// Failed to load
+            /// </summary>
+            UNKNOWN_ERROR,
+
+            /// <summary>
+            /// MDF 'Could not import into rule library' Error
+            /// </summary>
+            IMPORT_TO_LIBRARY_FAIL,
+
+            /// <summary>
+            /// 'Could not add to rule library' Error
+            /// </summary>
+            RULE_NAME_ALREADY_EXIST,
+
+            /// <summary>
+            /// Configuration contains a rule that is not supported by given scanner
+            /// </summary>
+            INCOMPATIBLE,
+
+            /// <summary>
+            /// MDF 'Total limit of 1024 exceed' Error
+            /// </summary>
+            TOTAL_MEMORY_EXCEED,
+
+            /// <summary>
+            /// Number of rules defined exceed
+            /// </summary>
+            RULES_LIMIT_EXCEEDED
+        }
+
+        /// <summary>
+        /// result code returned by UDI
+        /// </summary>
+        public enum UDIReturnCodes
+        {
+            /// <summary>
+            /// UDI 'Success'
+            /// </summary>
+            SUCCESS,
+
+            /// <summary>
+            /// Failed to load
+            /// </summary>
+            UNKNOWN_ERROR,
+
+            /// <summary>
+            /// UDI 'Could not import into rule library' Error
+            /// </summary>
+            IMPORT_TO_LIBRARY_FAIL,
+
+            /// <summary>
+            /// 'Could not add to rule library' Error
+            /// </summary>
+            PARSING_STANDARD_ALREADY_EXIST,
+
+            /// <summary>
+            /// Configuration contains a rule that is not supported by given scanner
+            /// </summary>
+            INCOMPATIBLE,
+
+            /// <summary>
+            /// UDI 'Total limit of 1024 exceed' Error
+            /// </summary>
+            TOTAL_MEMORY_EXCEED,
+
+            /// <summary>
+            /// UDI 'Application Identifier count limit exceeded' Error
+            /// </summary>
+            APPLICAION_IDENTIFIER_LIMIT_EXCEEDED
+        }
+
+        /// <summary>
+        /// Types of groups as per available rendering options
+        /// </summary>
+        public enum GroupUITypes
+        {
+            /// <summary>
+            /// COMBO_BOX is 0 and is the default rendering type.
+            /// </summary>
+            COMBO_BOX, 
+
+            CARD_COMBO_BOX, 
+
+            MULTI_COLUMN, 
+
+            DIRECT, 
+
+            EXPANDER, 
+
+            CODE_LENGTH_BOX, 
+
+            HIDDEN,
+
+            ADF
+        }
+
+        /// <summary>
+        /// Represents actions that occurred on the configuration
+        /// </summary>
+        public enum GlobalActions
+        {
+            /// <summary>
+            /// NONE is 0 and therefore the default of an unassigned GlobalActions value. Members
+            /// that carry a payload document its shape in their own summary, and the receiver has
+            /// to cast to match that shape.
+            /// </summary>
+            NONE,
+            
+            NEW_CONFIGURATION,
+
+            OPEN_CONFIGURATION,
+
+            /// <summary>
+            /// bool: Create new tab
+            /// </summary>
+            MODIFY_CONFIGURATION,
+
+            UPDATE_CONFIGURATION,
+
+            CLONE_MIGRATE_CONFIGURATION,
+
+            /// <summary>
+            /// object[] 
+            ///     bool: IsCloning,
+            ///     SettingsMigrationViewHandler: srcConfiguration,
+            ///     SettingsMigrationViewHandler: destConfiguration,
+            ///     bool: isDestinationFile
+            /// </summary>
+            MIGRATE_SETTINGS,
+
+            UPDATE_CONFIGURATION_TAB_HEADER,
+
+            /// <summary>
+            /// object[]
+            ///     BarcodeSession: BarcodeSessionTopic,
+            ///     string: New File name
+            /// </summary>
+            EMAIL_BARCODE,
+
+            CANCEL_MODIFY_CONFIGURATION,
+
+            OPEN_CONFIGURATION_ASYNC,
+
+            OPEN_RECENT_CONFIGURATION_FILE,
+
+            OPEN_RECENT_SMS_FILE,
+
+            OPEN_RECENT_STAGING_PACKAGE,
+
+            OPEN_RECENT_STAT_FILE,
+
+            MODIFY_CONNECTED_SCANNERS,
+
+            MODIFY_CONNECTED_SCANNERS_RS232,
+
+            LOAD_TO_SCANNER,
+
+            PRINT_BARCODES,
+
+            VIEW_USB_SCANNERS,
+
+            /// <summary>
+            /// Refresh upon Bluetooth State Change
+            /// </summary>
+            REFRESH_USB_LIST,
+
+            VIEW_RS232_SCANNERS,
+
+            MODIFY_RULE_LIBRARY,
+
+            UPDATE_FIRMWARE,
+
+            UPDATE_APPLICATION,
+
+            IMPORT_PLUGIN,
+
+            QUIT_APPLICATION,
+
+            BACK,
+
+            NEXT,
+
+            SAVE_FILE_TO_PC,
+
+            SAVE_AS,
+
+            EXPORT_AS_TXT,
+
+            EXPORT_AS_CSV,
+
+            LOAD_TO_SCANNER_CONFIG,
+
+            GET_RSM_SCANNER,
+
+            GET_SPCI_SCANNER,
+
+            CONVERT,
+
+            REVERT_TO_FACTORY_DEFAULTS,
+
+            CREATE_SUMMARY_REPORT,
+
+            GENERATE_PROGRAMMING_BAR_CODES,
+
+            GENERATE_CABLE_SETTINGS_BAR_CODES,
+
+            SHOW_MODEL_LIST,
+
+            EMAIL_CONFIGURATION,
+
+            GENERATE_STAGING_REPORT,
+
+            GENERATE_SINGLE_BARCODE_REPORT,
+
+            GENERATE_PAIRING_BARCODE_REPORT,
+
+            GENERATE_SAMPLE_BARCODES,
+
+            HELP_START,
+
+            CLOSE,
+
+            NEW_SMS_PACKAGE,
+
+            CREATE_SMS_REPORT,
+
+            OPEN_SMS_PACKAGE,
+
+            OPEN_STATISTICS,
+
+            GET_RSM_SCANNER_STATISTICS,
+
+            OPEN_STATISTICS_FROM_FILE,
+
+            SHOW_INFO,
+
+            /// <summary>
+            /// OnlineHelp C4U Continue
+            /// </summary>
+            C4U_CONTINUE,
+
+            /// <summary>
+            /// update report from webupdate
+            /// </summary>
+            C4U_UPDATE_REPORT,
+
+            C4U_RESTART,
+
+            /// <summary>
+            /// Restarts CheckForUpdates process starting at Step One
+            /// </summary>
+            C4U_RETRY,
+
+            C4U_NETWORK_REQ,
+
+            C4U_PREFERENCES,
+
+            C4U_CHECK_UPDATES,
+
+            C4U_MODEL_LIST,
+
+            C4U_RELEASE_NOTES,
+            
+            MAX_CABLE_TABS_REACHED,
+
+            /// <summary>
+            /// Displays App Dev Report
+            /// </summary>
+            SHOW_APP_DEV_REPORT,
+
+            /// <summary>
+            /// Shows App Dev Report Dialog
+            /// </summary>
+            SHOW_APP_DEV_REPORT_DIALOG,
+            
+            /// <summary>
+            /// Used to display pop-up for Migrate Settings wizard
+            /// </summary>
+            CREATE_MIGRATE_REPORT
+        }
+
+        /// <summary>
+        /// Indentify category of History Action
+        /// </summary>
+        public enum IOCategory
+        {
+            /// <summary>
+            /// CONFIGURATION is 0 and is the default category.
+            /// </summary>
+            CONFIGURATION, 
+
+            PLUGIN, 
+
+            MODEL_LIST,
+
+            RULE_IMPORT,
+
+            RULE_EXPORT,
+
+            RULE_LIBRARY,
+
+            IMAGE,
+
+            SMS,
+
+            STAGING,
+
+            STATISTICS
+        }
+
+        /// <summary>
+        /// Last action taken on the history
+        /// </summary>
+        public enum HistoryLastAction
+        {
+            /// <summary>
+            /// UNDO is 0 and is the default.
+            /// </summary>
+            UNDO,
+
+            REDO,
+
+            ENTRY
+        }
+
+        /// <summary>
+        /// Identify last operpation performed on configuration
+        /// </summary>
+        public enum LastRuleOperationType
+        {
+            /// <summary>
+            /// RuleAdded is 0, so an unassigned last operation reads as RuleAdded. None is the last
+            /// member.
+            /// </summary>
+            RuleAdded,
+
+            ActionAdded,
+
+            CriteriaAdded,
+
+            AdvancedSettingsAdded,
+
+            FailureRecoveryModified,
+
+            RuleLengthModified,
+
+            LengthConfigurationChanged,
+
+            None
+        }
+
+        /// <summary>
+        /// Represents return value of all IO functions
+        /// </summary>
+        public enum IOReturnCodes
+        {
+            /// <summary>
+            /// SUCCESSFUL is 4, not 0. A zero or unassigned result is DEFAULT, so a check for
+            /// success must compare against SUCCESSFUL and not against zero.
+            /// </summary>
+            DEFAULT = 0,
+
+            INVALID_PATH,
+
+            READ_ONLY,
+
+            NO_DISK_SPACE,
+
+            /// <summary>
+            /// This member sits fourth in implicit numbering, so any member inserted above it
+            /// shifts its value.
+            /// </summary>
+            SUCCESSFUL,
+
+            VALIDATION_ERROR,
+
+            IN_USE,
+
+            IMPORT_FAIL,
+
+            ALREADY_EXIST,
+
+            FILE_NOT_FOUND,
+
+            EXPORT_FAIL,
+
+            DISCONTINUED_PLUGIN,
+
+            INCOMPATIBLE_CONFIG,
+
+            INCOMPATIBLE_PLUGIN,
+
+            INVALID_URL
+        }
+
+        /// <summary>
+        /// Represents actions on the state diagram
+        /// </summary>
+        public enum MenuActions
+        {
+            /// <summary>
+            /// NONE is 0 and is the default value.
+            /// </summary>
+            NONE,
+            
+            NEWCONFIGURATION,
+
+            OPENCONFIGURATION,
+
+            QUITAPPLICATION,
+
+            DEBUGCONSOLE,
+
+            UPDATE123SCAN,
+
+            PREFERENCES,
+
+            DISCO_SCANNER_LOCAL,
+
+            LOADCONFIGURATION,
+
+            UPDATEFIRMWARE,
+
+            VIEWLOCALSCANNERS
+        }
+
+        /// <summary>
+        /// Message Box Type
+        /// </summary>
+        public enum MessageDialogType
+        {
+            /// <summary>
+            /// Every member here is numbered implicitly from 0 in declaration order. Inserting or
+            /// removing a member renumbers all the members after it, which changes any value that
+            /// is stored or compared as an integer. ADF_SETTINGS_DIALOG is also tied to the order
+            /// of the ADF dialog buttons.
+            /// </summary>
+            NONE,
+
+            UDI_INTRO,
+
+            UDI_GS1_INTRO,
+
+            UDI_DATEFORMAT_CUSTOMIZATION,
+
+            UDI_DELIMITERFORMAT_CUSTOMIZATION,
+
+            UDI_GRAIFORMAT_CUSTOMIZATION,
+
+            UDI_PAUSEINTERVAL_CUSTOMIZATION,
+
+            UDI_GRAI_FORMAT_INFO,
+
+            UDI_ENABLE_ERROR,
+
+            UDI_GS1_DL_ENABLE_ERROR,
+
+            UDI_MEMORY_FULL_ERROR,
+
+            UDI_RESET_DEFAULTS_WARNING,
+
+            UDI_CLEAR_ALL_WARNING,
+
+            UDI_SESSION_TIMEOUT_INFO,
+
+            UDI_GS1_DIGITAL_LINK_MODE,
+
+            UDI_BLOODBAG_IFMISSING_INFO,
+
+            UDI_PRIORITIZATION_INFO,
+
+            UDI_DISCARD_BARCODES_INFO,
+
+            UDI_AI_PARENTHESIS_INFO,
+
+            UDI_AI_NUMBER_INFO,
+
+            UDI_PARSING_STANDARD_INFO,
+
+            DIGITAL_LINK_STANDARD_INFO,
+
+            UDI_DECIMALPOINT_DELIMITTER_INFO,
+
+            UDI_DATE_FORMAT_INFO,
+
+            UDI_DELIMITER_FORMAT_INFO,
+
+            UDI_PAUSE_INTERVAL_INFO,
+
+            UDI_REORDER_OUTPUT_ERROR,
+
+            UDI_DISCARD_BARCODE_INFO,
+
+            UDI_PARANTHESIS_IN_AI_INFO,
+
+            UDI_HANDLING_DECIMAL,
+
+            FIRMWARE_NO_PAIRED_SCANNER_ERROR,
+
+            BLUETOOTH_UNPAIR_AFTER_CLONE,
+
+            STAT_TIME_DATE_ERROR,
+
+            SAVE_CONFIGURATION_PROMPT,
+
+            CHECK_FOR_UPDATES_PROMPT,
+
+            CHECK_FOR_UPDATES_WEBSERVICE_ERROR,
+
+            /// <summary>
+            /// C4U Install Complete, No Update Available
+            /// </summary>
+            CHECK_FOR_UPDATES_INSTALL_ERROR,
+
+            /// <summary>
+            /// C4U Update Available, Upgrade Prompt
+            /// </summary>
+            CHECK_FOR_UPDATES_AVAILABLE_PROMPT,
+
+            CONFIG_MAX_TAB_ERROR,
+
+            CONFIG_INVALID_FILE_ERROR,
+
+            /// <summary>
+            /// Configuration has ADF rule with actions that is too big for firmware version.
+            /// </summary>
+            ADF_LARGE_RULE_ERROR,
+
+            CONFIG_PLUGIN_NOT_FOUND_ERROR,
+
+            CONFIG_PLUGIN_NOT_FOUND_CONNECTED_ERROR,
+
+            COMPATIBLE_PLUGIN_FOUND_CONNECTED_PROMPT,
+
+            MULTICODE_LOAD_CONFIG_ERROR,
+
+            ADF_LOAD_CONFIG_ERROR,
+
+            MIGRATIONS_DEVICE_INCOMPATIBILITY_ERROR,
+
+            MIGRATION_CONFIG_LOADING_ERROR,
+
+            COMPATIBLE_PLUGIN_FOUND_CONNECTED_PROMPT_MDF,
+
+            /// <summary>
+            /// opened config does not support multicode
+            /// </summary>
+            MULTICODE_INCOMPATIBLE_PLUGIN,
+
+            /// <summary>
+            /// opened config while connected to scanner does not support multicode
+            /// </summary>
+            MULTICODE_INCOMPATIBLE_PLUGIN_CONNSCANNER,
+
+            /// <summary>
+            /// opened config does not support adf
+            /// </summary>
+            ADF_INCOMPATIBLE_PLUGIN,
+
+            /// <summary>
+            /// opened config has errors while being loaded and does not support adf
+            /// </summary>
+            ADF_INCOMPATIBLE_PLUGIN_ERROR,
+
+            /// <summary>
+            /// opened config while connected to scanner does not support adf
+            /// </summary>
+            ADF_INCOMPATIBLE_PLUGIN_CONNSCANNER,
+
+            /// <summary>
+            /// These four members sit on adjacent lines but still take consecutive implicit values,
+            /// like the rest of the enum.
+            /// </summary>
+            CONFIG_FILE_NOT_FOUND_ERROR,
+            CONFIG_PLUGIN_INCOMPATIBLE,
+            CONFIG_FIRMWARE_INCOMPATIBLE,
+            CONFIG_READ_ERROR,
+
+            SUPPORTED_MODEL_LIST,
+
+            APPLICATION_QUIT_PROMPT,
+
+            ABORT_SCANNER_ACTION,
+
+            ABORT_SCANNER_ACTION_SINGLE_FLOW,
+
+            EMAIL_CONFIGURATION_ERROR,
+
+            IO_NO_DISK_SPACE_ERROR,
+
+            IO_READ_ONLY_ERROR,
+
+            IO_IN_USE_ERROR,
+
+            IO_INVALID_PATH_ERROR,
+
+            IO_VALIDATION_ERROR,
+
+            IO_PLUGIN_IMPORT_SUCCESS,
+
+            IO_PLUGIN_IMPORT_UPDATE_SCCESS,
+
+            IO_PLUGIN_IMPORT_ERROR,
+
+            IO_RULE_IMPORT_SUCCESS,
+
+            IO_RULE_IMPORT_ERROR,
+
+            IO_ADF_RULE_LIBRARY_EXPORT_SUCCESS,
+
+            IO_ADF_RULE_LIBRARY_EXPORT_ERROR,
+
+            IO_FILE_NOT_RECOGNIZED,
+
+            REMOVE_CABLE_TYPE_PROMPT,
+
+            NETWORK_CONNECTION_LOST_ERROR,
+
+            CANCEL_CHECK_FOR_UPDATES_WARNING,
+
+            RESTART_UTILITY_PROMPT,
+
+            MODIFY_DATA_BACK_TO_SIMPLE_WARNING,
+
+            MODIFY_DATA_ERASE_COMPLEX_DATA,
+
+            /// <summary>
+            /// ADF 'Failed to load'
+            /// </summary>
+            ADF_UNKNOWN_ERROR,
+            
+            /// <summary>
+            /// ADF Remove Rule confirmation
+            /// </summary>
+            ADF_REMOVE_RULE_WARNING,
+
+            /// <summary>
+            /// ADF Settings dialog dropdown information (MUST REMAIN IN ENUM ORDER WITH ADF DLG BUTTONS)
+            /// </summary>
+            ADF_SETTINGS_DIALOG,
+
+            /// <summary>
+            /// warning when changing from ADF_Only (only no simple, MDF or udi data activated) to a data formatting mode with simple data
+            /// actions would only execute on rules
+            /// </summary>
+            ADF_RULE_FORMAT_WARNING,
+
+            /// <summary>
+            /// warning that action values will be reduced to fit in
+            /// </summary>
+            ADF_TRUNCATE_ACTIONS_WARNING,
+
+            ADF_STRING_ACTION_INFO,
+
+            /// <summary>
+            /// ADF Remove Action confirmation
+            /// </summary>
+            ADF_REMOVE_ACTION_WARNING,
+
+            /// <summary>
+            /// ADF Remove Criteria confirmation
+            /// </summary>
+            ADF_REMOVE_CRITERIA_WARNING,
+
+            /// <summary>
+            /// "ADF cannot be edited if it is a criteria of another rule"
+            /// </summary>
+            ADF_CRITERIA_DISABLED,
+
+            /// <summary>
+            /// Remove the last ADF Action confirmation
+            /// </summary>
+            ADF_REMOVE_LAST_ACTION_WARNING,
+
+            ADF_REMOVE_RULE_FROM_LIBRARY_WARNING,
+
+            ADF_ACTION_MEMORY_ERROR,
+
+            ADF_PREAMBLE_MEMORY_ERROR,
+
+            ADF_ACTION_INVALID_VALUE,
+
+            ADF_CRITERIA_MEMORY_ERROR,
+
+            ADF_ADD_RULE_TO_LIBRARY_SUCCESS,
+            
+            ADF_ADD_RULE_TO_LIBRARY_NAME_ERROR,
+
+            ADF_OUT_OF_RULE_MEMORY_ERROR,
+
+            ADF_OUT_OF_RULE_MEMORY_MODIFY_ERROR,
+
+            /// <summary>
+            /// adf rule has more actions than supported on selected model
+            /// </summary>
+            ADF_RULE_INCOMPATIBLE_ERROR,
+
+            ADF_LIBRARY_SAVE_RULE_WARNING,
+
+            ADF_LIBRARY_MODIFY_DEFAULT_RULE_ERROR,
+
+            ADF_LIBRARY_DUPLICATE_RULE_NAME_ERROR,
+            
+            ADF_LIBRARY_INVALID_RULE_NAME_ERROR,
+
+            /// <summary>
+            /// error for adf rule import
+            /// </summary>
+            ADF_RULE_SIZE_EXCEEDED_ERROR,
+
+            /// <summary>
+            /// Upgrade ADF1.0 rule to ADF2.0 rule
+            /// </summary>
+            ADF_UPGRADE_ADF1_TO_ADF2,
+
+            /// <summary>
+            /// Warning for printing cable settings
+            /// </summary>
+            REBOOT_PRINT_OPOS_BARCODE_WARNING,
+
+            DSL_WAHT_IS_HOT_SWAP_INFO,
+
+            GET_PARAMETERS_CHOICE,
+
+            NO_PLUGIN_FOR_FIRMWARE_WARNING,
+
+            FIRMWARE_DOWNGRADE_WARNING,
+
+            FIRMWARE_CUSTOM_UPDATE_WARNING,
+
+            FIRMWARE_SELECT_ERROR,
+
+            FIRMWARE_DOWNLOAD_NOT_SUPPORTED_ERROR,
+
+            /// <summary>
+            /// Hotswap is not currently supported in Multipoint mode
+            /// Remove all but 1 enabled scanner to retry
+            /// </summary>
+            FIRMWARE_DOWNLOAD_RESTRICTION_FOR_BLUETOOTH_WARNING,
+
+            FIRMWARE_UPDATE_SCANNER_ERROR,
+
+            FIRMWARE_BLUETOOTH_MULTIPOINT_WARNING,
+
+            CABLE_SETTINGS_CHANGED_WARNING,
+
+            NEWER_PLUG_IN_SELECTED_INFO,
+
+            NEWER_PLUG_IN_SELECTED_INFO_MDF,
+
+            NO_USB_SCANNERS_FOUND,
+
+            NO_USB_SCANNERS_FOUND_DSL,
+
+            DSL_GENERIC_ERROR,
+
+            FIND_SCANNER_RESTRICTED,
+
+            FIND_SCANNER_RESTRICTED_EX,
+
+            APPLICATION_PREFERENCES_RESET,
+
+            APPLICATION_PREFERENCES_EXIT,
+
+            APPLICATION_ERROR,
+
+            APPLICATION_FILE_CORRUPTION,
+
+            ADF_WAIT_FOR_PLUGIN_DOWNLOAD,
+
+            DATA_VIEW_CLEAR_LOG_WARNING,
+
+            BACKGROUND_ACTIVITY_IN_PROGRESS,
+
+            DATA_VIEW_DELETE_ALL_IMAGES_WARNING,
+
+            DATA_VIEW_EXIT_SESSION_WARNING,
+
+            DATA_VIEW_SCANNER_BUSY,
+
+            DATA_VIEW_DELETE_IMAGE_WARNING,
+
+            DATA_VIEW_SCANNER_EXCLUSIVITY_WARNING,
+
+            DATA_VIEW_BLUETOOTH_RESTRICTION_WARNING,
+
+            DATA_VIEW_DATA_LOG_FULL,
+
+            DATA_VIEW_IMAGE_LOG_FULL,
+
+            DATA_VIEW_SAVE_DATA_WARNING,
+
+            DATA_VIEW_PLUG_IN_MISS_MATCH,
+
+            DATA_VIEW_SAVE_IMAGE_SETTINGS,
+
+            DATA_VIEW_SETTINGS_MODIFIED_CAPTURE_WARNING,
+
+            DATA_VIEW_SETTINGS_MODIFIED_SCROLL_WARNING,
+
+            DATA_VIEW_IMAGE_SETTINGS_BASELINE_INFO,
+
+            DATA_VIEW_CUSTOM_DEFAULTS_WARNING,
+
+            SMS_FILE_NOT_FOUND_ERROR,
+
+            SMS_INVALID_FILE_ERROR,
+
+            SMS_DELETE_DEVICE_PROMPT,
+
+            SMS_PACKAGE_INCOMPLETE_PROMPT,
+
+            SMS_PACKAGE_MIN_REQ_VERSION,
+
+            GENERIC_WHAT_IS_THIS_INFO,
+
+            GENERIC_WHAT_IS_THIS_INFO_SMS_DETAILS,
+
+            SAVE_MDF_CONFIG,
+
+            SMS_DEVICE_LIMIT_EXCEED_ERROR,
+
+            SMS_NO_CONFIG_FILE_ERROR,
+
+            /// <summary>
+            /// AC-168: adding to SMS package requires saving the file
+            /// </summary>
+            SMS_SAVE_REQUEST_PROMPT,
+
+            SMS_SELECT_TRIGGER_WARNING,
+
+            SMS_CONFIG_PLUGIN_INCOMPATIBLE,
+
+            SMS_CONFIG_MDF_WARNING,
+
+            SMS_ADD_NEW_DEVICE_PROMPT,
+
+            SMS_CHANGE_DEVICE_MODEL_WARNING,
+
+            SMS_DEVICE_ALREADY_SELECTED_ERROR,
+
+            SMS_PLUGIN_IMPORT_FAILED,
+
+            CHECK_FOR_UPDATES_NO_PLUGIN_INFORMATION,
+
+            CHECK_FOR_UPDATES_EMPTY_HISTORY_REPORT,
+
+            /// <summary>
+            /// User tries to quit while C4U is in progress
+            /// </summary>
+            CHECK_FOR_UPDATES_IN_PROGRESS,
+
+            /// <summary>
+            /// DE7447: message for when no updates available and no scanners visible
+            /// </summary>
+            UNABLE_TO_DOWNLOAD_PLUGIN,
+
+            SMS_DISABLE_PARAM_BARCODE_SCANNING,
+
+            DL_ENABLE_DRAGDROP_INFORMATION,
+
+            ADF_OVERVIEW_INFORMATION,
+
+            DL_DATEFORMAT,
+
+            DL_CLEARALL,
+
+            DL_MEMORYEXCEEDED,
+
+            DL_RESET_FACTORYDEFAULT,
+
+            DL_HELPMESSAGE,
+
+            DL_DELETEERROR,
+
+            DL_GENDERFORMAT,
+
+            DL_DATEINFO,
+
+            DL_GENDERINFO,
+
+            DL_INPUT_DISABLED_WARNING,
+
+            DL_BARCODE_REPORT_WARNING,
+            MDF_BARCODE_REPORT_WARNING,
+
+            MDF_ADD_RULE_MEMORY_ERROR,
+            MDF_EDIT_RULE_MEMORY_ERROR,
+
+            PS_MEMORY_ERROR,
+
+            STAT_RESETALL,
+
+            STAT_NO_FILES_FOUND,
+
+            STAT_CLOSE_TAB,
+
+            STAT_RESETCATEGORY,
+
+            STAT_FILE_NOT_FOUND_ERROR,
+
+            /// <summary>
+            /// When saving sms file won't have all the scanners in the file activated
+            /// </summary>
+            STAGING_FILE_INCOMPLETE_PROMPT,
+
+            STAGING_SAVE_REQUEST_PROMPT,
+
+            STAGING_NO_FILES_FOUND,
+
+            /// <summary>
+            /// User trying to save to a folder that already contains a valid SFD package
+            /// </summary>
+            FOLDER_ALREADY_EXISTS,
+
+            /// <summary>
+            /// this occurs when firmware/config cant be located
+            /// </summary>
+            STAGING_NO_CONFIG_FILE_ERROR,
+
+            /// <summary>
+            /// wizard step is configuration tab
+            /// </summary>
+            CONFIGURATION_INSTRUCTIONS,
+
+            SFD_DEVICE_LIMIT_EXCEED_ERROR,
+
+            SFD_INVALID_FILE_ERROR,
+
+            SFD_DEVICE_ALREADY_SELECTED_ERROR,
+
+            STAT_INVALID_FILE_ERROR,
+
+            SAME_FIRMWARE_WARNING,
+
+            UPDATE_FW_SETTODEFAULT_WARNING,
+
+            NETWORK_REQUIREMENT_WARNING,
+
+            SHOW_VARIANTS_LIST,
+
+            DSL_DISSIMILAR_CORDLESS_SCANNERS,
+
+            DSL_READ_DISSIMILAR_CORDLESS_SCANNERS,
+
+            DSL_NO_SCANNER_PAIRED,
+
+            DSL_SIMILAR_CORDLESS_WARNING,
+
+            DSL_WRONG_COMPONENT_SELECTED,
+
+            DSL_OPENCONFIG_NO_SCANNER_PAIRED,
+
+            DSL_REGISTRY_CLEANUP,
+
+            LS2208_SELECT_SCANNER_TYPE,
+
+            PLUGIN_INFO,
+
+            SCANTONE_ERROR,
+
+            SET_SCANTONE_WARNING,
+
+            MODIFY_DATA_LEAVE_PREFIX_SUFFIX,
+
+            STAT_DEFINITIONS,
+
+            STAT_ALL_DEFINITIONS,
+
+            PREFSYMB_INFO_DIALOG,
+
+            MULTICODE_CRITERIA_DIALOG,
+
+            MDF_INFO_DIALOG,
+
+            /// <summary>
+            /// when die jumps from 255 to 257 limit should hit
+            /// </summary>
+            MDF_RULE_COUNT_EXCEEDED,
+
+            MDF_MEMORY_USAGE,
+
+            MDF_VERSION_DIALOG,
+
+            MDF_HELP_DIALOG,
+
+            MDF_ADV_DIALOG,
+
+            MDF_ADV_HELP,
+
+            MDF_ADV_NOT_SUPPORTED,
+
+            MDF_PATTERN_MATCH_OUTPUT_HELP,
+
+            MDF_PATTERN_MATCH_HELP,
+
+            MDF_DELETE_GROUP,
+
+            MDF_ENABLE_MDF_PROGRAMMING,
+
+            UDI_SWITCH_BETWEEN_STANDARDS,
+
+            /// <summary>
+            /// DE7877: message when attempting to load MSI utility for scanners that are not supported by printing a barcode.
+            /// </summary>
+            NOT_SUPPORT_FOR_BARCODE_PRINT,
+
+            DISCONTINUED_PLUGIN_ERROR,
+
+            CONFIG_OUTDATED_ERROR,
+
+            CONFIG_INCOMPATIBLE_WITH_APP_VERSION,
+
+            PLUGIN_INCOMPATIBLE_WITH_APP_VERSION,
+
+            CABLE_LIMITATION_ERROR,
+
+            /// <summary>
+            /// DE8249: popup when bottom info button is clicked for search feature
+            /// </summary>
+            SEARCH_BAR_INFO,
+
+            /// <summary>
+            /// DE8537: popup that was missing in Slowest Decode Image file in View Statistics
+            /// </summary>
+            STAT_SLOWEST_DECODE_HELP,
+
+            /// <summary>
+            /// DE8537: if there's no image available then message should be shown
+            /// </summary>
+            STAT_NO_DECODES_AVAILABLE,
+
+            DIRECT_BT_PAIRING_BARCODE,
+
+            WARNING_123SCAN_DISABLED,
+
+            MDF_SWITCHING_TO_UDI,
+
+            UDI_SWITCHING_TO_MDF,
+
+            MDF_SWITCHING_TO_GS1_DL,
+
+            UDI_INFO_DIALOG,
+
+            MDF_AI_COUNT_EXCEEDED,
+
+            UDI_MEMORY_USAGE,
+
+            UDI_VERSION_DIALOG,
+
+            UDI_HELP_DIALOG,
+
+            UDI_OTHER_SETTINGS,
+
+            UDI_ENABLE_UDI_PARSING,
+
+            UDI_ENABLE_SEND_ALL_AIS,
+
+            UDI_GS1_DL_SWITCH_MODE,
+
+            UDI_ERROR_SEND_ALL_AIS_ALREADY_SELECTED,
+
+            SCANNER_PROGRAMMING_INPROGRESS,
+
+            PLI_REMOVE_ALL,
+
+            PLI_REMOVE_SELECTED,
+
+            /// <summary>
+            /// Warning for printing custom pli setting mbc
+            /// </summary>
+            PLI_BARCODE_REPORT_WARNING,
+
+            CHANGE_CONFIG_NAME_MODIFIED_WARNING,
+
+            /// <summary>
+            /// MDFDE-8727 - To warning user if any incomplete MDF rules exists.
+            /// </summary>
+            INCOMPLETE_MDF_RULE_WARNING,
+
+            /// <summary>
+            /// MDFDE-8727 - To warning user if any incomplete MDF rules and any other valid MDF rules exists.
+            /// </summary>
+            SAVE_MDF_CONFIG_WITH_INCOMPLETE_AND_VALID_MDF_RULES,
+            ADF_ACTION_NOT_ADDED,
+
+            PROHIBITED_NAME_USED,
+
+            PRG_DEFINITION
+        }
+
+        /// <summary>
+        /// Represents return codes for web-update routine
+        /// </summary>
+        public enum CheckForUpdatesReturnCodes
+        {
+            /// <summary>
+            /// UNKNOWN is 0, the named results run from 1 to 10, and ERROR_UNKNOWN is pinned to 99.
+            /// This layout matches WebUpdateCompleteReturnCodes member for member, so a numeric
+            /// cast between the two only holds while both lists stay in step.
+            /// </summary>
+            UNKNOWN = 0,
+            /// <summary>
+            /// No Updates
+            /// </summary>
+            COMPLETE_SUCCESFULLY,
+
+            /// <summary>
+            /// Exited
+            /// </summary>
+            ABORTED,
+
+            ERROR_NETWORK_CONNECTION,
+
+            ERROR_WEBSERVICE_DOWN,
+
+            ERROR_DATABASE_DOWN,
+
+            ERROR_DOWNLOAD_URL,
+
+            ERROR_AUTHENTICATION_WEBSERVICE,
+
+            ERROR_AUTHENTICATION_DOWNLOAD,
+
+            ERROR_LOCAL_SPACE,
+
+            ERROR_WEBSERVICE_COMPONENT,
+
+            /// <summary>
+            /// ERROR_UNKNOWN is pinned to 99 and is not the next value after
+            /// ERROR_WEBSERVICE_COMPONENT (10). Members added before it therefore do not move it.
+            /// </summary>
+            ERROR_UNKNOWN = 99
+        }
+
+        /// <summary>
+        /// Represents screen state on C4U
+        /// </summary>
+        public enum CheckForUpdatesScreenState
+        {
+            /// <summary>
+            /// INTRO_SCREEN is 0 and is the default screen state.
+            /// </summary>
+            INTRO_SCREEN,
+
+            /// <summary>
+            /// Step One Scan for Updates
+            /// </summary>
+            STEP_ONE_START_SCREEN,
+
+            STEP_ONE_SHOW_PROGRESS,
+
+            STEP_ONE_RESULTS,
+
+            /// <summary>
+            /// Step One Results: No Updates
+            /// </summary>
+            STEP_ONE_NO_UPDATES,
+
+            /// <summary>
+            /// Step Two Download Available
+            /// </summary>
+            STEP_TWO_DOWNLOAD_SCREEN,
+
+            /// <summary>
+            /// Step two Downloads Completed
+            /// </summary>
+            STEP_TWO_DOWNLOADS_COMPLETE,
+
+            /// <summary>
+            /// Step Three
+            /// </summary>
+            STEP_THREE_INSTALL_SCREEN,
+
+            STEP_THREE_INSTALL_COMPLETE,
+
+            REQUIRE_RESTART_MESSAGE,
+
+            RESTART_NOW_MESSAGE,
+
+            CANCEL_CONFIRMATION_MESSAGE,
+
+            /// <summary>
+            /// Not Enough Disk Space Error
+            /// </summary>
+            NOT_ENOUGH_DISK_SPACE_ERROR,
+
+            /// <summary>
+            /// No Network Error
+            /// </summary>
+            NO_NETWORK_ERROR,
+
+            PLUGIN_NOT_FOUND,
+
+            LOST_NETWORK_CONNECTION_ERROR
+        }
+
+        /// <summary>
+        /// Represents different web-update types
+        /// </summary>
+        public enum CheckForUpdatesType
+        {
+            /// <summary>
+            /// ALL_UPDATES is 0 and is the default update type.
+            /// </summary>
+            ALL_UPDATES,
+
+            ALL_PLUGINS,
+
+            PLUGIN_VERSION,
+
+            /// <summary>
+            /// C4U_FIRMWARE_ACTIVITY_UTIL
+            /// </summary>
+            FIRMWARE_PLUGIN,
+
+            FIRMWARE_ONLY,
+
+            APPLICATION_ONLY
+        }
+
+        /// <summary>
+        /// Web-update State
+        /// </summary>
+        public enum WebUpdateStages
+        {
+            /// <summary>
+            /// IDLE to COMPLETE take the values 0 to 8. ERROR is pinned to 99, so a new stage added
+            /// before it gets 9 and ERROR stays unchanged.
+            /// </summary>
+            IDLE,
+            INIT,
+            CONNECTING_WEBSERVICE,
+            QUERY_WEBSERVICE,
+            QUERY_LOCAL_REPOSITORY,
+            CONNECTING_FILESERVER,
+            DOWNLOAD,
+            INSTALL,
+            COMPLETE,
+            /// <summary>
+            /// Because ERROR is 99, a test such as "stage greater than COMPLETE" is also true for
+            /// ERROR.
+            /// </summary>
+            ERROR = 99
+        }
+
+        /// <summary>
+        /// Kinds of files handled by the web-update
+        /// </summary>
+        public enum WebUpdateFileTypes
+        {
+            /// <summary>
+            /// NEW_PLUGIN is 0 and is the default.
+            /// </summary>
+            NEW_PLUGIN,
+            UPDATED_PLUGIN,
+            LANGUAGE_PACK,
+            APPLICATION_UPDATE,
+            ALL_PLUGIN,
+            ALL_UPDATE
+        }
+
+        /// <summary>
+        /// states returned from check for update and application update
+        /// </summary>
+        public enum AutoUpdateState
+        {
+            /// <summary>
+            /// Init is 0 and is the default of an unassigned state.
+            /// </summary>
+            Init,               
+            /// <summary>
+            /// C4U - Exit
+            /// </summary>
+            Aborted,            
+            NoNetwork,          
+            NotEnoughDiskSpace, 
+            NoUpdates,          
+            ConnectionTimeout,  
+            PlugInNotFound,     
+            UpdateCheckComplete,
+            CheckForUpdatesError, 
+            NetworkConnectionError, 
+            WebServiceError,
+            InitAppUpdateServiceError,
+            DownloadCompleteSuccess
+        }
+
+        /// <summary>
+        /// Represents return code of the APPUPDATE functions
+        /// </summary>
+        public enum WebDownloadStates
+        {
+            /// <summary>
+            /// START is 0 and is the default.
+            /// </summary>
+            START,
+
+            END,
+
+            CANCEL,
+
+            PROGRESS,
+
+            ERROR
+        }
+
+        /// <summary>
+        /// Represents update status of the Web-Update function
+        /// </summary>
+        public enum WebUpdateCompleteReturnCodes
+        {
+            /// <summary>
+            /// The layout is the same as CheckForUpdatesReturnCodes: 0 for UNKNOWN, 1 to 10 for the
+            /// named results, and 99 for ERROR_UNKNOWN. Keep the two enums aligned if values are
+            /// cast from one to the other.
+            /// </summary>
+            UNKNOWN = 0,
+            COMPLETE_SUCCESFULLY,
+
+            ABORTED,
+
+            ERROR_NETWORK_CONNECTION,
+
+            ERROR_WEBSERVICE_DOWN,
+
+            ERROR_DATABASE_DOWN,
+
+            ERROR_DOWNLOAD_URL,
+
+            ERROR_AUTHENTICATION_WEBSERVICE,
+
+            ERROR_AUTHENTICATION_DOWNLOAD,
+
+            ERROR_LOCAL_SPACE,
+
+            ERROR_WEBSERVICE_COMPONENT,
+
+            /// <summary>
+            /// This is pinned to 99, as in CheckForUpdatesReturnCodes.
+            /// </summary>
+            ERROR_UNKNOWN = 99
+        }
+
+        /// <summary>
+        /// Represents action perform on the firmware update
+        /// </summary>
+        public enum InstallStates
+        {
+            /// <summary>
+            /// START is 0 and is the default.
+            /// </summary>
+            START,
+            END,
+            CANCEL,
+            PROGRESS,
+            ERROR
+        }
+
+        /// <summary>
+        /// Represents Scanner Plug-in states
+        /// </summary>
+        public enum PluginStates
+        {
+            /// <summary>
+            /// EXACT_MATCH is 0, so an unassigned PluginStates value reads as an exact match rather
+            /// than as ERROR.
+            /// </summary>
+            EXACT_MATCH,
+
+            OLDER_PLUGIN,
+
+            NEWER_PLUGIN,
+
+            NOT_FOUND,
+
+            NOT_SUPPORTED,
+
+            DISCONTINUED,
+
+            ERROR
+        }
+
+        /// <summary>
+        /// Represents return value of the firmware compare function
+        /// </summary>
+        public enum FirmwareCompareReturnCodes
+        {
+            /// <summary>
+            /// EQUAL is 0, so an unassigned compare result reads as EQUAL.
+            /// </summary>
+            EQUAL,
+
+            OLDER,
+
+            NEWER,
+
+            DIFFERENT
+        }
+
+        /// <summary>
+        /// Represents messages send by the driver to the application UI
+        /// </summary>
+        public enum RSMScannerStates
+        {
+            /// <summary>
+            /// DISCOVER is 0 and is the default value.
+            /// </summary>
+            DISCOVER,
+
+            COMPLETE,
+
+            NORMAL,
+
+            NORMAL_FLASH,
+
+            NORMAL_FLASH_BEEP,
+
+            FAST_FLASH,
+
+            ERROR,
+
+            ERROR_FLASH,
+
+            ERROR_FLASH_BEEP,
+
+            BUSY,
+
+            NORMAL_BEEP,
+
+            /// <summary>
+            /// The trailing comma after the last member is legal C# and adds no member.
+            /// </summary>
+            DIRECT_BT_UNPAIR,
+        }
+
+        /// <summary>
+        /// ScannerActivityFactory.
+        /// </summary>
+        public enum ScannerActivities
+        {
+            /// <summary>
+            /// SCANNER_UPDATE_FIRMWARE is 0, so an unassigned activity reads as a firmware update.
+            /// </summary>
+            SCANNER_UPDATE_FIRMWARE,
+
+            SCANNER_LOADING_CONFIG,
+
+            SCANNER_UNAVAILABLE,
+
+            SCANNER_REBOOTING,
+
+            SCANNER_RESET_TO_DEFAULT,
+
+            SCANNER_NEUTRAL,
+
+            SCANNER_UPDATE_COMPLETE,
+
+            SCANNER_UPLOAD_COMPLETE,
+
+            SCANNER_DISCONNECTED,
+
+            SCANNER_AVAILABLE,
+
+            /// <summary>
+            /// error during configuration upload -> upload again will work
+            /// </summary>
+            SCANNER_UPLOAD_ERROR,
+
+            SCANNER_FMUPDATE_CANCELED,
+
+            SCANNER_FMUPDATE_CALCELLING,
+
+            SCANNER_FIRMWARE_RETRY
+        }
+
+        /// <summary>
+        /// DecodeDataGenerator.
+        /// </summary>
+        public enum StatDataTypes
+        {
+            /// <summary>
+            /// ENUM is 0 and is the default.
+            /// </summary>
+            ENUM,
+            WARNING,
+            WARNING_INVERTED,
+            COUNTER,
+            COUNTER_EX,
+            TIMER,
+            TEXT,
+            BYTE_ARRAY,
+            DWORD_ARRAY,
+            DATE,
+            TIMER_MIN,
+            TEMPERATURE
+        }
+
+        /// <summary>
+        /// StatSlowestDecodeImage.
+        /// </summary>
+        public enum StatSlowestDecodeImageStates
+        {
+            /// <summary>
+            /// NoImage is 0 and is the default.
+            /// </summary>
+            NoImage,
+            PendingImage,
+            ImageRetrived,
+            ImageRetrievedFromFile
+        }
+
+        /// <summary>
+        /// StatisticActivityFactory.
+        /// </summary>
+        public enum StatHGActions
+        {
+            /// <summary>
+            /// PRINT is 0 and is the default.
+            /// </summary>
+            PRINT,
+            SAVE,
+            SHOW,
+            HELP
+        }
+
+        /// <summary>
+        /// StatisticDefinitionFactory.
+        /// </summary>
+        public enum StatDefinitionTypes
+        {
+            /// <summary>
+            /// BATT_STATS is 0 and is the default.
+            /// </summary>
+            BATT_STATS,
+            TIME_AND_USAGE_STATS,
+            LAST_SCANNED_BARCODE_STATS,
+            COMM_DIAGNOSTICS_STATS,
+            BAR_CODE_TIME_AND_COUNT
+        }
+
+        /// <summary>
+        /// ConfigurationFileConvertor.
+        /// </summary>
+        public enum ConfigWizardMode
+        {
+            /// <summary>
+            /// WIZARD_ON is 0, so an unassigned mode has the wizard on.
+            /// </summary>
+            WIZARD_ON,
+            WIZARD_OFF
+        }
+
+        public enum ConfigurationBottomMenu
+        {
+            /// <summary>
+            /// The members are numbered implicitly from 0, starting with CANCELWIZARD.
+            /// </summary>
+            CANCELWIZARD,
+            BACKWIZARD,
+            NEXTWIZARD,
+            DONEWIZARD,
+            CANCEL,
+            DONE
+        }
+
+        public enum ConfigurationGenericActions
+        {
+            START_SUMMARY, 
+            CONNECTIONS, 
+            BARCODES, 
+            PROGRAMMABLE_LABELS, 
+            MODIFY_DATA,
+            MODIFY_DATA_SIMPLE, 
+            MODIFY_DATA_RULE, 
+            MODIFY_DATA_PREFIX_SUFFIX, 
+            MODIFY_DATA_PREFIX_SUFFIX_BASIC, 
+            MODIFY_DATA_UDI_BASIC, 
+            MODIFY_DATA_ADF_BASIC_NO_RULES,
+            MODIFY_DATA_UDI, 
+            MODIFY_DATA_GS1, 
+            MODIFY_DATA_DIGITAL_LINK, 
+            MODIFY_DATA_BBP, 
+            MODIFY_DATA_MDF_RULE, 
+            MODIFY_DATA_MDF_BASIC, 
+            MODIFY_DATA_ADF_BASIC,
+            MODIFY_DATA_DL_BASIC, 
+            IMAGING, 
+            NAMENOTES, 
+            BLUETOOTH, 
+            GENERAL, 
+            LOADPRINT, 
+            DL_PARSING, 
+            DYNAMIC_CONTENT, 
+            PRINTOPTIONS, 
+            SEARCHOPTION,
+            /// <summary>
+            /// NONE is pinned to 99, so the real actions run from 0 to 27. A new action appended
+            /// before NONE gets 28 without colliding with it.
+            /// </summary>
+            NONE = 99
+        }
+
+        public enum NGParaUIType
+        {
+            TEXT,
+            TICK,
+            COMBO,
+            RADIO,
+            RADIOLIST,
+            RANGE,
+            LIST,
+            /// <summary>
+            /// data type is A
+            /// </summary>
+            LENGTH1,
+            /// <summary>
+            /// data type is A
+            /// </summary>
+            LENGTH2,
+            SEPERATOR,
+            /// <summary>
+            /// DEFAULT is pinned to 99, away from the implicit values 0 to 10 of the other members.
+            /// </summary>
+            DEFAULT = 99
+        }
+
+        public enum ConfigDialogAction
+        {
+            /// <summary>
+            /// SAVE is 0 and is the default dialog action.
+            /// </summary>
+            SAVE,
+            SAVE_AND_ADD,
+
+            UPDATE,
+
+            UPDATE_AND_ADD,
+            CANCEL,
+            RESET,
+            CLOSE
+        }
+
+        public enum ConfigurablePropertySettings
+        {
+            /// <summary>
+            /// Enabled is 0 and is the default.
+            /// </summary>
+            Enabled,
+            Disabled
+        }
+
+        public enum ModifyDataMode
+        {
+            /// <summary>
+            /// BASIC is 0 and is the default mode.
+            /// </summary>
+            BASIC,
+            PREFIX_SUFFIX,
+            ADF,
+            ADF_ONLY,
+            PREFIX_SUFFIX_ONLY
+        }
+
+        public enum ModifyDataDoNotShowOverView
+        {
+            /// <summary>
+            /// Adf is 0 and is the default.
+            /// </summary>
+            Adf,
+            Mdf,
+            Udi,
+            Dlp
+        }
+
+        /// <summary>
+        /// Data formatting settings
+        /// </summary>
+        public enum DataFormattingSettings
+        {
+            /// <summary>
+            /// DEFAULT is 0, so it matches the language default for this enum.
+            /// </summary>
+            DEFAULT,
+            APPEND_TAB,
+            APPEND_ENTER,
+            COMPLEX_DATA,
+            PREFIX_SUFFIX,
+            PREFIX_SUFFIX_BASIC,
+            ADF,
+            ADF_BASIC,
+            MDF_INTRO,
+            MDF,
+            MDF_BASIC,
+            UDI,
+            UDI_GS1,
+            UDI_DIGITAL_LINK,
+            UDI_BLOODBAG,
+            UDI_BASIC,
+            DL_PARSING,
+            DL_BASIC
+        }
+
+        public enum ConfigurationCompatibilities
+        {
+            /// <summary>
+            /// configuration item and plugin item are same
+            /// </summary>
+            FULLY_COMPATIBLE,
+            /// <summary>
+            /// item exists in both but values are not same
+            /// </summary>
+            PARTIAL_COMPATIBLE,
+            /// <summary>
+            /// INCOMPATIBLE is 2. FULLY_COMPATIBLE is 0 and is the default.
+            /// </summary>
+            INCOMPATIBLE
+        }
+
+        public enum ConfigurationTypes
+        {
+            /// <summary>
+            /// DEFAULT is 0 and is the language default.
+            /// </summary>
+            DEFAULT,
+            CURRENT,
+            CUSTOM
+        }
+
+        public enum BarcodeProgrammingDefaultTypes
+        {
+            /// <summary>
+            /// NO_DEFAULT is 0 and is the language default.
+            /// </summary>
+            NO_DEFAULT,
+            PRINT_FACTORY_DEFAULTS,
+            PRINT_DEFAULTS
+        }
+
+        public enum SetDefaultsTypes
+        {
+            CustomDefaults,
+            FactoryDefaults,
+            WriteCustomDefaults
+        }
+
+        public enum ADFLengthConditions
+        {
+            /// <summary>
+            /// EQUAL is 0 and is the default condition.
+            /// </summary>
+            EQUAL,
+            LESS_THAN,
+            LESS_THAN_OR_EQUAL,
+            MORE_THAN,
+            MORE_THAN_OR_EQUAL,
+            NOT_EQUAL
+        }
+
+        public enum ScannerContext
+        {
+            /// <summary>
+            /// LOCAL_USB is 0 and is the default context.
+            /// </summary>
+            LOCAL_USB,
+            LOCAL_RS232,
+            NETWORK
+        }
+
+        public enum ScannerCommunicationMode
+        {
+            /// <summary>
+            /// DATA_USB_HID is 0 and is the default. DATA_USBOPOS is a separate member from
+            /// DATA_USB_OPOS and has its own value.
+            /// </summary>
+            DATA_USB_HID,
+
+            DATA_USB_OPOS,
+
+            DATA_USB_SNAPI,
+
+            IMAGE_USB_SNAPI,
+
+            /// <summary>
+            /// modification at the time of DE7338
+            /// </summary>
+            DATA_USBOPOS
+        }
+
+        /// <summary>
+        /// DE8483: feature object as enum declaration
+        /// </summary>
+        public enum ScannerFeatures
+        {
+            /// <summary>
+            /// feature object for all snapi commads are supported
+            /// </summary>
+            SNAPI_ALL,
+            /// <summary>
+            /// feature object for specific snapi commads for firmware update which are only supported
+            /// </summary>
+            SNAPI_FW_BULK,
+            /// <summary>
+            /// feature object for specific snapi commads for data parcing which are only supported
+            /// </summary>
+            SNAPI_CONFIG,
+            /// <summary>
+            /// feature object for specific snapi commands for firmware update on HID
+            /// </summary>
+            SNAPI_FW_HID
+        }
+
+        public enum ScannerObjectStates
+        {
+            /// <summary>
+            /// NORMAL is 0 and is the default.
+            /// </summary>
+            NORMAL,
+            /// <summary>
+            /// normal state when file does not exists
+            /// </summary>
+            FILE_NOT_FOUND,
+            /// <summary>
+            /// normal state when file exist but is not valid
+            /// </summary>
+            VALIDATION_ERROR,
+            /// <summary>
+            /// error states when config file does not have plugin name mentioned
+            /// </summary> 
+            PLUG_IN_NOT_FOUND,
+            /// <summary>
+            /// normal state when file does exist form is not moving to configuration page
+            /// </summary>
+            CONFIG_READ_ERROR,
+            /// <summary>
+            /// normal state 
+            /// </summary>
+            CONFIG_READ_WITH_ERRORS,
+            /// <summary>
+            /// manage state when does not plugin parce adf element 
+            /// </summary>
+            CONFIG_READ_WITH_ADF_ERROR,
+            /// <summary>
+            /// manage state when does not plugin parce flexiscript element 
+            /// </summary>
+            CONFIG_READ_WITH_FLEXISCRIPT_ERROR,
+            /// <summary>
+            /// manage state when does not plugin parce synapse element 
+            /// </summary>
+            CONFIG_READ_WITH_SYNAPSE_ERROR,
+            /// <summary>
+            /// manage state when does not plugin parce adf+synapse elements 
+            /// </summary>
+            CONFIG_READ_WITH_ADF_SYNAPSE_ERROR,
+            /// <summary>
+            /// discontinued plugin
+            /// </summary>
+            CONFIG_OUTDATED,
+            CONFIG_INCOMPATIBLE_WITH_APP_VERSION,
+            /// <summary>
+            /// UNKNOWN is last, so default(ScannerObjectStates) is NORMAL rather than UNKNOWN.
+            /// </summary>
+            UNKNOWN
+        }
+
+        public enum PairingBarcodeRequestingType
+        {
+            /// <summary>
+            /// START_LOAD_CONFIGURATION is 0 and is the default.
+            /// </summary>
+            START_LOAD_CONFIGURATION,
+
+            FIRMWARE_UPDATE,
+
+            WIZARD_LOAD_CONFIGURATION,
+
+            CLONE_MODIFY_CONFIGURATION,
+
+            MIGRATE_SETTINGS
+        }
+
+        /// <summary>
+        /// BARCODE_REPORT is 0. Values are implicit, so keep insertions at the end if these are
+        /// stored as integers.
+        /// </summary>
+        public enum ReportTypes
+        {
+            BARCODE_REPORT,
+
+            SUMMERY_REPORT,
+
+            MIGRATION_REPORT,
+
+            STAGING_REPORT,
+
+            SCANNER_LIST_REPORT,
+
+            DATA_VIEW_REPORT,
+
+            SINGLE_BARCODE_REPORT_USB_COMM,
+
+            SINGLE_BARCODE_REPORT_RS232_COMM,
+
+            SINGLE_BARCODE_REPORT_BLUETOOTH_HOST,
+
+            SINGLE_BARCODE_REPORT_BLUETOOTH_CRADLE,
+
+            SINGLE_BARCODE_REPORT_BLUETOOTH_SPP_MASTER,
+
+            SINGLE_BARCODE_REPORT_BLUETOOTH_SPP_SLAVE,
+
+            SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE,
+
+            SINGLE_BARCODE_REPORT_FACTORY_DEFAULTS,
+
+            SINGLE_BARCODE_REPORT_BLUETOOTH_TROUBLESHOOT,
+
+            SINGLE_BARCODE_REPORT_REBOOT,
+
+            SAMPLE_BARCODE_REPORT,
+
+            ADF_TRAINING_REPORT,
+
+            /// <summary>
+            /// SM_BARCODE_REPORT_DEFNINE state change is broadcasted
+            /// </summary>
+            MODE_CHANGE_BARCODE_REPORT,
+
+            /// <summary>
+            /// SM_BARCODE_REPORT_DEFNINE state change is broadcasted - print barcode url
+            /// </summary>
+            MODE_CHANGE_BARCODE_REPORT_NONSNAPI,
+
+            DL_PARSING_REPORT,
+
+            UDI_PARSING_REPORT,
+
+            SMS_REPORT,
+
+            SMS_LOADING_INSTRUCTIONS_REPORT,
+
+            SCANNER_LIST_REPORT_ONLINE,
+
+            SCANNER_LIST_REPORT_OFFLINE,
+
+            BIOPTIC_REPORT,
+
+            BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST,
+
+            STATISTICS_REPORT,
+
+            SINGLE_BARCODE_REPORT_TRIGGER_BARCODE,
+
+            SINGLE_BARCODE_REPORT_TRIGGER_BARCODE_MDF
+        }
+
+        /// <summary>
+        /// CONFIGURATION is 0. NEUTRAL is last and is not the default.
+        /// </summary>
+        public enum FindScannerMode
+        {
+            CONFIGURATION,
+            FIRMWARE,
+            NEUTRAL
+        }
+
+        public enum FindScannerAction
+        {
+            /// <summary>
+            /// FIND_SCANNER_CANCEL is 0 and is the default action.
+            /// </summary>
+            FIND_SCANNER_CANCEL,
+            FIND_SCANNER_CONFIGURATION_SINGLE,
+            FIND_SCANNER_FIRMWARE_SINGLE,
+            FIND_SCANNER_CONFIGURATION_MULTI,
+            FIND_SCANNER_FIRMWARE_MULTI,
+            FIND_SCANNER_UPLOAD_CONFIGURATION,
+            FIND_SCANNER_UPDATE_FIRMWARE,
+            FIND_SCANNER_DSL_UPDATE_FIRMWARE,
+            FIND_SCANNER_TROUBLESHOOTER,
+            FIND_SCANNER_CANCEL_AND_GO_TO_DSL,
+            FIND_SCANNER_PRINT_USB_BARCODE,
+            FIND_SCANNER_PRINT_URS232_BARCODE
+        }
+
+        /// <summary>
+        /// Outcome of a Bluetooth scanner search
+        /// </summary>
+        public enum BTScannerSearch
+        {
+            /// <summary>
+            /// NO_SCANNER_FOUND is 0, so an unset search result reads as "no scanner found".
+            /// </summary>
+            NO_SCANNER_FOUND,
+            UPDATE_FIRMWARE_OR_CONFIGURE,
+            FW_DOWNLOAD_NOT_SUPPORTED,
+            NO_PLUGIN_AVAILABLE
+        }
+
+        /// <summary>
+        /// Errors raised by scanner jobs
+        /// </summary>
+        public enum DSLScannerJobErrorTypes
+        {
+            /// <summary>
+            /// NO_ERROR is the last member, not 0. The default value of this enum is therefore
+            /// CONFIG_LOAD_NOT_A_CONFIG_FILE_ERROR, and the absence of an error must be set
+            /// explicitly.
+            /// </summary>
+            CONFIG_LOAD_NOT_A_CONFIG_FILE_ERROR,
+            CONFIG_LOAD_FILE_NOT_FOUND_ERROR,
+            CONFIG_LOAD_INCOMPATIBLE_SCANNERS_SELECTED_ERROR,
+            CONFIG_LOAD_MDF_LOAD_ERROR,
+            CONFIG_LOAD_ADF_LOAD_ERROR,
+            CONFIG_LOAD_BT_SCANNER_SELECTED_MULTI_PAIRED_IDENTICAL_CONFIRMATION,
+            CONFIG_LOAD_BT_SCANNER_SELECTED_MULTI_PAIRED_DIFFERENT_ERROR,
+            CONFIG_LOAD_BT_CRADLE_SELECTED_NO_PAIRED_SCANNER_ERROR,
+            CONFIG_LOAD_BT_CRADLE_SELECTED_MULTI_PAIRED_DIFFERENT_ERROR,
+            CONFIG_READ_BT_CRADLE_SELECTED_MULTI_PAIRED_ERROR,
+            CONFIG_READ_BT_CRADLE_SELECTED_NO_PAIRED_SCANNER_ERROR,
+            CONFIG_READ_BT_SCANNER_SELECTED_MULTI_PAIRED_DIFFERENT_ERROR,
+            CONFIG_READ_BT_CRADLE_SELECTED_MULTI_PAIRED_DIFFERENT_ERROR,
+            CONFIG_READ_ERROR,
+            CONFIG_READ_NO_PLUG_IN,
+            CONFIG_READ_NO_PLUG_IN_BUT_LATEST_EXISTS,
+            FW_DOWNLOAD_BT_SCANNER_SELECTED_ERROR,
+            FW_DOWNLOAD_BT_MULTIPOINT_SELECTED_ERROR,
+            FW_DOWNLOAD_BT_NO_PAIRED_SCANNER_ERROR,
+            FW_DOWNLOAD_NO_PLUG_IN_FOUND_ERROR,
+            FW_DOWNLOAD_INCOMPATIBLE_SCANNERS_SELECTED_ERROR,
+            FW_DOWNLOAD_NOT_SUPPORTED_ERROR,
+            SCANNER_IS_BUSY,
+            UNKNOWN_ERROR,
+            NOTHING_TO_DO,
+            DSL_EXCLUSIVITY_WARNING,
+            CONFIG_OUTDATED,
+            CONFIG_INCOMPATIBLE_WITH_APP_VERSION,
+            /// <summary>
+            /// Keep this member last, or any member appended after it will change the count of
+            /// error values that come before it.
+            /// </summary>
+            NO_ERROR
+        }
+
+        public enum BluetoothStates
+        {
+            /// <summary>
+            /// default, USB cable host
+            /// </summary>
+            USB_CABLE_HOST_MODE,
+            /// <summary>
+            /// BT cable scanner, BT Cradle Scanner
+            /// </summary>
+            CRADLESCANNER_HOST_SCANNER,
+            /// <summary>
+            /// BT cable cradle, BT cradle cradle
+            /// </summary>
+            CRADLESCANNER_HOST_CRADLE,
+            /// <summary>
+            /// BT host
+            /// </summary>
+            DIRECT_BLUETOOTH_HOST_MODE,
+            /// <summary>
+            /// BT scanner, USBT
+            /// </summary>
+            BLUETOOTH_SCANNER_USBT_HOST_MODE = 5
+        }
+
+        public enum ScannerPluginStatuses
+        {
+            /// <summary>
+            /// NORMAL is 0 and is the default.
+            /// </summary>
+            NORMAL,
+            BLUETOOTH_CRADLE_NOT_FOUND
+        }
+
+        public enum FileTypes
+        {
+            CONFIG,
+            ADF_LIBRARY,
+            ADF,
+            PLUGIN,
+            SMS,
+            STATISTICS,
+            STAGING_CONFIG,
+            STAGING_PACKAGE,
+            /// <summary>
+            /// UNKNOWN is last, so it is not the default. default(FileTypes) is CONFIG.
+            /// </summary>
+            UNKNOWN
+        }
+
+        public enum ScannerPairedState
+        {
+            /// <summary>
+            /// Normal is 0 and is the default.
+            /// </summary>
+            Normal,
+            Cradle,
+            CradleScanner,
+            BluetoothScanner
+        }
+
+        public enum FirmwareDownloadCapabilities
+        {
+            /// <summary>
+            /// AUTO is 0 and is the default.
+            /// </summary>
+            AUTO,
+            NO_FIRMWARE,
+            DRIVER_NOT_SUPPORTED,
+            SAFE_DOWNLOAD,
+            UNSAFE_DOWNLOAD
+        }
+
+        public enum DataViewState
+        {
+            /// <summary>
+            /// SCANNER_LIST is 0 and is the default.
+            /// </summary>
+            SCANNER_LIST,
+            VIEW_TEXT,
+            VIEW_IMAGE,
+            /// <summary>
+            /// for didplaying image properties as we are sending it as an action too
+            /// </summary>
+            VIEW_IMAGE_SETTINGS,
+            SCANNER_MODE
+        }
+
+        /// <summary>
+        /// Content of a data view report
+        /// </summary>
+        public enum DataViewReportTypes
+        {
+            /// <summary>
+            /// IMAGE is 0 and is the default.
+            /// </summary>
+            IMAGE,
+            DATA,
+            IMAGE_DATA
+        }
+
+        public enum AdfCriteriaGroups
+        {
+            /// <summary>
+            /// Every member has an explicit value, so reordering members does not renumber them.
+            /// BarcodeType is 0 and the groups after it step by 100 from 200 to 800, with no member
+            /// at 100.
+            /// </summary>
+            BarcodeType = 0,
+
+            /// <summary>
+            /// Any new group placed between two existing ones must get its own explicit number,
+            /// because an implicit one would be the previous value plus one and could collide with
+            /// a neighbouring range.
+            /// </summary>
+            BarcodeLengthGroup = 200,
+            HostModeGroup = 300,
+            StringToMatchGroup = 400,
+            CharacterSetGroup = 500,
+            BarcodeTriggerGroup = 600,
+            RuleSetGroup = 700,
+            BooleanOperatorsGroup = 800
+        }
+
+        /// <summary>
+        /// Describes the the settings available in the ADF Advanced settings dialog
+        /// </summary>
+        public enum AdfAdvancedSettingsGroups
+        {
+            /// <summary>
+            /// The three settings are numbered 100, 200 and 300. An inserted member without an
+            /// explicit value would take the previous value plus one, for example 101.
+            /// </summary>
+            FailureRecovery = 100, 
+            RuleLength = 200,
+            CustomCharacterSet = 300
+        }
+
+        public enum AdfRuleLengthOptions
+        {
+            /// <summary>
+            /// Only 3 and 4 are named. A cast from any other integer still compiles and gives an
+            /// unnamed value, so a switch over this enum needs a default branch.
+            /// </summary>
+            WordLength = 3, 
+            ByteLength = 4
+        }
+
+        public enum AdfExitRuleOptions
+        {
+            /// <summary>
+            /// The values 0, 1 and 2 are fixed explicitly, so member order can change without
+            /// changing them. 0 is ExitRuleOnActionFailure, which is also what
+            /// default(AdfExitRuleOptions) returns.
+            /// </summary>
+            ExitRuleOnActionFailure = 0,
+            IgnoreActionFailure = 1,
+            ContinueWithPartialAction = 2
+        }
+
+        public enum InCardRuleActions
+        {
+            /// <summary>
+            /// Adds a [new] Rule to the library
+            /// </summary>
+            ADD_TO_LIBRARY,
+            /// <summary>
+            /// Permanent delete rule from library
+            /// </summary>
+            REMOVE, 
+            /// <summary>
+            /// Move rule Up
+            /// </summary>
+            CARD_ORDER_LEFT, 
+            /// <summary>
+            /// Move rule down
+            /// </summary>
+            CARD_ORDER_RIGHT
+        }
+
+        public enum LS2208ScannerTypes
+        {
+            /// <summary>
+            /// TAHOE is 0 and is the default.
+            /// </summary>
+            TAHOE,
+            ARCADIA
+        }
+
+        public enum PreferredSymbolActions
+        {
+            /// <summary>
+            /// change inside codetype
+            /// </summary>
+            EDIT_CLICKED,
+
+            /// <summary>
+            /// change inside criteria
+            /// </summary>
+            CRITERIA_EDIT_CLICKED,
+
+            /// <summary>
+            /// prioritization selected dropdown onchange action
+            /// </summary>
+            PRIORITIME_HELP_CLICKED,
+
+            /// <summary>
+            /// prioritization respective value set onchange
+            /// </summary>
+            PRIORITIME_VALUE_UPDATED,
+
+            /// <summary>
+            /// multicode override onchange action
+            /// </summary>
+            MULTICODE_OVERRIDE_HELP_CLICKED,
+
+            /// <summary>
+            /// multicode override respective value set onchange
+            /// </summary>
+            MULTICODE_OVERRIDE_VALUE_SET,
+
+            /// <summary>
+            /// preferredset onchange action
+            /// </summary>
+            PS_SET_HELP_CLICKED,
+
+            /// <summary>
+            /// preferredset respective value set onchange
+            /// </summary>
+            PS_SET_VALUE_SET,
+
+            /// <summary>
+            /// preferredset backend update respective value set on save button
+            /// </summary>
+            PS_BACKEND_UPDATE
+        }
+
+        /// <summary>
+        /// values on which slowestdecodeimage file has different behaviours
+        /// </summary>
+        public enum SlowestDecodeImageConfigFileAction
+        {
+            /// <summary>
+            /// change inside codetype
+            /// </summary>
+            EDIT_CLICKED
+        }
+
+        public enum DriverStates
+        {
+            /// <summary>
+            /// UNSUPPORTED_OLD is 0, so an unassigned driver state reads as unsupported, not as
+            /// NOT_FOUND.
+            /// </summary>
+            UNSUPPORTED_OLD,
+            UNSUPPORTED_NEW,
+            SUPPORTED,
+            NOT_FOUND
+        }
+
+        public enum ScannerPluginFileTypes
+        {
+            /// <summary>
+            /// SCANNER_DEFINITION is 0 and is the default.
+            /// </summary>
+            SCANNER_DEFINITION,
+
+            DEFAULT_CONFIGURATION,
+
+            RELEASE_NOTES,
+
+            IMAGE,
+
+            FIRMWARE,
+
+            /// <summary>
+            /// for stagind deployment and sms package
+            /// </summary>
+            METADATA,
+
+            SCANNER_PLUGIN
+        }
+
+        /// <summary>
+        /// Metadata fields
+        /// </summary>
+        public enum MetadataType
+        {
+            Copyright,
+            Description,
+            Title,
+            Version
+        }
+
+        /// <summary>
+        /// this enum tells which software was used to edit or save a config
+        /// </summary>
+        public enum EConfigurationProtocols
+        {
+            /// <summary>
+            /// USB_IBM_OPOS is 0, so an unassigned protocol is not GENERIC.
+            /// </summary>
+            USB_IBM_OPOS, 
+            USB_SNAPI, 
+            RS232_SSI, 
+            RS232_SPCI, 
+            GENERIC
+        }
+
+        /// <summary>
+        /// for consistancy in some grid
+        /// </summary>
+        public enum DLFieldTypes
+        {
+            /// <summary>
+            /// date and gender fields order can be changed by dragdrop
+            /// </summary>
+            DATA_FIELD,
+            /// <summary>
+            /// defines a barcode which should be seperated in printed labels of dl configuration
+            /// </summary>
+            SEPERATOR_FIELD,
+            PROGRAMMING_FIELD
+        }
+
+        public enum IncompatibleMDFInfo
+        {
+            /// <summary>
+            /// MATCHED_PLUGIN is 0 and is the default.
+            /// </summary>
+            MATCHED_PLUGIN,
+            SCANNER_MODEL,
+            CONFIG_NAME,
+            CONFIG_MDF_UI,
+            CONFIG_MDF_ENGINE,
+            CONFIG_MDF_CODE,
+            REQUIRED_PLUGIN,
+            SCANNER_FIRMWARE,
+            CONFIG_FIRMWARE
+        }
+
+        public enum IncompatibleAdfInfo
+        {
+            /// <summary>
+            /// MATCHED_PLUGIN is 0 and is the default.
+            /// </summary>
+            MATCHED_PLUGIN,
+            SCANNER_MODEL,
+            CONFIG_NAME,
+            REQUIRED_PLUGIN,
+            SCANNER_FIRMWARE,
+            CONFIG_FIRMWARE
+        }
+
+        public enum OpenFileAs
+        {
+            /// <summary>
+            /// VIEW_AS_TXT is 0 and is the default.
+            /// </summary>
+            VIEW_AS_TXT, 
+            EXPORT_AS_TXT,
+            EXPORT_AS_CSV
+        }
+
+        public enum FieldAction
+        {
+            /// <summary>
+            /// None is 0 and is the default.
+            /// </summary>
+            None, 
+            Add, 
+            Remove, 
+            Move
+        }
+
+        public enum CodeLengthType
+        {
+            /// <summary>
+            /// ANY is 0 and is the default.
+            /// </summary>
+            ANY, 
+            LENGTH
+        }
+
+        public enum CodeListType
+        {
+            /// <summary>
+            /// PREFIX is 0 and is the default.
+            /// </summary>
+            PREFIX, 
+            SUFFIX1, 
+            SUFFIX2
+        }
+
+        /// <summary>
+        /// display message on web install complete form screen
+        /// </summary>
+        public enum CompatiblePluginVersionStates
+        {
+            /// <summary>
+            /// 0 version found on desktop
+            /// </summary>
+            NOT_FOUND,
+            /// <summary>
+            /// compatible, newer version 
+            /// </summary>
+            NEW_COMPATIBLE,
+            /// <summary>
+            /// incompatible, newer version
+            /// </summary>
+            NEW_INCOMPATIBLE,
+            /// <summary>
+            /// compatible, old version
+            /// </summary>
+            OLD_COMPATIBLE,
+            /// <summary>
+            /// incompatible, old version
+            /// </summary>
+            OLD_INCOMPATIBLE, 
+            /// <summary>
+            /// if previous compatibility is both then this state
+            /// </summary>
+            INCOMPATIBLE,
+            SAME
+        }
+
+        public enum UDIFieldCategories
+        {
+            /// <summary>
+            /// DATA_FIELD is 0 and is the default.
+            /// </summary>
+            DATA_FIELD,
+            SEPERATOR_FIELD,
+            CUSTOMIZABLE_FIELD
+        }
+
+        public enum UDIFieldType
+        {
+            /// <summary>
+            /// CUSTOM, DATE and GRAI are 0, 1 and 2, and PAUSE is 3. DELIMITER is pinned to 6, so 4
+            /// and 5 have no name.
+            /// </summary>
+            CUSTOM,
+            DATE,
+            GRAI,
+            /// <summary>
+            /// for all field types
+            /// </summary>
+            PAUSE,
+            /// <summary>
+            /// for all field types
+            /// </summary>
+            DELIMITER = 6,
+            /// <summary>
+            /// Numbering continues from DELIMITER: IFMISSING is 7, SENDALL_DELIMITER is 8 and
+            /// SENDALL_DELIMITER_GS1DL is 9.
+            /// </summary>
+            IFMISSING,
+            SENDALL_DELIMITER,
+            SENDALL_DELIMITER_GS1DL
+        }
+
+        public enum NGScannerParaTypes
+        {
+            /// <summary>
+            /// CABLE is 0 and is the default.
+            /// </summary>
+            CABLE,
+            BARCODE,
+            ADF,
+            DL,
+            IMAGE,
+            DYNAMIC,
+            GENERAL,
+            PRINTOPTIONS,
+            MDF,
+            SEARCHOPTION,
+            UDI
+        }
+
+        public enum NGParaPermission
+        {
+            /// <summary>
+            /// UNKNOWN is 0, so an unassigned permission is neither read-only nor read-write.
+            /// </summary>
+            UNKNOWN,
+            READ_ONLY,
+            READ_WRITE
+        }
+
+        public enum NGScannerParaGroupSections
+        {
+            /// <summary>
+            /// MANDATORY is 0 and is the default.
+            /// </summary>
+            MANDATORY,
+            OPTIIONAL,
+            HIDDEN
+        }
+
+        public enum NGPluginTypes
+        {
+            /// <summary>
+            /// CUSTOM is 0 and is the default. NONE and UNKNOWN are separate members with their own
+            /// values.
+            /// </summary>
+            CUSTOM,
+            STANDARD,
+            UNKNOWN,
+            BETA,
+            X_CUSTOM_BETA,
+            NONE
+        }
+
+        /// <summary>
+        /// Kinds of images
+        /// </summary>
+        public enum NGImageType
+        {
+            /// <summary>
+            /// SCANNER is 0 and is the default.
+            /// </summary>
+            SCANNER,
+            PARAMETER,
+            GROUP,
+            BARCODE,
+            SCALE
+        }
+
+        /// <summary>
+        /// Kinds of items
+        /// </summary>
+        public enum NGItemTypes
+        {
+            /// <summary>
+            /// PARAMETER is 0 and is the default.
+            /// </summary>
+            PARAMETER,
+            GROUP,
+            ADF,
+            PARAGRAPH,
+            HEADER
+        }
+
+        public enum NGXmlFileType
+        {
+            /// <summary>
+            /// UNKNOWN is 0 and is the default.
+            /// </summary>
+            UNKNOWN,
+            SCANNER_METADATA,
+            SCANNER_DEF,
+            BARCODE_DEF,
+            SCANNER_CONFIG,
+            ADF_SPEC,
+            SYNAPSE_SPEC,
+            APP_CONFIG,
+            /// <summary>
+            /// OTHER is pinned to 99, and UNKNOWN, the first member, is 0 and the default.
+            /// </summary>
+            OTHER = 99
+        }
+
+        public enum NGXmlAuthentication
+        {
+            /// <summary>
+            /// UNKNOWN is 0 and is the default.
+            /// </summary>
+            UNKNOWN, 
+            NO_AUTHENTICATION, 
+            INLINE_HASH, 
+            EXTERNAL_HASH
+        }
+
+        public enum NGParaDataType
+        {
+            /// <summary>
+            /// U is 0 and is the default.
+            /// </summary>
+            U,
+            B,
+            C,
+            F,
+            W,
+            I,
+            D,
+            S,
+            A
+        }
+
+        public enum NGScannerCapabilities
+        {
+            /// <summary>
+            /// UNKNOWN is 0 and is the default.
+            /// </summary>
+            UNKNOWN,
+            CAP_PROGRAMMING,
+            EFIRMWARE_DOWNLOAD,
+            ECABLE_SETTING,
+            CAP_IMAGERING,
+            CAP_BARCODE_DECODING,
+            CAP_FORMATING,
+            CAP_STATISTICS,
+            CAP_TRIGGERS
+        }
+
+        public enum PrefixSuffixSettings
+        {
+            /// <summary>
+            /// NOT_SUPPORTED is 0, so an unassigned setting reads as not supported rather than
+            /// NONE.
+            /// </summary>
+            NOT_SUPPORTED,
+            NONE,
+            PREFIX_ONLY,
+            PREFIX_SUFFIX1,
+            PREFIX_SUFFIX2,
+            PREFIX_SUFFIX1_SUFFIX2,
+            SUFFIX1,
+            SUFFIX2,
+            SUFFIX1_SUFFIX2
+        }
+
+        /// <summary>
+        /// A new dictionary is built on every call, so callers can change their copy without
+        /// affecting other callers, but repeated calls allocate again. The keys are 1 to 7 and 9,
+        /// with no entry for 8. Reading an absent key through the indexer throws
+        /// KeyNotFoundException, so use TryGetValue or ContainsKey for host numbers that may be
+        /// outside this set.
+        /// </summary>
+        public static Dictionary<int, string> HostTypeMapping()
+        {
+            Dictionary<int, string> retVal = new Dictionary<int, string>();
+
+            // Dictionary.Add throws ArgumentException on a duplicate key, so each host number may
+            // appear only once in this list.
+            retVal.Add(1, "SYNAPSE");
+            retVal.Add(2, "XUA");
+            retVal.Add(3, "XPA");
+            retVal.Add(4, "XAA");
+            retVal.Add(5, "MHA");
+            retVal.Add(6, "XSA");
+            retVal.Add(7, "XGA");
+            // Host number 8 is skipped, so the keys are not a contiguous range and cannot be
+            // treated as indexes into an array.
+            retVal.Add(9, "SSI");
+
+            return retVal;
+        }
+
+        public enum PrintingBarcodeType
+        {
+            /// <summary>
+            /// The values start at 1, so default(PrintingBarcodeType), which is 0, names neither
+            /// member.
+            /// </summary>
+            CODETYPE_BARCODE = 1, 
+            ACTION_BARCODE = 2
+        }
+
+        public enum ImageTypes
+        {
+            /// <summary>
+            /// The declaration order does not match the numbers: JPG is 1, BMP is 3 and TIFF is 4.
+            /// Neither 0 nor 2 has a name, so default(ImageTypes) is an unnamed value.
+            /// </summary>
+            BMP = 3, 
+            TIFF = 4, 
+            JPG = 1
+        }
+
+        /// <summary>
+        /// most of the button perform different actions on click based on current state
+        /// </summary>
+        public enum MessageActionType 
+        { 
+            /// <summary>
+            /// in wizard mode, if step identifier is lesser then selected then this buttons adds as primary desc
+            /// </summary>
+            YES, 
+            /// <summary>
+            /// simple panel closed for most cases
+            /// </summary>
+            NO, 
+            /// <summary>
+            /// OK is 2, after YES (0) and NO (1). Every member is numbered implicitly.
+            /// </summary>
+            OK, 
+            /// <summary>
+            /// in wizard mode, this button aalways go to next step
+            /// </summary>
+            CONTINUE, 
+            ALTERNATE, 
+            /// <summary>
+            /// in wizard mode, this button aalways go to exit
+            /// </summary>
+            CANCEL , 
+            /// <summary>
+            /// in wizard mode, this button aalways go to last step
+            /// </summary>
+            CLOSE, 
+            /// <summary>
+            /// triggers close of primary desc bald if no actions are occured
+            /// </summary>
+            PRIMARY, 
+            /// <summary>
+            /// triggers close of secondary desc bald if no actions are occured
+            /// </summary>
+            SECONDARY, 
+            HELP, 
+            SAVE, 
+            /// <summary>
+            /// pubLisher logic may not caught the event so done the work locally
+            /// </summary>
+            DLCLEARALL, 
+            /// <summary>
+            /// pubLisher logic may not caught the event so done the work locally
+            /// </summary>
+            DLRESET, 
+            DLDONOTSHOWMESSAGE, 
+            STATRESETALL, 
+            STATBACK, 
+            STATRESETCATEGORY,
+            STAGINGBACK,
+            STAGING_SAVE_TO_PC,
+            STAGING_SAVE_TO_FD, 
+            ALLSCANNERS,
+            SELECTEDSCANNER,
+            LS2208_TAHOE,
+            LS2208_ARCADIA,
+            PAIRING_BARCODE,
+            BACK,
+            /// <summary>
+            /// when multiple discovered scanners have same model number and hence firmware is corruptible
+            /// </summary>
+            BT_SCANNER_FOUND,
+            /// <summary>
+            /// confirmation from user before disabling 123Scan
+            /// </summary>
+            DISABLE_123SCAN_CONFIRMED
+        }
+
+        public enum SpecialCharacterViewMode
+        {
+            /// <summary>
+            /// DISPLAY_RAW_DATA is 0 and is the default view mode.
+            /// </summary>
+            DISPLAY_RAW_DATA,
+
+            /// <summary>
+            /// special character highlight - underscore and bold
+            /// </summary>
+            HIGHLIGHT_SPECIAL_CHARACTER,
+
+            /// <summary>
+            /// replace hidden char with special ones
+            /// </summary>
+            REPLACE_SPECIAL_CHARACTERS
+        }
+
+        public enum MDFGlobalNotWithinPatternMatch
+        {
+            /// <summary>
+            /// IF_NO_MATCH_TRANSMIT is 0 and is the default.
+            /// </summary>
+            IF_NO_MATCH_TRANSMIT, 
+            DISCARD_BAR_CODE
+        }
+
+        public enum MdfActionGroups
+        {
+            /// <summary>
+            /// The explicit values 200, 300, 400 and 900 leave gaps. A new group needs an explicit
+            /// value, or it takes the previous value plus one. The trailing comma after the last
+            /// member is legal C#.
+            /// </summary>
+            MdfGroupSkip = 200, 
+            MdfGroupSend = 300,
+            MdfGroupSendValue = 400, 
+            MdfGroupMostCommonlyUsed = 900, 
+        }
+
+        public enum StagingStorageType
+        {
+            /// <summary>
+            /// PC is 0 and is the default storage type.
+            /// </summary>
+            PC, 
+            FLASH_DRIVE
+        }
+
+        public enum SMSRuleStates
+        {
+            /// <summary>
+            /// COMPLETE is 0, so an unassigned rule state reads as complete.
+            /// </summary>
+            COMPLETE, 
+            INCOMPLETE
+        }
+
+        public enum SFDRuleStates
+        {
+            /// <summary>
+            /// COMPLETE is 0, so an unassigned rule state reads as complete.
+            /// </summary>
+            COMPLETE, 
+            INCOMPLETE
+        }
+
+        public enum SMSPackageStates
+        {
+            NORMAL,
+            FILE_NOT_FOUND,
+            VALIDATION_ERROR,
+            VALIDATED,
+            INCOMPATIBLE,
+            PLUGIN_IMPORT_FAILED,
+            DISCONTINUED_PLUGIN,
+            INCOMPATIBLE_PLUGIN,
+            /// <summary>
+            /// UNKNOWN is last, so default(SMSPackageStates) is NORMAL.
+            /// </summary>
+            UNKNOWN
+        }
+
+        public enum ScaleActivities
+        {
+            /// <summary>
+            /// SCALE_AVAILABLE is 0 and is the default.
+            /// </summary>
+            SCALE_AVAILABLE,
+            SCALE_UNAVAILABLE 
+        }
+
+        public enum ScanToneStates
+        {
+            /// <summary>
+            /// SUCCESS is 0 and is what an unassigned ScanToneStates holds. DEFAULT is the last
+            /// member and is not the language default.
+            /// </summary>
+            SUCCESS, 
+            FILE_NOT_FOUND, 
+            FILE_TOO_LARGE, 
+            FILE_INCOMPATIBLE, 
+            UNKNOWN, 
+            ERROR,
+            DEFAULT
+        }
+
+        public enum TroubleshooterActions
+        {
+            /// <summary>
+            /// ok default
+            /// </summary>
+            TROUBLESHOOTER_LOCAL, 
+            /// <summary>
+            /// TROUBLESHOOTER_LOCAL, declared above, is 0 and is the default.
+            /// </summary>
+            TROUBLESHOOTER_NETWORK, 
+            TROUBLESHOOTER_CLOSE, 
+            TROUBLESHOOTER_BACK, 
+            TROUBLESHOOTER_STARTOVER, 
+            TROUBLESHOOTER_USB, 
+            TROUBLESHOOTER_RS232, 
+            TROUBLESHOOTER_USB_PRINTBARCODE, 
+            TROUBLESHOOTER_USB_FINDSCANNERS, 
+            /// <summary>
+            /// ten back buttondefault
+            /// </summary>
+            TROUBLESHOOTER_USB_RETRY, 
+            TROUBLESHOOTER_USB_VIEW_ALL_SCANNERS, 
+            TROUBLESHOOTER_RS232_PRINTBARCODE, 
+            TROUBLESHOOTER_RS232_FINDSCANNERS, 
+            TROUBLESHOOTER_LOAD_CONFIG_TO_ALL_SCANNERS
+        }
+
+        public enum LoadDialogType
+        {
+            /// <summary>
+            /// DEFAULT is 0 and is the language default. Members are numbered implicitly, so
+            /// inserting one renumbers every member after it.
+            /// </summary>
+            DEFAULT, 
+            ADD_RULE_LIBRARY_MODIFYDATA_CONTENT, 
+            CREATE_PROGRAMMING_BARCODE_REPORT,
+            CREATE_PROGRAMMING_BARCODE_REPORT_PRINT_FLOW, 
+            CREATE_SUMMARY_REPORT, 
+            CREATE_STAGING_REPORT,
+            CREATE_SINGLE_BARCODE_BLUETOOTH_HOST_REPORT, 
+            CREATE_SINGLE_BARCODE_BLUETOOTH_CRADLE_REPORT, 
+            CREATE_SINGLE_BARCODE_BLUETOOTH_SPP_MASTER_REPORT, 
+            CREATE_SINGLE_BARCODE_BLUETOOTH_SPP_SLAVE_REPORT, 
+            CREATE_SINGLE_BARCODE_BLUETOOTH_HIDP_SLAVE_REPORT,
+            CREATE_SINGLE_BARCODE_USB_COMM_REPORT,
+            CREATE_SINGLE_BARCODE_RS232_COMM_REPORT, 
+            CREATE_SINGLE_BARCODE_SET_DEFAULTS_REPORT,
+            CREATE_PAIRING_BLUETOOTH_TROUBLESHOOT_REPORT,
+            CREATE_SINGLE_BARCODE_REBOOT_REPORT, 
+            CREATE_SCANNER_LIST_REPORT,
+            CREATE_DATA_VIEW_REPORT, 
+            CREATE_CABLE_SETTINGS_BARCODE, 
+            CREATE_IMAGE_SETTINGS_REPORT,
+            CREATE_SAMPLE_BARCODE_REPORT,
+            CREATE_ADF_TRAINING_REPORT,
+            CREATE_MODECHANGE_BARCODE_REPORT,
+            CREATE_MODECHANGE_BARCODE_REPORT_NONSNAPI,
+            CREATE_SINGLE_BARCODE_TRIGGER_BARCODE_REPORT, 
+            CREATE_SINGLE_BARCODE_TRIGGER_BARCODE_MDF_REPORT,
+            DATA_VIEW_HEX_ANALYZER, 
+            MODIFY_DATA_CODE_SELECT, 
+            MDF_CODE_SELECT,
+            MODIFY_DATA_ACTION_SELECT_CONTENT, 
+            MODIFY_DATA_MDF_ACTION_SELECT_CONTENT, 
+            MODIFY_DATA_PREFIX_SUFFIX_CODES, 
+            USER_PREFERENCES, 
+            UPDATE_123SCAN, 
+            DEBUG_CONSOLE,
+            UPDATE_FIRMWARE,
+            FIND_SCANNER_SELECT_CONNECTION_CONFIGURATION, 
+            FIND_SCANNER_RS232,
+            FIND_SCANNER_SELECT_CONNECTION_FIRMWARE, 
+            FIND_SCANNER_SELECT_CONNECTION_FIRMWARE_DSL,
+            FIND_SCANNER_SELECT_CONNECTION_FIRMWARE_DSL_MULTIPLE,
+            FIRMWARE_OLD,
+            FIRMWARE_REVISIONS, 
+            GET_PARAMETERS_SPCI, 
+            CREATE_SMS_REPORT, 
+            CREATE_SMS_LOADING_INSTRUCTION_REPORT,
+            DL_PRINTREPORT, 
+            UDI_PRINTREPORT, 
+            CREATE_SCANNER_LIST_REPORT_ONLINE, 
+            CREATE_SCANNER_LIST_REPORT_OFFLINE,
+            BIOPTIC_REPORT, 
+            BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST,
+            CREATE_STATISTICS_SELECT_DRIVE,
+            IMPORT_STATISTICS_SELECT_STATS_FILES,
+            EDIT_STATISTICS_TIMESTAMP,
+            IMPORT_STAGING_FLASH_DRIVE_SELECT_FOLDER,
+            CREATE_STAGING_FLASH_DRIVE_REPORT, 
+            STATISTICS_REPORT, 
+            CASCADED_LIST_FOR_FW_UPGRADE,
+            CASCADED_LIST_FOR_OPEN_CONFIGURATION, 
+            MODIFY_DATA_MDF_CODE_SELECT, 
+            SYMBOLOGIES_PREF_SYMBOL_CODE_SELECT,
+            MULTICODE_CRITERIA_DIALOG,
+            MULTIPLE_CODE_TYPE_SELECT,
+            /// <summary>
+            /// bt pairing barcode scanned information will be displayed
+            /// </summary>
+            DIRECT_BT_PAIRING_BARCODE,
+            ADF_CRITERIA_DIALOG,
+            ADF_HELP_DIALOG,
+            ADF_HELP_DIALOG_ADVANCED_SETTINGS,
+            ADF_ACTION_HELP_DIALOG,
+            APP_DEV_REPORT_DIALOG,
+            ADF_RULE_NOTES,
+            /// <summary>
+            /// Used to display pop-up for Migrate Settings wizard
+            /// </summary>
+            CREATE_MIGRATION_REPORT
+        }
+
+        /// <summary>
+        /// contains error texts, indexed by core error global names, to be shown to the user in MessageBoxes
+        /// </summary>
+        public static Dictionary<string, string> RSMErrorMessageText = new Dictionary<string, string>()
+        {
+            {"PluginNotFound",  MeltaLorRes.ThisScannerDoesNotHa_Message},
+            {"PluginIncompatible",  MeltaLorRes.ConfigurationFileNot_Message},
+            {"ConnectionFailure",  MeltaLorRes.TheScannerYouAreTryi_Message},
+            {"DiscoveryFailed",  MeltaLorRes.TheScannerYouAreTryi_Message},
+            {"NoScannersFound",  MeltaLorRes.TheScannerYouAreTryi_Message},
+            {"ScannerNotFound",  MeltaLorRes.TheScannerYouAreTryi_Message},
+            {"ScannerSearchError",  MeltaLorRes.TheScannerYouAreTryi_Message},
+            {"FileChecksumError",  MeltaLorRes.FirmwareSelectedIsNo_Message},
+            {"FileNotFound",  MeltaLorRes.FileNotFoundIfYouAre_Message},
+            {"FirmwareAlreadyResident",  MeltaLorRes.TheFirmwareSelectedI_Message1},
+            {"FirmwareDownloadAlreadyUnderway",  MeltaLorRes.OnlyOneDownloadCanOc_Message},
+            {"FirmwareUnknown",  MeltaLorRes.TheFirmwareSelectedD_Message},
+            {"FirmwareNotCompatible",  MeltaLorRes.TheFirmwareSelectedI_Message},
+            {"ParameterValidationFailure",  MeltaLorRes.InvalidConfiguration_Message},
+            {"XMLReaderExceptionOccurred",  MeltaLorRes.InvalidConfiguration_Message},
+            {"MethodNotSupported",  MeltaLorRes.ThisFeatureIsNotSupp_Message},
+            {"FirmwareUpdateFailure",  MeltaLorRes.UpdatingFirmwareFail_Message},
+            {"ScnrDisconnDuringFWUpdate",  MeltaLorRes.TheScannerDisconnect_Message},
+            {"UnknownErrorOccurred",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"InvalidIPAddressRange",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"HostNotRegistered",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"Cancelled",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"RegistratioNonFailed",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"WMIGenericFailure",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"RSMDriverCorrupted",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"ConfigurationBlockedDuringFirmwareUpdate",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"OperationTimedOut",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"PropertyNotSupported",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"CoreScannerGenericError",  MeltaLorRes.UnknownErrorDetected_Message},
+            {"HotSwapMultipoint",  MeltaLorRes.HotSwapNotSupportedO_Message},
+            {"MDFLoadError", MeltaLorRes.Mdfloaderror},
+            {"AdfLoadError", MeltaLorRes.AdfLoadError}
+        };
+    }
+}

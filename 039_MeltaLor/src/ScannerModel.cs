@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using MeltaLor;
+
+namespace MeltaLor
+{
+    /// <summary>
+    /// This class collects all information about a scanner model.
+    /// </summary>
+    public class ScannerModel
+    {
+        public ScannerModel(string Family, string Model, string Description)
+        {
+            _Family = Family;
+            _Model = Model;
+            _Description = Description;
+        }
+
+        public ScannerModel(string Family, string Model)
+        {
+            _Family = Family;
+            _Model = Model;
+            _Description = "Undefined";
+        }
+        
+        /// <summary>
+        /// _Model is never assigned here, so Name and Model keep their empty default.
+        /// </summary>
+        public ScannerModel(ScannerPlugIn PlugIn, string Description)
+        {
+            _Family = PlugIn.Family;
+            _Description = Description;
+            this.Add(PlugIn);
+        }
+
+        public ScannerModel(ScannerPlugIn PlugIn)
+        {
+            _Family = PlugIn.Family;
+            _Description = "Undefined";
+            this.Add(PlugIn);
+        }
+        public Dictionary<double, ScannerPlugIn> ScannerPlugIns = new Dictionary<double, ScannerPlugIn>();	// Dictionary of available scanners/plugins for this model, ordered by version
+        private string _Model = string.Empty;		// String
+        private string _Family = string.Empty;		// String
+        private string _Description = string.Empty;	// String
+
+        public bool Add(ScannerPlugIn PlugIn)
+        {
+            // Only compares and reports a match; the plug-in is not stored, and ScannerPlugIns
+            // stays empty. A plug-in without versions returns null Models, which makes this throw.
+            if (PlugIn.Models.Equals(this._Model))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public bool Remove(ScannerPlugIn PlugIn)
+        {
+            return false;
+        }
+
+        /// <summary>Overrides default method to name this model </summary>
+        /// <returns></returns>
+        public override string ToString()
+        {
+            return _Model;
+        }
+        public string Name { get { return _Model; } }
+        public string Model { get { return _Model; } }
+        public string Description { get { return _Description; } }
+        public string Picture { get { return Images.GetImage(GlobalEnumerations.NGImageType.SCANNER, _Model); } }
+        public string Family { get { return _Family; } }
+    }
+}
