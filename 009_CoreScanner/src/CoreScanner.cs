@@ -752,7 +752,7 @@ namespace CoreScanner
     [Guid("9F8D4F16-0F61-4A38-98B3-1F6F80F11C87")]
     [ComSourceInterfaces("CoreScanner._ICoreScannerEvents\0\0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class CCoreScannerClass : ICoreScanner, CCoreScanner, _ICoreScannerEvents_Event
+    public partial class CCoreScannerClass : ICoreScanner, CCoreScanner, _ICoreScannerEvents_Event
     {
         /// <summary>
         /// Each member must keep the DispId and signature of the matching ICoreScanner member, or

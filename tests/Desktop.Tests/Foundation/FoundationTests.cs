@@ -1,0 +1,60 @@
+using System.IO;
+using DTMXGenerator;
+using GarnoBex;
+using NGPRGDefMachine;
+using Xunit;
+
+namespace Desktop.Tests.Foundation
+{
+    public class FoundationTests
+    {
+        [Fact]
+        public void SelfHashIsAddedCheckedAndBrokenByAnEdit()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "<plugin><name>Demo</name></plugin>");
+
+            Assert.True(Validator.AddSelfHash(path));
+            Assert.Contains("self-hash", File.ReadAllText(path));
+            Assert.True(Validator.CheckValidity(path));
+
+            File.WriteAllText(path, File.ReadAllText(path).Replace("Demo", "Dem0"));
+            Assert.False(Validator.CheckValidity(path));
+        }
+
+        [Fact]
+        public void DataMatrixTakesTheSmallestSizeThatHoldsTheText()
+        {
+            var symbol = new DataMatrix();
+            symbol.Encode("HELLO");
+
+            // 5 ASCII codewords: 10x10 holds 3, 12x12 holds 5.
+            Assert.Equal(12, symbol.Width);
+            Assert.Equal(12, symbol.Height);
+            byte[,] pixels = symbol.PixelArray;
+            for (int i = 0; i < 12; i++)
+            {
+                Assert.Equal(1, pixels[i, 0]);   // solid bottom edge of the finder pattern
+                Assert.Equal(1, pixels[0, i]);   // solid left edge
+            }
+        }
+
+        [Fact]
+        public void DefinitionFileDescribesAParameterPerProduct()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path,
+                "<Parameters><Parameter>4711<Description product=\"DS2208\">Beeper volume</Description>" +
+                "<Description>Volume</Description></Parameter></Parameters>");
+
+            PRGDefMachine.Init(path);
+
+            var descriptions = PRGDefMachine.GetParaDescription(4711);
+            Assert.Equal(2, descriptions.Count);
+            Assert.Equal("DS2208", descriptions[0].GetSupportedModels());
+            Assert.Equal("Beeper volume", descriptions[0].GetDescription());
+            Assert.Equal(string.Empty, descriptions[1].GetSupportedModels());
+            Assert.Null(PRGDefMachine.GetParaDescription(4712));
+        }
+    }
+}
