@@ -226,7 +226,7 @@ internal static class ConverterBuilderExtensions
         return (T)Convert.ChangeType(value, typeof(T));
     }
 
-    public static void VerifyMaximumInputValue<T>(T parameter, ulong maximumValue) where T : IConvertible
+    public static void VerifyMaximumInputValue<T>(this T parameter, ulong maximumValue) where T : IConvertible
     {
         // Runs before any bits are written, because AddPacsData would otherwise drop the high bits
         // without warning.

@@ -1,3 +1,5 @@
+using BaudRate = QuaroFen.Tortenix.Workbench.Core.Readers.Data.BaudRateFlags;
+
 namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
 {
     /// <summary>

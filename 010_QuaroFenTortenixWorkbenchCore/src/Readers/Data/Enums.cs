@@ -114,7 +114,40 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
         /// MIFARE DESFire EV2 technology.
         /// </summary>
         [Description("MIFARE DESFire EV2")]
-        MifareDesfireEV2 = 0x12
+        MifareDesfireEV2 = 0x12,
+
+        TopazNfcTypeA = 0x13,
+        FelicaNfcTypeB = 0x14,
+        FelicaLr = 0x15,
+        Iso15693Vc = 0x16,
+        Iso15693SrxOxIdp = 0x17,
+        IClass14443BV1X = 0x18,
+        NfcTagType1 = 0x19,
+        NfcTagType2 = 0x1A,
+        NfcTagType3 = 0x1B,
+        NfcTagType4a = 0x1C,
+        NfcTagType4b = 0x1D,
+        PicassoAsel = 0x1E,
+        MifareProx = 0x1F,
+        ISO_14443_4 = 0x20,
+        ISO_14443B_4 = 0x21,
+        ISO_15693_6 = 0x22,
+        iClass_15693_3 = 0x23,
+        MV_Ultralight_ev1_Level_4_ISO_14443 = 0x24,
+        MV_Ultralight_ev1_ISO_14443_4 = 0x25,
+        MV_Ultralight_ev2_ISO_14443_4 = 0x26,
+        ISO_14443B_iClass_4A = 0x27,
+        ISO_14443B_iClass_4B = 0x28,
+        ISO_14443B_iClass_4C = 0x29,
+        ISO_14443B_iClass_4E = 0x2A,
+
+        // Names the reader tech order uses for technologies listed above.
+        ISO_14443A_3 = GenericIso14443A,
+        ISO_14443B_3 = GenericIso14443B,
+        ISO_15693_3 = GenericIso15693,
+        iClass_15693 = IClass,
+        MV_Desfire_EV1 = MifareDesfireEv1,
+        MIFARE_DESFire_EV2 = MifareDesfireEV2
     }
 
     /// <summary>

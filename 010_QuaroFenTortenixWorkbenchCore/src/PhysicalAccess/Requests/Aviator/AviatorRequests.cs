@@ -1,10 +1,11 @@
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1;
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils;
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Exceptions;
-using Response = QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1.Response;
 
 namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 {
+    using Request = QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1.Request;
+
     #region CommonSetRequest
     /// <summary>
     /// Base class for set requests. Every set reply is decoded the same way, as a CommonSetResponse

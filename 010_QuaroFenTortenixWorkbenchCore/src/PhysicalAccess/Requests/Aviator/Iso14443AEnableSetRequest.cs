@@ -3,6 +3,8 @@ using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils;
 
 namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 {
+    using Request = QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1.Request;
+
     /// <summary>
     /// Class to handle the Iso14443A Enable Set Request
     /// </summary>

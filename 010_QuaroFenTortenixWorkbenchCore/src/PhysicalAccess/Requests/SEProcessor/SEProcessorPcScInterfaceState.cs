@@ -6,6 +6,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.SEProcessor
         /// Enabled is 0, so an uninitialised value of this type reads as Enabled.
         /// </summary>
         Enabled = 0,
-        Disabled = 1
+        Disabled = 1,
+        Enable = Enabled
     }
 }

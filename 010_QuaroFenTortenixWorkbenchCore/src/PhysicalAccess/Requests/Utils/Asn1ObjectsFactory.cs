@@ -2,6 +2,8 @@ using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1;
 
 namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils
 {
+    using Request = QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1.Request;
+
     /// <summary>
     /// Each method returns a new Request with only the path to one empty payload filled in. Callers
     /// set the fields of that innermost payload. Every call allocates fresh objects, so changing

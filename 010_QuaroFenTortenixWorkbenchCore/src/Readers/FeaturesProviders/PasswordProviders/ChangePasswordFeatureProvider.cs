@@ -12,6 +12,11 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.FeaturesProviders.PasswordPro
     {
         private IReaderApi readerApi;
 
+        public ChangePasswordFeatureProvider(IReaderApi readerApi) : base(readerApi)
+        {
+            this.readerApi = readerApi;
+        }
+
         public override void SetFeature((string old, string newPwd) value)
         {
             // ASCII encoding turns characters above 127 into '?', so such passwords change their

@@ -13,6 +13,11 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.FeaturesProviders.PasswordPro
     {
         private IReaderApi readerApi;
 
+        public LoginFeatureProvider(IReaderApi readerApi) : base(readerApi)
+        {
+            this.readerApi = readerApi;
+        }
+
         /// <summary>
         /// Status word 0x6982 is the standard ISO 7816 "security status not satisfied" code.
         /// </summary>

@@ -2,7 +2,6 @@ using QuaroFen.Tortenix.Workbench.Core.Readers.Capabilities;
 using QuaroFen.Tortenix.Workbench.Core.Readers.Data;
 using QuaroFen.Tortenix.Workbench.Core.Readers.Models.Aviator.BaseClasses;
 using QuaroFen.Tortenix.Workbench.Core.Readers.ReaderAPIs;
-using QuaroFen.Tortenix.Workbench.Core.Readers.Readers;
 using static QuaroFen.Tortenix.Workbench.Core.Constants;
 
 namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models.Aviator;

@@ -4,7 +4,6 @@ using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.SmartCardC
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Utils;
 using QuaroFen.Tortenix.Workbench.Core.SystemServices.Loggers;
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests;
-using Ninject;
 
 namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.CommunicationProvider
 {

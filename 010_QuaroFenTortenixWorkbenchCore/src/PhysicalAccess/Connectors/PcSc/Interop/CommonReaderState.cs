@@ -1,3 +1,5 @@
+using QuaroFen.Tortenix.Workbench.Core.Utilities;
+
 namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Interop;
 
 

@@ -13,6 +13,8 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Intero
         [Description("Applicaion is unaware of a device status.")]
         None = 0x0000,
 
+        Unaware = None,
+
         [Description("Reader should be ignored during monitoring operations.")]
         Ignore = 0x0001,
 
@@ -46,6 +48,8 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Intero
 
         [Description("There is an unresponsive card in the reader.")]
         Mute = 0x0200,
+
+        Muted = Mute,
 
         [Description("Card in the reader is unpowered.")]
         Unpowered = 0x0400,

@@ -51,7 +51,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManager.Base
             {
                 // connection mode has to be exclusive because the N4200x
                 // reader behaves differently if connected in shared mode
-                readerModel.ExecuteWithRetries(
+                CustomExtensions.ExecuteWithRetries(
                     () => readerModel.Connect(AccessMode.Exclusive,
                         ProtocolId.T0 | ProtocolId.T1),
                     20,

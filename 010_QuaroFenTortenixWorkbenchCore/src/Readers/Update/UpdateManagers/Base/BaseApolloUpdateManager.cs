@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Ninject;
 using System.Text;
 using System.Threading;
 using WorkbenchCore.Utilities;

@@ -11,8 +11,6 @@ using QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManager;
 using QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManagers.Base;
 using QuaroFen.Tortenix.Workbench.Core.Utilities;
 using WorkbenchCore.Utilities;
-using Ninject;
-using Ninject.Extensions.Conventions;
 using NLog;
 using System;
 using System.IO;

@@ -1,0 +1,9 @@
+namespace QuaroFen.Tortenix.Workbench.Core.Readers.Capabilities
+{
+    /// <summary>
+    /// Capabilities of the OK5127Gen2Mini reader model as a whole.
+    /// </summary>
+    public interface IOK5127Gen2MiniReaderCapabilities : IReaderCapabilities
+    {
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using QuaroFen.Tortenix.Workbench.Core;
+using QuaroFen.Tortenix.Workbench.Core.DiagnosticLogs;
+using Xunit;
+
+namespace Workbench.Tests.Core
+{
+    // Needs pcscd with vsmartcard-vpcd running and `vicc` able to start (see .ci/run). The virtual
+    // reader is not one of the maker's readers, so the service reports it, and the card events on
+    // it, through the log service instead of adding it to Readers.
+    public class ReadersServiceTests : ILogHandler
+    {
+        private const string Reader = "Virtual PCD 00 00";
+        private readonly ConcurrentQueue<string> _log = new();
+
+        [Fact]
+        public void ReportsVirtualReaderAndCardInsertedAndRemoved()
+        {
+            Services.LogService.RegisterLogHandler(this);
+            var readers = Services.ReadersService;
+            readers.Start();
+            try
+            {
+                WaitForLog($"New reader {Reader} recognized as Unknown");
+                Assert.DoesNotContain(readers.Readers, r => r.Name == Reader);
+
+                using var card = Process.Start("vicc", "-t iso7816");
+                try
+                {
+                    WaitForLog($"Card presented on readerName={Reader}, ATR=0x3B");
+                }
+                finally
+                {
+                    card.Kill();
+                }
+                WaitForLog($"Card withdrawn on readerName={Reader}");
+            }
+            finally
+            {
+                readers.Stop();
+                Services.LogService.UnregisterLogHandler(this);
+            }
+        }
+
+        private void WaitForLog(string start)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!_log.Any(line => line.StartsWith(start)))
+            {
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), $"No log line starting with '{start}'.");
+                Thread.Sleep(100);
+            }
+        }
+
+        void ILogHandler.HandleDebugMessage(LogMessage message) => _log.Enqueue(message.Content);
+        void ILogHandler.HandleInfoMessage(LogMessage message) => _log.Enqueue(message.Content);
+        void ILogHandler.HandleWarningMessage(LogMessage message) => _log.Enqueue(message.Content);
+        void ILogHandler.HandleErrorMessage(LogMessage message) => _log.Enqueue(message.Content);
+        void ILogHandler.HandleFatalMessage(LogMessage message) => _log.Enqueue(message.Content);
+    }
+}
