@@ -63,6 +63,10 @@ namespace SPCITrans
             settingNumber = 0;
             parameterId = ushort.MaxValue;
         }
+        public ParamSendValue(ushort paramId, SettingType paramType)
+            : this(paramId, paramType, null)
+        {
+        }
         public ParamSendValue(ushort paramId, SettingType paramType, byte[] paramValue)
         {
             this.parameterId = paramId;
@@ -744,16 +748,16 @@ namespace SPCITrans
         }
 
         /// <summary>
-        /// rbHead and rbTail are treated as inclusive indices into a circular buffer whose last
-        /// index is MAX_RB_INDEX, and equal values mean empty. For example, with head 2 and tail 5
-        /// the count is 4.
+        /// rbHead is the first unread byte and rbTail the next index the reader writes to, in a
+        /// circular buffer whose last index is MAX_RB_INDEX; equal values mean empty. For example,
+        /// with head 2 and tail 5 the count is 3.
         /// </summary>
         internal int GetReadBufferContentLength()
         {
             int length;
             if (rbTail > rbHead)
             {
-                length = rbTail - rbHead + 1;
+                length = rbTail - rbHead;
             }
             else if (rbTail < rbHead)
             {

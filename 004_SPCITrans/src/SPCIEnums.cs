@@ -36,6 +36,17 @@ namespace SPCITrans
         /// Only for ParamSend Opcode in the ParamBuffer Packet.
         /// </summary>
         ParamBuffer = 0x08,
+
+        /// <summary>
+        /// Session based command entry: the host asks for parameter values, answered with
+        /// <see cref="ParamBuffer"/> packets.
+        /// </summary>
+        CommandEntry = 0x09,
+
+        CapabilityRequest = DataRequest,
+        StoragePlane = DataRequest,
+        ActionCode = Action,
+        Reply = Handshake,
     }
 
     #endregion
@@ -457,7 +468,12 @@ namespace SPCITrans
         /// <summary>
         /// 0xFF is kept apart from the type codes 0 to 2 to mark an unknown type.
         /// </summary>
-        Invalid = 0xFF
+        Invalid = 0xFF,
+        // Names the callers use; an alias is another spelling of a member above.
+        Array = ArrayType,
+        Byte = ByteType,
+        ParamIdInvalid = Invalid,
+        Word = WordType,
     }
 
     #endregion //Setting Page Number and Type Enumerations

@@ -12,7 +12,9 @@ namespace DTMXGenerator
         C40,
         Text,
         X12,
-        Base256
+        Base256,
+        // Names the callers use; an alias is another spelling of a member above.
+        Auto,
     };
     /// <summary>
     /// Diferents Matrix sizes to use in the code DataMatrix.
