@@ -1,33 +1,29 @@
 using System.Formats.Asn1;
-using org.bn;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.ASN1;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils;
 using Xunit;
 
 namespace Workbench.Tests.Asn1
 {
-    // The DER coder of stubs/OrgBn, the way 010's Utils/Encoder and Utils/Decoder call it.
+    // The DER coder of stubs/OrgBn through 010's generated ASN.1 classes and its Utils/Encoder and Utils/Decoder.
     public class DerCoderTests
     {
-        private static byte[] Encode<T>(T value)
-        {
-            using var m = new MemoryStream();
-            CoderFactory.getInstance().newEncoder("DER").encode(value, m);
-            return m.ToArray();
-        }
+        private static byte[] Encode<T>(T value) where T : org.bn.coders.IASN1PreparedElement => Encoder.EncodeAsByteArray(value);
 
-        private static T Decode<T>(params byte[] message) =>
-            CoderFactory.getInstance().newDecoder("DER").decode<T>(new MemoryStream(message));
+        private static T Decode<T>(params byte[] message) => Decoder.Decode<T>(message);
 
         [Fact]
         public void ChosenAlternativeEncodesUnderItsImplicitTagAndDecodesBack()
         {
-            var set = new Iso14443bConfigSet { Iso14443bEnableSet = new Iso14443bEnableSet(new byte[] { 0x01 }) };
-            set.Iso14bRxTxBaudRateSet = new Iso14443bRxTxBaudRateSet(new byte[] { 0x03 });
+            var frame = new Iso14443BRxTxBaudRatesSetRequest(new MessageBuilder(), new byte[] { 0x03 }).GetRawRequest();
 
-            // iso14bRxTxBaudRateSet [1] IMPLICIT OCTET STRING: 81, length 01, content 03
-            var bytes = Encode(set);
-            Assert.Equal(new byte[] { 0x81, 0x01, 0x03 }, bytes);
+            // header FF 70 07 6B, length 0B, then the explicit choice wrappers readerInformationAPI [2] A2,
+            // contactlessSlotConfigurationSet [1] A1, payloadSet [4] A4, iso14443bConfigSet [3] A3 around
+            // iso14bRxTxBaudRateSet [1] IMPLICIT OCTET STRING: 81, length 01, content 03; then Le 00
+            Assert.Equal(new byte[] { 0xFF, 0x70, 0x07, 0x6B, 0x0B, 0xA2, 0x09, 0xA1, 0x07, 0xA4, 0x05, 0xA3, 0x03, 0x81, 0x01, 0x03, 0x00 }, frame);
 
-            var back = Decode<Iso14443bConfigSet>(bytes);
+            var back = Decode<Iso14443bConfigSet>(frame[13..16]);
             Assert.True(back.isIso14bRxTxBaudRateSetSelected());
             Assert.False(back.isIso14443bEnableSetSelected());
             Assert.Equal(new byte[] { 0x03 }, back.Iso14bRxTxBaudRateSet.Value);
