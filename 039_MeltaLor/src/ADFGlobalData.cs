@@ -26,6 +26,17 @@ namespace MeltaLor
         /// </summary>
         private const int StandardControlCharacterCount = 32;
 
+        // ADF rules carry no preambles and no compact length: no preamble memory, no advanced
+        // settings or combo lists, and both rule lengths keep the per-rule limits.
+        public AdfPreambles Preambles { get; set; } = new AdfPreambles();
+        public double PreambleMemoryPerRuleMax { get; set; } = 0;
+        public double CompactLengthActionsMemoryPerRuleMax { get => ActionMemoryPerRuleMax; set => ActionMemoryPerRuleMax = value; }
+        public double CompactLengthCriteriaMemoryPerRuleMax { get => CriteriaMemoryPerRuleMax; set => CriteriaMemoryPerRuleMax = value; }
+        public double FullLengthActionsMemoryPerRuleMax { get => ActionMemoryPerRuleMax; set => ActionMemoryPerRuleMax = value; }
+        public double FullLengthCriteriaMemoryPerRuleMax { get => CriteriaMemoryPerRuleMax; set => CriteriaMemoryPerRuleMax = value; }
+        public AdfAdvancedSettingsLibrary AdvancedSettingsLibrary { get; set; } = new AdfAdvancedSettingsLibrary();
+        public AdfComboListLibrary ComboListLibrary { get; set; } = new AdfComboListLibrary();
+
         /// <summary>
         /// Leaves KeyCodes null, so only the fixed control and extended tables are filled and no
         /// rule sets are added.

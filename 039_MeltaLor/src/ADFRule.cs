@@ -5,6 +5,44 @@ namespace MeltaLor
     public class ADFRule : AdfRuleBase, IAdfRule
     {
         public override IAdfGlobalData GlobalData { get; set; }
+
+        // ADF rules have no preamble, rule length, failure or character set options of their own:
+        // the members below only keep what is set, and as there is no compact length no data can
+        // be lost.
+        public string PreambleCriteriaLengthSelection { get; set; } = string.Empty;
+        public AdfAdvancedSettings ActionFailureConfiguration { get; set; } = new AdfAdvancedSettings();
+        public bool UndoChangesFailureConfiguration { get; set; } = true;
+        public AdfAdvancedSettings CustomCharacterSet { get; set; } = new AdfAdvancedSettings();
+        public string RulelengthConfiguration { get; set; } = "FB01";
+        public double PreambleMemoryUtilized { get; set; }
+        public double PreambleMemory => GlobalData.PreambleMemoryPerRuleMax;
+
+        public void SetActionFailureSelection(AdfAdvancedSettings actionFailureSelection)
+        {
+            if (actionFailureSelection != null)
+                this.ActionFailureConfiguration = actionFailureSelection;
+        }
+
+        public void SetLengthConfiguration(AdfAdvancedSettings lengthSelection)
+        {
+            this.RulelengthConfiguration = lengthSelection.Value;
+        }
+
+        public void SetCustomCharacterSet(AdfAdvancedSettings customCharacterSetting)
+        {
+            if (customCharacterSetting != null)
+                this.CustomCharacterSet = customCharacterSetting;
+        }
+
+        public bool CheckForPossibleLossOfData()
+        {
+            return false;
+        }
+
+        public bool IsPossibleLossOfDataInAction(ADFAction action)
+        {
+            return false;
+        }
         /// <summary>
         /// Takes its version from the global data, so a null global data throws here.
         /// </summary>

@@ -15,7 +15,13 @@ namespace MeltaLor
         {
             MANUAL,
             AUTO_DOWNLOAD,
-            AUTO_CHECK
+            AUTO_CHECK,
+            // Names the callers use; an alias is another spelling of a member above.
+            AllowAutoDownloadAndInstall,
+            AutoDeviceOnly,
+            AutoInstall,
+            CheckForUpdates,
+            AutoDownload = AUTO_DOWNLOAD,
         }
 
         /// <summary>

@@ -200,7 +200,20 @@ namespace MeltaLor
             /// <summary>
             /// Configuration contains a rule that is not supported by given scanner
             /// </summary>
-            INCOMPATIBLE
+            INCOMPATIBLE,
+            // Names the callers use; an alias is another spelling of a member above.
+            ADF_MEMORY_OVERFLOW_PER_RULE,
+            NGC2_ADF_ERROR_RULE_ID_ALREADY_EXISTS,
+            NGC2_ADF_ERROR_RULE_ID_IS_INVALID,
+            ActionTooBig = ACTION_MEMORY_EXCEED,
+            ADF_CRITERIA_SIZE_EXCEEDED = CRITERIA_MEMORY_EXCEED,
+            ADF_MEMORY_OVERFLOW = TOTAL_MEMORY_EXCEED,
+            ADF_PREAMBLE_SIZE_EXCEEDED = PREAMBLE_MEMORY_EXCEED,
+            ADF_RULE_ALREADY_EXIST = RULE_NAME_ALREADY_EXIST,
+            ADF_SUCCESSS = SUCCESS,
+            CriteriaTooBig = CRITERIA_MEMORY_EXCEED,
+            Ok = SUCCESS,
+            PreambleTooBig = PREAMBLE_MEMORY_EXCEED,
         }
 
         /// <summary>
@@ -218,7 +231,11 @@ namespace MeltaLor
 
             HEX_REPRESENT_WITHOUT_PREFIX,
 
-            DIRECT_STRING_WITHOUT_PREFIX
+            DIRECT_STRING_WITHOUT_PREFIX,
+            // Names the callers use; an alias is another spelling of a member above.
+            NoSpace,
+            StorageFormat,
+            WithSpace,
         }
 
         /// <summary>
@@ -239,7 +256,14 @@ namespace MeltaLor
             /// <summary>
             /// Call from InputGroupRuleSummaryBox.GetSummaryGridData 
             /// </summary>
-            BAR_CODE_PRINT_ENABLE_EMAIL_DISABLE
+            BAR_CODE_PRINT_ENABLE_EMAIL_DISABLE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Enabled1DOnly,
+            Enabled1DPlus,
+            Enabled2DOnly,
+            NONE,
+            REMOVE_ALL,
+            REMOVE_SET,
         }
 
         /// <summary>
@@ -280,7 +304,15 @@ namespace MeltaLor
             /// <summary>
             /// Number of rules defined exceed
             /// </summary>
-            RULES_LIMIT_EXCEEDED
+            RULES_LIMIT_EXCEEDED,
+            // Names the callers use; an alias is another spelling of a member above.
+            NOT_ENOUGH_MEMORY,
+            NvsFull,
+            MEMORY_EXCEED = TOTAL_MEMORY_EXCEED,
+            Memory_Exceeded = TOTAL_MEMORY_EXCEED,
+            MemoryExceeded = TOTAL_MEMORY_EXCEED,
+            RuleLimitReached = RULES_LIMIT_EXCEEDED,
+            Success = SUCCESS,
         }
 
         /// <summary>
@@ -321,7 +353,10 @@ namespace MeltaLor
             /// <summary>
             /// UDI 'Application Identifier count limit exceeded' Error
             /// </summary>
-            APPLICAION_IDENTIFIER_LIMIT_EXCEEDED
+            APPLICAION_IDENTIFIER_LIMIT_EXCEEDED,
+            // Names the callers use; an alias is another spelling of a member above.
+            Success = SUCCESS,
+            UDI_OK = SUCCESS,
         }
 
         /// <summary>
@@ -531,7 +566,181 @@ namespace MeltaLor
             /// <summary>
             /// Used to display pop-up for Migrate Settings wizard
             /// </summary>
-            CREATE_MIGRATE_REPORT
+            CREATE_MIGRATE_REPORT,
+            // Names the callers use; an alias is another spelling of a member above.
+            ACTION_APPLICATION_SHOW_VIEW_CONFIGS,
+            ACTION_CONFIG_EMAIL_BAR_CODE,
+            ACTION_CONFIG_GEN_BAR_CODE,
+            ACTION_CONFIG_LIST_OF_CONFIGURATIONS,
+            ACTION_CONFIG_LOAD_XML_FROM_PC,
+            ACTION_CONFIG_LOAD_XML_TO_DECODER,
+            ACTION_CONFIG_OPEN_STATISTICS,
+            ACTION_CONFIG_PRINT_EXPORT_CURRENT_PARAMETER_REPORT,
+            ACTION_CONFIG_REFRESH_LIST,
+            ACTION_CONFIG_SAVE_CURRENT_AS_NAME,
+            ACTION_CONFIG_SCANNER_QUIT,
+            ACTION_CONFIG_SHOW_USB_DEVICES,
+            ACTION_SMS_NEW_PACKAGE,
+            ACTION_SMS_OPEN_PACKAGE,
+            ACTION_STATISTICS_OPEN,
+            APP_DEVELOPER_REPORT,
+            C4U_HISTORYREPORT,
+            C4U_NETREQUIREMENTS,
+            C4U_SHOWSUPPORTEDMODELS,
+            CABLE_LIMITATION_INFO,
+            CheckPluginForUpdatesAction,
+            Clone,
+            CLONE,
+            CmdContinue,
+            CmdHistory,
+            CmdNetReq,
+            CmdPrefs,
+            CmdRelNotes,
+            CmdRestart,
+            CmdRetry,
+            CmdStartup,
+            CmdSuppModels,
+            ConfigMenuAction_CancelConnection,
+            CREATE_NEW_CONFIG,
+            CREATE_NEW_STATISTICS,
+            CURRENT_CONFIG_CANCEL,
+            CURRENT_CONFIG_CREATE_BARCODE,
+            CURRENT_CONFIG_EDIT_EXIT,
+            CURRENT_CONFIG_EDIT_PERFORM,
+            CURRENT_CONFIG_EMAIL_BARCODE,
+            CURRENT_CONFIG_EMAIL_PERFORM,
+            CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_CSV,
+            CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_TXT,
+            CURRENT_CONFIG_LOAD_TO_SCANNER,
+            CURRENT_CONFIG_RESET,
+            CURRENT_CONFIG_RESTORE_FACTORY,
+            CURRENT_CONFIG_SAVE,
+            CURRENT_CONFIG_SAVE_AND_PROGRAM_SCANNER,
+            CURRENT_CONFIG_SAVE_AS,
+            CURRENT_CONFIG_SAVE_AS_AND_PROGRAM_SCANNER,
+            DATA_CHANGED,
+            DataViewHelp,
+            DisplayLocalRS232ConnectedScanners,
+            DisplayLocalUSBConnectedScanners,
+            DisplayModelListSelectionDialog,
+            EditRS232ScannerSettings,
+            EmailAndFormatConfig,
+            Exit,
+            Export,
+            F_1,
+            F_11,
+            F_2,
+            F_3,
+            F_4,
+            F_5,
+            F_9,
+            File_Stats_Open,
+            FirmwareUpdateFromLoadDialog,
+            GET_PARAMETERS,
+            GLOBAL_ACTION_PROGRAM_SCANNER,
+            HELP,
+            HELP_THIS_SCREEN,
+            Import,
+            LAUNCH_APP_INSTALLER,
+            LOAD_CONFIGURATION,
+            LoadConfiguration,
+            LoadConfigurationFromExistingFile,
+            ManageDataRulesXML,
+            MIGRATE,
+            Migrate,
+            MigrateConnectDestinationScanner,
+            ModifyDecodingRulesLibrary,
+            NEW_SMS,
+            NewSMSConfiguration,
+            OPEN,
+            OpenBarcodeFile,
+            OpenConfigurationFromLoadDialog,
+            OpenFloatingPanel_DataRulesLibrary,
+            OpenFloatingPanel_USBScannerManager,
+            OpenLocalStatsFile,
+            OpenSMSConfiguration,
+            OpenSMSPackageFromLoadDialog,
+            OpenStatisticsFromLoadDialog,
+            PAIR_BARCODE,
+            Perform123ScanUpdate,
+            PerformFirmwareUpdate,
+            PLUGIN_AND_SCANNER_INFO,
+            PrintBarcodeLabels,
+            PrintBarcodesMenu,
+            PrintConfigurationBarCode,
+            PrintConfigurationSettingsBarcodes,
+            PrintExportParameterReport,
+            PrintInterfaceCableBarcodes,
+            PrintSymbologyBarcodes,
+            PROCESS_NEW_FILE,
+            QUIT,
+            Quit,
+            RECENT_CONFIG_SAVE_AND_PROGRAM_SCANNER,
+            Refresh,
+            RefreshScanner,
+            ReimportStatisticsFile,
+            ReleaseNotes,
+            RELOAD_CONFIG_FILE_AFTER_CANCEL,
+            ReloadSimpleAddEdit,
+            REPROGRAM_CURRENT_RSM_SCANNER,
+            REQUEST_RSM_SCANNER,
+            REVALIDATE_DEVICE,
+            Save,
+            SAVE_AND_CLOSE,
+            SAVE_CONFIGURATION,
+            SEARCHED_CABLE_MAXIMUM,
+            SettingsChanged,
+            SFD_OPEN_STAGING,
+            SFD_OPEN_STATISTICS,
+            ShowHelp,
+            ShowLocalUSBScanners,
+            ShowNewSMSPackage,
+            ShowNewtStatisticsChooser,
+            ShowNGHelpHomeScreen,
+            ShowOpenSMSPackageDirectory,
+            SMS_NEW_STAGING,
+            SMS_NewPackage,
+            SMS_OpenExistingPackage,
+            SMSPackageHelp,
+            SMSSupport,
+            SPCI_REFRESH_LIST_BUTTON,
+            StatsViewer_Stats_Open,
+            SUPPORTED_SCANNERS,
+            Update123Scan,
+            UpdatePerform,
+            UpgradeFirmware,
+            UploadConfigurationToDevice,
+            Validate,
+            VIEW_RECENT_COM_SCANNERS,
+            VIEW_SCANNER,
+            ViewConfigurationStatistics,
+            ViewLocalAttachedDevices,
+            ViewLocalUSBAttached,
+            ViewScannerSettingDatabase,
+            WindowExitApplicationEnable,
+            WindowLocalUSBScannersEnable,
+            Back = BACK,
+            C4U_CHECKFORUPDATES = C4U_CHECK_UPDATES,
+            C4U_OPENPREFERENCES = C4U_PREFERENCES,
+            C4U_RELEASENOTES = C4U_RELEASE_NOTES,
+            CREATE_NEW_SMS_PACKAGE = NEW_SMS_PACKAGE,
+            DisplayAppDevReportDialog = SHOW_APP_DEV_REPORT_DIALOG,
+            EmailBarcode = EMAIL_BARCODE,
+            NewConfiguration = NEW_CONFIGURATION,
+            NewSMSPackage = NEW_SMS_PACKAGE,
+            Next = NEXT,
+            OPEN_STATISTICS_FIlE = OPEN_STATISTICS_FROM_FILE,
+            OpenConfiguration = OPEN_CONFIGURATION,
+            OpenConfigurationFile = OPEN_CONFIGURATION,
+            OpenStatistics = OPEN_STATISTICS,
+            OpenStatisticsFile = OPEN_STATISTICS_FROM_FILE,
+            PrintBarcodes = PRINT_BARCODES,
+            QuitApplication = QUIT_APPLICATION,
+            SHOW_APP_DEVELOPER_REPORT = SHOW_APP_DEV_REPORT,
+            ShowRS232Scanners = VIEW_RS232_SCANNERS,
+            UpdateFirmware = UPDATE_FIRMWARE,
+            UpdateScannerFirmware = UPDATE_FIRMWARE,
+            ViewAppDevReport = SHOW_APP_DEV_REPORT,
         }
 
         /// <summary>
@@ -560,7 +769,31 @@ namespace MeltaLor
 
             STAGING,
 
-            STATISTICS
+            STATISTICS,
+            // Names the callers use; an alias is another spelling of a member above.
+            ADF_Export,
+            ADF_Library,
+            Error,
+            Library,
+            Save,
+            SAVE_FILE,
+            SaveSmsPackage,
+            SavingFile,
+            ScanConfig,
+            SCANNER_STATISTICS,
+            Stats,
+            Configuration = CONFIGURATION,
+            Image = IMAGE,
+            ModelList = MODEL_LIST,
+            Modellist = MODEL_LIST,
+            ModelListing = MODEL_LIST,
+            PlugIn = PLUGIN,
+            Plugin = PLUGIN,
+            RuleDataExport = RULE_EXPORT,
+            RuleDataImport = RULE_IMPORT,
+            RuleExport = RULE_EXPORT,
+            RuleImport = RULE_IMPORT,
+            RuleLibrary = RULE_LIBRARY,
         }
 
         /// <summary>
@@ -575,7 +808,10 @@ namespace MeltaLor
 
             REDO,
 
-            ENTRY
+            ENTRY,
+            // Names the callers use; an alias is another spelling of a member above.
+            RedoAction = REDO,
+            UndoAction = UNDO,
         }
 
         /// <summary>
@@ -601,7 +837,24 @@ namespace MeltaLor
 
             LengthConfigurationChanged,
 
-            None
+            None,
+            // Names the callers use; an alias is another spelling of a member above.
+            Action,
+            ActionEditAdded,
+            AddNewAction,
+            AdvancedSettings,
+            CharacterSet,
+            Criteria,
+            CriteriaChanged,
+            Default,
+            FullLength,
+            MatchingOffset,
+            PreambleChanged,
+            RuleBitNumberingSchemeChanged,
+            RuleLengthChanged,
+            RuleParametersModified,
+            UndoFailedActions,
+            NewRuleAdded = RuleAdded,
         }
 
         /// <summary>
@@ -645,7 +898,150 @@ namespace MeltaLor
 
             INCOMPATIBLE_PLUGIN,
 
-            INVALID_URL
+            INVALID_URL,
+            // Names the callers use; an alias is another spelling of a member above.
+            AccessError,
+            ADD_HASH,
+            BAD_FOLDER,
+            Cancel,
+            DatabaseCannotProduceReport,
+            DELETE_FAILED,
+            DeviceNotFound,
+            DeviceSerialNumberMismatch,
+            DirecctoryAccessLost,
+            Directory_Not_Found,
+            DirectoryNotFound,
+            DiskFull,
+            DRIVE_NOT_READY,
+            EMPTY_FILE_NAME,
+            Error,
+            ErrorNoWriteAccess,
+            EverythingOK,
+            ExternalPluginFirmwareNotExist,
+            FailDiskFull,
+            FailedToOpen,
+            FailedToSave,
+            Failure,
+            FailureDirectoryMissing,
+            FailureFileInUse,
+            FailureJobInUse,
+            FailureToSave,
+            FailureUnexpectedError,
+            FILE_ALREADY_OPEN,
+            FILE_DOES_NOT_EXIST,
+            FILE_FOLDER_ALREADY_EXIST,
+            FILE_IS_CORRUPT,
+            FILE_IS_LOCKED,
+            FILE_NOT_EXIST,
+            FILE_NOT_FOUND_IN_PATH,
+            FILE_PARTIALLY_SAVED,
+            FILE_PATH_NOT_FOUND,
+            FILE_READ_ONLY_ERROR,
+            FILE_SHARING_VIOLATION,
+            FILE_TOO_BIG,
+            FileArchived,
+            FileDeletionFailed,
+            FileExists,
+            FileInUse,
+            FileIsBusy,
+            FileRead,
+            FileSaveFailed,
+            FileSaveProtocolFailed,
+            FileSystemFull,
+            FileUsedByAnotherProcess,
+            FileWriteFailed,
+            FileWriteTransactionCancelledByUser,
+            FirmwareAboveMaximum,
+            FirmwareBelowMinimum,
+            FOLDER_ALREADY_EXISTS,
+            FormatError,
+            IncompatibleConfigVersion,
+            INVALID_FILE,
+            INVALID_FILE_NAME,
+            InvalidDeviceType,
+            InvalidFile,
+            InvalidName,
+            InvalidParameters,
+            InvalidPlugin,
+            IO_CONFIG_FILE,
+            IO_DIRECTORY_NOT_EXIST,
+            IO_ERROR,
+            IO_EXCEPTION,
+            IO_FILE_DMP_CREATION_FAILED,
+            IO_FILE_EXPORT_FAILED,
+            IO_FILE_WRITE_FAILED,
+            IO_INCORRECT_FILE_NAME,
+            IO_XML_FILES_NOT_COPIED,
+            IOAck,
+            IOC_ERROR_NONE,
+            IOCancel,
+            IOError,
+            kIOReturnExtractStarted,
+            kIOReturnSuccess,
+            NG_FILE_SAVE_SUCCESS,
+            NO_ERRORS,
+            NoError,
+            None,
+            NOT_A_FOLDER,
+            NotFound,
+            NotReady,
+            NotValid,
+            Ok,
+            OK,
+            OKFileNoOverWrite,
+            OperationCancelled,
+            OutOfMemory,
+            OverWriteRefused,
+            ParameterFileSaved,
+            ParameterWriteSuccess,
+            PermissionDenied,
+            PluginDeprecated,
+            PluginDiscontinued,
+            PluginNoLongerSupported,
+            PluginPushdownload,
+            Proceed,
+            ProductNotSupported,
+            RC_CannotOpenFile,
+            READ_NOT_PERMITTED,
+            RequiredVersionNumberNotFound,
+            RetInProgress,
+            RW_PERMISSION_DENIED,
+            SAVE_TO_READONLY_DIR,
+            SaveConvertFailed,
+            SaveErrorGeneral,
+            SavingFileDoNotHavePermission,
+            SavingFileNotSupportedException,
+            SavingFilePathTooLongException,
+            SavingFileReadOnly,
+            SavingFileSaveException,
+            SFDCreationFailed,
+            Stream_Error,
+            SUCCESS_BUT,
+            SuccessfulOperation,
+            System,
+            Timeout,
+            Unknow,
+            Unknown,
+            UNKNOWN,
+            UnknownError,
+            USED_BY_ANOTHER_PROCESS,
+            Valid,
+            VersionsMismatch,
+            Write_Error,
+            WRITE_FAILED,
+            WRITE_PROTECTED,
+            WriteCloseFailed,
+            WriteError,
+            WriteFailed,
+            WriteOpenFailed,
+            WriteValidationFailed,
+            FailFileNotFound = FILE_NOT_FOUND,
+            FileNotFound = FILE_NOT_FOUND,
+            InUse = IN_USE,
+            Read_Only = READ_ONLY,
+            Success = SUCCESSFUL,
+            SUCCESS = SUCCESSFUL,
+            Successful = SUCCESSFUL,
         }
 
         /// <summary>
@@ -1341,7 +1737,652 @@ namespace MeltaLor
 
             PROHIBITED_NAME_USED,
 
-            PRG_DEFINITION
+            PRG_DEFINITION,
+            // Names the callers use; an alias is another spelling of a member above.
+            AbortActionWarning,
+            AccessDenial,
+            AddDeviceSame,
+            AddInputsDisabled,
+            ADF_RULE_CHANGESFAILED,
+            ADF_UNKNOWN_FAILURE,
+            AdfAdvancedSettings,
+            AdfCannotModifyDefaultRules,
+            ADFCriteriaLevelEntryWarning,
+            AdfEditRuleWarning,
+            ADFPluginDownloadPrompt,
+            AdfRuleLibMaxLimitErrorMsg,
+            AdfRuleLibMaxLimitErrorMsg1,
+            AdfRuleSavedSuccesMsg,
+            AIMGS1DLAddInputsDisabled,
+            Alert_CloseUtilityforUpdates,
+            AlertUDIConfigCollapseDataFields,
+            AlertUDIConfigRemoveAllDataFields,
+            AO2AOwarning,
+            APP_CONFIG_SCNDWG_PG_CABLELIMITATIONS,
+            APP_ERROR_FILE_ALREADY_OPEN,
+            APP_ERROR_FILE_DOES_NOT_EXIST,
+            APP_ERROR_FILE_TOO_BIG,
+            APP_ERROR_INVALID_FILE,
+            APP_ERROR_IO_ERROR,
+            APP_IO_ERROR_FILE_CORRUPTION,
+            APP_IO_ERROR_INVALID_XML_FILE,
+            ApplicationCloseWarning,
+            AskForChangeRulesFromUDIToUDI,
+            AskForClearingFormattingData,
+            AskForOverwritingRules,
+            AskForOverwritingRulesPrefSuf,
+            AskIfToRemoveAndEnableRules,
+            AskIfToRemoveScriptingCaps,
+            AskIfToRemoveScriptingCapsDLChosen,
+            BackgroundActivityWarning,
+            BackgroundJobActive,
+            BarcodeReportWarning,
+            BatteryStatisticCategories,
+            BluetoothScannerFoundWarning,
+            C4U_IS_RUNNING,
+            C4UAlreadyRunning,
+            C4URunning,
+            C4URunningWarningMessageDialogType,
+            CannotDisableAutoswitchingTechnologyWhenPerscriptsBusy,
+            CaptureAndSavePromp,
+            CfgFileSavedWithAnotherPlugIn,
+            CfgFileWritePending_UnableToLoad,
+            CHANGE_ADF_RULE_SIZE,
+            ChangeSMSPlugInDialog,
+            Check4UpdatesCancelWarning,
+            check4UpdatesNetworkError,
+            check4UpdatesRestart,
+            CheckForApplicationUpdateReqs,
+            CheckForUpdatesC4U,
+            CheckForUpdatesNoPluginForExistingFirmware,
+            CloseApplicationsToAccessHelpMessage,
+            ClosingCancel_Update68,
+            CompatiblePluginOption,
+            COMPLETE_PACKAGE,
+            CompleteDlistMessages,
+            ConfigDeviceIncompatible,
+            ConfigFileBadOrUnknown,
+            ConfigFileCorrupted,
+            ConfigFileCorruptedNotTrusting,
+            ConfigFileIncompatibleError,
+            ConfigFileIncompatibleMDFLoaded,
+            ConfigLoadConfirmation,
+            ConfigLoadingCancelled,
+            ConfigMdfErr2482,
+            ConfigMDFSingleRuleRemoval,
+            ConfigNewTabNotAvailable,
+            ConfigOpenValidationError,
+            ConfigOrScannerFileIncompatibleError,
+            ConfigTabCloseWarning,
+            Configuration_SaveConfirmation,
+            ConfigurationFileCorruptCallSupport,
+            ConfigurationFileLateOrBusy,
+            ConfigurationNameMismatch,
+            ConfirmationNoCancel,
+            ContinuePerformingCutCopyPasteOptions,
+            COULD_NOT_LOAD_FILE_DOES_NOT_EXIST,
+            COULD_NOT_LOAD_FILE_IS_CORRUPT,
+            COULD_NOT_LOAD_FILE_READ_NOT_PERMITTED,
+            COULD_NOT_LOAD_FILE_SHARING_VIOLATION,
+            COULD_NOT_SAVE_FILE_LOCKED,
+            CRITERIA_MEMORY_WARNING,
+            CriteriaAlreadyEntered,
+            CustomerFirmwareUpdate,
+            CustomFirmwareActive,
+            CustomPlug_In,
+            DataFieldInformation,
+            DataView_BaseLine_Information,
+            DataViewInvalidConfigurationFile,
+            DataViewNoPlugInAvailable,
+            DataViewPluginTypeUnknown,
+            DateFieldInformation,
+            DELETE_RULE,
+            DeleteCriteriaList,
+            DeleteLibraryRule,
+            DIALOG_TYPE_ADF_LOAD_FAILED,
+            DIALOG_TYPE_BT_PAIRING_BARCODE,
+            DIALOG_TYPE_CHECK_DEVICE_CONNECTION_ERROR,
+            DIALOG_TYPE_IMPORT_RULE_FAIL,
+            DIALOG_TYPE_IMPORT_RULE_SUCCESS,
+            DIALOG_TYPE_MDF_LOAD_FAILED,
+            DIALOG_TYPE_NO_PLUGIN_AVAILABLE,
+            DIALOG_TYPE_NO_PLUGIN_P_BTINACTIVE,
+            DIALOG_TYPE_NO_PLUGIN_P_FW_DL_NOTSUPPORTED,
+            DIALOG_TYPE_RSM_CONNECTION_ERROR,
+            DIALOG_TYPE_SCANNER_REMOVE_FW_COMMIT,
+            DIALOG_TYPE_SCANNER_SELECTED_IN_STATSVIEW,
+            Disable123WarningDialog,
+            DisableConfigurationOptionQuestion,
+            DiscontinuedPluginNotification,
+            DisplayGenericMessage,
+            Displaying_Large_Firmware,
+            DLAddInputDisabled,
+            DLEnableCheckBoxChecked,
+            DLEnableHelp,
+            DLParsingClearOutput,
+            DLParsingDeleteFieldError,
+            DLParsingMemoryFull,
+            DLParsingNotPrinted,
+            DLParsingResetToDefaults,
+            Downgrade,
+            DowngradeFirmware,
+            DownloadActionWarning,
+            DownloadConfigurationClose,
+            DSL_AbortDialog,
+            EditPauseIntervalInformation,
+            EmailErrorForUser,
+            EmptyStringValueField,
+            EnterServiceMode,
+            ERMsgNotSupportedError,
+            Error_C4UIsRunning,
+            ERROR_CONFIG_MISSING_OR_NO_UEP,
+            ERROR_CONFIGURATION_FILE_CORRUPT,
+            ERROR_CONFIGURATION_PLUGIN_MISSING,
+            ERROR_DOM_SCANNER_FILE_NAME,
+            ERROR_EMAIL_BARCODE_REPORT,
+            ERROR_INVALID_CONFIGURATION_FILE,
+            Error_PluginAlreadySelected,
+            Exceed2DBarcodeCapacity,
+            ExitConfirmationDSLAbort,
+            ExtraContentUnsaved,
+            FAILED_EMAIL_LAUNCH,
+            FieldPositionChanges,
+            FieldTeachingADFUpgradeNote,
+            FILE_DIR_READ_ONLY,
+            FILE_FOLDER_EXIST,
+            FILE_NOT_FOUND,
+            FILE_OR_DIR_CRTE_INVLD_NAME,
+            FILE_PATH_ERROR,
+            FILE_READ_ONLY,
+            FILE_SAVE_ERROR,
+            FileException,
+            FileFormatError,
+            FileGeneralError,
+            FileImportFailed,
+            FileInvalidFileError,
+            FileIO_SaveFileFailed,
+            FileIO_SaveFileInUse,
+            FileIO_SaveFileLocationNotFound,
+            FileIO_SaveFileNotReady,
+            FileIO_SaveFileNotValid,
+            FileIOError,
+            FileNotFound,
+            FileNotFoundError,
+            FilePathNotSupported,
+            FilePathTooLong,
+            FileSavingCloseErrorMessageDiag,
+            FileSavingConvertErrorMessageDiag,
+            FileSavingErrorMessageDiag,
+            FileSavingGeneralErrorMessageDiag,
+            FileVersionCodeNotFoundErrorMessageDiag,
+            Firmware_Download,
+            FirmwareBluetoothPointMessage,
+            FirmwareDetails,
+            FirmwareDownloadingCradleOnly,
+            GDHelpEnableParsing,
+            GeneralFileIOFailure,
+            GeneralMessage_1_Button_Right,
+            GENERIC_OK_DIALOG,
+            GraiFieldInformation,
+            IfMissingLinkDialog,
+            ImportPluginAlreadyExists,
+            ImportPluginError,
+            ImportPluginSuccess,
+            IncompatibleAdfScanner,
+            IncompatibleOrAmbigDeviceFirmwareOrPluginDetected,
+            IncompatiblePluginWarning,
+            IncompatibleScannerAdfSettings,
+            IncompatibleScannerConnectADFSettings,
+            IncompleteMDFRuleWhileSavingWithActions,
+            IncompleteMDFRuleWithActions,
+            INFOMsgConfigFileDoesNotExistOrIsChanged,
+            INFOMsgWhatsThis,
+            INFORMATION_CABLE_LIMIT_CHANGE,
+            INFORMATION_DLS_ACTIVE_MSG,
+            INFORMATION_PLUGIN_AND_SCANNER_INFO,
+            Information_PlugInArchived,
+            Information_PLUGINSucceded,
+            InfoWriteDefaultLibraryRule,
+            INVALID_ADD_RULE,
+            INVALID_FILE_ERROR,
+            InvalidActionPartValuesLost,
+            InvalidConfigVersion,
+            InvalidPluginVersion,
+            IOErrorFailureDirectoryMissing,
+            IOErrorFailureFileInUse,
+            IOErrorFailureJobInUse,
+            IOErrorFailureToSave,
+            IOErrorFailureUnexpectedError,
+            IOExceptionDirectoryNotFound,
+            IOExceptionPermissionDenied,
+            IOExceptionReadOnly,
+            IOExceptionStreamError,
+            IOExceptionTransactionCancelled,
+            IOExceptionWriteError,
+            IOFFunctionNotSupportedWhileC4URunning,
+            LoadConfigDeviceIncompatible,
+            LoadConfigMulticodeError,
+            LoadObooConfig,
+            LocationNotFound,
+            LS2208_ColorSelectionWarningMessage,
+            LS2208SelectFamilyOption,
+            LS2208Selection,
+            MaxDataCountReached,
+            MaximumImageCountReached,
+            MaximumTabLimitReached,
+            MDF_ADV_NOT_ENABLED_DIALOG,
+            MDF_ADV_SETTINGS_DIALOG,
+            MDF_DOUBLE_PRESS_TO_CONFIRM_DELETE,
+            MDF_EXCEED_MEMORY_DIALOG,
+            MDF_RULE_MEMEORY_DIALOG,
+            MDF_SaveConfig,
+            MDFAdvOptionsMessage,
+            MDFCardEditRuleMamoryExceed,
+            MDFInfoWindow,
+            MDFMemoryGraph,
+            MDFOutputPatternMatchHelp,
+            MDFRule_MemoryLimit,
+            MDFRuleCard_OutputInfo,
+            MDFRuleCard_Pattern,
+            MDFRuleLimitReached,
+            MDFRuleMemoryFull,
+            MDFSettingsNotPrinted,
+            MDFStartHelp,
+            MemoryView,
+            Message123ScanDisabled,
+            MessageActionNotAddedError,
+            MessageAddDeviceGroup,
+            MessageADFBackToSimpleWarning,
+            MessageADFDuplicateRuleError,
+            MessageADFError,
+            MessageADFExportLibraryError,
+            MessageADFExportLibrarySuccess,
+            MessageAdfFirmwareIncompatibility,
+            MessageADFImportRuleError,
+            MessageADFImportRuleSuccess,
+            MessageAdfIncompatibilityError,
+            MessageAdfIncompatibilityErrorWithDefaults,
+            MessageADFIncompatibleRuleError,
+            MessageADFInvalidRuleName,
+            MessageAdfInvalidRuleSize,
+            MessageADFLossOfDataError,
+            MessageADFOverviewContent,
+            MessageADFRemoveRuleFromLibrary,
+            MessageADFRuleMemoryError,
+            MessageADFRuleModifyMemoryError,
+            MessageAdfRuleTooLarge,
+            MessageADFSaveRuleWarning,
+            MessageADFUpgradeToADF2,
+            MessageBluetoothUnpairDialog,
+            MessagebookLookup,
+            MessageCableLimitation,
+            MessageChangeModelInDeviceGroup,
+            MessageCheckForUpdatesInProgressWarning,
+            MessageCheckForUpdatesNetworkRequirements,
+            MessageCheckForUpdatesParseError,
+            MessageConfigIncompatible,
+            MessageConfigInfo,
+            MessageConfigLoadingError,
+            MessageConfirmDisableParamBarcodes,
+            MessageDataViewBluetooth,
+            MessageDataViewClearLog,
+            MessageDataViewDeleteAllImages,
+            MessageDataViewDeleteImage,
+            MessageDataViewExitSession,
+            MessageDataViewLoadSettingsBeforeCapture,
+            MessageDataViewLoadSettingsBeforeScroll,
+            MessageDataViewSaveData,
+            MessageDataViewScannerSelected,
+            MessageDataViewUpdateCustDefWarning,
+            MessageDeleteMDFGroup,
+            MessageDeviceIncompatibleError,
+            MessageDiscontinuedPlugin,
+            MessageDisimillarMultpointCheckError,
+            MessageDLAddFieldDisabledWarning,
+            MessageDLBarcodePrintingWarning,
+            MessageDLClear,
+            MessageDLEditDateFormat,
+            MessageDLEditGenderFormat,
+            MessageDLEnableParsing,
+            MessageDLHelp,
+            MessageDLPopupDropError,
+            MessageDLResetToDefaults,
+            MessageEnableMDFParsing,
+            MessageFileInUseError,
+            MessageFileInvalidPathError,
+            MessageFileIsReadOnlyError,
+            MessageFileSaveValidationError,
+            MessageFirmwareUpdateFwToDefaults,
+            MessageFirmwareUpdateRestrictionForBluetooth,
+            MessageFirmwareUpdateSameFileName,
+            MessageGenericWhatIsthis,
+            MessageGenericWhatIsthisBigWindow,
+            MessageImageSettingsBaseLine,
+            MessageIncompatiblePluginMdfWarning,
+            MessageInvalidActionValueError,
+            MessageInvalidConfigFileForParser,
+            MessageLatestPluginSelected,
+            MessageLatestPluginSelectedMDF,
+            MessageMDFAdvOptions,
+            MessageMDFAdvSettingsNotSupported,
+            MessageMDFHelp,
+            MessageMDFInfo,
+            MessageMDFLoadConfigError,
+            MessageMDFMemoryDisplay,
+            MessageMDFRuleLimitExceeded,
+            MessageMDFVersionInfo,
+            MessageMulticodeIncompatibilityWarning,
+            MessageMulticodeIncompatibilityWarningWithDefaults,
+            MessageMultipointBeginConfigErrorLS2208,
+            MessageMultipointConfigLoadError,
+            MessageMultipointLoadConfigToDissimilarMpSelected,
+            MessageMultipointOpenConfigNoScannersPaired,
+            MessageNoDiskSpaceError,
+            MessageNoPreUpgradeFirmware,
+            MessageNoScannerPairedError,
+            MessageNotSupportPreprintdBarcode,
+            MessageNoUSBScannersFoundForStaging,
+            MessagePairOverBluetooth,
+            MessagePreferencesExit,
+            MessagePreferencesReset,
+            MessagePrefixSuffixWarning,
+            MessagePrefSymbMemoryError,
+            MessagePrefSymbolInfo,
+            MessageRebootBarcodeWarning,
+            MessageRemoveCableTypeWarning,
+            MessageScannerCommunicationDisableError,
+            MessageSearchBarHelp,
+            MessageSetScanToneError,
+            MessageSFDOpenValidationError,
+            MessageSMSConfigIncompatible,
+            MessageSMSDeleteDevice,
+            MessageSMSEventSelectionError,
+            MessageSMSImportPluginError,
+            MessageSMSMinVersion,
+            MessageSMSNoConfigFileSelectedError,
+            MessageSMSOpenFileNotFound,
+            MessageSMSOpenValidationError,
+            MessageSMSRemoveScannerInfoFromStaging,
+            MessageSMSSavedUnsavedDataWarning,
+            MessageSMSWarningForMDF,
+            MessageStagingDeviceLimitExceedError,
+            MessageStagingError,
+            MessageStagingFileNotFound,
+            MessageStagingFolderExistsError,
+            MessageStagingNoConfigFileSelectedError,
+            MessageStagingPackageIncompleteWarning,
+            MessageStagingSavedUnsavedDataWarning,
+            MessageStagingStatus,
+            MessageStagingStatusBluetooth,
+            MessageStatFileNotFound,
+            MessageSTATOpenFileNotFound,
+            MessageStatsOpenFileNotFound,
+            MessageUpdateHistoryReportNoUpdates,
+            MessageValidateConfigDeviceAlreadyBelongsToOtherGroup,
+            MessageWhatIsHotSwap,
+            MessageWrongComponentError,
+            MigrationClosing,
+            ModelList,
+            MSG_RECURENT_DATE_SELECT_INFO,
+            MSG_TRIGGERS_MISSING,
+            MultipleBTPairedScannerExist,
+            NetRequirements,
+            NewCaptureNotSaved,
+            NGCrue4UpdateActiveDialog,
+            NO_SLOWEST_IMAGE,
+            NoBTPairedScanner,
+            NoMailClientError,
+            NoSFDConfigFile,
+            NotAStatFile,
+            Notification_FirstRunCheckForUpdate,
+            NoUpdateHistory,
+            NoUpdateReport,
+            OldCradle,
+            OnClearCaptureLog,
+            OnClearScanLog,
+            OnExitScanLog,
+            OpenAdfOverviewWarning,
+            OpenQuestion,
+            OperationCancelled,
+            Option1Details,
+            OutdatedConfigError,
+            OutdatedConfigurationNotification,
+            OutputFieldActions,
+            OutputFieldClearConfirmation,
+            OutputFieldSizeExceedDialog,
+            PackageClosing,
+            ParamDetailWindow,
+            PARSE_FILE_EXTERNALLY_ERROR_INFO,
+            PARSE_INVALID_FILE_INFO,
+            PLISettingsNotPrinted,
+            PlugInNotFound,
+            PlugInTypeDifferent,
+            PREAMBLE_MEMORY_WARNING,
+            PrefAbort_Confirm,
+            PreferenceListRemoveAll,
+            PreferenceListRemoveSelected,
+            PreferencesReset,
+            PreferredSymbolPsScreen,
+            ProceedPastingActionsOperation,
+            ProductSettingsNotSaved,
+            ProgrammingMDFInfoMessageDiag,
+            ProgrammingMDFInfoWithInvalidMdfFileMessageDiag,
+            ProhibitedConfigName,
+            Prompt_UpdatesAvailable,
+            PromptSavedSMSPackage,
+            PromptSavedStagingPackage,
+            PromptSaveStatisticsToPC,
+            PromptSettingsSaveBeforeExit,
+            PSMemoryExceeded,
+            QUESTION_CLEAR_EMPTY_RULES,
+            QUESTION_EXCEED_2D_BARCODE_CAPACITY,
+            QUESTION_SAVE_MDF_CHANGES,
+            QUESTION_SAVE_MDF_CHANGES_WITH_INCOMPLTMDF,
+            RBHG_STATISTICS_COMMAND_ASCII_ERROR,
+            RBSC_FILEEXISTS_ERROR,
+            RBSC_FILENOTFOUND_ERROR,
+            RBSC_INVALID_NAME,
+            RBSC_TIMEOUT_ERROR,
+            RBSC_WRITE_ERROR,
+            ReadFileAccessDenial,
+            RefreshingDSLScanners,
+            REMOVE_FROM_ADF_LIBRARY_CONFIRMATION,
+            RemoveCableConfig,
+            RemoveRule,
+            REQUEST_SUCCESS,
+            ResetMDF,
+            RestrictionNoMoreRules,
+            RULE_SIZE_WARNING,
+            RULEALREADYEXIST_WARNING,
+            SaveValidationFailed,
+            ScannerBusyMessage,
+            ScannerFirmwareUpdateInProgress,
+            ScannerMarkForFirmwareAction,
+            ScannerModelList,
+            ScannerProductSelectionPluginNotFound,
+            ScannerTypeSelector,
+            ScanToneFeedbackDialog,
+            SelectedFileNotExist,
+            SelectedScanner_Desc,
+            ServiceException,
+            SFDFileCorrupted,
+            ShowDataFormat,
+            ShowDateFormat,
+            ShowGraiFormat,
+            ShowPauseFormat,
+            SimpleConfirmation,
+            SLOWTEST_IMAGE_INFO,
+            SMS_Activation_Trigger,
+            SmsDropPreviousRuleFromSP,
+            SMSFileCorrupted,
+            SmsFilesMissing,
+            SmsPackageExportVersionInfo,
+            SMSPackageIncompatiblePlugin,
+            SmsPackageIncompleteWhenExporting,
+            SMSView_SMSPackageSaveOnClose,
+            StagingPackage_SaveConfirmation,
+            Stat_StatFilesNotFound,
+            StatFileCorrupted,
+            StatictisInvalidDateTime,
+            Statistics_SaveConfirmation,
+            StatisticsSettingsError,
+            StringActionWithoutValueError,
+            SUPPORTED_SCANNERS,
+            t102_SaveChangesMessage,
+            t103_ModifyDefaultRuleError,
+            t104_RuleNameAlreadyExists,
+            t105_InvalidRuleName,
+            t106_OverflowMaximumALLActionLength,
+            t63_FileOperationFailedByDiskFull,
+            t64_FileOperationFailedByPermission,
+            t65_FileOperationFailedByMemory,
+            t66_FileOperationFailedByCreation,
+            t67_FileOperationFailedBySystemError,
+            t71_FileImportedHasNoNewRules,
+            t72_ADFLibraryImportComplete,
+            t73_ExportLibraryEntireComplete,
+            t74_ExportLibraryEntireFailed,
+            t92_DeleteConfirmationMessage,
+            t93,
+            t94_PreambleTooBigError,
+            t96,
+            TextAndMessageDialog,
+            TextBlockInLineMessageTypeHTTPClientNotFound,
+            TextBlockMessageTypeOK,
+            UDI_AutomaticallyVerifyAIsMessage,
+            UDI_EnableParsingGS1DLMessage,
+            UDI_EnableParsingMessage,
+            UDI_EnableUDIMessage,
+            UDI_MemoryExceeded,
+            UDIAboutInfo,
+            UDIAIDecimalPointInfo,
+            UDIClearFields,
+            UDIDataSeparator,
+            UDIDataSeparatorInfo,
+            UDIDigitalLinkHelpInfo,
+            UDIDigitalLinkModeChangeMessage,
+            UDIEnableAllDatachar,
+            UDIHelpInformation,
+            UDIMemoryDisplay,
+            UDIOtherSettemgsInfo,
+            UDIParsingTimeout,
+            UDIRestrictReorderOfBarcodes,
+            UDISendAllServicesMessage,
+            UDIStandardErrorActionRequired,
+            UpdatesNetworkRequirementsPrompt,
+            UserGenericMessageDialog,
+            ValidateConfigNameWarning,
+            VariantSettingsChangedOnScreen,
+            WarnActionValueEntryError,
+            WARNING_LOADED_CONFIG_CONTAINS_HIGHER_ADF,
+            WARNING_LOADED_CONFIG_CONTAINS_MULTIPLE_UPC,
+            WARNING_LOADED_CONFIG_CONTAINS_OUTDATED_MDF,
+            Warning_PluginDeprecated,
+            Warning_PLUGINDeviceNotFound,
+            Warning_PLUGINDeviceSerialNumMismatch,
+            Warning_PLUGINFirmwareAboveMaximum,
+            Warning_PLUGINFirmwareBelowMinimum,
+            Warning_PLUGINInvalidDeviceType,
+            Warning_PLUGINProductNotSupported,
+            Warning_PLUGINUnknownError,
+            Warning_XmlDataInvalidParameters,
+            WhatIsThis,
+            WizardParanthesisInfo,
+            WRGMsgImportFileFormat,
+            WRGMsgNotValidDevice,
+            YES_NO_Dialog,
+            ADFAdvancedSettingsDialog = ADF_SETTINGS_DIALOG,
+            ApplicationError = APPLICATION_ERROR,
+            ApplicationFileCorrupted = APPLICATION_FILE_CORRUPTION,
+            ApplicationFileCorruption = APPLICATION_FILE_CORRUPTION,
+            CancelCheckForUpdates = CANCEL_CHECK_FOR_UPDATES_WARNING,
+            check4UpdatesInstallError = CHECK_FOR_UPDATES_INSTALL_ERROR,
+            CheckForUpdatesAvailableMessage = CHECK_FOR_UPDATES_AVAILABLE_PROMPT,
+            CheckForUpdatesInstallError = CHECK_FOR_UPDATES_INSTALL_ERROR,
+            CheckForUpdatesPrompt = CHECK_FOR_UPDATES_PROMPT,
+            CheckForUpdatesWebServiceError = CHECK_FOR_UPDATES_WEBSERVICE_ERROR,
+            ConfigInvalidFile = CONFIG_INVALID_FILE_ERROR,
+            ConfigOpenFileNotFound = CONFIG_FILE_NOT_FOUND_ERROR,
+            ConfigPlugInNotFound = CONFIG_PLUGIN_NOT_FOUND_ERROR,
+            ConfigReadError = CONFIG_READ_ERROR,
+            DataViewDeleteImage = DATA_VIEW_DELETE_IMAGE_WARNING,
+            DLDateFieldInfo = DL_DATEINFO,
+            DLDateFormatHelp = DL_DATEFORMAT,
+            DLGenderFieldInfo = DL_GENDERINFO,
+            DLGenderFormatHelp = DL_GENDERFORMAT,
+            EnableUDIParsing = UDI_ENABLE_UDI_PARSING,
+            LoadConfigAdfError = ADF_LOAD_CONFIG_ERROR,
+            MDFAdvHelp = MDF_ADV_HELP,
+            MDFBarcodeReportWarning = MDF_BARCODE_REPORT_WARNING,
+            MessageADFActionMemoryError = ADF_ACTION_MEMORY_ERROR,
+            MessageADFAddToLibraryNameError = ADF_ADD_RULE_TO_LIBRARY_NAME_ERROR,
+            MessageADFAddToLibrarySuccess = ADF_ADD_RULE_TO_LIBRARY_SUCCESS,
+            MessageADFCriteriaMemoryError = ADF_CRITERIA_MEMORY_ERROR,
+            MessageAdfLoadConfigError = ADF_LOAD_CONFIG_ERROR,
+            MessageAdfNoCompatiblePluginError = ADF_INCOMPATIBLE_PLUGIN_ERROR,
+            MessageADFPreambleMemoryError = ADF_PREAMBLE_MEMORY_ERROR,
+            MessageADFRemoveActionWarning = ADF_REMOVE_ACTION_WARNING,
+            MessageADFRemoveCriteriaWarning = ADF_REMOVE_CRITERIA_WARNING,
+            MessageADFRemoveLastActionWarning = ADF_REMOVE_LAST_ACTION_WARNING,
+            MessageADFRemoveRuleWarning = ADF_REMOVE_RULE_WARNING,
+            MessageAdfRuleFormatWarning = ADF_RULE_FORMAT_WARNING,
+            MessageCableSettingsChangedWarning = CABLE_SETTINGS_CHANGED_WARNING,
+            MessageConfigFirmwareIncompatible = CONFIG_FIRMWARE_INCOMPATIBLE,
+            MessageDataViewDataLogFull = DATA_VIEW_DATA_LOG_FULL,
+            MessageDataViewImageLogFull = DATA_VIEW_IMAGE_LOG_FULL,
+            MessageDataViewPlugInMissMatch = DATA_VIEW_PLUG_IN_MISS_MATCH,
+            MessageDataViewSaveImageSettings = DATA_VIEW_SAVE_IMAGE_SETTINGS,
+            MessageDataViewScannerBusy = DATA_VIEW_SCANNER_BUSY,
+            MessageDLDateFormat = DL_DATEFORMAT,
+            MessageDLGenderFormat = DL_GENDERFORMAT,
+            MessageDLMemoryExceeded = DL_MEMORYEXCEEDED,
+            MessageFirmwareDownloadNotSupported = FIRMWARE_DOWNLOAD_NOT_SUPPORTED_ERROR,
+            MessageGetParameterChoice = GET_PARAMETERS_CHOICE,
+            MessageMDFAddRuleMemoryError = MDF_ADD_RULE_MEMORY_ERROR,
+            MessageMDFAdvHelp = MDF_ADV_HELP,
+            MessageMDFEditRuleMemoryError = MDF_EDIT_RULE_MEMORY_ERROR,
+            MessageMDFPatternMatchHelp = MDF_PATTERN_MATCH_HELP,
+            MessageNetworkConnectionLostError = NETWORK_CONNECTION_LOST_ERROR,
+            MessageNoUSBScannersFound = NO_USB_SCANNERS_FOUND,
+            MessagePRGDefinition = PRG_DEFINITION,
+            MessageProhibitedNameUsed = PROHIBITED_NAME_USED,
+            MessageRegistryCleanup = DSL_REGISTRY_CLEANUP,
+            MessageSetScanToneWarning = SET_SCANTONE_WARNING,
+            MessageShowVariantsList = SHOW_VARIANTS_LIST,
+            MessageSMSDeviceAlreadySelectedDeviceError = SMS_DEVICE_ALREADY_SELECTED_ERROR,
+            MessageSMSDeviceLimitExceedError = SMS_DEVICE_LIMIT_EXCEED_ERROR,
+            MessageStatCloseTab = STAT_CLOSE_TAB,
+            MessageStatResetAll = STAT_RESETALL,
+            MessageStatResetCategory = STAT_RESETCATEGORY,
+            None = NONE,
+            RestartUtilityPrompt = RESTART_UTILITY_PROMPT,
+            ScanToneErrorDialog = SCANTONE_ERROR,
+            ShowAllDefinitions = STAT_ALL_DEFINITIONS,
+            STAT_RESET_ALL = STAT_RESETALL,
+            STAT_RESET_CATEGORY = STAT_RESETCATEGORY,
+            StatFileNotFound = STAT_FILE_NOT_FOUND_ERROR,
+            STATISTICS_ALL_DEFINITIONS = STAT_ALL_DEFINITIONS,
+            STATISTICS_DEFINITIONS = STAT_DEFINITIONS,
+            StatisticsNoDecodesAvailable = STAT_NO_DECODES_AVAILABLE,
+            StatisticsSlowestDecodesHelp = STAT_SLOWEST_DECODE_HELP,
+            SwitchBetweenUDIStandards = UDI_SWITCH_BETWEEN_STANDARDS,
+            UDIAIFieldNumberInfo = UDI_AI_NUMBER_INFO,
+            UDIAIParenthesisInfo = UDI_AI_PARENTHESIS_INFO,
+            UDIBloodbagIfMissingInfo = UDI_BLOODBAG_IFMISSING_INFO,
+            UDIDateFormat = UDI_DATE_FORMAT_INFO,
+            UDIDateFormatInfo = UDI_DATE_FORMAT_INFO,
+            UDIDiscardBarcodesInfo = UDI_DISCARD_BARCODES_INFO,
+            UDIEnableAllAI = UDI_ENABLE_SEND_ALL_AIS,
+            UDIGRAIFormat = UDI_GRAI_FORMAT_INFO,
+            UDIGRAIFormatInfo = UDI_GRAI_FORMAT_INFO,
+            UDIGS1DigitalLinkMode = UDI_GS1_DIGITAL_LINK_MODE,
+            UDIIntroGS1 = UDI_GS1_INTRO,
+            UDIIntroUDI = UDI_INTRO,
+            UDIOtherSettings = UDI_OTHER_SETTINGS,
+            UDIParsingStandardHelpInfo = UDI_PARSING_STANDARD_INFO,
+            UDIPauseInterval = UDI_PAUSE_INTERVAL_INFO,
+            UDIPauseIntervalInfo = UDI_PAUSE_INTERVAL_INFO,
+            UDIPrioritizationTimeoutInfo = UDI_PRIORITIZATION_INFO,
         }
 
         /// <summary>
@@ -1385,7 +2426,20 @@ namespace MeltaLor
             /// ERROR_UNKNOWN is pinned to 99 and is not the next value after
             /// ERROR_WEBSERVICE_COMPONENT (10). Members added before it therefore do not move it.
             /// </summary>
-            ERROR_UNKNOWN = 99
+            ERROR_UNKNOWN = 99,
+            // Names the callers use; an alias is another spelling of a member above.
+            CancelWebQuery,
+            CfuException,
+            FileFormatError,
+            InvalidDataError,
+            WebServerException,
+            CfuDiskSpaceInsufficient = ERROR_LOCAL_SPACE,
+            CfuOperationCanceled = ABORTED,
+            CfuSuccess = COMPLETE_SUCCESFULLY,
+            ConnectionFailure = ERROR_NETWORK_CONNECTION,
+            DiskFull = ERROR_LOCAL_SPACE,
+            Success = COMPLETE_SUCCESFULLY,
+            Successful = COMPLETE_SUCCESFULLY,
         }
 
         /// <summary>
@@ -1447,7 +2501,27 @@ namespace MeltaLor
 
             PLUGIN_NOT_FOUND,
 
-            LOST_NETWORK_CONNECTION_ERROR
+            LOST_NETWORK_CONNECTION_ERROR,
+            // Names the callers use; an alias is another spelling of a member above.
+            Canceled,
+            CfuScreenDownload,
+            CfuScreenInstall,
+            CfuScreenInsufficientDiskSpace,
+            CfuScreenNetSearch,
+            CfuScreenNetworkNotFound,
+            CfuScreenNoUpdates,
+            CfuScreenOperationComplete,
+            CfuScreenPause,
+            CfuScreenPlugInsNotFound,
+            CfuScreenStart,
+            CfuScreenUpdatesFound,
+            Error,
+            NewFileReadyToDownload,
+            NewUpdateAvailable,
+            NothingFoundPlugin,
+            Report,
+            Results,
+            Start,
         }
 
         /// <summary>
@@ -1471,7 +2545,37 @@ namespace MeltaLor
 
             FIRMWARE_ONLY,
 
-            APPLICATION_ONLY
+            APPLICATION_ONLY,
+            // Names the callers use; an alias is another spelling of a member above.
+            ApplicationUpdates,
+            ByScannerFirmware,
+            ByScannerModel,
+            Check,
+            DiagnosticTools,
+            DownloadSpecificPlugin,
+            FullCheck,
+            MANUAL,
+            NewPluginsApps,
+            Plugin,
+            PluginAppForfirmware,
+            PluginAppForScn,
+            PluginAppForScnNFirmware,
+            PluginAutomaticSelection,
+            PluginNoAutomaticSelection,
+            PlugInUpdate,
+            PlugInUpdates,
+            ScnByFirmware,
+            Sms,
+            SoftwareDownload,
+            SoftwareUpdate,
+            UpdateFirmware,
+            Version53All,
+            Version53Lite,
+            Version60All,
+            AllUpdates = ALL_UPDATES,
+            Application = APPLICATION_ONLY,
+            FirmwareAndPlugin = FIRMWARE_PLUGIN,
+            PluginVersionUpdate = PLUGIN_VERSION,
         }
 
         /// <summary>
@@ -1496,7 +2600,22 @@ namespace MeltaLor
             /// Because ERROR is 99, a test such as "stage greater than COMPLETE" is also true for
             /// ERROR.
             /// </summary>
-            ERROR = 99
+            ERROR = 99,
+            // Names the callers use; an alias is another spelling of a member above.
+            GettingLanguagePackList,
+            GettingLanguagePacks,
+            GettingLanguagePackUpdates,
+            GettingPluginAgreement,
+            GettingPluginList,
+            GettingPlugins,
+            GettingPluginUpdateList,
+            GettingPluginUpdates,
+            None,
+            WebUpdateStage_Connecting,
+            WebUpdateStage_Downloading,
+            WebUpdateStage_Installing,
+            WebUpdateStage_Verifying,
+            Complete = COMPLETE,
         }
 
         /// <summary>
@@ -1512,7 +2631,28 @@ namespace MeltaLor
             LANGUAGE_PACK,
             APPLICATION_UPDATE,
             ALL_PLUGIN,
-            ALL_UPDATE
+            ALL_UPDATE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Application,
+            AppUpdate,
+            AppUpdateAndPlugIn,
+            DL,
+            Manifest,
+            NgApp,
+            NGUpdates,
+            None,
+            PlugIn,
+            Plugin,
+            Plugins,
+            PluginUpdates,
+            Scanner,
+            Theme,
+            Unknown,
+            WebUpdateFileType_AppUpdate,
+            WebUpdateFileType_LanguagePackUpdate,
+            WebUpdateFileType_PluginUpdate,
+            LanguagePacks = LANGUAGE_PACK,
+            WebUpdateFileType_NewPlugin = NEW_PLUGIN,
         }
 
         /// <summary>
@@ -1538,7 +2678,26 @@ namespace MeltaLor
             NetworkConnectionError, 
             WebServiceError,
             InitAppUpdateServiceError,
-            DownloadCompleteSuccess
+            DownloadCompleteSuccess,
+            // Names the callers use; an alias is another spelling of a member above.
+            APP_DOWNLOAD_COMPLETE,
+            DiskSpaceInsufficient,
+            ERR_PLUGIN_NOT_AVAILABLE,
+            FILE_FORMAT_ERROR,
+            IDLE_STATE,
+            INSUFFICIENT_DISK_SPACE,
+            InvalidResponse,
+            NEW_UPDATES_AVAILABLE,
+            NO_INTERNET_CONNECTION,
+            NO_UPDATES_AVAILABLE,
+            UnableToConnect,
+            UPDATE_SERVICE_INIT_FAILED,
+            UPDATE_SERVICE_NOT_AVAIL,
+            UpdateAvailable,
+            UpdatedFileDownloadFailed,
+            UpdateOccuredButNotInstalled,
+            USER_CANCELLED,
+            WebServiceUnavailable,
         }
 
         /// <summary>
@@ -1557,7 +2716,14 @@ namespace MeltaLor
 
             PROGRESS,
 
-            ERROR
+            ERROR,
+            // Names the callers use; an alias is another spelling of a member above.
+            Complete,
+            ConnectionError,
+            Failed,
+            ProcessError,
+            Successful,
+            SuccessfulComplete,
         }
 
         /// <summary>
@@ -1594,7 +2760,10 @@ namespace MeltaLor
             /// <summary>
             /// This is pinned to 99, as in CheckForUpdatesReturnCodes.
             /// </summary>
-            ERROR_UNKNOWN = 99
+            ERROR_UNKNOWN = 99,
+            // Names the callers use; an alias is another spelling of a member above.
+            WebUpdateCompleteReturnCode_NoUpdateFound,
+            WebUpdateCompleteReturnCode_Success = COMPLETE_SUCCESFULLY,
         }
 
         /// <summary>
@@ -1609,7 +2778,12 @@ namespace MeltaLor
             END,
             CANCEL,
             PROGRESS,
-            ERROR
+            ERROR,
+            // Names the callers use; an alias is another spelling of a member above.
+            Complete,
+            Completed,
+            Failed,
+            ProcessError,
         }
 
         /// <summary>
@@ -1633,7 +2807,32 @@ namespace MeltaLor
 
             DISCONTINUED,
 
-            ERROR
+            ERROR,
+            // Names the callers use; an alias is another spelling of a member above.
+            Activated,
+            BetterVersion,
+            Compatible,
+            CompatibleWarning,
+            Degraded,
+            Deleted,
+            Failed,
+            Found,
+            Incompatible,
+            Installed,
+            InternalError,
+            NewEntry,
+            None,
+            NORMAL,
+            NotAvailable,
+            NotInstalled,
+            Outdated,
+            PluginDeactivated,
+            Undetermined,
+            VALID,
+            NotSupportType,
+            DiscontinuedPlugin = DISCONTINUED,
+            NotFound = NOT_FOUND,
+            NotSupported = NOT_SUPPORTED,
         }
 
         /// <summary>
@@ -1650,7 +2849,19 @@ namespace MeltaLor
 
             NEWER,
 
-            DIFFERENT
+            DIFFERENT,
+            // Names the callers use; an alias is another spelling of a member above.
+            CurrentFirmwareIsNewer,
+            CurrentFirmwareIsOlder,
+            FCRC_FIRMWARE_DOWNLEVEL,
+            FCRC_FIRMWARE_EQUAL,
+            FirmwareNeedsUpdating,
+            HIGHER_TO_CURRENT,
+            InvalidFirmware,
+            MajorVersionsDifferent,
+            NGFIRMWARE_COMPAT_NEWER,
+            NGFIRMWARE_COMPAT_OLDER,
+            RSM_COMPARE_INCOMPATIBLE,
         }
 
         /// <summary>
@@ -1687,6 +2898,50 @@ namespace MeltaLor
             /// The trailing comma after the last member is legal C# and adds no member.
             /// </summary>
             DIRECT_BT_UNPAIR,
+            // Names the callers use; an alias is another spelling of a member above.
+            Base,
+            BEEP,
+            CONFIG,
+            ConfigError,
+            Connected_To_Host_Via_BT,
+            Disconnected,
+            DisplayingError,
+            ErrorWithBeep,
+            FatalError,
+            FIRMWARE_FINISHED,
+            FirmwareUploadFailed,
+            Flash,
+            FlashBeep,
+            Flashing,
+            FlashOff,
+            FlashOperationError,
+            FlashWithBeep,
+            FlashWithBeepError,
+            Found,
+            FoundBluetoothConnecting,
+            ImageDecodeFail,
+            Indicate,
+            InvokingReset,
+            MultipointLockHalt,
+            MultipointPartialSyncFailure,
+            NewScannerIdentified,
+            NoContact,
+            Operational,
+            Programming,
+            READY,
+            Ready,
+            RESET,
+            ResetToDefaults,
+            RSMScannerStateBeepRSM,
+            RSMScannerStateFlash,
+            RSMScannerStateSimpleOn,
+            STOPPED,
+            TransientReadyToSend,
+            TransientReadyToUpdateFW,
+            Unload,
+            UpdateCompleted,
+            UpdateInProgress,
+            Error = ERROR,
         }
 
         /// <summary>
@@ -1726,7 +2981,42 @@ namespace MeltaLor
 
             SCANNER_FMUPDATE_CALCELLING,
 
-            SCANNER_FIRMWARE_RETRY
+            SCANNER_FIRMWARE_RETRY,
+            // Names the callers use; an alias is another spelling of a member above.
+            ApplyingDefaults,
+            BUSY,
+            CancelPending,
+            COMMUNICATION,
+            Configuring,
+            Connected,
+            Error,
+            ERROR,
+            ERROR_USER_ABORT_S,
+            FirmwareLockdown,
+            FirmwareUpdateCancelled,
+            IN_PROGRESS,
+            LockCompleted,
+            Lost,
+            NONE,
+            NotFound,
+            PRE_COMMUNICATION,
+            RebootingToActivateFirmware,
+            Resetting25Percent,
+            ResettingToDefaults,
+            SavingDefaults,
+            SUCCESS,
+            TIMEOUT,
+            Updating,
+            UpdatingFirmwareComplete,
+            UploadingSettingWithError,
+            UploadSettingComplete,
+            UploadSettingError,
+            WAIT,
+            WARNING,
+            Available = SCANNER_AVAILABLE,
+            Disconnected = SCANNER_DISCONNECTED,
+            Rebooting = SCANNER_REBOOTING,
+            UploadComplete = SCANNER_UPLOAD_COMPLETE,
         }
 
         /// <summary>
@@ -1748,7 +3038,25 @@ namespace MeltaLor
             DWORD_ARRAY,
             DATE,
             TIMER_MIN,
-            TEMPERATURE
+            TEMPERATURE,
+            // Names the callers use; an alias is another spelling of a member above.
+            BOOLEAN,
+            FVERSION,
+            PRTNUM,
+            SCLK,
+            UINT,
+            ByteArray = BYTE_ARRAY,
+            Counter = COUNTER,
+            Counter_ex = COUNTER_EX,
+            Date = DATE,
+            DWordArray = DWORD_ARRAY,
+            Enum = ENUM,
+            Temperature = TEMPERATURE,
+            Textual = TEXT,
+            Timer = TIMER,
+            TimerMin = TIMER_MIN,
+            Warn = WARNING,
+            Warn_Inverted = WARNING_INVERTED,
         }
 
         /// <summary>
@@ -1762,7 +3070,25 @@ namespace MeltaLor
             NoImage,
             PendingImage,
             ImageRetrived,
-            ImageRetrievedFromFile
+            ImageRetrievedFromFile,
+            // Names the callers use; an alias is another spelling of a member above.
+            AVAILABLE,
+            COMPUTING,
+            CurrentImageDiff,
+            ImageRetrievedSlowestDecode,
+            LoadedFromFile,
+            LoadedImage,
+            Unknown,
+            Unloaded,
+            LabChecked,
+        }
+
+        /// <summary>
+        /// The image states StatScanner names as StatImages.
+        /// </summary>
+        public static class StatImages
+        {
+            public const StatSlowestDecodeImageStates LabChecked = StatSlowestDecodeImageStates.LabChecked;
         }
 
         /// <summary>
@@ -1776,7 +3102,12 @@ namespace MeltaLor
             PRINT,
             SAVE,
             SHOW,
-            HELP
+            HELP,
+            // Names the callers use; an alias is another spelling of a member above.
+            GetSlowestImage,
+            PrintStat,
+            SaveImage,
+            SlowestImageInfo,
         }
 
         /// <summary>
@@ -1803,7 +3134,13 @@ namespace MeltaLor
             /// WIZARD_ON is 0, so an unassigned mode has the wizard on.
             /// </summary>
             WIZARD_ON,
-            WIZARD_OFF
+            WIZARD_OFF,
+            // Names the callers use; an alias is another spelling of a member above.
+            EDIT,
+            FULL,
+            NAME_AND_NOTES_WIZARD,
+            NOT_IN_WIZARD_MODE,
+            WIZARD,
         }
 
         public enum ConfigurationBottomMenu
@@ -1816,7 +3153,19 @@ namespace MeltaLor
             NEXTWIZARD,
             DONEWIZARD,
             CANCEL,
-            DONE
+            DONE,
+            // Names the callers use; an alias is another spelling of a member above.
+            BACK,
+            BACK_BUTTON,
+            CANCEL_BUTTON,
+            DONE_BUTTON,
+            FORWARD,
+            NEXT_BUTTON,
+            NONWIZCANCEL_BUTTON,
+            SAVE_CLOSE_AND_SEND,
+            SAVE_CLOSE_WITHOUT_SEND,
+            SAVE_WITHOUT_CLOSING,
+            UPDATE_BUTTON,
         }
 
         public enum ConfigurationGenericActions
@@ -1853,7 +3202,96 @@ namespace MeltaLor
             /// NONE is pinned to 99, so the real actions run from 0 to 27. A new action appended
             /// before NONE gets 28 without colliding with it.
             /// </summary>
-            NONE = 99
+            NONE = 99,
+            // Names the callers use; an alias is another spelling of a member above.
+            AddBasicNone,
+            AddNewModifyDataRule,
+            ADVANCED_SETTINGS,
+            BackToSummary,
+            BarCodeParameterView,
+            BASIC,
+            BTRadioCharacteristics,
+            CABLE_BASIC,
+            CableConn,
+            CableGroup,
+            CDT,
+            ConfigChangeCables,
+            ConfigChangeNames,
+            ConfigImage,
+            ConfigMisc,
+            ConfigPrint,
+            DataFormatting,
+            DataReformatting,
+            DecodeIDFormatting,
+            DynamicInterfaceReset,
+            EDIT,
+            EditADFData,
+            EditBloodBagMulticodeData,
+            EditDigitalLinkData,
+            EditDLMulticodeData,
+            EditGS1MulticodeData,
+            EditPrefSuffixData,
+            EditScriptingCapabilities,
+            EditUDIMulticodeData,
+            EXIT,
+            GD_Main_Page,
+            GeneralLabelParameterReset,
+            GeneralResetFactory,
+            GeneralSettings_RF,
+            GenSearchGroup,
+            ImgSettings,
+            InstallOptions,
+            INVALID,
+            LABEL,
+            LargeTrigger,
+            MDF,
+            MDFPARSING,
+            MDFTRANSMISSION,
+            MODIFY_DATA_DL_PARSING,
+            MODIFY_DATA_DL_TRANSMISSION,
+            MODIFY_DATA_RULESET,
+            MODIFY_DATA_RULESET_OPERATORS,
+            MODIFY_DATA_UPC_EAN_SETTINGS,
+            ModifyData_Display,
+            NORMALDYNAMIC,
+            ParameterPrinting_FastAndRapid,
+            ResetAllRules,
+            SEARCH_HELP_TEXT,
+            SelectableLabel,
+            SelectedAdvancedArea,
+            SelectedConfiguration,
+            SelectedPrefixSuffixArea,
+            SelectedRuleMode,
+            SelectedSimpleArea,
+            Switches,
+            Symbologies,
+            Symbologies_Branding,
+            SymbologiesBarCodeTypes,
+            SymbologiesGroup,
+            TriggerMode,
+            Triggers,
+            UDIConfig,
+            UDIPARSING,
+            UDIPARSING_DIGITALLINK,
+            UDIPARSING_FIXEDLENGTH,
+            UDIPARSING_TLV,
+            UDITRANSMISSION,
+            UPC_SYMBOLOGY,
+            UtilitiesLabelAndScreen,
+            Wireless,
+            BarCodes = BARCODES,
+            Connections = CONNECTIONS,
+            DynamicContent = DYNAMIC_CONTENT,
+            General = GENERAL,
+            Imaging = IMAGING,
+            LOAD_PRINT = LOADPRINT,
+            LoadAndPrint = LOADPRINT,
+            ModifyData = MODIFY_DATA,
+            NAME_AND_NOTES = NAMENOTES,
+            NameAndNotes = NAMENOTES,
+            NameNotes = NAMENOTES,
+            PRINT_OPTIONS = PRINTOPTIONS,
+            PrintOptions = PRINTOPTIONS,
         }
 
         public enum NGParaUIType
@@ -1893,7 +3331,28 @@ namespace MeltaLor
             UPDATE_AND_ADD,
             CANCEL,
             RESET,
-            CLOSE
+            CLOSE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Add,
+            AddAndClose,
+            AddAndNew,
+            Edit,
+            EditAndClose,
+            MDCodeSelectCancel,
+            MDCodeSelectSave,
+            Ok,
+            Remove,
+            SaveAndClose,
+            SaveAndReset,
+            SaveEditedAndReset,
+            SaveEditedClose,
+            Unknown,
+            UpdateAndNew,
+            Cancel = CANCEL,
+            Close = CLOSE,
+            CLOSE_DIALOG = CLOSE,
+            Save = SAVE,
+            Update = UPDATE,
         }
 
         public enum ConfigurablePropertySettings
@@ -1902,7 +3361,10 @@ namespace MeltaLor
             /// Enabled is 0 and is the default.
             /// </summary>
             Enabled,
-            Disabled
+            Disabled,
+            // Names the callers use; an alias is another spelling of a member above.
+            Hide,
+            Show,
         }
 
         public enum ModifyDataMode
@@ -1914,7 +3376,14 @@ namespace MeltaLor
             PREFIX_SUFFIX,
             ADF,
             ADF_ONLY,
-            PREFIX_SUFFIX_ONLY
+            PREFIX_SUFFIX_ONLY,
+            // Names the callers use; an alias is another spelling of a member above.
+            AdvancedView,
+            ErrorView,
+            NGVanillaView,
+            SimpleView,
+            NGPrefixSuffix = PREFIX_SUFFIX,
+            PrefixSuffix = PREFIX_SUFFIX,
         }
 
         public enum ModifyDataDoNotShowOverView
@@ -1925,7 +3394,14 @@ namespace MeltaLor
             Adf,
             Mdf,
             Udi,
-            Dlp
+            Dlp,
+            // Names the callers use; an alias is another spelling of a member above.
+            DO_NOT_SHOW_ADF,
+            DO_NOT_SHOW_MDF,
+            DO_NOT_SHOW_UDI,
+            ADF = Adf,
+            MDF = Mdf,
+            UDI = Udi,
         }
 
         /// <summary>
@@ -1953,7 +3429,74 @@ namespace MeltaLor
             UDI_BLOODBAG,
             UDI_BASIC,
             DL_PARSING,
-            DL_BASIC
+            DL_BASIC,
+            // Names the callers use; an alias is another spelling of a member above.
+            Add_Enter,
+            Add_Tab,
+            Append_Criteria,
+            B2C_MODE,
+            BarcodeSubstitution,
+            BCFullMatchTruncation_Format,
+            BCPartialMatch_Format,
+            BCPartialMatchTruncation_Format,
+            Clone,
+            Custom,
+            DL2DB,
+            DL3DB,
+            DL_Custom,
+            DLTRANSMISSION,
+            EMPTY,
+            MDF_Add_Enter,
+            MDF_Add_Tab,
+            MDF_Custom,
+            MDFPARSING,
+            MDFPARSING_RULESET,
+            MDFTRANSMISSION,
+            MDFUndecodable,
+            None,
+            NoRules,
+            Prefix,
+            PREFIX_SUFFIX_ADF,
+            PrefixRegular,
+            Regular,
+            Regular_BB_Multicode,
+            Regular_DigitalLink_Multicode,
+            Regular_GS1_Multicode,
+            Regular_UDI_BB_Multicode,
+            Regular_UDI_Multicode,
+            RegularBarcodeIsNotUri,
+            RegularBarcodeIsUri,
+            RULESET_SINGLE,
+            ScriptingCapsWithoutPreSuffRule,
+            ScriptingCapsWithoutUDIRule,
+            ScriptingCapsWithPreSuffRuleAndUDIRule,
+            STANDARD_DATA,
+            StartFromFN1,
+            StartFromFN1_IncTime,
+            StartFromFN1_IncYear,
+            StartFromFN2_IncTime,
+            StartFromFN2_IncYear,
+            Suffix,
+            SuffixRegular,
+            Truncate_AAccordingTo_Length,
+            Truncate_AAccordingTo_Length_And_Append,
+            UDI_Add_Enter,
+            UDI_DEFAULT,
+            UDIPARSING_AIMFIXED,
+            UDIPARSING_AIMFIXEDLENGTH,
+            UDIPARSING_AIMTLV,
+            UDIUndecodable,
+            Undecodable,
+            Unknown,
+            UPCEAN_ADF,
+            ApendEnter = APPEND_ENTER,
+            ApendTab = APPEND_TAB,
+            AppendEnter = APPEND_ENTER,
+            AppendTab = APPEND_TAB,
+            Default = DEFAULT,
+            DL_Parsing = DL_PARSING,
+            DLPARSING = DL_PARSING,
+            UDIPARSING_DIGITALLINK = UDI_DIGITAL_LINK,
         }
 
         public enum ConfigurationCompatibilities
@@ -1969,7 +3512,16 @@ namespace MeltaLor
             /// <summary>
             /// INCOMPATIBLE is 2. FULLY_COMPATIBLE is 0 and is the default.
             /// </summary>
-            INCOMPATIBLE
+            INCOMPATIBLE,
+            // Names the callers use; an alias is another spelling of a member above.
+            _DENY,
+            AbsolutelyIncompatible,
+            CompatibleButUpdateRecommended,
+            WrongSeries,
+            CONFIG_COMPATIBLE = FULLY_COMPATIBLE,
+            Incompatible = INCOMPATIBLE,
+            NotCompatible = INCOMPATIBLE,
+            PartiallyCompatible = PARTIAL_COMPATIBLE,
         }
 
         public enum ConfigurationTypes
@@ -1979,7 +3531,11 @@ namespace MeltaLor
             /// </summary>
             DEFAULT,
             CURRENT,
-            CUSTOM
+            CUSTOM,
+            // Names the callers use; an alias is another spelling of a member above.
+            File,
+            KeepExisting,
+            Scanner,
         }
 
         public enum BarcodeProgrammingDefaultTypes
@@ -1989,14 +3545,25 @@ namespace MeltaLor
             /// </summary>
             NO_DEFAULT,
             PRINT_FACTORY_DEFAULTS,
-            PRINT_DEFAULTS
+            PRINT_DEFAULTS,
+            // Names the callers use; an alias is another spelling of a member above.
+            Ask,
+            Regular,
+            ResetFactoryDefaults,
+            RestoreDefaultsAfter,
+            RestoreDefaultsBefore,
+            SetDefaultParameters,
+            SetDefaults,
         }
 
         public enum SetDefaultsTypes
         {
             CustomDefaults,
             FactoryDefaults,
-            WriteCustomDefaults
+            WriteCustomDefaults,
+            // Names the callers use; an alias is another spelling of a member above.
+            All,
+            ResetBluetoothStatus,
         }
 
         public enum ADFLengthConditions
@@ -2019,7 +3586,13 @@ namespace MeltaLor
             /// </summary>
             LOCAL_USB,
             LOCAL_RS232,
-            NETWORK
+            NETWORK,
+            // Names the callers use; an alias is another spelling of a member above.
+            CONFIGURATION,
+            LOCAL,
+            Local,
+            NO_TRIGGER_MODE,
+            Stats,
         }
 
         public enum ScannerCommunicationMode
@@ -2039,7 +3612,31 @@ namespace MeltaLor
             /// <summary>
             /// modification at the time of DE7338
             /// </summary>
-            DATA_USBOPOS
+            DATA_USBOPOS,
+            // Names the callers use; an alias is another spelling of a member above.
+            AutoImageSnapi,
+            CONFIG,
+            HID,
+            IBMHID,
+            KeyboardWedge,
+            ManualSnapi,
+            NONE,
+            OPOS,
+            RS232,
+            SNAPI,
+            SNAPIWITHIMAGDEMODE,
+            SSI,
+            USB_KBW,
+            USB_Plugin,
+            USBCOM,
+            USBHID,
+            UsbIbm,
+            UsbOpos,
+            USBOPOS,
+            USBSNAPI,
+            USBSNAPIImage,
+            DataSnapi = DATA_USB_SNAPI,
+            ImageSnapi = IMAGE_USB_SNAPI,
         }
 
         /// <summary>
@@ -2062,7 +3659,12 @@ namespace MeltaLor
             /// <summary>
             /// feature object for specific snapi commands for firmware update on HID
             /// </summary>
-            SNAPI_FW_HID
+            SNAPI_FW_HID,
+            // Names the callers use; an alias is another spelling of a member above.
+            ConfigImport,
+            PluginDownload,
+            SeriesTwo,
+            SnapiFirmwareDownload,
         }
 
         public enum ScannerObjectStates
@@ -2115,7 +3717,59 @@ namespace MeltaLor
             /// <summary>
             /// UNKNOWN is last, so default(ScannerObjectStates) is NORMAL rather than UNKNOWN.
             /// </summary>
-            UNKNOWN
+            UNKNOWN,
+            // Names the callers use; an alias is another spelling of a member above.
+            ADF_DeviceError,
+            CommunicationError,
+            CommunicationErrorReadingData,
+            ConfigFileNotFound,
+            ConfigVersionIncompatibleWithApplication,
+            CorruptConfigFile,
+            CorruptedFile,
+            DecodeBufferError,
+            DeviceError,
+            EmptyConfigration,
+            ERR_READING_STATS,
+            ERR_SCANNER_PLUGIN,
+            ERR_STATS_NOT_SKIPPORTED,
+            Error,
+            FileInvalid,
+            FileNotModified,
+            FlexiScriptsError,
+            Incompatible,
+            Invalid,
+            InvalidConfiguration,
+            InvalidFormat,
+            InvalidLoaded,
+            InvalidParameter,
+            IoWriteRequired,
+            LoadedOutDated_WarnVersion,
+            LoadedWithError_PluginNotFoundInPluginDatabase,
+            NoError,
+            NonExistingFile,
+            NoPluginAvailable,
+            NotAScannerConfigFile,
+            NotSupported,
+            NotSupportPlugin,
+            NotSupportType,
+            Ok,
+            OutDated,
+            OutDatedConfigFile,
+            PluginDeactivated,
+            PluginNotAvailable,
+            Refreshed,
+            ScannerNotSupported,
+            SMSFileCorrupted,
+            Success,
+            SUCCESS,
+            SynapseDecodeFail,
+            UntrustedConfigFile,
+            ValidLoaded,
+            ValidLoaded_ConfigurableParametersNotProvided,
+            ValidLoaded_NonProgrammable,
+            FileNotFound = FILE_NOT_FOUND,
+            Normal = NORMAL,
+            PluginNotFound = PLUG_IN_NOT_FOUND,
         }
 
         public enum PairingBarcodeRequestingType
@@ -2131,7 +3785,13 @@ namespace MeltaLor
 
             CLONE_MODIFY_CONFIGURATION,
 
-            MIGRATE_SETTINGS
+            MIGRATE_SETTINGS,
+            // Names the callers use; an alias is another spelling of a member above.
+            PAIRING_BARCODE_FOR_CONFIG_MANAGEMENT,
+            PAIRING_BARCODE_FOR_FW_UPDATE,
+            PAIRING_BARCODE_FOR_MIGRATE,
+            PAIRING_BARCODE_FOR_MODIFY_CONNECTED,
+            REQUEST_MIGRATION,
         }
 
         /// <summary>
@@ -2206,7 +3866,118 @@ namespace MeltaLor
 
             SINGLE_BARCODE_REPORT_TRIGGER_BARCODE,
 
-            SINGLE_BARCODE_REPORT_TRIGGER_BARCODE_MDF
+            SINGLE_BARCODE_REPORT_TRIGGER_BARCODE_MDF,
+            // Names the callers use; an alias is another spelling of a member above.
+            ACTIVITY_REPORT,
+            ADFTRAINING,
+            ADFTRAININGCAP,
+            AllConfigurationOfGetAllConfigScanner,
+            AllConfigurationOfScanner,
+            AssetPairBarCode,
+            AustraliaPost,
+            Barcode,
+            BarcodeCustomLabel,
+            BarcodeItemLabel,
+            BarcodeLabel,
+            BarCodeOfCurrentScanner,
+            BarCodeOfCurrentScannerBT,
+            BarCodeOfCurrentScannerBTFrmTanglTo,
+            BarCodeOfCurrentScannerFrmTanglTo,
+            BarCodeOfScanner,
+            BATCH_REPORT,
+            BATTERYTRAINING,
+            BiOptic,
+            BIOPTICPRINT,
+            BIOPTICTRAINING,
+            Configuration,
+            ConfigurationOfCurrentScanner,
+            ConfigurationOfCurrentScannerBT,
+            ConfigurationOfScanner,
+            ConfigurationOfScannerBT,
+            CONTACTSCAN_RPT,
+            DATA_VIEW,
+            DataView,
+            DefaultConfiguration,
+            DiagnosisRulesReport,
+            DiagnosisStatisticsRulesReport,
+            DLParsing,
+            eSummary,
+            FAQTRAINING,
+            FlashDriveChecklist,
+            HID_PROFILE_MASTER,
+            HID_PROFILE_SLAVE,
+            IDT_ConfigurationOfCurrentScanner,
+            IDT_ConfigurationOfScanner,
+            IDT_InputOfCurrentScanner,
+            IDT_RuleOfCurrentScanner,
+            InputOfCurrentScanner,
+            InputOfCurrentScannerBT,
+            INVENTORY_CSVIMP_STG,
+            INVENTORY_REPORT,
+            MAINTENANCE_REPORT,
+            ManufacturalDefaultConfigurationOfScanner,
+            ManufacturalDefaultConfigurationOfScannerBT,
+            MIGRATION,
+            Migration,
+            ModeChangeRebootScanner,
+            ModeChangeSppCradle,
+            ModeChangeUsb,
+            NANO_REPORT,
+            OFFLINE_INVENTORY_REPORT,
+            ONLINE_INVENTORY_REPORT,
+            OPERATINGBARCODE,
+            Other,
+            PAIR_TROUBLESHOOT_BARCODE,
+            PAIRING,
+            PairingBarcodeHidpSlave,
+            PairingBarcodeHost,
+            PairingBarcodeSppCradle,
+            PairingBarcodeSppMaster,
+            PairingBarcodeSppSlave,
+            PrintReportOfConfigFile,
+            PrintReportOfOpenConfigFileWithUpdates,
+            PrintReportStaticHelpContent,
+            PrintStatisticsReportAsLockNote,
+            PROGRAM_BARCODES,
+            QA_REPORT,
+            REBOOT_BARCODE,
+            REPORTER_USB_COMM_SETTINGS,
+            RuleOfCurrentScanner,
+            RuleOfCurrentScannerBT,
+            SELECTION_BARCODE_REPORT,
+            SetDefaults,
+            SINGLEBARCODE_REPORT,
+            SMS,
+            SMS_INSTRUCTIONS,
+            SPCI,
+            STAGING,
+            StagingData,
+            StagingDataScannerList,
+            StagingDataScannerListOffline,
+            StagingDataScannerListOnline,
+            StagingOfflineScannerListReport,
+            StagingScannerListReport,
+            Statistics,
+            StatisticsOfScanner,
+            SubScan,
+            SubScanLabel,
+            Summary,
+            Summary_Parameters_Settings,
+            SYNC_REPORT,
+            TEST_REPORT,
+            TestLabel,
+            TRAINING_CARD,
+            TRAINING_REPORT,
+            TRIGGER_BAR,
+            TRIGGER_SELECTION_BAR,
+            TriggerBarcodeCBA,
+            TriggerBarcodeMDF,
+            UDI,
+            UDI_MR_DOC,
+            DATAVIEW_REPORT = DATA_VIEW_REPORT,
+            PrintStatisticsReport = STATISTICS_REPORT,
+            StatisticsReport = STATISTICS_REPORT,
+            SUMMARY_REPORT = SUMMERY_REPORT,
         }
 
         /// <summary>
@@ -2216,7 +3987,21 @@ namespace MeltaLor
         {
             CONFIGURATION,
             FIRMWARE,
-            NEUTRAL
+            NEUTRAL,
+            // Names the callers use; an alias is another spelling of a member above.
+            ConfigurationFlow,
+            DISPLAY_LIST,
+            FIND_SCANNER_FW_UPDATE,
+            FIND_SCANNER_MODIFY_CONNECTED,
+            FIND_SCANNER_MULTIPLE,
+            FindAll,
+            LOAD,
+            LOAD_SCANNER,
+            PrintFromScanner,
+            READ_SETTINGS,
+            CONFIG = CONFIGURATION,
+            FindConfiguration = CONFIGURATION,
+            FindFirmware = FIRMWARE,
         }
 
         public enum FindScannerAction
@@ -2235,7 +4020,19 @@ namespace MeltaLor
             FIND_SCANNER_TROUBLESHOOTER,
             FIND_SCANNER_CANCEL_AND_GO_TO_DSL,
             FIND_SCANNER_PRINT_USB_BARCODE,
-            FIND_SCANNER_PRINT_URS232_BARCODE
+            FIND_SCANNER_PRINT_URS232_BARCODE,
+            // Names the callers use; an alias is another spelling of a member above.
+            BackToDialodForDat,
+            Cancel,
+            FIND_SCANNER_GOTO_LIST,
+            FIND_SCANNER_LOAD_RSM,
+            FIND_SCANNER_SHOW_DSL_SCREEN,
+            GoToDSLMode,
+            MultipleScannersFound,
+            OnClose,
+            OneScannerFound,
+            PullReportMultipleScannerFound,
+            ShowFirmwareNewVersion,
         }
 
         /// <summary>
@@ -2249,7 +4046,15 @@ namespace MeltaLor
             NO_SCANNER_FOUND,
             UPDATE_FIRMWARE_OR_CONFIGURE,
             FW_DOWNLOAD_NOT_SUPPORTED,
-            NO_PLUGIN_AVAILABLE
+            NO_PLUGIN_AVAILABLE,
+            // Names the callers use; an alias is another spelling of a member above.
+            BT_SCANNER_FOUND,
+            BT_SCANNER_NO_PLUGIN,
+            BT_SCANNER_NO_SUPPORT,
+            BT_SCANNER_TIMEOUT,
+            NoConfiguration,
+            PluginAvailable,
+            NoPluginAvailable = NO_PLUGIN_AVAILABLE,
         }
 
         /// <summary>
@@ -2294,7 +4099,39 @@ namespace MeltaLor
             /// Keep this member last, or any member appended after it will change the count of
             /// error values that come before it.
             /// </summary>
-            NO_ERROR
+            NO_ERROR,
+            // Names the callers use; an alias is another spelling of a member above.
+            ConnectionLost,
+            CradleHavingBothIncompatibleConfig,
+            DifferentCradleScanner,
+            EmptyConfig,
+            ERROR_BT_DATA_TRANSFER_NON_PERITEM,
+            ERROR_BT_ONLY_10X_ONLY_POINT_INSTEAD,
+            ERROR_NO_PLUGIN_AVAILABLE,
+            ERROR_OTHER_PLUGIN_AVAILABILITY,
+            ERROR_PREPARE_CASCADED_TREE,
+            ERROR_RSM_SCANNERS_NOT_RELATED,
+            ERROR_UPDATED_WORK_PACKAGE_REQUIRED,
+            HotSwap,
+            IncompatibleADF,
+            IncompatibleConfig,
+            IncompatibleMDF,
+            InternalError,
+            InvalidConfigfile,
+            InvalidScannerImage,
+            IOError,
+            JOB_TYPE_IS_FW_DOWNLOAD,
+            LatestPlugInAvailable,
+            MasterSlave,
+            MultipleDifferentScanners,
+            MultipleScannersZeroSelected,
+            NoScannerExists,
+            NoScannerInCradle,
+            SelectedScannerInCradleMissing,
+            SelectedScannerLock,
+            UnsupportedType,
+            ScannerBusy = SCANNER_IS_BUSY,
+            Success = NO_ERROR,
         }
 
         public enum BluetoothStates
@@ -2318,7 +4155,10 @@ namespace MeltaLor
             /// <summary>
             /// BT scanner, USBT
             /// </summary>
-            BLUETOOTH_SCANNER_USBT_HOST_MODE = 5
+            BLUETOOTH_SCANNER_USBT_HOST_MODE = 5,
+            // Names the callers use; an alias is another spelling of a member above.
+            DSLChildConnected,
+            DSLParentConnected,
         }
 
         public enum ScannerPluginStatuses
@@ -2327,7 +4167,10 @@ namespace MeltaLor
             /// NORMAL is 0 and is the default.
             /// </summary>
             NORMAL,
-            BLUETOOTH_CRADLE_NOT_FOUND
+            BLUETOOTH_CRADLE_NOT_FOUND,
+            // Names the callers use; an alias is another spelling of a member above.
+            SCANNER_PLUGIN_BLUETOOTH_INACTIVE,
+            STATUS_X_DECLARE20_SUPPORT_CONFIRMED,
         }
 
         public enum FileTypes
@@ -2343,7 +4186,38 @@ namespace MeltaLor
             /// <summary>
             /// UNKNOWN is last, so it is not the default. default(FileTypes) is CONFIG.
             /// </summary>
-            UNKNOWN
+            UNKNOWN,
+            // Names the callers use; an alias is another spelling of a member above.
+            ADFLib,
+            CFG_FILE,
+            CONFIG_FILE,
+            Configuration,
+            ConfigurationFile,
+            DLSSYNTAXLIBRARY,
+            Flexi_Configuration,
+            FormTemplate,
+            GSF_TAB_FILE,
+            NotValid,
+            ONEDSYNTAXLIBRARY,
+            Package,
+            RECENT_CONFIG,
+            RECENT_SMS,
+            RECENT_STAGING_PACKAGE,
+            RECENT_STAT,
+            Scanner_Batch,
+            ScannerConfig,
+            ScannerConfigurationType,
+            ScannerPlugin,
+            ScannerStaticConfigurationType,
+            ScannerStation,
+            Script,
+            SFD,
+            SMSPackage,
+            StaticConfiguration,
+            UnSaved,
+            VSF,
+            Config = CONFIG,
+            Unknown = UNKNOWN,
         }
 
         public enum ScannerPairedState
@@ -2366,7 +4240,15 @@ namespace MeltaLor
             NO_FIRMWARE,
             DRIVER_NOT_SUPPORTED,
             SAFE_DOWNLOAD,
-            UNSAFE_DOWNLOAD
+            UNSAFE_DOWNLOAD,
+            // Names the callers use; an alias is another spelling of a member above.
+            Application,
+            ApplicationAndSDK,
+            CorporateDownload,
+            NotSupported,
+            ROYALTY_FREE,
+            ROYALTY_REQUIRED,
+            StandAlone,
         }
 
         public enum DataViewState
@@ -2381,7 +4263,22 @@ namespace MeltaLor
             /// for didplaying image properties as we are sending it as an action too
             /// </summary>
             VIEW_IMAGE_SETTINGS,
-            SCANNER_MODE
+            SCANNER_MODE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Content,
+            DataView,
+            ImageLogPage,
+            ImageMode,
+            ImageSettingsPage,
+            ImageView,
+            ModeSelectionPage,
+            Normal,
+            Out,
+            ScanLogPage,
+            Settings,
+            TextMode,
+            Unknown,
+            ImageSettings = VIEW_IMAGE_SETTINGS,
         }
 
         /// <summary>
@@ -2394,7 +4291,12 @@ namespace MeltaLor
             /// </summary>
             IMAGE,
             DATA,
-            IMAGE_DATA
+            IMAGE_DATA,
+            // Names the callers use; an alias is another spelling of a member above.
+            Barcode,
+            IMAGES_ONLY,
+            SCANS_ONLY,
+            Image = IMAGE,
         }
 
         public enum AdfCriteriaGroups
@@ -2473,7 +4375,16 @@ namespace MeltaLor
             /// <summary>
             /// Move rule down
             /// </summary>
-            CARD_ORDER_RIGHT
+            CARD_ORDER_RIGHT,
+            // Names the callers use; an alias is another spelling of a member above.
+            CloseRule,
+            Delete,
+            DeleteRule,
+            RemoveRule,
+            MoveRuleToLeft = CARD_ORDER_LEFT,
+            MoveRuleToRight = CARD_ORDER_RIGHT,
+            OrderLeft = CARD_ORDER_LEFT,
+            OrderRight = CARD_ORDER_RIGHT,
         }
 
         public enum LS2208ScannerTypes
@@ -2482,7 +4393,15 @@ namespace MeltaLor
             /// TAHOE is 0 and is the default.
             /// </summary>
             TAHOE,
-            ARCADIA
+            ARCADIA,
+            // Names the callers use; an alias is another spelling of a member above.
+            CSProgramming,
+            Default,
+            Multicable,
+            RangeExtended,
+            Standard,
+            Zebra_Scanner_LS2208_TYPE0,
+            Zebra_Scanner_LS2208_TYPE1,
         }
 
         public enum PreferredSymbolActions
@@ -2530,7 +4449,24 @@ namespace MeltaLor
             /// <summary>
             /// preferredset backend update respective value set on save button
             /// </summary>
-            PS_BACKEND_UPDATE
+            PS_BACKEND_UPDATE,
+            // Names the callers use; an alias is another spelling of a member above.
+            CODETYPE_EDIT_LINK,
+            CRITERIA,
+            IMG_PRIORITIZATION_HELP,
+            MULTICODE_OVERRIDE,
+            ONLY_IF_CONTAINING_PS,
+            OVERRIDE_MULTICODE_RULES,
+            OVERRIDE_PREFERREDSYMBOL_DIALOG,
+            PREF_SY_AS_DEFAULT,
+            PRIORITIZATION,
+            PRIORITIZATION_TIME,
+            PS_INFO,
+            PS_TIMING_CHANGED,
+            PSD_WHAT_IS_THIS,
+            SINGLE_CODE_TYPE,
+            TABBED_VIEW,
+            WHAT_IS_THIS,
         }
 
         /// <summary>
@@ -2541,7 +4477,10 @@ namespace MeltaLor
             /// <summary>
             /// change inside codetype
             /// </summary>
-            EDIT_CLICKED
+            EDIT_CLICKED,
+            // Names the callers use; an alias is another spelling of a member above.
+            CONFIGURE_CODETYPES,
+            SET_CODETYPE,
         }
 
         public enum DriverStates
@@ -2553,7 +4492,15 @@ namespace MeltaLor
             UNSUPPORTED_OLD,
             UNSUPPORTED_NEW,
             SUPPORTED,
-            NOT_FOUND
+            NOT_FOUND,
+            // Names the callers use; an alias is another spelling of a member above.
+            DriversNotFound,
+            DriversOutDated,
+            DriversOutdatedMyAssignedNewer,
+            Error,
+            NeedUpdate,
+            Newer,
+            Ready,
         }
 
         public enum ScannerPluginFileTypes
@@ -2576,7 +4523,19 @@ namespace MeltaLor
             /// </summary>
             METADATA,
 
-            SCANNER_PLUGIN
+            SCANNER_PLUGIN,
+            // Names the callers use; an alias is another spelling of a member above.
+            ApiDependant,
+            DAT,
+            PLG,
+            QcDiagnostics,
+            FIRMWAREFILE = FIRMWARE,
+            FirmwareFile = FIRMWARE,
+            METAFILE = METADATA,
+            RELEASENOTES = RELEASE_NOTES,
+            SCANNERDEFITION = SCANNER_DEFINITION,
+            SCANNERIMAGE = IMAGE,
+            SCANNERPLUGIN = SCANNER_PLUGIN,
         }
 
         /// <summary>
@@ -2602,7 +4561,13 @@ namespace MeltaLor
             USB_SNAPI, 
             RS232_SSI, 
             RS232_SPCI, 
-            GENERIC
+            GENERIC,
+            // Names the callers use; an alias is another spelling of a member above.
+            eHost_RS232,
+            eHost_USB,
+            EIA232,
+            SSI,
+            TempFile,
         }
 
         /// <summary>
@@ -2618,7 +4583,12 @@ namespace MeltaLor
             /// defines a barcode which should be seperated in printed labels of dl configuration
             /// </summary>
             SEPERATOR_FIELD,
-            PROGRAMMING_FIELD
+            PROGRAMMING_FIELD,
+            // Names the callers use; an alias is another spelling of a member above.
+            Data,
+            Seperator,
+            Setting,
+            source_Date,
         }
 
         public enum IncompatibleMDFInfo
@@ -2634,7 +4604,30 @@ namespace MeltaLor
             CONFIG_MDF_CODE,
             REQUIRED_PLUGIN,
             SCANNER_FIRMWARE,
-            CONFIG_FIRMWARE
+            CONFIG_FIRMWARE,
+            // Names the callers use; an alias is another spelling of a member above.
+            DMFCode,
+            DMFEngine,
+            DMFUI,
+            FileName,
+            FilterConfigFile,
+            Firmware,
+            FIRMWARE_VERSION,
+            INCOMP_MIN_FW_VERSION,
+            InCompatibleFirmware,
+            MinMDFFirmwareVersion,
+            MinReqFirmwareVersionForPrinter,
+            ModelName,
+            MulticodeCode,
+            MulticodeVersion,
+            MulticondeEngine,
+            OlderPlugin,
+            PluginFW,
+            PluginName,
+            PlugName,
+            ScannerFW,
+            RequirePlugin = REQUIRED_PLUGIN,
+            ScannerModel = SCANNER_MODEL,
         }
 
         public enum IncompatibleAdfInfo
@@ -2657,7 +4650,14 @@ namespace MeltaLor
             /// </summary>
             VIEW_AS_TXT, 
             EXPORT_AS_TXT,
-            EXPORT_AS_CSV
+            EXPORT_AS_CSV,
+            // Names the callers use; an alias is another spelling of a member above.
+            AS_BROWSER_REPORT,
+            AS_EXCEL_REPORT,
+            AS_TEXT_REPORT,
+            CSVString,
+            ReportString,
+            SegString,
         }
 
         public enum FieldAction
@@ -2687,7 +4687,14 @@ namespace MeltaLor
             /// </summary>
             PREFIX, 
             SUFFIX1, 
-            SUFFIX2
+            SUFFIX2,
+            // Names the callers use; an alias is another spelling of a member above.
+            DATA_BOX,
+            DATA_PREFIX,
+            DATA_SUFFIX,
+            Prefix = PREFIX,
+            Suffix1 = SUFFIX1,
+            Suffix2 = SUFFIX2,
         }
 
         /// <summary>
@@ -2719,7 +4726,13 @@ namespace MeltaLor
             /// if previous compatibility is both then this state
             /// </summary>
             INCOMPATIBLE,
-            SAME
+            SAME,
+            // Names the callers use; an alias is another spelling of a member above.
+            PluginModelNotSupported,
+            PrimaryConnectedScannerIsNewer,
+            PrimaryConnectedScannerIsOlder,
+            SecondaryConnectedScannerIsNewer,
+            SecondaryConnectedScannerIsOlder,
         }
 
         public enum UDIFieldCategories
@@ -2729,7 +4742,12 @@ namespace MeltaLor
             /// </summary>
             DATA_FIELD,
             SEPERATOR_FIELD,
-            CUSTOMIZABLE_FIELD
+            CUSTOMIZABLE_FIELD,
+            // Names the callers use; an alias is another spelling of a member above.
+            AutoId,
+            Regular,
+            RuleMatchField,
+            DataField = DATA_FIELD,
         }
 
         public enum UDIFieldType
@@ -2755,7 +4773,23 @@ namespace MeltaLor
             /// </summary>
             IFMISSING,
             SENDALL_DELIMITER,
-            SENDALL_DELIMITER_GS1DL
+            SENDALL_DELIMITER_GS1DL,
+            // Names the callers use; an alias is another spelling of a member above.
+            All,
+            DataField,
+            DateField,
+            DateLot,
+            ExpirationDate,
+            GRAIField,
+            GS1DlField,
+            IfMissingLink,
+            NewDateAndSerial,
+            Pad,
+            SendAllField,
+            Date = DATE,
+            Delimiter = DELIMITER,
+            Grai = GRAI,
+            Pause = PAUSE,
         }
 
         public enum NGScannerParaTypes
@@ -2773,7 +4807,9 @@ namespace MeltaLor
             PRINTOPTIONS,
             MDF,
             SEARCHOPTION,
-            UDI
+            UDI,
+            // Names the callers use; an alias is another spelling of a member above.
+            Notes_View,
         }
 
         public enum NGParaPermission
@@ -2807,7 +4843,40 @@ namespace MeltaLor
             UNKNOWN,
             BETA,
             X_CUSTOM_BETA,
-            NONE
+            NONE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Beta,
+            Certified,
+            Custom,
+            Customer,
+            DeleteOnly,
+            Deprecated,
+            Disable,
+            Enable,
+            ExactMatching,
+            Firmware,
+            Hardware,
+            InstallDelete,
+            InstallOnly,
+            NG_PLUGIN_WIFI,
+            NGBETA,
+            NGCUSTOM,
+            NGCUSTOMBETA,
+            NGNONE,
+            NGNone,
+            NGPlugIn,
+            NGPlugInProxy,
+            NGSTANDARD,
+            NGStatic,
+            NGUNKNOWN,
+            NGUSB,
+            OPOS,
+            Other,
+            PerfectAppMagic,
+            Production,
+            Retired,
+            Software,
+            UpgradeOnly,
         }
 
         /// <summary>
@@ -2822,7 +4891,9 @@ namespace MeltaLor
             PARAMETER,
             GROUP,
             BARCODE,
-            SCALE
+            SCALE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Application,
         }
 
         /// <summary>
@@ -2837,7 +4908,18 @@ namespace MeltaLor
             GROUP,
             ADF,
             PARAGRAPH,
-            HEADER
+            HEADER,
+            // Names the callers use; an alias is another spelling of a member above.
+            ITEM,
+            NG_GROUP_ITEM_PARAM,
+            SubTitleTYPE,
+            Group = GROUP,
+            GroupTYPE = GROUP,
+            ParagraphTYPE = PARAGRAPH,
+            Parameter = PARAMETER,
+            Parameters = PARAMETER,
+            ParameterTYPE = PARAMETER,
+            T_PARAMETER = PARAMETER,
         }
 
         public enum NGXmlFileType
@@ -2883,7 +4965,19 @@ namespace MeltaLor
             I,
             D,
             S,
-            A
+            A,
+            // Names the callers use; an alias is another spelling of a member above.
+            ArrayData,
+            Bool,
+            Boolean,
+            ComboBox,
+            HEX,
+            List,
+            NE,
+            NG_HEX,
+            NUMBER,
+            ParaCodePayloadNone,
+            ParaCodeRangeChars,
         }
 
         public enum NGScannerCapabilities
@@ -2899,7 +4993,13 @@ namespace MeltaLor
             CAP_BARCODE_DECODING,
             CAP_FORMATING,
             CAP_STATISTICS,
-            CAP_TRIGGERS
+            CAP_TRIGGERS,
+            // Names the callers use; an alias is another spelling of a member above.
+            ADF,
+            Barcode,
+            Capabilities,
+            Trigger,
+            SCANNER_STATISTICS = CAP_STATISTICS,
         }
 
         public enum PrefixSuffixSettings
@@ -2916,7 +5016,17 @@ namespace MeltaLor
             PREFIX_SUFFIX1_SUFFIX2,
             SUFFIX1,
             SUFFIX2,
-            SUFFIX1_SUFFIX2
+            SUFFIX1_SUFFIX2,
+            // Names the callers use; an alias is another spelling of a member above.
+            AlphaNumeric,
+            Default,
+            PrefixSuffixSettingPrefixOnly = PREFIX_ONLY,
+            PrefixSuffixSettingPrefixSuffix1 = PREFIX_SUFFIX1,
+            PrefixSuffixSettingPrefixSuffix1Suffix2 = PREFIX_SUFFIX1_SUFFIX2,
+            PrefixSuffixSettingPrefixSuffix2 = PREFIX_SUFFIX2,
+            PrefixSuffixSettingSuffix1 = SUFFIX1,
+            PrefixSuffixSettingSuffix1Suffix2 = SUFFIX1_SUFFIX2,
+            PrefixSuffixSettingSuffix2 = SUFFIX2,
         }
 
         /// <summary>
@@ -2964,7 +5074,15 @@ namespace MeltaLor
             /// </summary>
             BMP = 3, 
             TIFF = 4, 
-            JPG = 1
+            JPG = 1,
+            // Names the callers use; an alias is another spelling of a member above.
+            None = 5,
+            Png,
+            BitmapImage = BMP,
+            JPEGImage = JPG,
+            Jpg = JPG,
+            Tiff = TIFF,
+            TIFFImage = TIFF,
         }
 
         /// <summary>
@@ -3035,7 +5153,129 @@ namespace MeltaLor
             /// <summary>
             /// confirmation from user before disabling 123Scan
             /// </summary>
-            DISABLE_123SCAN_CONFIRMED
+            DISABLE_123SCAN_CONFIRMED,
+            // Names the callers use; an alias is another spelling of a member above.
+            acceptActionTimeout,
+            ActionCancel,
+            ActionType_Blank,
+            ActionType_HideFromScreen,
+            ActionType_Ok,
+            ActionType_Yes,
+            ADMIN_PROHIBITED_CHARACTERS,
+            APPLY,
+            AsCancel,
+            AsSettingPopup,
+            Browse,
+            BT_Pair_Back,
+            BTScannerConnected,
+            Button0,
+            Button3,
+            Button5,
+            Button6,
+            CancelButtonClicked,
+            Cancelled,
+            CancelSaving,
+            CancelViewRuleFromLibrary,
+            CHANGE_YELLOW,
+            CheckBox,
+            Choice1,
+            Choice2,
+            Clear,
+            ClickHere,
+            CLOSE_DIALOG,
+            CLOSE_MESSAGE,
+            CloseDLParsingMessage,
+            CloseWin,
+            CloseWinAndDoNotShowMessage,
+            Completed,
+            confirm,
+            Confirm,
+            ConfirmChooseYes,
+            CopyActionsAnyway,
+            CriteriaListEdited,
+            DateFormatSelectionSave,
+            DEFAULT_ACTION_2,
+            Deny,
+            EvtNo,
+            EvtSelect,
+            Exit,
+            GETPARAMETERBLUETOOTHVIEW,
+            GETPARAMETERUSBVIEW,
+            IGNORE_CAT,
+            LOAD_MORE_SCANNERS,
+            LS2208MultiCableModelType,
+            LS2208RangeExtended,
+            LS2208Standard,
+            LS2208StandardModelType,
+            MessageClosedNegative,
+            MessageClosedPositively,
+            MSG_ACTION_BT_SCANNER_SEARCH,
+            MSG_ACTION_DISPLAY_BTBARCODE,
+            MSG_ACTION_FW_DOWNLOAD_SCANNER_SEARCH,
+            MSG_ACTION_GOTO_HELP,
+            MSG_ACTION_PRINT_BARCODE,
+            MSG_ACTION_YES,
+            NG_MESSAGE_ACTION_CANCEL,
+            NG_MESSAGE_ACTION_OK,
+            NGMessageBoxCancel,
+            NGMessageBoxOk,
+            NGMessageOk,
+            NoAction,
+            NONE,
+            ObjectValidOk,
+            OK_CLICKED,
+            Okay,
+            OKButton,
+            OkProductToolTipSetting,
+            OPEN_FILE,
+            Panic,
+            Print,
+            PrintBarcodes,
+            PROCEED,
+            Proceed,
+            RBHG_STATISTICS_RESET_ALL,
+            RBHG_STATISTICS_RESET_CATEGORY,
+            ResetToDefaults,
+            Retry,
+            RuleAdvancedSettingsSaved,
+            SAVE_CLICKED,
+            Save_to_Both,
+            Save_to_PC,
+            SaveAndPush,
+            SaveChangesDestroyAction,
+            SaveChangesSaveAction,
+            SaveCriteria,
+            SaveToFD,
+            SaveToPC,
+            SelectNewLogo,
+            SelectSymbol,
+            Statistics_ResetAll_Cancel,
+            Statistics_ResetAll_Perform,
+            TBD,
+            UDIChangePauseIntervalSave,
+            UDIInformationDialogClearOk,
+            Undefined,
+            UpdateFirmware,
+            WorkWithPartAvailableImages,
+            YesAction,
+            YesOption,
+            AllScanners = ALLSCANNERS,
+            Cancel = CANCEL,
+            cancel = CANCEL,
+            Close = CLOSE,
+            close = CLOSE,
+            Continue = CONTINUE,
+            eCancel = CANCEL,
+            eContinue = CONTINUE,
+            eNo = NO,
+            eYes = YES,
+            No = NO,
+            Ok = OK,
+            ok = OK,
+            Save = SAVE,
+            SelectedScanner = SELECTEDSCANNER,
+            StatisticsResetAll = STATRESETALL,
+            Yes = YES,
         }
 
         public enum SpecialCharacterViewMode
@@ -3053,7 +5293,11 @@ namespace MeltaLor
             /// <summary>
             /// replace hidden char with special ones
             /// </summary>
-            REPLACE_SPECIAL_CHARACTERS
+            REPLACE_SPECIAL_CHARACTERS,
+            // Names the callers use; an alias is another spelling of a member above.
+            DisplaySpecialCharacters,
+            LabeledTag,
+            None,
         }
 
         public enum MDFGlobalNotWithinPatternMatch
@@ -3084,7 +5328,13 @@ namespace MeltaLor
             /// PC is 0 and is the default storage type.
             /// </summary>
             PC, 
-            FLASH_DRIVE
+            FLASH_DRIVE,
+            // Names the callers use; an alias is another spelling of a member above.
+            FileSystem,
+            Flash,
+            Local,
+            USB,
+            FlashDrive = FLASH_DRIVE,
         }
 
         public enum SMSRuleStates
@@ -3093,7 +5343,9 @@ namespace MeltaLor
             /// COMPLETE is 0, so an unassigned rule state reads as complete.
             /// </summary>
             COMPLETE, 
-            INCOMPLETE
+            INCOMPLETE,
+            // Names the callers use; an alias is another spelling of a member above.
+            InValid,
         }
 
         public enum SFDRuleStates
@@ -3102,7 +5354,9 @@ namespace MeltaLor
             /// COMPLETE is 0, so an unassigned rule state reads as complete.
             /// </summary>
             COMPLETE, 
-            INCOMPLETE
+            INCOMPLETE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Valid,
         }
 
         public enum SMSPackageStates
@@ -3118,7 +5372,26 @@ namespace MeltaLor
             /// <summary>
             /// UNKNOWN is last, so default(SMSPackageStates) is NORMAL.
             /// </summary>
-            UNKNOWN
+            UNKNOWN,
+            // Names the callers use; an alias is another spelling of a member above.
+            Exctract,
+            FileError,
+            FirmwareFileNotExist,
+            IncompatibleCatalogFileFound,
+            InternalPluginImportError,
+            INVALID,
+            Invalid,
+            MISSING,
+            OK,
+            OpenSuccess,
+            PackageCreationFailed,
+            SMS_INSTALL_FAIL,
+            SMS_UNSUPPORTED_TYPE,
+            DiscontinuedPlugin = DISCONTINUED_PLUGIN,
+            DiscontinuedPluginFound = DISCONTINUED_PLUGIN,
+            PACKAGE_DISCONTINUED_PLUGIN = DISCONTINUED_PLUGIN,
+            Valid = VALIDATED,
+            Valide = VALIDATED,
         }
 
         public enum ScaleActivities
@@ -3127,7 +5400,11 @@ namespace MeltaLor
             /// SCALE_AVAILABLE is 0 and is the default.
             /// </summary>
             SCALE_AVAILABLE,
-            SCALE_UNAVAILABLE 
+            SCALE_UNAVAILABLE, 
+            // Names the callers use; an alias is another spelling of a member above.
+            Disconnected,
+            NONE,
+            WAIT,
         }
 
         public enum ScanToneStates
@@ -3142,7 +5419,22 @@ namespace MeltaLor
             FILE_INCOMPATIBLE, 
             UNKNOWN, 
             ERROR,
-            DEFAULT
+            DEFAULT,
+            // Names the callers use; an alias is another spelling of a member above.
+            ExceedsMaxSize,
+            Exception,
+            HeaderFormatErrors,
+            NG_SCANTONE_CAPABILITY_ENABLED,
+            NG_SCANTONE_ERROR,
+            NG_SCANTONE_FORMAT_FAILED,
+            NG_SCANTONE_INCORRECT_PATH,
+            NG_SCANTONE_INVALID_FILE_SIZE,
+            NG_SCANTONE_SUCCESS,
+            NG_SCANTONE_UPLOAD_FAILED,
+            PENDING_ACTIVATION,
+            PENDING_VOLUME_RESET,
+            Error = ERROR,
+            Success = SUCCESS,
         }
 
         public enum TroubleshooterActions
@@ -3255,7 +5547,159 @@ namespace MeltaLor
             /// <summary>
             /// Used to display pop-up for Migrate Settings wizard
             /// </summary>
-            CREATE_MIGRATION_REPORT
+            CREATE_MIGRATION_REPORT,
+            // Names the callers use; an alias is another spelling of a member above.
+            ADF_Advanced,
+            ADF_ModifyActionSelect,
+            ADF_ModifyConditions,
+            ADF_Root,
+            AdfActionOptions,
+            ADFPrefixSuffixKeyCode,
+            ADFRuleDetails,
+            AdfRuleHelp,
+            AdvancedSettings,
+            APP_DEV_REPORT_CHOICE,
+            BarcodeStringData,
+            CHECK_FOR_UPDATES,
+            Check_For_Updates,
+            CheckForUpdates,
+            CheckForUpdatesDialog,
+            CheckForUpdatesDialogType,
+            Checking_For_Updates_ID,
+            Config_Find_a_Device_Generic,
+            Config_Find_a_Device_SPCI,
+            Config_SelectFirmware,
+            Config_Update_Device_Firmware_1,
+            Config_Update_Device_Firmware_2,
+            Config_Update_Device_Firmware_Continously,
+            CONFIGURATION_LOAD,
+            CONFIGURATION_SPCIFamilySelectionDifferent,
+            CONFIGURATION_SPCIFamilySelectionDifferent2,
+            Criteria,
+            DataFormattingRuleLibrary,
+            Device_Cofiguration_List_Select,
+            DIALOG_CHOOSE_RSM_SCANNER,
+            DIALOG_SHOW_FW_DOWNLOAD_BARCODE,
+            DIALOG_SHOW_USBCOM_BARCODE,
+            DirectBTPairingIssue,
+            EditDateTime,
+            FIND_SCANNER_FLOW_NG_CABLES_FIRMWARE_UPDATE,
+            FindFromFlashDrive,
+            FirmwareEditPanelDialog,
+            HIDSlaveBarcode,
+            InstallUSBOPOS,
+            LOAD_DIALOG_TYPE_LIBRARIEADFRULES,
+            LoadHelpDialog,
+            LoadTriggerBarcodeAssociatedInformation,
+            MDF_ModifyActionSelect,
+            MDF_Root,
+            MDFActionLibrary,
+            MDFCriteria,
+            MDFSelectAction,
+            MODIFY_PREFIX_SUFFIX_CHARACTER_CODES,
+            ModifyAdfActions,
+            MulticodeCriteriaSelect,
+            MultipleCodeSelectDialog,
+            None,
+            OnlineUpdates,
+            Open_Print_Report_Of_Configuration_File_with_Updates,
+            OpenAppDevForm,
+            OpenSMSGuide,
+            Pair_over_BT,
+            PairingBarcodeReportView,
+            PairingCradleBarcode1,
+            PlugInUpdateDialog,
+            PrefSuffSymbol,
+            Print_Barcode_for_Config_FrmScnrInfo,
+            Print_Barcode_for_Scanner,
+            Print_Barcode_Of_A_Configuration,
+            Print_Barcode_of_Scanner_BT,
+            Print_Barcode_of_Scanner_BT_FrmScnrInfo,
+            Print_Barcode_of_Scanner_Using_Now,
+            Print_Barcode_of_Scanner_Using_Now_BT,
+            Print_Barcode_of_Scanner_Using_Now_BT_FrmTanglTo,
+            Print_Barcode_of_Scanner_Using_Now_FrmTanglTo,
+            Print_Diagnosis_Report,
+            Print_Diagnosis_Report_StatisticsReport,
+            Print_Print_Report_For_Static_HelpContent,
+            Print_Print_Statistics_Report,
+            Print_Report_By_Scanner,
+            Print_Report_By_Scanner_GetAllConfigDialog,
+            Print_Report_Of_Configuration,
+            Print_Report_Of_Configuration_File,
+            Print_Report_Of_Current_Configuration,
+            Print_Report_Of_Current_Configuration_BT,
+            Print_Report_Of_Current_Configuration_By_Scanner,
+            Print_Report_Of_Current_Configuration_By_Scanner_BT,
+            Print_Report_Of_Current_Input_By_Scanner,
+            Print_Report_Of_Current_Input_By_Scanner_BT,
+            Print_Report_Of_Current_Rules_By_Scanner,
+            Print_Report_Of_Current_Rules_By_Scanner_BT,
+            Print_Report_Of_Default_Configuration,
+            Print_Report_Of_IDT_Configuration,
+            Print_Report_Of_IDT_Configuration_By_Scanner,
+            Print_Report_Of_IDT_Input_By_Scanner,
+            Print_Report_Of_IDT_Rules_By_Scanner,
+            Print_Report_Of_Manufactural_Default_Configuration_,
+            Print_Report_Of_Manufactural_Default_Configuration_BT,
+            Print_Statistics_Report_LockNote,
+            PrintConfigurationReport,
+            PrintHIDOPOSReport,
+            PrintSnapiReport,
+            PROGRAM_FILE,
+            PROGRAM_RECENT_FILE,
+            ReportDialog,
+            ReprintOfflinePrintOut,
+            REPROGRAM_SCANNER,
+            ResetToFactoryDefaults,
+            RESTORE_FACTORY_DEFAULT,
+            RS232ActivityReport,
+            RS232ConfigBarcode,
+            RSActivity,
+            Safe_FlashDrive,
+            SAVEAS_PROGRAM_FILE,
+            Select_Multicode,
+            Select_Symbology,
+            SerialMasterBarcode,
+            SerialSlaveBarcode,
+            SetDecodeImageSettings,
+            SetOpenFromStatisticsPerspective,
+            SetPreferredSymbolCodeType,
+            SetPreferredSymbolCodeTypeCriteria,
+            ShowDefaultLibraryRuleTrainingReport,
+            ShowDilaog,
+            SmsConfigSummaryReport,
+            SmsLoadingInstruction,
+            SP_Update_Devices_List_Select,
+            SPCIManualInstruction,
+            STAG_BINARY_REPORT,
+            STAG_HOW_TO_CONFIGURE_STAG,
+            StatFiles,
+            Statistics_Import,
+            Statistics_OpenFile,
+            UdiPreviewDialog,
+            UPDATE_STAGING_GUIDE,
+            USBBarcode,
+            USBTroubleshooting,
+            View_Barcodes,
+            ViewPreference,
+            ADF_ModifyCodeSelect = MODIFY_DATA_CODE_SELECT,
+            AdfActionHelp = ADF_ACTION_HELP_DIALOG,
+            AdfRuleNotes = ADF_RULE_NOTES,
+            Config_GetParametersSPCI = GET_PARAMETERS_SPCI,
+            DataViewHexAnalyzer = DATA_VIEW_HEX_ANALYZER,
+            DataViewReport = CREATE_DATA_VIEW_REPORT,
+            Debug_Console = DEBUG_CONSOLE,
+            DLParsingReport = DL_PRINTREPORT,
+            GetParametersSPCI = GET_PARAMETERS_SPCI,
+            MDF_ModifyCodeSelect = MODIFY_DATA_MDF_CODE_SELECT,
+            MDFCodeSelect = MDF_CODE_SELECT,
+            MDFCodeSelection = MDF_CODE_SELECT,
+            Multicode_Criteria = MULTICODE_CRITERIA_DIALOG,
+            Preferences = USER_PREFERENCES,
+            Print_Statistics_Report = STATISTICS_REPORT,
+            Statistics_TimeStamp = EDIT_STATISTICS_TIMESTAMP,
+            UserPreferences = USER_PREFERENCES,
         }
 
         /// <summary>

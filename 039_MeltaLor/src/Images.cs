@@ -15,7 +15,6 @@ using MeltaLor.Properties;
 using NGVendor;
 using System.Drawing;
 using Size = System.Drawing.Size;
-using XmlValidaterClass;
 
 namespace MeltaLor{
     /// <summary>

@@ -6,6 +6,8 @@ namespace MeltaLor
     public enum NGBarcodeDataFormat
     {
         Text = 0,
-        Binary = 1
+        Binary = 1,
+        // Names the callers use; an alias is another spelling of a member above.
+        BinaryData = Binary,
     }   
 }

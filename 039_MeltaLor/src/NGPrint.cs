@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using X12;
 using System;
 using System.Xml.XPath;
 using System.IO.Ports;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 namespace MeltaLor
 {
     #region Using Directives
-    using X12;
     using System.Xml.Schema;
     #endregion
 

@@ -10,7 +10,7 @@ namespace MeltaLor
     /// <summary>
     /// This class collects all information about a ScannerPlugIn.
     /// </summary>
-    public class ScannerPlugIn
+    public class ScannerPlugIn : MultiCodePlugIn
     {
         private GlobalEnumerations.ScannerPluginStatuses _Status;
         /// <param name="Family"></param>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using MeltaLor.ImageData;
 using MeltaLor.Properties;
 using System.IO;
 using NGVendor;

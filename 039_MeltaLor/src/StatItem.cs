@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.Windows.Media;

@@ -2173,5 +2173,554 @@ namespace MeltaLor.Properties {
                 return ResourceManager.GetString("XosDeviceControl1", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DeviceControl4.
+        /// </summary>
+        public static string DeviceControl4 {
+            get {
+                return ResourceManager.GetString("DeviceControl4", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_127.
+        /// </summary>
+        public static string E_127 {
+            get {
+                return ResourceManager.GetString("E_127", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_128.
+        /// </summary>
+        public static string E_128 {
+            get {
+                return ResourceManager.GetString("E_128", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_128_Desc.
+        /// </summary>
+        public static string E_128_Desc {
+            get {
+                return ResourceManager.GetString("E_128_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_Unused.
+        /// </summary>
+        public static string E_Unused {
+            get {
+                return ResourceManager.GetString("E_Unused", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_130.
+        /// </summary>
+        public static string E_130 {
+            get {
+                return ResourceManager.GetString("E_130", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_130_Desc.
+        /// </summary>
+        public static string E_130_Desc {
+            get {
+                return ResourceManager.GetString("E_130_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_131.
+        /// </summary>
+        public static string E_131 {
+            get {
+                return ResourceManager.GetString("E_131", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_131_Desc.
+        /// </summary>
+        public static string E_131_Desc {
+            get {
+                return ResourceManager.GetString("E_131_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_132.
+        /// </summary>
+        public static string E_132 {
+            get {
+                return ResourceManager.GetString("E_132", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_132_Desc.
+        /// </summary>
+        public static string E_132_Desc {
+            get {
+                return ResourceManager.GetString("E_132_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_133.
+        /// </summary>
+        public static string E_133 {
+            get {
+                return ResourceManager.GetString("E_133", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_133_Desc.
+        /// </summary>
+        public static string E_133_Desc {
+            get {
+                return ResourceManager.GetString("E_133_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_134.
+        /// </summary>
+        public static string E_134 {
+            get {
+                return ResourceManager.GetString("E_134", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_134_Desc.
+        /// </summary>
+        public static string E_134_Desc {
+            get {
+                return ResourceManager.GetString("E_134_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_135.
+        /// </summary>
+        public static string E_135 {
+            get {
+                return ResourceManager.GetString("E_135", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_135_Desc.
+        /// </summary>
+        public static string E_135_Desc {
+            get {
+                return ResourceManager.GetString("E_135_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_136.
+        /// </summary>
+        public static string E_136 {
+            get {
+                return ResourceManager.GetString("E_136", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_136_Desc.
+        /// </summary>
+        public static string E_136_Desc {
+            get {
+                return ResourceManager.GetString("E_136_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_137.
+        /// </summary>
+        public static string E_137 {
+            get {
+                return ResourceManager.GetString("E_137", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_137_Desc.
+        /// </summary>
+        public static string E_137_Desc {
+            get {
+                return ResourceManager.GetString("E_137_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_138.
+        /// </summary>
+        public static string E_138 {
+            get {
+                return ResourceManager.GetString("E_138", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_138_Desc.
+        /// </summary>
+        public static string E_138_Desc {
+            get {
+                return ResourceManager.GetString("E_138_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_139.
+        /// </summary>
+        public static string E_139 {
+            get {
+                return ResourceManager.GetString("E_139", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_139_Desc.
+        /// </summary>
+        public static string E_139_Desc {
+            get {
+                return ResourceManager.GetString("E_139_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_140.
+        /// </summary>
+        public static string E_140 {
+            get {
+                return ResourceManager.GetString("E_140", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_140_Desc.
+        /// </summary>
+        public static string E_140_Desc {
+            get {
+                return ResourceManager.GetString("E_140_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_142.
+        /// </summary>
+        public static string E_142 {
+            get {
+                return ResourceManager.GetString("E_142", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_142_Desc.
+        /// </summary>
+        public static string E_142_Desc {
+            get {
+                return ResourceManager.GetString("E_142_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_145.
+        /// </summary>
+        public static string E_145 {
+            get {
+                return ResourceManager.GetString("E_145", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_145_Desc.
+        /// </summary>
+        public static string E_145_Desc {
+            get {
+                return ResourceManager.GetString("E_145_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_146.
+        /// </summary>
+        public static string E_146 {
+            get {
+                return ResourceManager.GetString("E_146", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_146_Desc.
+        /// </summary>
+        public static string E_146_Desc {
+            get {
+                return ResourceManager.GetString("E_146_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_147.
+        /// </summary>
+        public static string E_147 {
+            get {
+                return ResourceManager.GetString("E_147", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_147_Desc.
+        /// </summary>
+        public static string E_147_Desc {
+            get {
+                return ResourceManager.GetString("E_147_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_148.
+        /// </summary>
+        public static string E_148 {
+            get {
+                return ResourceManager.GetString("E_148", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_148_Desc.
+        /// </summary>
+        public static string E_148_Desc {
+            get {
+                return ResourceManager.GetString("E_148_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_149.
+        /// </summary>
+        public static string E_149 {
+            get {
+                return ResourceManager.GetString("E_149", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_149_Desc.
+        /// </summary>
+        public static string E_149_Desc {
+            get {
+                return ResourceManager.GetString("E_149_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_150.
+        /// </summary>
+        public static string E_150 {
+            get {
+                return ResourceManager.GetString("E_150", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_150_Desc.
+        /// </summary>
+        public static string E_150_Desc {
+            get {
+                return ResourceManager.GetString("E_150_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_151.
+        /// </summary>
+        public static string E_151 {
+            get {
+                return ResourceManager.GetString("E_151", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_151_Desc.
+        /// </summary>
+        public static string E_151_Desc {
+            get {
+                return ResourceManager.GetString("E_151_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_152.
+        /// </summary>
+        public static string E_152 {
+            get {
+                return ResourceManager.GetString("E_152", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_152_Desc.
+        /// </summary>
+        public static string E_152_Desc {
+            get {
+                return ResourceManager.GetString("E_152_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_153.
+        /// </summary>
+        public static string E_153 {
+            get {
+                return ResourceManager.GetString("E_153", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_153_Desc.
+        /// </summary>
+        public static string E_153_Desc {
+            get {
+                return ResourceManager.GetString("E_153_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_154.
+        /// </summary>
+        public static string E_154 {
+            get {
+                return ResourceManager.GetString("E_154", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_154_Desc.
+        /// </summary>
+        public static string E_154_Desc {
+            get {
+                return ResourceManager.GetString("E_154_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_155.
+        /// </summary>
+        public static string E_155 {
+            get {
+                return ResourceManager.GetString("E_155", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_155_Desc.
+        /// </summary>
+        public static string E_155_Desc {
+            get {
+                return ResourceManager.GetString("E_155_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_156.
+        /// </summary>
+        public static string E_156 {
+            get {
+                return ResourceManager.GetString("E_156", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_156_Desc.
+        /// </summary>
+        public static string E_156_Desc {
+            get {
+                return ResourceManager.GetString("E_156_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_158.
+        /// </summary>
+        public static string E_158 {
+            get {
+                return ResourceManager.GetString("E_158", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_158_Desc.
+        /// </summary>
+        public static string E_158_Desc {
+            get {
+                return ResourceManager.GetString("E_158_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_159.
+        /// </summary>
+        public static string E_159 {
+            get {
+                return ResourceManager.GetString("E_159", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_159_Desc.
+        /// </summary>
+        public static string E_159_Desc {
+            get {
+                return ResourceManager.GetString("E_159_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_160.
+        /// </summary>
+        public static string E_160 {
+            get {
+                return ResourceManager.GetString("E_160", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_160_Desc.
+        /// </summary>
+        public static string E_160_Desc {
+            get {
+                return ResourceManager.GetString("E_160_Desc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_173.
+        /// </summary>
+        public static string E_173 {
+            get {
+                return ResourceManager.GetString("E_173", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to E_173_Desc.
+        /// </summary>
+        public static string E_173_Desc {
+            get {
+                return ResourceManager.GetString("E_173_Desc", resourceCulture);
+            }
+        }
     }
 }
