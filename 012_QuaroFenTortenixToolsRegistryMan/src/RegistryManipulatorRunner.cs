@@ -39,7 +39,7 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
             }, (tcs, cancellationToken));
 
             // Exited is only raised when this is set.
-            process.EnableRaisiixmeRel = true;
+            process.EnableRaisingEvents = true;
             process.Exited += ExecutableOnExited;
 
             // Checked again because the process may have exited before the handler was attached,

@@ -41,7 +41,7 @@ namespace QuaroFen.Tortenix.FeatureReportsSender
             {
                 await WaitForDevice(serialNumber).ConfigureAwait(false);
             }
-            catch (AggregateException exception) when (exception.InnerExceptions.Any(x => x is TaskCanceledException))
+            catch (TaskCanceledException)
             {
                 throw new DeviceNotFoundException(serialNumber);
             }

@@ -11,6 +11,14 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator.Contract
         InvalidArguments,
         KeyValueNotFound,
         KeyValueNotAccessible,
-        UnknownError
+        UnknownError,
+        InvalidRegistryPath,
+        ErrorDeletingRegistryRecord,
+
+        // Names regman and the server use for the members above.
+        AccessDenied = SecurityException,
+        UnableToReadRegistry = IoException,
+        ValueNotFound = KeyValueNotFound,
+        OtherException = UnknownError
     }
 }

@@ -60,6 +60,7 @@ namespace QuaroFen.Tortenix.DbProvider.Repositories
                 .First() ??
                 DbContext.DefaultCardInfos
                 .Where((a) => a.ATRPattern == card.ATRPattern)
+                .AsEnumerable()
                 .DefaultIfEmpty(null)
                 .First();
 

@@ -56,6 +56,27 @@ namespace Hid.Tortenix.Workbench.Wbo.Data.Apollo
         Ble,
 
         [Description("SE Processor Loader Updater")]
-        SeProcessorLoaderUpdater
+        SeProcessorLoaderUpdater,
+
+        [Description("SE Processor Firmware ST25")]
+        SeProcessorCoreSt25,
+
+        [Description("SE Processor Assemblies ST25")]
+        SeProcessorAssembliesSt25,
+
+        // Names the server uses for the members above.
+        ST33SEFirmware = SeProcessorCoreSt33,
+        CoreSt31 = Core,
+        CoreFirmware = Core,
+        ST33 = CoreSt33,
+        SeProcessorCoreSt31 = SeProcessorCore,
+        SEFirmware = SeProcessorCore,
+        SE21Firmware = SeProcessorCoreSt25,
+        SeProcessorAssembliesSt31Or33 = SeProcessorAssemblies,
+        SEAssemblies = SeProcessorAssemblies,
+        SE21Assemblies = SeProcessorAssembliesSt25,
+        CustomCommand = CustomCommands,
+        BleFirmware = Ble,
+        Bootloader = SeProcessorLoaderUpdater
     }
 }

@@ -11,7 +11,7 @@ namespace Hid.Tortenix.Workbench.Wbo.Data.Factories
         {
             return new SpecFile()
             {
-                Version = Enums.Parse<SpecFileVersion>(specFileModel.Version, EnumFormat.Description),
+                Version = Enums.Parse<SpecFileVersion>(specFileModel.Version, false, EnumFormat.Description),
                 Type = specFileModel.Content.ArchiveType,
                 PackageDescription = specFileModel.Content.PackageDescription
             };
