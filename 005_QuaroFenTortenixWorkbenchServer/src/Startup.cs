@@ -55,6 +55,7 @@ namespace QuaroFen.Tortenix.Workbench.Server
         private const string SettingsFileDirectoryName = "Settings";
         private const string DbSettingSection = "DbSettings";
         private const string PathSettingSection = "Paths";
+        private const string EemInterfaceAddressSetting = "EemInterfaceAddress";
 
         /// <summary>
         /// Server configuration
@@ -209,6 +210,14 @@ namespace QuaroFen.Tortenix.Workbench.Server
                 endpoints.MapServerSentEvents<SmartCardListChangeSignal>(SmartCardStatusServerSentEventsPath);
                 endpoints.MapControllers();
             });
+
+            // A settings file may point the EEM connector at another address (a test machine uses
+            // 127.0.0.1); without the setting it keeps its default.
+            var eemInterfaceAddress = ServerConfiguration[EemInterfaceAddressSetting];
+            if (eemInterfaceAddress != null)
+            {
+                appBuilder.ApplicationServices.GetRequiredService<IApolloEemConnector>().ChangeEemAdress(new Uri(eemInterfaceAddress));
+            }
 
             logService.RegisterLogHandler(logHandler);
                        

@@ -27,7 +27,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers
         Unknown = 0,
         Aviator = 1,
         Apollo = 2,
-        XChip = 3
+        XChip = 3,
+        // The server's name for the platform that takes the CCID/KBW transition (005 DeviceModeSwitcher).
+        Standard = Apollo
     }
 
     /// <summary>

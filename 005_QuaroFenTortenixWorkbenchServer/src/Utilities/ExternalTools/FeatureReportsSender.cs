@@ -2,7 +2,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Utilities.ExternalTools
 {
     using System;
     using System.IO;
-    using Core.Utilities.Interop;
+    using QuaroFen.Tortenix.Workbench.Core.Utilities.Interop;
     using ProcessHelper;
 
     /// <summary>

@@ -58,6 +58,15 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
         /// <summary>
         /// OK5127 IPC module (WinWB and PACS offline mode only).
         /// </summary>
-        OK5127IPCModularMini = 0x0E
+        OK5127IPCModularMini = 0x0E,
+
+        // Gen2 boards the server (005) checks for.
+        SP10 = 0x0F,
+        SP12 = 0x10,
+        SP13 = 0x11,
+        SP2_0_98007 = 0x12,
+        SP2_0_98034 = 0x13,
+        SP2_0_98040 = 0x14,
+        SP2_0_98047 = 0x15
     }
 }

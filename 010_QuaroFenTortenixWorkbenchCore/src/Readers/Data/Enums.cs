@@ -163,7 +163,13 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
         /// <summary>
         /// EMVco V1.1b mode active.
         /// </summary>
-        EMVCo = 0x01
+        EMVCo = 0x01,
+
+        // Names the server (005) uses: Emv is EMVCo; the others are its further modes.
+        Emv = EMVCo,
+        EmvA = 0x02,
+        SerialPort = 0x03,
+        Ccid = 0x04
     }
 
     /// <summary>

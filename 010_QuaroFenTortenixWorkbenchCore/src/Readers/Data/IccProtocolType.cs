@@ -128,6 +128,11 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
         /// T=0 and T=1 asynchronous protocol card.
         /// </summary>
         [Description("T=0 and T=1 asynchronous card")]
-        T0AndT1 = 0x82
+        T0AndT1 = 0x82,
+
+        // Contactless protocol types the server (005) shows as T=CL.
+        Umtpe = 0x12,
+        Mtpe = 0x13,
+        MtpeA = 0x14
     }
 }

@@ -18,7 +18,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
     [Route("api/readers/OK5027Kbw")]
     public class Ok5027KeyboardWedgeController: CommonKeyboardWedgeController
     {       
-        public Ok5027KeyboardWedgeController(IReadersService readersService, Core.Readers.IReadersService coreReadersService,
+        public Ok5027KeyboardWedgeController(Core.Readers.IReadersService readersService, IReadersService coreReadersService,
             IDeviceModeSwitcher deviceModeSwitcher, IHumanInterfaceDeviceService hidDeviceService, ILogger<Ok5027KeyboardWedgeController> logger) : base(readersService, coreReadersService, deviceModeSwitcher, hidDeviceService, logger)
         {}
 

@@ -28,7 +28,7 @@ using Hid.Tortenix.Workbench.Wbo.Data.Base;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.Extensions.Logging;
-using RegistryManipulatorContracts;
+using QuaroFen.Tortenix.Tools.RegistryManipulator.Contract;
 using WorkbenchServer.Communication.Views;
 using BoardType = QuaroFen.Tortenix.Workbench.Core.Readers.Data.BoardType;
 using DeviceMode = QuaroFen.Tortenix.Workbench.Server.Core.DeviceMode;
@@ -984,7 +984,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
 
             public UpdateSource(string filePath)
             {
-                if (!File.Exists(filePath))
+                if (!System.IO.File.Exists(filePath))
                 {
                     throw new FileNotFoundException(nameof(filePath));
                 }
@@ -1058,7 +1058,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
 
                 public ConfigFile(string filePath)
                 {
-                    if (!File.Exists(filePath))
+                    if (!System.IO.File.Exists(filePath))
                     {
                         throw new FileNotFoundException(nameof(filePath));
                     }

@@ -263,6 +263,11 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Api
         ScardWCacheItemStale = unchecked((int)0x80100071),
 
         [Description("The new cache item exceeds the maximum per-item size defined for the cache.")]
-        ScardWCacheItemTooBig = unchecked((int)0x80100072)
+        ScardWCacheItemTooBig = unchecked((int)0x80100072),
+
+        // Short names the server (005) uses.
+        NotTransacted = ScardENotTransacted,
+        Unexpected = ScardEUnexpected,
+        NotSupported = ScardEUnsupportedFeature
     }
 }

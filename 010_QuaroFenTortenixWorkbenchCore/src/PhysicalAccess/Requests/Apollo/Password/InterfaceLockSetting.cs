@@ -14,6 +14,15 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Apollo.Passwo
         CcidInterface = 4,
         BtInterface = 8,
         KeyboardInterface = 16,
-        RfidInterface = 32
+        RfidInterface = 32,
+
+        // Names the server (005) uses; RfidInterface is the one a configuration card is read on.
+        NoInterface = 0,
+        Eem = EemInterface,
+        Serial = SerialInterface,
+        Ccid = CcidInterface,
+        Bluetooth = BtInterface,
+        Keyboard = KeyboardInterface,
+        ConfigCard = RfidInterface
     }
 }
