@@ -1042,6 +1042,9 @@ namespace MeltaLor
             Success = SUCCESSFUL,
             SUCCESS = SUCCESSFUL,
             Successful = SUCCESSFUL,
+            AppResourceAccess = 150,
+            AppResourceExport,
+            Completed,
         }
 
         /// <summary>
@@ -2383,6 +2386,22 @@ namespace MeltaLor
             UDIPauseInterval = UDI_PAUSE_INTERVAL_INFO,
             UDIPauseIntervalInfo = UDI_PAUSE_INTERVAL_INFO,
             UDIPrioritizationTimeoutInfo = UDI_PRIORITIZATION_INFO,
+            AdfDependence = 823,
+            CheckDSL,
+            CompatibleMDFWarning,
+            CompatiblePluginAvailable,
+            EnableParsingDLHelp,
+            ExceedMemoryTitle,
+            GS1DLSessionTimeOutHelpInfo,
+            ProgramFile_Unsupported,
+            ResetParsingProfilesInfo,
+            ScannerHasBackgroundPlugIn,
+            ScannerNotSupportBarcodePrint,
+            UDIEnableParsingHelp,
+            UDIInfo,
+            UDIPrioritizationTimeHelp,
+            UDISessionTimeOutHelpInfo,
+            ValidateConfigName,
         }
 
         /// <summary>
@@ -2653,6 +2672,10 @@ namespace MeltaLor
             WebUpdateFileType_PluginUpdate,
             LanguagePacks = LANGUAGE_PACK,
             WebUpdateFileType_NewPlugin = NEW_PLUGIN,
+            ApplicationUpdateOnly = 24,
+            AllPlugIns = ALL_PLUGIN,
+            ApplicationUpdate = APPLICATION_UPDATE,
+            PlugInUpdate = PluginUpdates,
         }
 
         /// <summary>
@@ -2724,6 +2747,10 @@ namespace MeltaLor
             ProcessError,
             Successful,
             SuccessfulComplete,
+            Cancelled,
+            Completed,
+            Started,
+            Error = ERROR,
         }
 
         /// <summary>
@@ -2784,6 +2811,9 @@ namespace MeltaLor
             Completed,
             Failed,
             ProcessError,
+            Cancelled,
+            Installing,
+            Error = ERROR,
         }
 
         /// <summary>
@@ -2833,6 +2863,7 @@ namespace MeltaLor
             DiscontinuedPlugin = DISCONTINUED,
             NotFound = NOT_FOUND,
             NotSupported = NOT_SUPPORTED,
+            NewerMDF = 28,
         }
 
         /// <summary>
@@ -2862,6 +2893,9 @@ namespace MeltaLor
             NGFIRMWARE_COMPAT_NEWER,
             NGFIRMWARE_COMPAT_OLDER,
             RSM_COMPARE_INCOMPATIBLE,
+            CompatibleNewer,
+            CompatibleOlder,
+            Equal = EQUAL,
         }
 
         /// <summary>
@@ -2942,6 +2976,8 @@ namespace MeltaLor
             UpdateCompleted,
             UpdateInProgress,
             Error = ERROR,
+            RSM_State_Execute_DeactivateLocalMode = 54,
+            RSMScannerStateUnPair,
         }
 
         /// <summary>
@@ -3497,6 +3533,8 @@ namespace MeltaLor
             DL_Parsing = DL_PARSING,
             DLPARSING = DL_PARSING,
             UDIPARSING_DIGITALLINK = UDI_DIGITAL_LINK,
+            DisableDataFormatting = 76,
+            EnableFollowingFormattingRules,
         }
 
         public enum ConfigurationCompatibilities
@@ -3593,6 +3631,7 @@ namespace MeltaLor
             Local,
             NO_TRIGGER_MODE,
             Stats,
+            Default,
         }
 
         public enum ScannerCommunicationMode
@@ -3770,6 +3809,17 @@ namespace MeltaLor
             FileNotFound = FILE_NOT_FOUND,
             Normal = NORMAL,
             PluginNotFound = PLUG_IN_NOT_FOUND,
+            BufferDecodingFailed = 61,
+            CommunicationFailure,
+            ConnectionLost,
+            CorruptedXml,
+            Expired,
+            Fw6xx_OBSOLETE,
+            InvalidXml,
+            Obsolete,
+            ScannerNotResponding,
+            SetADFParameterCategoryFailed,
+            SetFlexiScriptCategoryFailed,
         }
 
         public enum PairingBarcodeRequestingType
@@ -3792,6 +3842,7 @@ namespace MeltaLor
             PAIRING_BARCODE_FOR_MIGRATE,
             PAIRING_BARCODE_FOR_MODIFY_CONNECTED,
             REQUEST_MIGRATION,
+            PairingBarcode,
         }
 
         /// <summary>
@@ -4002,6 +4053,8 @@ namespace MeltaLor
             CONFIG = CONFIGURATION,
             FindConfiguration = CONFIGURATION,
             FindFirmware = FIRMWARE,
+            SearchByAll = 13,
+            SearchByDSL,
         }
 
         public enum FindScannerAction
@@ -4159,6 +4212,8 @@ namespace MeltaLor
             // Names the callers use; an alias is another spelling of a member above.
             DSLChildConnected,
             DSLParentConnected,
+            BT_DETECTED_SCANNER,
+            WLAN_BUNDLE,
         }
 
         public enum ScannerPluginStatuses
@@ -4171,6 +4226,7 @@ namespace MeltaLor
             // Names the callers use; an alias is another spelling of a member above.
             SCANNER_PLUGIN_BLUETOOTH_INACTIVE,
             STATUS_X_DECLARE20_SUPPORT_CONFIRMED,
+            NotInstalled,
         }
 
         public enum FileTypes
@@ -4628,6 +4684,9 @@ namespace MeltaLor
             ScannerFW,
             RequirePlugin = REQUIRED_PLUGIN,
             ScannerModel = SCANNER_MODEL,
+            model = 29,
+            newMDFFirmware,
+            softwareName,
         }
 
         public enum IncompatibleAdfInfo
@@ -4640,7 +4699,11 @@ namespace MeltaLor
             CONFIG_NAME,
             REQUIRED_PLUGIN,
             SCANNER_FIRMWARE,
-            CONFIG_FIRMWARE
+            CONFIG_FIRMWARE,
+            // Names the callers use; an alias is another spelling of a member above.
+            Firmware,
+            Model,
+            softwareName,
         }
 
         public enum OpenFileAs
@@ -4877,6 +4940,7 @@ namespace MeltaLor
             Retired,
             Software,
             UpgradeOnly,
+            Background,
         }
 
         /// <summary>
@@ -5276,6 +5340,9 @@ namespace MeltaLor
             SelectedScanner = SELECTEDSCANNER,
             StatisticsResetAll = STATRESETALL,
             Yes = YES,
+            Ok1 = 132,
+            OkNoDownload,
+            RetryUsbCommunication,
         }
 
         public enum SpecialCharacterViewMode
@@ -5700,6 +5767,106 @@ namespace MeltaLor
             Print_Statistics_Report = STATISTICS_REPORT,
             Statistics_TimeStamp = EDIT_STATISTICS_TIMESTAMP,
             UserPreferences = USER_PREFERENCES,
+            GetPairingBarcode = 206,
+            MultiScanner,
+            PreviewBarcodes,
+            SpciScanner,
+        }
+
+        /// <summary>
+        /// Ids of the application preferences read through ApplicationResource.PreferenceGet; the
+        /// print settings use 100100 to 100105, these follow them.
+        /// </summary>
+        public static class Preferences
+        {
+            public const string URL_CU_PREF = "100106";
+            public const string DISPLAY_COMM_SCANNER = "100107";
+        }
+
+        /// <summary>
+        /// Values of the check for updates preference (Preferences.URL_CU_PREF). A missing value
+        /// reads as 0 and matches none of them.
+        /// </summary>
+        public static class Preference_Constants
+        {
+            public const int URLPREF_AUTO = 1;
+            public const int URLPREF_NOTIFY = 2;
+            public const int URLPREF_DISABLE = 3;
+        }
+
+        /// <summary>
+        /// Parameter ids of the program specific barcodes of a report; the same ids as
+        /// EvraLin.SpecificBarcode, outside the normal parameter number range.
+        /// </summary>
+        public enum SystemSetupBarcodeSuffixIDs
+        {
+            SetDefaults = 1000001,
+            EnableParamBarcode = 1000002,
+            DisableParamBarcode = 1000003,
+            SetFactoryDefaults = 1000004,
+            SetCustomDefaults = 1000005
+        }
+
+        /// <summary>
+        /// A report's PageOrientation is an int: 1 is landscape.
+        /// </summary>
+        public const int LANDSCAPE = 1;
+
+        public static class PageOrientation
+        {
+            public const int Landscape = LANDSCAPE;
+        }
+
+        public static class ReporterPageOrientation
+        {
+            public const int LANDSCAPE = GlobalEnumerations.LANDSCAPE;
+        }
+
+        /// <summary>
+        /// Index of a UDI parsing standard; 5 is GS1 Digital Link (see UDIParsingParaCat).
+        /// </summary>
+        public enum ParsingStandards
+        {
+            GS1DIGITALLINKS = 5
+        }
+
+        /// <summary>
+        /// Kind of the last scanned AI that the send-all-AIs warning is shown for; any other index
+        /// gets the general wording.
+        /// </summary>
+        public enum LastTinScanned
+        {
+            OtherAI = 1
+        }
+
+        /// <summary>
+        /// Criteria group ids of plug-in ADF criteria, in the numbering of AdfCriteriaGroups; four
+        /// groups is the character set criteria.
+        /// </summary>
+        public enum ADFPlugInCriteriaGroup
+        {
+            FourGroups = AdfCriteriaGroups.CharacterSetGroup,
+            Debit = 900,
+            Credit = 1000
+        }
+
+        /// <summary>
+        /// Scanner.BluetoothState is an int: 0 wired, 1 cradle or cordless base, 2 cordless
+        /// handheld or Bluetooth imager, 3 and 5 Bluetooth imagers (see BluetoothStates).
+        /// </summary>
+        public enum BluetoothState
+        {
+            STKbtBluetooth = 1
+        }
+
+        public static class BluetoothConnectionState
+        {
+            public const int ConnectedViaRSM = 2;
+        }
+
+        public static class RSMScannerBTState
+        {
+            public const int OnBT = 2;
         }
 
         /// <summary>

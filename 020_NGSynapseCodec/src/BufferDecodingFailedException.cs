@@ -1,9 +1,9 @@
 using System;
 
-namespace MeltaLor
+namespace NGSynapseCodec
 {
     /// <summary>
-    /// A configuration buffer read from a scanner (e.g. the cable settings buffer) could not be
+    /// A configuration buffer read from a scanner (the Synapse cable settings buffer) could not be
     /// decoded.
     /// </summary>
     public class BufferDecodingFailedException : Exception
