@@ -10,6 +10,8 @@ namespace VeltaVan
         /// <summary>The device has been lost.</summary>
         DeviceLost = 0, //lost
         /// <summary>The device has been found.</summary>
-        DeviceFound = 1 //found
+        DeviceFound = 1, //found
+        // Names the callers use; an alias is another spelling of a member above.
+        DeviceRemoved,
     }
 }

@@ -25,6 +25,8 @@ namespace VeltaVan
         /// <summary>Indicates that the download has resulted in an error.</summary>
         Error = 100, 
         /// <summary>Indicates that the download process has been aborted.</summary>
-        Aborted = 200
+        Aborted = 200,
+        // Names the callers use; an alias is another spelling of a member above.
+        HANDSHAKE_SUCCESS,
     }
 }

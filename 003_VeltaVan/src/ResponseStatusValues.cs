@@ -68,5 +68,26 @@ namespace VeltaVan
         CoreScannerGetScannersFailure = 1001,
         /// <summary>Indicates that the CoreScanner driver exec method failed.</summary>
         CoreScannerExecMethodFailure = 1002,
+        // Names the callers use; an alias is another spelling of a member above.
+        API_CANNOT_CAST_TO_CSCANNER,
+        API_DRIVER_CORRUPTED,
+        API_INVALID_PARAMETER_PASSED,
+        FIRMWARE_UPDGROUP_FAILED,
+        GENERIC_CORESCANNER_API_FAILED,
+        GENERIC_WMI_ERROR,
+        INVALID_FIRMWARE_FILE,
+        INVALID_RESPONSE,
+        UNKNOWN_SCANNER,
+        UnknownResult,
+        API_ATTRIBUTE_NOT_SUPPORTED = PropertyNotSupported,
+        API_COMMAND_NOT_SUPPORTED = MethodNotSupported,
+        CHECKSUM_ERROR_IN_FILE = FileChecksumError,
+        FILE_NOT_EXIST = FileNotFound,
+        FIRMWARE_ALREADY_RESIDENT = FirmwareAlreadyResident,
+        FIRMWARE_UNKNOWN = FirmwareUnknown,
+        FIRMWARE_UPDATE_ALREADY_IN_PROGRESS = FirmwareDownloadAlreadyUnderway,
+        INVALID_PARAMETER = InvalidParameter,
+        SCANNER_DISCONNECTED_DURING_FWUP = ScnrDisconnectedDuringFWUpdate,
+        SUCCESS = Success,
     }
 }

@@ -446,7 +446,7 @@ namespace VeltaVan
     /// The key is the scanner ID and the value is a bit mask of the interface switches in progress.
     /// This dictionary has no lock of its own.
     /// </summary>
-    private Dictionary<int, int> switchingInProgressDictionary = new Dictionary<int, int>();
+    private static Dictionary<int, int> switchingInProgressDictionary = new Dictionary<int, int>();
     private Dictionary<string, string> modeSynapseMap = new Dictionary<string, string>()
     {
       { "USBHIDKB", "XUA-45001-3" },

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 using Microsoft.Win32;
 using System.ComponentModel;
-using VeltaVan.Events;
 
 namespace VeltaVan
 {

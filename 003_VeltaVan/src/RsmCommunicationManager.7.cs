@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using CoreScanner;
 using System.Threading;
-using Symbol.Generic;
 using System.Management;
 using System.IO;
 using System.Runtime.InteropServices;
+using Rsm.Common;
 
 namespace VeltaVan
 {

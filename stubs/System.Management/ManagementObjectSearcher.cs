@@ -1,5 +1,5 @@
 // Stand-in for System.Management's ManagementObjectSearcher, ObjectQuery and ManagementObjectCollection
-// (WMI is a Windows host service): a query "SELECT * FROM <class>" answers with the entries WmiEntries gives.
+// (WMI is a Windows host service): a query in a scope of this machine (see ManagementScope) "SELECT * FROM <class>" answers with the entries WmiEntries gives.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,10 +14,23 @@ namespace System.Management
 
     public class ManagementObjectSearcher
     {
+        public ManagementObjectSearcher()
+        {
+        }
+
+        public ManagementObjectSearcher(ManagementScope scope, ObjectQuery query)
+        {
+            Scope = scope;
+            Query = query;
+        }
+
+        public ManagementScope Scope { get; set; }
+
         public ObjectQuery Query { get; set; } = new ObjectQuery();
 
         public ManagementObjectCollection Get()
         {
+            Scope?.Connect();
             Match from = Regex.Match(Query.QueryString ?? "", @"\bFROM\s+(\w+)", RegexOptions.IgnoreCase);
             return new ManagementObjectCollection(WmiEntries.Of(from.Groups[1].Value).Select(p => new ManagementObject(p)).ToList());
         }

@@ -8,6 +8,7 @@ namespace Desktop.Tests.COMPortReset
 {
     // Device entries come from the System.Management stand-in (WMI_ENTRIES); no ChangeComPort
     // batch file sits in the test output, so no move starts one.
+    [Collection("WMI_ENTRIES")]
     public class ChangeCOMPortTests : IDisposable
     {
         private readonly string entries = Path.GetTempFileName();
