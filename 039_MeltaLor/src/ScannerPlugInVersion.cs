@@ -609,12 +609,14 @@ namespace MeltaLor {
         #endregion
 
         public static bool operator ==(ScannerPlugInVersion leftSPV, ScannerPlugInVersion rightSPV) {
-            // A null left operand throws NullReferenceException.
+            // A null operand equals only null, so "plugin == null" tests can run.
+            if (ReferenceEquals(leftSPV, null) || ReferenceEquals(rightSPV, null))
+                return ReferenceEquals(leftSPV, rightSPV);
             return (leftSPV.CompareTo(rightSPV) == 0);
         }
 
         public static bool operator !=(ScannerPlugInVersion leftSPV, ScannerPlugInVersion rightSPV) {
-            return (leftSPV.CompareTo(rightSPV) != 0);
+            return !(leftSPV == rightSPV);
         }
 
         public static bool operator <(ScannerPlugInVersion leftSPV, ScannerPlugInVersion rightSPV) {

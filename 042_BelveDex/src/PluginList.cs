@@ -6,8 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 using MeltaLor;
 using System.Collections.Generic;
-using NGXMLValidaterClass;
-using NGVendorLibrary;
 
 namespace BelveDex
 {
