@@ -64,7 +64,7 @@ namespace NGVendor
 
             // Plug-in selection to update
             UpdatePluginsFor,
-            // Names the callers use; an alias is another spelling of a member above.
+            // Names the callers use. No aliases: the member name is the key read from the vendor XML.
             ApplicationFullName,
             AppName,
             CnfgGuideWrkflwDialogHdr,
@@ -129,7 +129,7 @@ namespace NGVendor
             ShowParameterNumberInSummaryReport,
             ShowReleaseNotes,
             PrgDefinitionsEnabled,
-            // Names the callers use; an alias is another spelling of a member above.
+            // Names the callers use. No aliases: the member name is the key read from the vendor XML.
             AboutBoxShowsCountryInfo,
             CheckPlugInUpdateEnabled,
             Configuration_ISOnlineCheck,
@@ -170,7 +170,7 @@ namespace NGVendor
             All,
             Plugins,
             Utility,
-            // Names the callers use; an alias is another spelling of a member above.
+            // Names the callers use.
             All600Only,
             GetAll,
         }

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using Microsoft.Win32;
 using NGDLParsingCodec;
-using NGEmailClient;
 using RentaNex;
 using MeltaLor;
 using NGVendor;

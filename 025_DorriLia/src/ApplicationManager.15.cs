@@ -15,15 +15,14 @@ using System.Xml.Linq;
 using NGPRGDefMachine;
 using NGReportGen;
 using MeltaLor;
+using static MeltaLor.GlobalEnumerations;
 using NGStatistics;
 using NGSFDManager;
 using NGSynapseCodec;
 using NGVendor;
 using NGWebServiceManager;
-using PluginManager;
 using RentaNex;
 using NLog;
-using NGEmailClient;
 using DorriLia.Properties;
 
 namespace DorriLia

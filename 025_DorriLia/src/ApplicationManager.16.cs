@@ -11,7 +11,6 @@ using NGSFDManager;
 using RentaNex;
 using MeltaLor;
 using NGStatistics;
-using NGUDIParsingCodec;
 using NGVendor;
 using NLog;
 using System;

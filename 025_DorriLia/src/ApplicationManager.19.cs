@@ -13,7 +13,6 @@ namespace DorriLia
     using System.Text;
     using System.Windows;
     using System.Xml;
-    using PluginManager;
     using DorriLia.Properties;
     using DateTime = System.DateTime;
     using System.Windows.Media.Imaging;

@@ -26,7 +26,6 @@ using NGSynapseCodec;
 using NGVendor;
 using NGWebServiceManager;
 
-using PluginManager;
 
 namespace DorriLia
 {

@@ -8,11 +8,8 @@ using System.Net;
 using System.Xml;
 using MeltaLor;
 using NGSynapseCodec;
-using NGUDIParsingCodec;
 using NGDLParsingCodec;
 using NLog;
-using XmlValidaterClass;
-using NGEmailClient;
 using Resource = DorriLia.Properties.DorriLiaRes;
 
 

@@ -19,7 +19,6 @@ using NGPRGDefMachine;
 using NGReportGen;
 using NGWebServiceManager;
 using NGScannerCommunication;
-using NGEmailClient;
 using RentaNex;
 using NGVendor;
 using DorriLia.Properties;

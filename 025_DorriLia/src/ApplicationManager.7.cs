@@ -4,7 +4,6 @@ namespace DorriLia
     using PelveMex;
     using DorriLia.Properties;
     using NGDLParsingCodec;
-    using NGEmailClient;
     using NGMDFCodec;
     using NGPRGDefMachine;
     using NGReportGen;
@@ -12,11 +11,10 @@ namespace DorriLia
     using NGScannerCommunication;
     using RentaNex;
     using MeltaLor;
+    using static MeltaLor.GlobalEnumerations;
     using NGStatistics;
     using NGSynapseCodec;
-    using NGUDIParsingCodec;
     using NLog;
-    using PluginManager;
     using NGVendor;
     using System;
     using System.Collections.Generic;

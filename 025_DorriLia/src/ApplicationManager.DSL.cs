@@ -14,9 +14,9 @@ using System.Windows.Threading;
 using System.Windows.Automation;
 using System.Windows.Forms;
 using NLog;
-using PluginManager;
 using NGScannerCommunication;
 using MeltaLor;
+using static MeltaLor.GlobalEnumerations;
 
 
 namespace DorriLia

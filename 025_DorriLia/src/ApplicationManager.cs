@@ -10,21 +10,16 @@ using Microsoft.Win32;
 
 using NGWebServiceManager;
 using MeltaLor;
-using MeltaLor.DataViewFile;
 using NGScannerCommunication;
 using BelveDex;
 using NGPRGDefMachine;
 using NGDLParsingCodec;
 using NGMDFCodec;
-using NGMDFCodec.MDFDataBlocks;
-using NGUDIParsingCodec;
 using RentaNex;
 using NGStatistics;
-using NGEmailClient;
 using NGReportGen;
 using NGSFDManager;
 using PelveMex;
-using NGWebServiceManager.eHostAliases;
 
 using NLog;
 

@@ -9,7 +9,6 @@ using NGStatistics;
 using System.Diagnostics;
 using DorriLia.Properties;
 using NGDLParsingCodec;
-using NGUDIParsingCodec;
 using NGPRGDefMachine;
 using PelveMex;
 using System.Xml.Linq;

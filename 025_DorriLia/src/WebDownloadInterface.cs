@@ -2,8 +2,7 @@ using MeltaLor;
 using System.Collections.Concurrent;
 using System;
 using System.Windows.Threading;
-using MeltaLor.StandardSettings;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 namespace DorriLia
 {
     class WebDownloadInterface

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using MeltaLor;
 using NGCompositeControls.Properties;
-using XCodersSpinnerControl;
 using System.Linq;
 using DorriLia;
 using System.Windows.Threading;

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace NGCompositeControls
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace NGCompositeControls
 {

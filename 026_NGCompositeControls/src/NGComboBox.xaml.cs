@@ -1,6 +1,5 @@
 using DorriLia;
 using NGCompositeControls.Properties;
-using NGCustomControls.UserControls;
 using MeltaLor;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using NGCompositeControls;
 using ZalvoFen;
 using NGHelp;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace NGConfigTabContent
 {

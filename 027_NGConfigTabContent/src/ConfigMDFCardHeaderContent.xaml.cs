@@ -7,8 +7,7 @@ using DorriLia;
 using NGCompositeControls;
 using ZalvoFen;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
-using XCodersSpinnerControl;
+using static MeltaLor.GlobalEnumerations;
 using NGConfigTabContent.Properties;
 
 namespace NGConfigTabContent

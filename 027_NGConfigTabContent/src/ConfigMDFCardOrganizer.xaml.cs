@@ -7,7 +7,7 @@ using System.Windows.Threading;
 using DorriLia;
 using ZalvoFen;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using MeltaLor.Properties;
 
 namespace NGConfigTabContent

@@ -6,7 +6,7 @@ using System.Windows.Threading;
 using DorriLia;
 using ZalvoFen;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using System.Linq;
 using NGConfigTabContent.Properties;
 

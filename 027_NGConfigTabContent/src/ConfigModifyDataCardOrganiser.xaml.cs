@@ -8,13 +8,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Collections.Generic;
 using DorriLia;
-using NGConfigTabContent.Resources;
-using NGConfigTabContent.HelperClasses;
 using NGConfigTabContent.Properties;
 using ZalvoFen;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
-using XCodersSpinnerControl;
+using static MeltaLor.GlobalEnumerations;
 
 #endregion
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using MeltaLor;
 using DorriLia;
 using ZalvoFen;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace NGConfigTabContent
 {

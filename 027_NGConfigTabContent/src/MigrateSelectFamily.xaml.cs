@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using DorriLia;
 using System.Windows.Resources;
 using System.Diagnostics;
-using NGReportGeneration;
 using NGHelp;
 using MeltaLor;
 using ZalvoFen;

@@ -9,7 +9,6 @@ using System.Resources;
 using MeltaLor;
 using NGConfigTabContent.Properties;
 using MeltaLor.Properties;
-using MeltaLor.Services;
 
 namespace NGConfigTabContent
 {

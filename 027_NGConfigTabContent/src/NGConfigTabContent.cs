@@ -13,7 +13,6 @@ using ZalvoFen;
 using DorriLia;
 using MeltaLor;
 using System.Globalization;
-using XCoders.Controls.Spinner;
 
 namespace NGConfigTabContent
 {

@@ -69,6 +69,10 @@ namespace NGConfigTabContent
             /// This show connected scanner plugin selection
             /// </summary>
             SelectConnectedPlugin = 5,
+            // Names the callers use; an alias is another spelling of a member above.
+            Browser,
+            C4UConfigDetails,
+            NIS,
         }
 
         #endregion Enumerating

@@ -15,7 +15,6 @@ using DorriLia;
 using NGCompositeControls;
 using ZalvoFen;
 using MeltaLor;
-using MeltaLor.Configuration;
 #endregion
 
 namespace NGConfigTabContent

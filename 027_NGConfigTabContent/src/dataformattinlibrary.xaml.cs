@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Windows.Controls.Primitives;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using DorriLia;
 using ZalvoFen;
 using NGConfigTabContent.Properties;

@@ -78,7 +78,15 @@ namespace NGConfigTabContent
             MultipleDestinationsScannersFound = 10,
             ConfirmDestinationScanner = 7,
             ConfigLoadingProgress = 8,
-            ConfigSavingScreen = 9
+            ConfigSavingScreen = 9,
+            // Names the callers use; an alias is another spelling of a member above.
+            EDM_BROWSER_VIEW = 11,
+            EDM_DETAILS_VIEW,
+            EDM_ERROR_VIEW,
+            EDM_PROGRESSBAR,
+            MIGRATE_CHOOSE_SCANNER,
+            MIGRATE_ERROR,
+            MIGRATION_COMPATIBILITY,
         }
         #endregion
         #region private members

@@ -2,6 +2,7 @@ using DorriLia;
 using NGCompositeControls;
 using ZalvoFen;
 using MeltaLor;
+using static MeltaLor.GlobalEnumerations;
 using System;
 using System.Linq;
 using System.Windows;

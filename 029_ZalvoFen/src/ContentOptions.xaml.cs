@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using DorriLia;
 using MeltaLor;
 using CGlobal = MeltaLor.GlobalEnumerations;
-using CApplicationResources = MeltaLor.ApplicationResources;
 
 namespace ZalvoFen
 {

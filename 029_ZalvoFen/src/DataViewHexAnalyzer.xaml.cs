@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using ZalvoFen.Properties;
 
 namespace ZalvoFen

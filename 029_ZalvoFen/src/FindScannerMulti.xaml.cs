@@ -14,7 +14,6 @@ using NGScannerCommunication;
 using MeltaLor;
 using DorriLia;
 using ZalvoFen.Properties;
-using MeltaLor.NGOutput;
 namespace ZalvoFen
 {
     /// <summary>

@@ -8,6 +8,7 @@ using NGCompositeControls;
 using NGHelp;
 using NGScannerCommunication;
 using MeltaLor;
+using static MeltaLor.GlobalEnumerations;
 
 namespace ZalvoFen
 {

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using MeltaLor;
-using MeltaLor.Utils;
 using System.Windows.Controls.Primitives;
 using DorriLia;
 

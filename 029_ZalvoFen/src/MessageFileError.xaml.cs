@@ -3,16 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using MeltaLor;
 using NGCompositeControls;
-using NGCompositeControls.Controls;
-using MeltaLor.GlobalFunctions;
-using MeltaLor.DataBaseFunctions;
-using NGScannerCommunication.Ports_Communication;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using System.Resources;
-using MeltaLor.GlobalCertificateClasses;
-using MeltaLor.SolutionConstants;
-using MeltaLor.DataBaseValueClasses;
-using MeltaLor.SolutionEvents;
 namespace ZalvoFen
 {
     #region MessageFileSaveValidationError−

@@ -2,9 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using NGCompositeControls;
-using NGCompositeControls.Controls;
 
 namespace ZalvoFen
 {

@@ -5,12 +5,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using MeltaLor;
-using MeltaLor.NGSettings;
-using MeltaLor.DataModels;
-using MeltaLor.Globals;
 
 using NGReportGen;
-using MeltaLor.ExceptionHandling;
 
 using System.Printing;                  // The API for accessing mostly everything to do with printing.
 

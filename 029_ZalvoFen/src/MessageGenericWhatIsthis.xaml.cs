@@ -4,9 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
 
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using NGCompositeControls;
-using NGCompositeControls.Controls;
 using System.Windows.Threading;
 using NGVendor;
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using MeltaLor;
-using MeltaLor.Utils;
 using System.Windows.Controls.Primitives;
 using DorriLia;
 using NGCompositeControls;

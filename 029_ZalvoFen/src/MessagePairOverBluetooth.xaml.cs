@@ -12,7 +12,6 @@ using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using System.Collections.Generic;
 using System.Printing;
-using XCodersSpinnerControl;
 
 
 

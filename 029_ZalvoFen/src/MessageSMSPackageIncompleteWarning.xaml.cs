@@ -3,8 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using MeltaLor;
 using NGCompositeControls;
-using NGCompositeControls.Controls;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace ZalvoFen
 {

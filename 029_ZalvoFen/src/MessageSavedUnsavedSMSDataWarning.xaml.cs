@@ -3,9 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using NGCompositeControls;
-using NGCompositeControls.Controls;
 using System.Windows.Threading;
 
 namespace ZalvoFen

@@ -1,6 +1,5 @@
 using DorriLia;
 using MeltaLor;
-using MeltaLor.BluetoothCommunication;
 using System;
 using System.Threading;
 using System.Windows;

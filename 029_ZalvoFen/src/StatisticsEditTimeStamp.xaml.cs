@@ -4,12 +4,7 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Windows.Input;
 using DorriLia;
-using DorriLia.DataManager;
 using MeltaLor;
-using MeltaLor.Common;
-using MeltaLor.Settings;
-using helper = DorriLia.Helpers;
-using MeltaLor.Common.Helpers;
 
 namespace ZalvoFen
 {

@@ -2,7 +2,7 @@ namespace ZalvoFen
 {
 	using System.Windows.Controls;
 
-	using MeltaLor.GlobalEnumerations;
+	using static MeltaLor.GlobalEnumerations;
 
     public partial class StatisticsFileNotFound : UserControl
     {

@@ -7,8 +7,6 @@ namespace ZalvoFen
     using MeltaLor;
     using NGCompositeControls;
     using NGScannerCommunication;
-    using NGScannerCommunication.NGStatisticsInterfaces;
-    using NGScannerCommunication.ComponentClasses;
     using DorriLia;
     using ZalvoFen.Properties;
 

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Data;
-using NGBluetoothHelper;
 using ZalvoFen.Properties;
 using NGHelp;
 

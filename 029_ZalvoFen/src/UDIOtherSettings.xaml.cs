@@ -11,7 +11,6 @@ using DorriLia;
 using NGHelp;
 using NGReportGen;
 using NGScannerCommunication;
-using ZalvoFen.Vendor;
 
 namespace ZalvoFen
 {

@@ -3,8 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ZalvoFen.Properties;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
-using MeltaLor.Utilities;
+using static MeltaLor.GlobalEnumerations;
 
 namespace ZalvoFen
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using MeltaLor.Global;
-using MeltaLor.License;
 using MeltaLor;
 using DorriLia;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using NGReportGen;
 using ZalvoFen.Properties;
 

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace ZalvoFen
 {

@@ -8,21 +8,17 @@ using DorriLia;
 using NGConfigTabContent;
 using NGCustomControls;
 using NGCheckForUpdates;
-using NGConfigTabContent.NGC4U;
-using NGC4U;
 using PrireNex;
 using System.Windows.Threading;
 using DorleRia;
 using MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using ZalvoFen;
 using NGStartTabContent;
-using NGCustomControls.grd;
 using NGSMSView;
 using NGStatisticsView;
 using NGScannerCommunication;
 using NGDiscoveredScannerListContent;
-using NGStartTabContent.PDF;
 using NGHelp;
 namespace NGMasterPresenation
 {

@@ -6,6 +6,7 @@ using NGCustomControls;
 using System.Windows;
 using System.Windows.Threading;
 using MeltaLor;
+using static MeltaLor.GlobalEnumerations;
 using System.Windows.Media;
 using NGScannerCommunication;
 using ZalvoFen;

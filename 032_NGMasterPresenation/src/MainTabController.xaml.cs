@@ -18,7 +18,6 @@ using PrireNex;
 using ZalvoFen;
 
 using NGMasterPresenation.Properties;
-using NGCustomControls.Properties;
 
 using NGScannerCommunication;
 

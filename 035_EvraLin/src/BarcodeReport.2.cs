@@ -36,7 +36,7 @@ namespace EvraLin
             CellHeight = 20;
             //First a block line with report type and the name of the configuration
             ReportText.DrawFlowTextLine(ReportText.TrimString(summaryRptInfo.ConfigFileName, 25) + ": " + resourceInfoObj.title[1] + summaryRptInfo.ScannerName, 20, CellHeight);
-            ReportText.DrawFlowTextLine(ReporterConstants.REPORT_BLANK_LINE, 8);
+            ReportText.DrawFlowTextLine(ReportDef.REPORT_BLANK_LINE, 8);
             ContentHeight += CellHeight;
             //Create Table
             CellHeight = 15;
@@ -133,7 +133,7 @@ namespace EvraLin
                 }
 
 
-                ReportText.DrawFlowTextLine(reportResources[ReporterConstants.RES_ID_REPORT_BLANK_LINE], 12);                
+                ReportText.DrawFlowTextLine(reportResources[ReportDef.RES_ID_REPORT_BLANK_LINE], 12);                
                 ReportText.DrawHorizLine((int)ReportPage.Width);
                 
 
@@ -146,20 +146,20 @@ namespace EvraLin
                 if (totPages == 0)
                 {
                     
-                    ReportText.DrawFlowTextLine(ReporterConstants.REPORT_BLANK_LINE, 12);
+                    ReportText.DrawFlowTextLine(ReportDef.REPORT_BLANK_LINE, 12);
                     ReportText.DrawFlowTextLine(instructionsMsg, 12, CellHeight);
                     ContentHeight += CellHeight;
                     yPos1 += 25;
 
                 }
-                ReportText.DrawFlowTextLine(ReporterConstants.REPORT_BLANK_LINE, 12);
+                ReportText.DrawFlowTextLine(ReportDef.REPORT_BLANK_LINE, 12);
                
             }
             catch (Exception exp)
             {
                 // A failure while drawing header rows is logged and drawing continues, so the
                 // header may be left incomplete.
-                ReporterUtil.LogError(reportResources[ReporterConstants.RES_ID_ERROR_MSG_HEADER_DISPLAY] + exp.ToString(), exp);
+                ReporterUtil.LogError(reportResources[ReportDef.RES_ID_ERROR_MSG_HEADER_DISPLAY] + exp.ToString(), exp);
             }
             #endregion
 
@@ -188,7 +188,7 @@ namespace EvraLin
                 // subgroup, or with an item code equal to the UDI name are left out of the 1D
                 // concatenated list.
                 if (param.ParameterGroup != ParamGroup.DLP && param.ParameterSubCategory != ParamSubCategory.MDF
-                    && param.ParamSubGroup != ParamReporter.PREFERRED_SYMBOL_TITLE
+                    && param.ParamSubGroup != PREFERRED_SYMBOL_TITLE
                     && param.ParameterSubCategory != ParamSubCategory.UDI
                      && param.ItemCode != ParamSubCategory.UDI.ToString())
                 {
@@ -381,7 +381,7 @@ namespace EvraLin
                         // section that follows.
                         if (param.ParameterGroup == ParamGroup.Symbologies)
                         {
-                            if (param.ParamSubGroup != ParamReporter.PREFERRED_SYMBOL_TITLE)
+                            if (param.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
                             {
                                 if (param.ItemDataType == GlobalEnumerations.NGParaDataType.List)
                                 {
@@ -446,7 +446,7 @@ namespace EvraLin
                         {
                             // Preferred-symbol entries add nothing to the barcode string but still
                             // advance cnt.
-                            if (!(param.ParamSubGroup == ParamReporter.PREFERRED_SYMBOL_TITLE))
+                            if (!(param.ParamSubGroup == PREFERRED_SYMBOL_TITLE))
                             {
                                 // The first N6 entry in a barcode starts a new rule. Later entries
                                 // are appended to the N6Param accumulated so far.

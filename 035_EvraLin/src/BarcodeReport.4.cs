@@ -14,7 +14,6 @@ using System.Drawing.Imaging;
 using System.Security.Cryptography;
 
 using SDMessages = NGReportGen.Properties.NGReportGenRes;
-using SDConstants = EvraLin.NGReportConstants;
 
 using DTMXGenerator;
 using MeltaLor;

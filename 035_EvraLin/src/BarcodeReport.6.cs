@@ -1,6 +1,5 @@
 using System;
 using MeltaLor;
-using MeltaLor.Object;
 
 namespace EvraLin
 {
@@ -58,7 +57,7 @@ namespace EvraLin
                 // caller sees barcodeGenComplete and stops paging.
                 barcodeGenComplete = true;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData1.ParameterSubCategory == ParamEncoding.Synapse50)
+            else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData1.ParameterSubCategory == ParamSubCategory.Synapse50)
             {
                 if (paramData1.ItemCode == "235")
                     paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
@@ -171,7 +170,7 @@ namespace EvraLin
                         }
                     }
                 }
-                else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData1.ParameterSubCategory == ParamEncoding.Synapse50)
+                else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData1.ParameterSubCategory == ParamSubCategory.Synapse50)
                 {
                     string section = ParamBarcodes.GetParamDataSection(paramData1.ParamEncoding);
                     //V3.91

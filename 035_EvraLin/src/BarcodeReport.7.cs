@@ -8,8 +8,6 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Windows.Controls; // for TextBox data.
 using DTMXGenerator;
-using Symbol.BarcodeGenerator;
-using Symbol.Matrix2DReader;
 using NGSynapseCodec; 
 using MeltaLor;
 using NGReportGen.Properties;

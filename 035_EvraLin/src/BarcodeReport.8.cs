@@ -10,7 +10,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps.Serialization;
-using System.Windows.Xps.Serialization.BaseWrappers;
 using System.Linq;
 
 namespace EvraLin

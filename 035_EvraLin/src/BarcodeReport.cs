@@ -1,4 +1,3 @@
-using NGReportGen.NGDataStr;
 using NGReportGen.Properties;
 using MeltaLor;
 using System;
@@ -1314,7 +1313,7 @@ namespace EvraLin
                             // The 1D and 1D concat types pass the barcode type on to the loader.
                             // Both branches clear the scan tone list first, so only the tones from
                             // the last group loaded remain for LoadScanToneList.
-                            if (BarcodeTypeListIndex == (int)BarcodeType.Type1D || BarcodeTypeListIndex == (int)BarcodeType.Type1DConcat)
+                            if (BarcodeTypeListIndex == (int)EvraLin.BarcodeType.Type1D || BarcodeTypeListIndex == (int)EvraLin.BarcodeType.Type1DConcat)
                             {
                                 scannerInfoObj.ScanToneList.Clear();
                                 LoadScannerParameters(ref scannerInfoObj, scannerObj, onlyChangedParams, summaryRptInfo.ScannerName, true, barcodeGenerator, (ParamGroup)grpKeyVal.Value.GroupID, grpKeyVal.Value.GroupName, grpKeyVal.Value.GroupDesc, (BarcodeType)BarcodeTypeListIndex);
@@ -1370,7 +1369,7 @@ namespace EvraLin
                 }
 
                 LoadNotes(ref scannerInfoObj, scannerObj, ParamGroup.NameNotes);                
-                if ((BarcodeTypeListIndex == (int)BarcodeType.Type1D) || (BarcodeTypeListIndex == (int)BarcodeType.Type1DConcat))
+                if ((BarcodeTypeListIndex == (int)EvraLin.BarcodeType.Type1D) || (BarcodeTypeListIndex == (int)EvraLin.BarcodeType.Type1DConcat))
                 {
                     LoadScanToneList(ref scannerInfoObj);
                 }

@@ -478,7 +478,7 @@ namespace EvraLin
                 float vertPos = TopMargin + 110;
                 int rowCount = 0;
                 Pen pen = new Pen(Brushes.Black, 1);
-                if (DataViewReport.FlowDocType == false)
+                if (FlowDocType == false)
                 {
                     // Fixed pages leave room for the header block and both margins; for example,
                     // an 1100-high page with 50-unit margins gives 1100 - 220 - 100 = 780 units
@@ -678,7 +678,7 @@ namespace EvraLin
                             currentItemIndex++;
                     }
 
-                    if (DataViewReport.FlowDocType == true)
+                    if (FlowDocType == true)
                     {
                         flowTable.RowGroups[curPage].Rows.Add(new TableRow());
                         flowTable.RowGroups[curPage].Rows[rowCount].Cells.Add(new TableCell());

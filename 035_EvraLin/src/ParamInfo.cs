@@ -2,7 +2,7 @@ using System;
 using System.Windows.Media.Imaging ;
 using MeltaLor;
 using GlobalVariables = MeltaLor;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using EvraLin;
 using System.Text.RegularExpressions;
 using System.Linq;

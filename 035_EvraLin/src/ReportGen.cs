@@ -31,7 +31,21 @@ namespace EvraLin
         MDF,
         UDI,
         FlexiScript,
-        PLI
+        PLI,
+        // Names the callers use; an alias is another spelling of a member above.
+        Appendix,
+        BarcodeInfo,
+        Cable,
+        DataOptions,
+        Image,
+        NoConfig,
+        None,
+        NULL,
+        Options,
+        ScannerCables,
+        SetParameterRanges,
+        Title,
+        Cables = Cable,
     }
 
     public enum ParamSubCategory
@@ -46,7 +60,14 @@ namespace EvraLin
         /// </summary>
         UDI = 4,
         PLI,
-        NONE = 3
+        NONE = 3,
+        // Names the callers use; an alias is another spelling of a member above.
+        ADF = 6,
+        BaseADF,
+        GeneralCat,
+        PF,
+        Synapse50,
+        None = NONE,
     }
 
     // Barcode types - enum used to determine which barcode 
@@ -67,7 +88,35 @@ namespace EvraLin
         PairingBarcodeSPPMaster,
         PairingBarcodeSPPSlave,
         PairingBarcodeHIDSalve,
-        TriggerBarcode
+        TriggerBarcode,
+        // Names the callers use; an alias is another spelling of a member above.
+        Common,
+        PairingBarcodeHidProfileMaster,
+        PairingCradleBarcodes,
+        PairingHostBarcodes,
+        QRCode,
+        DefaultsBarcodes = DefaultsBarcode,
+        PairingBarcodeHidProfileSlave = PairingBarcodeHIDSalve,
+        TriggerBarcodes = TriggerBarcode,
+        PairingSPPMasterBarcodes = PairingBarcodeSPPMaster,
+        BARCODE_PAIRING_SPPMASTER_BARCODE = PairingBarcodeSPPMaster,
+        PairingSPPSlaveBarcodes = PairingBarcodeSPPSlave,
+        BARCODE_PAIRING_SPPSLAVE_BARCODE = PairingBarcodeSPPSlave,
+        PairingHIDSlaveBarcodes = PairingBarcodeHIDSalve,
+        BARCODE_PAIRING_HIDPSLAVE_BARCODE = PairingBarcodeHIDSalve,
+        USBCommBarcodes = USBCommunicationBarcode,
+        BARCODE_COMM_USB = USBCommunicationBarcode,
+        SerialUSBConnectivity = USBCommunicationBarcode,
+        SPCIBarcodes = SPCICommunicationBarcode,
+        BARCODE_SPCI = SPCICommunicationBarcode,
+        SerialCommunication = SPCICommunicationBarcode,
+        RebootScannerBarcodes = RebootBarcode,
+        BARCODE_SYSTEM_REBOOT_SCANNER = RebootBarcode,
+        BARCODE_SET_DEFAULTS_SCANNER = DefaultsBarcode,
+        SetDefaults = DefaultsBarcode,
+        BARCODE_TRIGGER_ASSIGNMENT = TriggerBarcode,
+        BARCODE_PAIRING_HOST_BARCODE = PairingHostBarcodes,
+        BARCODE_PAIRING_CRADLE_BARCODE = PairingCradleBarcodes,
     }
 
     // PDF417 compaction types

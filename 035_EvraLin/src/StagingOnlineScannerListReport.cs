@@ -208,7 +208,7 @@ namespace EvraLin
                 queryScanners = this.stagingRptInfo.StagingScannerList.GetEnumerator();
                 scannerCount = this.stagingRptInfo.StagingScannerList.Count;
                 count = 0;
-                printFont = new System.Drawing.Font(this.DEFAULT_FONT_TYPE_1, 12);
+                printFont = new System.Drawing.Font(DEFAULT_FONT_TYPE_1, 12);
                 // The page estimate comes from scannerCnt, not from the list's Count. For example,
                 // 25 scanners at 12 rows per page gives Ceiling(25 / 12) = 3 pages.
                 TotalPages = (int)Math.Ceiling((double)this.stagingRptInfo.scannerCnt / (double)this.LinesPerPage);
@@ -231,7 +231,7 @@ namespace EvraLin
                 queryScanners = this.stagingOfflineRptInfo.StagingScannerList.GetEnumerator();
                 scannerCount = this.stagingOfflineRptInfo.StagingScannerList.Count;
                 count = 0;
-                printFont = new System.Drawing.Font(this.DEFAULT_FONT_TYPE_1, 12);
+                printFont = new System.Drawing.Font(DEFAULT_FONT_TYPE_1, 12);
                 TotalPages = (int)Math.Ceiling((double)this.stagingOfflineRptInfo.scannerCnt / (double)this.LinesPerPage);
             }
         }

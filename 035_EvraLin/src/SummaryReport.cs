@@ -341,7 +341,7 @@ namespace EvraLin
                 this.UDIparamCol2GenComplete = false;
                 
                 // Landscape pages are shorter, so fewer lines fit: 18 against 26.
-                if (PageOrientation == System.Printing.PageOrientation.Landscape)
+                if (PageOrientation == (int)System.Printing.PageOrientation.Landscape)
                 {
                     this.paramsPerPage = 18;
                 }
@@ -523,7 +523,7 @@ namespace EvraLin
             // Text column width: 850 - 370 = 480 in portrait and 850 - 210 = 640 in landscape,
             // leaving 70 + 70 for the image columns.
             int column1Width = MAX_PAGE_WIDTH - 370;
-            if (PageOrientation == System.Printing.PageOrientation.Landscape)
+            if (PageOrientation == (int)System.Printing.PageOrientation.Landscape)
             {
                 column1Width = MAX_PAGE_HEIGHT - 210;
             }
@@ -733,7 +733,7 @@ namespace EvraLin
                         ParamInfo param1 = (ParamInfo)ConfigParams[(paramNum).ToString()];
                         if (VendorInfo.GetBoolean(NGVendor.VendorInfo.BooleanKey.Resource_ImageFile_isVisible))
                         {
-                            if (param1.ParameterSubCategory != MeltaLor.ParamSubCategory.PLI)
+                            if (param1.ParameterSubCategory != ParamSubCategory.PLI)
                             {
                                 str = param1.ItemName + "(" + param1.ItemCode + ")";
                             }
@@ -754,7 +754,7 @@ namespace EvraLin
                         if (param1.ParameterGroup == ParamGroup.Symbologies)
                         {
                             paramGroupDesc = param1.ParamCategory;
-                            if (FlowDocType && param1.ParameterSubCategory == MeltaLor.ParamSubCategory.PLI)
+                            if (FlowDocType && param1.ParameterSubCategory == ParamSubCategory.PLI)
                             {
                                 param1.ParamSubGroup = NGReportGen.Properties.NGReportGenRes.PLI_SubGroupFixDoc;
                             }
@@ -775,7 +775,7 @@ namespace EvraLin
                         //ADF Category - Item Name
                         else if (param1.ParameterGroup == ParamGroup.AdvancedDataFormatting)
                         {
-                            if (param1.ParameterSubCategory == MeltaLor.ParamSubCategory.NONE)
+                            if (param1.ParameterSubCategory == ParamSubCategory.NONE)
                             {
                                 paramGroupDesc = param1.ParamCategory + " " + NGReportGen.Properties.NGReportGenRes.AdvancedDataFormatti_Message;
                                 // An ADF line that starts a rule (starts with the Rule text but
@@ -802,7 +802,7 @@ namespace EvraLin
                                 }
                             }
 
-                            if (param1.ParameterSubCategory == MeltaLor.ParamSubCategory.MDF)
+                            if (param1.ParameterSubCategory == ParamSubCategory.MDF)
                             {
                                 paramGroupDesc = param1.ParamCategory + NGReportGen.Properties.NGReportGenRes.MulticodeDataFormatt_Message ;
                                 str = param1.ItemName;
@@ -1011,7 +1011,7 @@ namespace EvraLin
                                     // and 140 in landscape, e.g. 170 characters in portrait become
                                     // lines of 80, 80 and 10. Each line takes one line of the
                                     // budget.
-                                    Regex regex = (PageOrientation == System.Printing.PageOrientation.Landscape) ? new Regex(@".{140}") : new Regex(@".{80}");
+                                    Regex regex = (PageOrientation == (int)System.Printing.PageOrientation.Landscape) ? new Regex(@".{140}") : new Regex(@".{80}");
                                     string s1 = regex.Replace(desc, "$&" + Environment.NewLine);
                                     // The split is on '\n', so lines joined with "\r\n" keep a
                                     // trailing '\r'.

@@ -282,7 +282,9 @@ namespace NGScannerCommunication {
       CombinedLEDBlinkMedium,
       CombinedLEDBlinkSlow,
       CombinedLEDBlinkVerySlow,
-      CombinedLEDBlinkOff
+      CombinedLEDBlinkOff,
+      // Names the callers use; an alias is another spelling of a member above.
+      HighMedLowHighMedLow = HighMedLowHighMedLowBeeps,
    }
 
    #endregion

@@ -15,7 +15,8 @@ using NGHIDListener;
 using MeltaLor;
 using NGVendor;
 
-using Logger = VeltaVan.Logger;
+using Logger = NGScannerCommunication.Logger;
+using Scanner = VeltaVan.Scanner;
 
 namespace NGScannerCommunication
 {
@@ -131,10 +132,10 @@ namespace NGScannerCommunication
             discoveryProgressEventDelegate = new VeltaVan.DiscoverScannersProgressChangedEventHandler(RSMCommDiscoverScannersProgressChanged);
             getConfigurationsProgressEventDelegate = new VeltaVan.RsmProgressChangedEventHandler(RSMCommGetConfigurationsProgressChanged);
             storeConfigurationProgressEventDelegate = new VeltaVan.RsmProgressChangedEventHandler(RSMCommStoreAttributesProgressChanged);
-            updateFirmwareProgressEventDelegate = new UpdateFirmwareProgressChangedEventHandler(RSMCommUpdateFirmwareProgressChanged);
+            updateFirmwareProgressEventDelegate = new VeltaVan.UpdateFirmwareProgressChangedEventHandler(RSMCommUpdateFirmwareProgressChanged);
             activateNewFirmwareProgressEventDelegate = new VeltaVan.RsmProgressChangedEventHandler(RSMCommActivateNewFirmwareProgressChanged);
             barcodeDataEventDelegate = new VeltaVan.BarcodeDataEventHandler(RSMCommBarcodeDataEvent);
-            this.scannerNotificationEventDelegate = new VeltaVan.ScannerNotificationEventHandler(this.RSMCommScannerNotificationChanged);
+            this.scannerNotificationEventDelegate = new VeltaVan.ScannerNotificationEventHandler(RSMCommScannerNotificationChanged);
             this.parameterScanningBlockedWhenProgramming = false;
             enterPrivilegeModeWhenProgramming = true;
             this.exitPrivilegeModeAfterProgramming = false;
@@ -2389,7 +2390,7 @@ namespace NGScannerCommunication
 
             // When the provider sets the flag here, the range is taken as two explicit addresses.
             // Otherwise the range is worked out from the start text alone.
-            scannerDataProvider.GetNetworkPreferences(ref cancelled, ref strNetworkStartIP, ref strNetworkEndIP);
+            scannerDataProvider.GetNetworkPreferences(out cancelled, out strNetworkStartIP, out strNetworkEndIP);
             if (cancelled)
             {
                 // Get start and end IP Addresses from settings
@@ -2399,7 +2400,7 @@ namespace NGScannerCommunication
                     status = RSMStatus.InvalidIPAddressRange;
                 }
             }
-            else if (!RsmCommunicationManager.FindIpAddressRange(strNetworkStartIP, ref networkStartIP, ref networkEndIP))
+            else if (!RsmCommunicationManager.FindIpAddressRange(strNetworkStartIP, out networkStartIP, out networkEndIP))
             {
                 status = RSMStatus.InvalidIPAddressRange;
             }
@@ -2565,7 +2566,7 @@ namespace NGScannerCommunication
             IPAddress endIP = null;
             RSMAsyncCompletedEventArgs ev = null;
 
-            scannerDataProvider.GetNetworkPreferences(ref cancelled, ref startIPString, ref endIPString);
+            scannerDataProvider.GetNetworkPreferences(out cancelled, out startIPString, out endIPString);
             if (cancelled)
             {
                 // Get start and end IP Addresses from settings
@@ -2575,7 +2576,7 @@ namespace NGScannerCommunication
                     status = RSMStatus.InvalidIPAddressRange;
                 }
             }
-            else if (!RsmCommunicationManager.FindIpAddressRange(startIPString, ref startIP, ref endIP))
+            else if (!RsmCommunicationManager.FindIpAddressRange(startIPString, out startIP, out endIP))
             {
                 status = RSMStatus.InvalidIPAddressRange;
             }
@@ -3482,7 +3483,7 @@ namespace NGScannerCommunication
         /// </summary>
         /// <param name="sender">Action to handle the progress changed event</param>
         /// <param name="e">Details about the progress</param>
-        private static void RSMCommUpdateFirmwareProgressChanged(object sender, UpdateFirmwareProgressChangedEventArgs e)
+        private static void RSMCommUpdateFirmwareProgressChanged(object sender, VeltaVan.UpdateFirmwareProgressChangedEventArgs e)
         {
             if (callDataCollection.GetValue(e.UserState, out RSMAsyncCallData callData))
             {
@@ -3666,16 +3667,16 @@ namespace NGScannerCommunication
                     }
                 }
 
-                UpdateFirmwareProgressChangedEventArgs eventArg = null;
+                VeltaVan.UpdateFirmwareProgressChangedEventArgs eventArg = null;
 
                 lock (callData.SyncObject)
                 {
                     object progEventArg;
                     if (callData.RemoveFirstProgEventArg(out progEventArg))
                     {
-                        if (progEventArg is UpdateFirmwareProgressChangedEventArgs)
+                        if (progEventArg is VeltaVan.UpdateFirmwareProgressChangedEventArgs)
                         {
-                            eventArg = (UpdateFirmwareProgressChangedEventArgs)progEventArg;
+                            eventArg = (VeltaVan.UpdateFirmwareProgressChangedEventArgs)progEventArg;
                         }
                     }
                     else if (callData.CompletedEventArg != null)

@@ -17,6 +17,22 @@ namespace NGScannerCommunication {
       ConfigFilepathNotSpecified,
       FailedToConfigureScanner,
       FailedToCloseDevice,
-      GenericFailure
+      GenericFailure,
+      // Names the callers use; an alias is another spelling of a member above.
+      BadPacket,
+      ConfigNotSupported,
+      CRCError,
+      DataTooLong,
+      ErrorReadingConfig,
+      IncompatibleConfig,
+      IncompatibleConfigFromSPCI,
+      IncompatibleConfigFromWPCIL,
+      NoScanner,
+      PacketTimeout,
+      RunTimeError,
+      ScannerNotFound,
+      UnknownError,
+      OK = Success,
+      SUCCESS = Success,
    }
 }

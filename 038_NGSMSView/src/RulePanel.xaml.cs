@@ -5,12 +5,10 @@ using DorriLia;
 
 using System.Collections.ObjectModel;
 using System.Linq;
-using MeltaLor.Constants;
 using MeltaLor;
 using System.IO;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using ZalvoFen;
-using MeltaLor.StellarisProtocal;
 
 namespace NGSMSView
 {

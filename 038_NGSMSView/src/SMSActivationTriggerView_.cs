@@ -9,7 +9,7 @@ using NGSMSView.Properties;
 using DorriLia;
 using ZalvoFen;
 using System.Windows.Data;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 using NGVendor;
 
 namespace NGSMSView

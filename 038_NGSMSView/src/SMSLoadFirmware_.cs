@@ -9,7 +9,7 @@ using NGSMSView.Properties;
 using System.Windows.Data;
 using MeltaLor;
 using ZalvoFen;
-using MeltaLor.GlobalEnumerations;
+using static MeltaLor.GlobalEnumerations;
 
 namespace NGSMSView
 {

@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 
 using DorriLia;
 using MeltaLor;
-using MeltaLor.Tabs;
 using NGHelp;
 
 namespace DorleRia

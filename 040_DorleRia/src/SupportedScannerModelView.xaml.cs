@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 
 using DorriLia;
 using MeltaLor;
-using MeltaLor.Tabs;
 
 namespace DorleRia
 {
