@@ -28,7 +28,7 @@ namespace DorriLia
             {
                 BiOpticReportObj.InitBiOpticReport();
                 EvraLin.ResourceInfo resInfo = this.BiOpticReportObj.GetResourceInfo();
-                resInfo.Hyperlink = this.GetManager()._AppResource.GetSettingNode(@"/appconfig/settings/reporter/hyperlink");
+                resInfo.Hyperlink = GetManager()._AppResource.GetSettingNode(@"/appconfig/settings/reporter/hyperlink");
                 // PageSizeList is appended to, never cleared. Calling this again on the same print
                 // object lists every paper size twice.
                 foreach (KeyValuePair<string, EvraLin.PaperType> paperType in BiOpticReportObj.GetPaperSizeList())
@@ -233,7 +233,7 @@ namespace DorriLia
                 DefaultsBarcodeReportObj.InitSingleBarcodeReport();
                 EvraLin.ResourceInfo resInfo = new EvraLin.ResourceInfo();
                 DefaultsBarcodeReportObj.LoadReportResources(GlobalEnumerations.ReportTypes.FlashDriveChecklist, ref resInfo);
-                resInfo.Hyperlink = this.GetManager()._AppResource.GetSettingNode(@"/appconfig/settings/reporter/hyperlink");
+                resInfo.Hyperlink = GetManager()._AppResource.GetSettingNode(@"/appconfig/settings/reporter/hyperlink");
 
                 resInfo.LogoBitmap = VendorInfo.GetImage("PrintLogo");
                 DefaultsBarcodeReportObj.SetResourceInfo(resInfo);
@@ -338,7 +338,7 @@ namespace DorriLia
             {
                 StatisticsReportObj.InitStatisticsReport();
                 EvraLin.ResourceInfo resInfo = this.StatisticsReportObj.GetResourceInfo();
-                resInfo.Hyperlink = this.GetManager()._AppResource.GetSettingNode(@"/appconfig/settings/reporter/hyperlink");
+                resInfo.Hyperlink = GetManager()._AppResource.GetSettingNode(@"/appconfig/settings/reporter/hyperlink");
 
                 foreach (KeyValuePair<string, EvraLin.PaperType> paperType in StatisticsReportObj.GetPaperSizeList())
                 {

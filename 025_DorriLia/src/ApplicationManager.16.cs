@@ -10,6 +10,7 @@ using NGScannerCommunication;
 using NGSFDManager;
 using RentaNex;
 using MeltaLor;
+using NGSynapseCodec;
 using NGStatistics;
 using NGVendor;
 using NLog;

@@ -45,7 +45,7 @@ namespace DorriLia
                 scannerID = ConnectedScanner.Id.ToString();
 
                 //Get the firmware version, so use that value for GetPluginLocation.
-                ADFVersionInFirmware = this.GetManager().GetScannerAdfVersion(ConnectedScanner);
+                ADFVersionInFirmware = GetManager().GetScannerAdfVersion(ConnectedScanner);
 
                 XmlDocument tempRSMDoc = new XmlDocument();
                 tempRSMDoc.XmlResolver = null;
@@ -465,10 +465,10 @@ namespace DorriLia
                     {
                         // This flag is set before Process runs.
                         tempScanner.IsCofigRetrivedFromScanner = true;
-                        this.GetManager().FlexiScriptManagerInstance.Process(tempScanner);
+                        GetManager().FlexiScriptManagerInstance.Process(tempScanner);
 
                         //As few times flexi properties are not in sync with GUI and Scanner.
-                        if (this.GetManager().FlexiScriptManagerInstance.IsFlexiScriptBufferChanged(tempScanner))
+                        if (GetManager().FlexiScriptManagerInstance.IsFlexiScriptBufferChanged(tempScanner))
                         {
                             // When the script buffer differs from what the interface expects,
                             // rules that can't be decoded are marked as present. Data formatting

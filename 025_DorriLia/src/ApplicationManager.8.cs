@@ -44,7 +44,7 @@ namespace DorriLia
 
                 // The configuration is read into configContent. It is parsed below only when the
                 // status is OK.
-                SPCIStatus cfgStatus = spciControl.GetConfiguration(ConnectedScanner, true, ref configContent);
+                SPCIStatus cfgStatus = spciControl.GetConfiguration(ConnectedScanner, true, out configContent);
 
                 // Every status other than OK is mapped to a scanner state. Unlisted statuses fall
                 // to default and become DeviceError, so the OK case must stay a separate label.

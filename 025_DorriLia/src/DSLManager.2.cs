@@ -196,7 +196,7 @@ namespace DorriLia
 
                         // No job lists this root, so the scanner is no longer part of any update.
                         // It becomes Available, is moved to Lock Completed, or is moved offline.
-                        if (jobList.Values.FirstOrDefault(s => s.JobOrder.ContainsKey(rootScanner.Scanner.ID)) == null)
+                        if (jobList.Values.FirstOrDefault(s => s.JobOrder.ContainsKey(rootScanner.Scanner.Id)) == null)
                         {
                             if (AppManager.IsScannerAlive(scanner.Scanner))
                             {

@@ -62,7 +62,7 @@ namespace DorriLia
 					List<ScannerEx> scannersToAdd = new List<ScannerEx>();
 
 					// Finding all the parents in the scanner target list.
-					foreach (ScannerEx scanner in ScannerJob.TargetScannerList.Where(s => s.Scanner.BluetoothState == GlobalEnumerations.BluetoothStates.DSLParentConnected).ToList())
+					foreach (ScannerEx scanner in ScannerJob.TargetScannerList.Where(s => s.Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLParentConnected).ToList())
 					{
 						// This collects every known scanner whose ParentScannerID matches a
 						// connected parent that is already among the targets.
@@ -107,7 +107,7 @@ namespace DorriLia
 							if (this.AppManager.PluginScannerCompatibility(compatibilePlugin, upgradeScanner) != GlobalEnumerations.ConfigurationCompatibilities.Incompatible)
 							{
 								// Parent scanners go to the front of the list, all others are appended.
-								if (scanner.Scanner.BluetoothState == GlobalEnumerations.BluetoothStates.DSLParentConnected)
+								if (scanner.Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLParentConnected)
 								{
 									// Parents go to the front and everything else to the back, so
 									// the order of TargetScannerList depends on this choice.
@@ -130,7 +130,7 @@ namespace DorriLia
 					{
 						// The list is copied with ToList because the loop inserts into
 						// TargetScannerList, and enumerating it directly would throw.
-						foreach (ScannerEx scanner in ScannerJob.TargetScannerList.Where(s => s.Scanner.BluetoothState == GlobalEnumerations.BluetoothStates.DSLChildConnected).ToList())
+						foreach (ScannerEx scanner in ScannerJob.TargetScannerList.Where(s => s.Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLChildConnected).ToList())
 						{
 							ScannerEx parentFromDictionary = this.scannerDictionary.Values.FirstOrDefault(s => s.Scanner.Id == scanner.Scanner.ParentScannerID);
 							if (parentFromDictionary != null)
@@ -253,7 +253,7 @@ namespace DorriLia
 
 			foreach (ScannerEx sc in scanners)
 			{
-                if (sc.Scanner.BluetoothState != GlobalEnumerations.BluetoothStates.DSLChildConnected)
+                if (sc.Scanner.BluetoothState != (int)GlobalEnumerations.BluetoothStates.DSLChildConnected)
                 {
                     // Setting the initial status of each scanner
                     sc.ScannerStatus = GlobalEnumerations.ScannerActivities.Updating;

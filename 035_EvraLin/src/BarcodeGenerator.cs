@@ -47,12 +47,12 @@ namespace EvraLin
     public class milSizeInfo
     {
         public int milSize;
-        public string milSizeDesc;
+        public string desc;
 
         public milSizeInfo(int size, string desc)
         {
             milSize = size;
-            milSizeDesc = desc;
+            this.desc = desc;
         }
     }
 

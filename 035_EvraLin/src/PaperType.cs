@@ -7,6 +7,13 @@ namespace EvraLin
 {
     public class PaperType
     {
+        /// <summary>Report PageOrientation values: 1 is landscape (the reports widen columns for it).</summary>
+        public enum orientationType
+        {
+            Portrait = 0,
+            Landscape = 1
+        }
+
         private string paperName ;
         private string paperDesc;
         private string paperCode;

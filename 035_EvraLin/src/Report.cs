@@ -17,7 +17,7 @@ namespace EvraLin
     /// page after another (DocInitPage, CreatePage, DocDeinitPage), picture drawing, and the
     /// loaders that fill a ScannerInfo from a Scanner.
     /// </summary>
-    public abstract class Report : ReportDef
+    public class Report : ReportDef
     {
         public enum PrintPageSize { Letter, Legal, A4, Ledger, A6 }
         public enum PageOrientationValue { Portrait = 0, Landscape = 1 }
@@ -97,6 +97,12 @@ namespace EvraLin
         /// <summary>Parameters programmed after all others; LoadLastScannerParamList adds them.</summary>
         protected List<Parameter> AppendLastParamBarcodesList = new List<Parameter>();
         #endregion
+
+        /// <summary>Raised when GenerateFixedDocumentReport has laid out a report; fixedDoc holds it.</summary>
+        public event ReportGenEventHandler ReportGenCompleteEvent;
+        /// <summary>The report last laid out by GenerateFixedDocumentReport.</summary>
+        public FixedDocument fixedDoc;
+        private const string WAIT_MESSAGE_TEXT = "Generating report. Please wait...";
 
         public virtual void DocInitPage() { }
         public virtual void DocDeinitPage() { }
@@ -183,6 +189,28 @@ namespace EvraLin
             {
                 ReporterUtil.LogError(e.ToString(), e);
             }
+            fixedDoc = doc;
+            ReportGenCompleteEvent?.Invoke(this, new ReportEventArgs() { fixedDoc = doc });
+            return doc;
+        }
+
+        /// <summary>
+        /// A one-page document in the report's paper size that says the report is being made; a
+        /// preview shows it until ReportGenCompleteEvent brings the report.
+        /// </summary>
+        public FixedDocument GenerateWaitMessageReport()
+        {
+            FixedDocument doc = new FixedDocument();
+            PaperType paper = GetPaperType();
+            doc.DocumentPaginator.PageSize = new Size(paper.Width, paper.Height);
+            FixedPage page = new FixedPage();
+            page.Width = paper.Width;
+            page.Height = paper.Height;
+            page.Background = Brushes.White;
+            ReportText.DrawReportPageText(WAIT_MESSAGE_TEXT, LeftMargin, TopMargin, 24, ref page);
+            PageContent content = new PageContent();
+            ((IAddChild)content).AddChild(page);
+            doc.Pages.Add(content);
             return doc;
         }
 

@@ -4210,9 +4210,10 @@ namespace MeltaLor
             /// </summary>
             BLUETOOTH_SCANNER_USBT_HOST_MODE = 5,
             // Names the callers use; an alias is another spelling of a member above.
-            DSLChildConnected,
-            DSLParentConnected,
-            BT_DETECTED_SCANNER,
+            // BluetoothState 1 carries the cascaded children, 2 is the child (see DSLManager).
+            DSLChildConnected = CRADLESCANNER_HOST_CRADLE,
+            DSLParentConnected = CRADLESCANNER_HOST_SCANNER,
+            BT_DETECTED_SCANNER = 8,
             WLAN_BUNDLE,
         }
 
@@ -4375,7 +4376,10 @@ namespace MeltaLor
             CharacterSetGroup = 500,
             BarcodeTriggerGroup = 600,
             RuleSetGroup = 700,
-            BooleanOperatorsGroup = 800
+            BooleanOperatorsGroup = 800,
+            // Names the callers use; an alias is another spelling of a member above.
+            ThresholdRules = BarcodeLengthGroup,
+            CustomRuleSets = RuleSetGroup
         }
 
         /// <summary>

@@ -47,6 +47,13 @@ namespace MeltaLor
         public List<UDISessionTimeRange> IncrementRanges { get; }
         public string ContentHeading { get; }
         public string ContentDescription { get; }
+        /// <summary>
+        /// Limits and step of the timeout spinner, copied from the scanner's own parameter
+        /// definition where it has one (GS1 Digital Link).
+        /// </summary>
+        public double MinValue { get; set; }
+        public double MaxValue { get; set; }
+        public double Increment { get; set; }
 
         public UDISessionTimeout(int standardIndex, bool isDefaultOption, double defaultValue, List<UDISessionTimeRange> incrementRanges, string contentHeading, string contentDescription)
         {

@@ -33,7 +33,7 @@ namespace MeltaLor
         }
 
         public string Name { get; }
-        public string DisplayName { get; }
+        public string DisplayName { get; set; }
         /// <summary>
         /// Id of the scanner attribute holding the standard's parsing rule.
         /// </summary>

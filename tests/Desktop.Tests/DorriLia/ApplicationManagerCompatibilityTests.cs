@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Runtime.Serialization;
+using DorriLia;
+using MeltaLor;
+using Xunit;
+
+namespace Desktop.Tests.DorriLia
+{
+    public class ApplicationManagerCompatibilityTests
+    {
+        // The facade's constructor starts the plug-in store, web and scanner services; these
+        // checks need none of them.
+        private static ApplicationManager Manager()
+        {
+            return (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+        }
+
+        [Fact]
+        public void ConfigurationFitsConnectedScannerByModelAndFirmwareBase()
+        {
+            Scanner configuration = new Scanner("DS8178", "001", "DS81");
+            configuration.Plugin = new ScannerPlugInVersion { Models = new List<string> { "DS8178" }, Firmware = "CAACLS00-002-R01" };
+            RSMScanner scanner = new RSMScanner("S1", "DS8178", IPAddress.Loopback) { Firmware = "CAACLS00-002-R05" };
+
+            Assert.Equal(GlobalEnumerations.ConfigurationCompatibilities.FULLY_COMPATIBLE, Manager().RSMScannerCompatibility(scanner, configuration));
+            scanner.Firmware = "PAACLS00-002-R05";
+            Assert.Equal(GlobalEnumerations.ConfigurationCompatibilities.PARTIAL_COMPATIBLE, Manager().RSMScannerCompatibility(scanner, configuration));
+            Assert.Equal(GlobalEnumerations.ConfigurationCompatibilities.INCOMPATIBLE,
+                Manager().RSMScannerCompatibility(new RSMScanner("S2", "LS2208", IPAddress.Loopback) { Firmware = "CAACLS00-002-R05" }, configuration));
+        }
+
+        [Fact]
+        public void FirmwareCompareOrdersVersionsWithinOneBase()
+        {
+            ApplicationManager manager = Manager();
+            Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.CurrentFirmwareIsNewer, manager.CompareFirmware("NBRPUAAM", "NBRPUAAK"));
+            Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.CurrentFirmwareIsOlder, manager.CompareFirmware("CAACLS00-002-R01", "CAACLS00-003-R00"));
+            Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.MajorVersionsDifferent, manager.CompareFirmware("NBRPUAAM", "PAAPUAAM"));
+            Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.InvalidFirmware, manager.CompareFirmware("", "NBRPUAAM"));
+        }
+    }
+}
