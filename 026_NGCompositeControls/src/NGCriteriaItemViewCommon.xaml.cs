@@ -8,6 +8,7 @@ using System.Windows;
 using MeltaLor;
 using System.Windows.Input;
 using MeltaLor.Properties;
+using AdfCriteriaGroupId = MeltaLor.GlobalEnumerations.AdfCriteriaGroups;
 
 namespace NGCompositeControls
 {
