@@ -169,15 +169,38 @@ namespace DorriLia
             return GetLatestScannerPluginVersion(Model, Firmware, string.Empty, string.Empty);
         }
 
-        public ScannerPlugInVersion GetPlugin(string Model, string Firmware)
+        /// <summary>
+        /// The installed plug-in holding the version for this model and firmware (the latest when
+        /// none matches the firmware), or null.
+        /// </summary>
+        public ScannerPlugIn GetPlugin(string Model, string Firmware)
         {
-            return GetScannerPluginVersion(Model, Firmware) ?? GetLatestScannerPluginVersion(Model, Firmware, string.Empty, string.Empty);
+            return PluginOf(GetScannerPluginVersion(Model, Firmware) ?? GetLatestScannerPluginVersion(Model, Firmware, string.Empty, string.Empty));
         }
 
-        public ScannerPlugInVersion GetPlugin(string Model, string Firmware, string Key)
+        public ScannerPlugIn GetPlugin(string Model, string Firmware, string Key)
         {
             ScannerPlugInVersion version = LocalPluginVersions().FirstOrDefault(v => v.Key == Key && ModelMatches(v, Model));
-            return version ?? GetPlugin(Model, Firmware);
+            return version == null ? GetPlugin(Model, Firmware) : PluginOf(version);
+        }
+
+        private ScannerPlugIn PluginOf(ScannerPlugInVersion version)
+        {
+            return version == null ? null : pluginManager.GetLocalPluginList().Where(f => f != null).SelectMany(f => f.ScannerPlugInList)
+                .FirstOrDefault(p => p.ScannerPlugInVersionList.Values.Contains(version));
+        }
+
+        /// <summary>
+        /// Classifies a file chosen as a rule's configuration: IO_CONFIG_FILE for a valid scanner
+        /// configuration (.scncfg), else the code of the check (InvalidFile for another valid file).
+        /// </summary>
+        public GlobalEnumerations.IOReturnCodes IsValidFile(string Filename)
+        {
+            GlobalEnumerations.IOReturnCodes code = IsValidFile(Filename, GlobalEnumerations.FileTypes.ScannerConfig);
+            if (code != GlobalEnumerations.IOReturnCodes.Success)
+                return code;
+            return string.Equals(Path.GetExtension(Filename), ".scncfg", StringComparison.OrdinalIgnoreCase)
+                ? GlobalEnumerations.IOReturnCodes.IO_CONFIG_FILE : GlobalEnumerations.IOReturnCodes.InvalidFile;
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace NGConfigTabContent
             ConfigModifyDataCardContent sourceObject = depObj as ConfigModifyDataCardContent;
             if (sourceObject != null)
             {
-                ADFParameterCatalogue parameterCat = sourceObject.GlobalScanner.ADFParameterCat;
+                ADFParaCat parameterCat = sourceObject.GlobalScanner.ADFParameterCat;
             }
         }
 

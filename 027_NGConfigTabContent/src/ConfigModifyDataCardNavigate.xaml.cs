@@ -203,7 +203,7 @@ namespace NGConfigTabContent
         /// </summary>
         private void btnSettings_Click(object sender, RoutedEventArgs e)
         {
-            IModifyDataFormatRuleLengthSettings tmCare = this.rule.RulelengthConfiguration;
+            string tmCare = this.rule.RulelengthConfiguration;
             AdfAdvancedSettingsViewModel advancedSettings = new AdfAdvancedSettingsViewModel(rule);
 
             MessageDialog md = new MessageDialog();

@@ -344,7 +344,7 @@ namespace ZalvoFen
            // was set.
            if ((_CurrentRule != null) && (_CurrentRule.Version == "2.0"))
            {
-               ADFRuleLengthConfigurationViewModel currentSetting = _CurrentRule.RulelengthConfiguration;
+               string currentSetting = _CurrentRule.RulelengthConfiguration;
                AdfAdvancedSettingsViewModel adfAdvancedSettingsViewModel = new AdfAdvancedSettingsViewModel(_CurrentRule);
                MessageDialog msg = new MessageDialog();
                msg.SetMessageDialogType(GlobalEnumerations.MessageDialogType.ADFAdvancedSettingsDialog, adfAdvancedSettingsViewModel);

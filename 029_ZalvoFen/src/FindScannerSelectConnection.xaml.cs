@@ -300,12 +300,12 @@ namespace ZalvoFen
             }
 
             // The flag lets the finally block tell a failed GetScanner from a normal one. Only on
-            // failure is _Scanner cleared, because the call takes _Scanner by ref and may have
+            // failure is _Scanner cleared, because the call fills _Scanner as an out argument and may have
             // left a partly set value. The return inside the catch still runs the finally block.
             bool CatchErrorInGetScanner = false;
             try
             {
-                Status = At.SPCIControl.GetScanner(RS232Scanner.COMPort, ref _Scanner);
+                Status = At.SPCIControl.GetScanner(RS232Scanner.COMPort, out _Scanner);
             }
             catch
             {

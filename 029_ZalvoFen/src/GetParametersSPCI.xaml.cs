@@ -211,7 +211,7 @@ namespace ZalvoFen
             ApplicationManager am = DorriLia.ApplicationManager.GetManager();
             // The status is checked together with _Scanner, because Success alone is not taken to
             // mean a scanner was returned.
-            SPCIStatus status = am.SPCIControl.GetScanner(this._COMPort, ref _Scanner);
+            SPCIStatus status = am.SPCIControl.GetScanner(this._COMPort, out _Scanner);
 
             if (status == SPCIStatus.Success && _Scanner != null)
             {

@@ -202,7 +202,7 @@ namespace ZalvoFen
             _SpecialKeysBinding.Mode = System.Windows.Data.BindingMode.OneWay;
             cbmMDActionValueSpecialCharacters.SetBinding(ComboBox.ItemsSourceProperty, _SpecialKeysBinding);
 
-            if (_CurrentAction.GetCurrentValueAsObject(ref _EmptyKeyValue) == true)
+            if (_CurrentAction.GetCurrentValueAsObject(out _EmptyKeyValue) == true)
             {
                 cbmMDActionValueSpecialCharacters.SelectedItem = _EmptyKeyValue;
             }
@@ -301,7 +301,7 @@ namespace ZalvoFen
             _ActionValue.Mode = System.Windows.Data.BindingMode.OneWay;
             cbmMDActionValue.SetBinding(ComboBox.ItemsSourceProperty, _ActionValue);
 
-            if (_CurrentAction.GetCurrentValueAsObject(ref _EmptyKeyValue) == true)
+            if (_CurrentAction.GetCurrentValueAsObject(out _EmptyKeyValue) == true)
             {
                 cbmMDActionValue.SelectedItem = _EmptyKeyValue;
 
@@ -321,7 +321,7 @@ namespace ZalvoFen
             _ActionValue.Mode = System.Windows.Data.BindingMode.OneWay;
             cbmMDActionValueKeyCodeList.SetBinding(ComboBox.ItemsSourceProperty, _ActionValue);
 
-            if (_CurrentAction.GetCurrentValueAsObject(ref _KeyCodeList) == true)
+            if (_CurrentAction.GetCurrentValueAsObject(out _KeyCodeList) == true)
             {
                 cbmMDActionValueKeyCodeList.SelectedItem = _KeyCodeList;
 

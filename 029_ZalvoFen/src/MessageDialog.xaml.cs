@@ -80,7 +80,7 @@ namespace ZalvoFen {
         /// cursor. Most casts on DataObject are unchecked: a wrong payload type or null payload
         /// throws here and is not caught.
         /// </summary>
-        public void SetMessageDialogType(MessageDialogType MessageToShow, object DataObject) {
+        public void SetMessageDialogType(MessageDialogType MessageToShow, object DataObject = null) {
             messageTypeToShow = MessageToShow;
 
             // Two shared generic panels are built up front for the cases that only need a title
@@ -1208,10 +1208,10 @@ namespace ZalvoFen {
 
                 case MessageDialogType.MessageStatCloseTab: {
                         //Warning For Closing tab asking user do they want to save the unsaved files
-                        StatisticsCloseTab messageApplicationCloseWarning = new StatisticsCloseTab(DataObject as string);
-                        messageApplicationCloseWarning.Margin = new Thickness(0, 16, 10, 0);
-                        this.Title = messageApplicationCloseWarning.tbkMessageTitle.Text.ToString();
-                        this.gdChildContainer.Children.Add(messageApplicationCloseWarning);
+                        StatisticsCloseTab statisticsCloseTab = new StatisticsCloseTab(DataObject as string);
+                        statisticsCloseTab.Margin = new Thickness(0, 16, 10, 0);
+                        this.Title = statisticsCloseTab.tbkMessageTitle.Text.ToString();
+                        this.gdChildContainer.Children.Add(statisticsCloseTab);
                     }
                     break;
                 case MessageDialogType.MessageStatResetCategory: {
@@ -1687,14 +1687,14 @@ namespace ZalvoFen {
                     }
                     break;
                 case MessageDialogType.MessageIncompatiblePluginMdfWarning: {
-                        MessageCompatibleConfigWarning messageCompatibleConfig = new MessageCompatibleConfigWarning();
-                        messageCompatibleConfig.Margin = new Thickness(0, 16, 10, 0);
-                        messageCompatibleConfig.SetFirmwareState((IncompatiblePluginDialogData)DataObject);
+                        MessageCompatibleConfigWarning messageCompatibleConfigMdf = new MessageCompatibleConfigWarning();
+                        messageCompatibleConfigMdf.Margin = new Thickness(0, 16, 10, 0);
+                        messageCompatibleConfigMdf.SetFirmwareState((IncompatiblePluginDialogData)DataObject);
                         // Same setup as IncompatiblePluginWarning, with the MDF wording added
                         // last.
-                        messageCompatibleConfig.SetMDFWarning();
-                        this.Title = messageCompatibleConfig.tbkMessageTitle.Text.ToString();
-                        this.gdChildContainer.Children.Add(messageCompatibleConfig);
+                        messageCompatibleConfigMdf.SetMDFWarning();
+                        this.Title = messageCompatibleConfigMdf.tbkMessageTitle.Text.ToString();
+                        this.gdChildContainer.Children.Add(messageCompatibleConfigMdf);
                     }
                     break;
                 case MessageDialogType.MessageLatestPluginSelectedMDF:

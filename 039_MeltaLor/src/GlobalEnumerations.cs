@@ -233,9 +233,10 @@ namespace MeltaLor
 
             DIRECT_STRING_WITHOUT_PREFIX,
             // Names the callers use; an alias is another spelling of a member above.
-            NoSpace,
-            StorageFormat,
-            WithSpace,
+            // GetADFBuffer writes " 0x"-prefixed bytes for WithSpace and bare hex for NoSpace.
+            NoSpace = HEX_REPRESENT_WITHOUT_PREFIX,
+            StorageFormat = HEX_REPRESENT_WITHOUT_PREFIX,
+            WithSpace = HEX_REPRESENT_FULL,
         }
 
         /// <summary>
@@ -3784,7 +3785,6 @@ namespace MeltaLor
             IoWriteRequired,
             LoadedOutDated_WarnVersion,
             LoadedWithError_PluginNotFoundInPluginDatabase,
-            NoError,
             NonExistingFile,
             NoPluginAvailable,
             NotAScannerConfigFile,
@@ -3820,6 +3820,7 @@ namespace MeltaLor
             SetADFParameterCategoryFailed,
             SetFlexiScriptCategoryFailed,
             SUCCESS = Success,
+            NoError = Success,
         }
 
         public enum PairingBarcodeRequestingType

@@ -316,7 +316,7 @@ namespace DorleRia
             
 
             // This binder is created but never read in the loop.
-            NGConfigTabContent.ScannerFamilyBINDER scannerFamilyBinder = new NGConfigTabContent.ScannerFamilyBINDER();
+            NGSFDView.ScannerFamilyBINDER scannerFamilyBinder = new NGSFDView.ScannerFamilyBINDER();
             foreach (ScannerFamily scannerFamily in scannerFamilyList)
             {
                 SFDSelectFamilyItem tempItem = new SFDSelectFamilyItem

@@ -428,6 +428,12 @@ namespace NGSMSView.Properties {
             }
         }
         
+        public static string FactoryDefaults {
+            get {
+                return ResourceManager.GetString("FactoryDefaults", resourceCulture);
+            }
+        }
+        
         public static string Enabled {
             get {
                 return ResourceManager.GetString("Enabled", resourceCulture);
