@@ -297,6 +297,23 @@ namespace DorriLia
             }
         }
 
+        /// <summary>
+        /// Imports a plug-in package for the main window: FileName is the package's name, Firmware
+        /// the firmware of the imported plug-in version; Success once imported.
+        /// </summary>
+        public IOReturnCodes ImportPlugin(string PluginFile, ref string FileName, ref string Firmware)
+        {
+            string md5;
+            string name = Path.GetFileNameWithoutExtension(PluginFile);
+            FileName = name;
+            IOReturnCodes code = ImportPlugin(PluginFile, out md5);
+            if (code != IOReturnCodes.Completed)
+                return code;
+            ScannerPlugInVersion version = LocalPluginVersions().FirstOrDefault(v => string.Equals(v.FullName, name, StringComparison.OrdinalIgnoreCase));
+            Firmware = version != null ? version.Firmware : string.Empty;
+            return IOReturnCodes.Success;
+        }
+
         /// <summary>The plug-in family the connected scanner's plug-in belongs to, null when none is local.</summary>
         public ScannerPlugIn GetSupportedPlugin(RSMScanner Scanner)
         {

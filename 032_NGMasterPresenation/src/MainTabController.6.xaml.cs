@@ -28,26 +28,16 @@ namespace NGMasterPresenation
 {
     public partial class MainTabController : UserControl
     {
-        public delegate void ImportPluginFileDelgate(string filename);
-        public delegate void CloseApplicationCalledDelegate();
+        // The other delegates of this class are declared in MainTabController.xaml.cs.
         public delegate void ThrowStatusMessageDelgate(string Message);
-        public delegate void FocusMainWindowDelegate();
-        public delegate void RestartUpdateCheckDelegate();
 
         private delegate void OnCreateDataViewDelegate(string filename);
-        private delegate void OnFileOpenDelegate(string filename);
-        private delegate void OnFileOpenErrorDelegate(string filename);
         private delegate void OnGetRSMScannerDelegate(RSMScanner scanner);
-        private delegate void OnImportPluginDelegate(string filename);
-        private delegate void OnImportRules(string filename);
-        private delegate void OnInvalidFileDelegate(string filename);
         private delegate void OnLoadTabDelegate(NGCustomCloseTabPage tabPage);
         private delegate void OnNewCloneMigrateConfiguration(string filename);
         private delegate void OnNewConfigurationDelegate(string filename);
         private delegate void OnNewMigrationDelegate(string filename);
         private delegate void OnNewSMSPackageDelegate(string filename);
-        private delegate void OnShowMaxTabError();
-        private delegate void OnStatFileOpenDelegate(List<string> filenames);
         private delegate void OnStatisticsOpenDelegate(string filename);
         private delegate void OnUnpairScannerAfterClone();
 

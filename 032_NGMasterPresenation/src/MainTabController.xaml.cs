@@ -85,13 +85,7 @@ namespace NGMasterPresenation
         /// </summary>
         private string config_filename;
 
-        /// <summary>
-        /// Gets or sets the tab count.
-        /// </summary>
-        /// <value>
-        /// The tab count.
-        /// </value>
-        public int TabCount { get; set; }
+        // TabCount is declared in MainTabController.6.xaml.cs over _TotalTabCount.
 
         /// <summary>
         /// The migrate screen type
