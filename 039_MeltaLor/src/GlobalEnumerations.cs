@@ -4555,13 +4555,14 @@ namespace MeltaLor
             SUPPORTED,
             NOT_FOUND,
             // Names the callers use; an alias is another spelling of a member above.
-            DriversNotFound,
-            DriversOutDated,
-            DriversOutdatedMyAssignedNewer,
             Error,
             NeedUpdate,
             Newer,
             Ready,
+            // What checkDriverVersions returns, under the names Init switches on.
+            DriversNotFound = Error,
+            DriversOutDated = NeedUpdate,
+            DriversOutdatedMyAssignedNewer = Newer,
         }
 
         public enum ScannerPluginFileTypes

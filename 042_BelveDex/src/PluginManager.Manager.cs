@@ -153,7 +153,7 @@ namespace BelveDex
         }
 
         /// <summary>
-        /// Reads a parameter tree: "group" elements (name, title, description, id) hold further
+        /// Reads a parameter tree: "group" elements (name, title, description, id, ui-type) hold further
         /// groups and "parameter" elements (id, name, title, description, data-type, permission,
         /// ui-type, value-type, default) whose "value" children (caption attribute, value text)
         /// are the values offered. Every parameter belongs to the raw group of its top-level group.
@@ -187,6 +187,8 @@ namespace BelveDex
                 group.Title = Attr(node, "title");
                 group.Description = Attr(node, "description");
                 group.ID = Attr(node, "id");
+                if (node.Attributes["ui-type"] != null)
+                    group.UIType = Attr(node, "ui-type");
                 group.Path = path + "/" + group.Name;
                 if (rawGroup == null)
                 {
