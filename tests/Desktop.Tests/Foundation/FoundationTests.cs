@@ -42,17 +42,12 @@ namespace Desktop.Tests.Foundation
         [Fact]
         public void DefinitionFileDescribesAParameterPerProduct()
         {
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path,
-                "<Parameters><Parameter>4711<Description product=\"DS2208\">Beeper volume</Description>" +
-                "<Description>Volume</Description></Parameter></Parameters>");
+            PRGDefMachine.Init(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Specifications", "PRGDefinitions", "PRGParameterDetails.xml"));
 
-            PRGDefMachine.Init(path);
-
-            var descriptions = PRGDefMachine.GetParaDescription(4711);
+            var descriptions = PRGDefMachine.GetParaDescription(834);
             Assert.Equal(2, descriptions.Count);
-            Assert.Equal("DS2208", descriptions[0].GetSupportedModels());
-            Assert.Equal("Beeper volume", descriptions[0].GetDescription());
+            Assert.Equal("DS8178, DS3578", descriptions[0].GetSupportedModels());
+            Assert.Equal("Multicode data formatting rules.", descriptions[1].GetDescription());
             Assert.Equal(string.Empty, descriptions[1].GetSupportedModels());
             Assert.Null(PRGDefMachine.GetParaDescription(4712));
         }
