@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using MeltaLor;
 using PelveMex;
 using Xunit;
@@ -7,28 +10,18 @@ namespace Desktop.Tests.PelveMexTests
 {
     public class ADFRuleMachineTests
     {
-        private static ADFAction Action(int value, string valueType, string dataType)
-        {
-            return new ADFAction(value, "Action " + value, 0, "", value, valueType, dataType, "", 0, "",
-                new List<string> { "BYTE" }, "", "", false);
-        }
-
         [Fact]
         public void Adf1RuleIsEncodedIntoABufferAndParsedBack()
         {
-            var library = new ADFActionLibrary();
-            ADFAction sendRest = Action(0x21, "NONE", "NONE");
-            ADFAction pause = Action(0xE5, "BYTE", "RANGE");
-            pause.Min = 1;
-            pause.Max = 99;
-            library.AddADFAction(sendRest, 1, "Send", 0);
-            library.AddADFAction(pause, 2, "Pause", 0);
-            // the parser looks up the string-match (200) and special op-code (700) criteria groups
-            var criteria = new AdfCriteriaLibrary { CriteriaGroupList = new Dictionary<int, AdfCriteriaGroup> { { 200, new AdfCriteriaGroup() }, { 700, new AdfCriteriaGroup() } } };
-            IAdfGlobalData globalData = new ADFGlobalData(new Dictionary<int, ADFBarcode>(), null, library, 55, 256, 120, 120, 0, 0, "1.0", criteria);
+            // the definitions ship under Specifications\ADF, as ApplicationManager.Init points at them
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Specifications", "ADF");
+            ADFRuleMachine.Instance.ADFCodecDefPath = Path.Combine(dir, "ADF_CODEC_DEF_1_0.xml");
+            ADFRuleMachine.Instance.ADFHelpContentPath = Path.Combine(dir, "ADF_DEFINITIONS.xml");
+            IAdfGlobalData globalData = ADFRuleMachine.Instance.InitialiseADF("1.0");
+            List<ADFAction> actions = globalData.ActionLibrary.ActionListUngrouped;
             var rule = new ADFRule(ref globalData);
-            Assert.Equal(GlobalEnumerations.ADFReturnCodes.SUCCESS, rule.AddAction(sendRest));
-            Assert.Equal(GlobalEnumerations.ADFReturnCodes.SUCCESS, rule.AddAction(pause));
+            Assert.Equal(GlobalEnumerations.ADFReturnCodes.SUCCESS, rule.AddAction(actions.Single(a => a.ADFValue == 0x21)));
+            Assert.Equal(GlobalEnumerations.ADFReturnCodes.SUCCESS, rule.AddAction(actions.Single(a => a.ADFValue == 0xE5)));
             Assert.Equal(2, rule.ADFActions.Count);
             rule.ADFActions[1].SetCurrentValue(3);
 
