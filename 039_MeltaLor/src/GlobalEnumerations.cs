@@ -5447,15 +5447,12 @@ namespace MeltaLor
             /// </summary>
             UNKNOWN,
             // Names the callers use; an alias is another spelling of a member above.
-            Exctract,
             FileError,
             FirmwareFileNotExist,
             IncompatibleCatalogFileFound,
             InternalPluginImportError,
             INVALID,
             MISSING,
-            OK,
-            OpenSuccess,
             PackageCreationFailed,
             SMS_INSTALL_FAIL,
             SMS_UNSUPPORTED_TYPE,
@@ -5465,6 +5462,10 @@ namespace MeltaLor
             Valid = VALIDATED,
             Valide = VALIDATED,
             Invalid = INVALID,
+            // A package read in full: the readers set these, and their callers check Valid or OK.
+            Exctract = VALIDATED,
+            OK = VALIDATED,
+            OpenSuccess = VALIDATED,
         }
 
         public enum ScaleActivities
