@@ -61,6 +61,9 @@ namespace FlexiScriptBuilder
 
         private List<LanguageDefinition> _languageDefinition;
         private static List<CTokenLoc> _cTokenLocs;
+        // Held for as long as the library may call back (see Tokenizer).
+        private static readonly Tokenizer.OutputCallback OutputCallback = FlexiFnOutput;
+        private static readonly Tokenizer.LogCallback LogCallback = FlexiFnLog;
         private bool init;
 
         #endregion Variables
@@ -162,6 +165,8 @@ namespace FlexiScriptBuilder
                 // index back into a row and column through this list. The list is static, so it is
                 // shared by all instances.
                 _cTokenLocs = new List<CTokenLoc>();
+                Tokenizer.FlexiSetOutputCallback(OutputCallback);
+                Tokenizer.FlexiSetCallback(LogCallback);
                 Tokenizer.FlexiSetTabSize(4);
 
                 // The native tokenizer gets two bytes of room per input character. For a
