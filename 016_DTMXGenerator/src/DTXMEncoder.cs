@@ -284,7 +284,9 @@ namespace DTMXGenerator
         public byte[] DtmxEncode(ref int width, ref int height, byte[] barcode, EncodingType encodeType)
         {
             // 3000 bytes covers the largest symbol: 1558 data plus 620 error-correction codewords.
-            byte[] binary = new byte[3000];
+            // A longer text is encoded in full (up to two codewords a byte, and a latch and a length)
+            // so that the size check says it is too much data.
+            byte[] binary = new byte[Math.Max(3000, 2 * barcode.Length + 4)];
             int colum = 0, row = 0;
             matrix_ID = -1;
 

@@ -332,7 +332,7 @@ namespace DTMXGenerator
                     {
                         throw new Exception(Properties.DTMXGeneratorRes.TheAmountOfDataToBeE_Message);
                     }
-                    throw new Exception(Properties.DTMXGeneratorRes.CannotEncodeTheDataW_Message + DTMXEncoder.ecc200AllMatrixSizes[i].Width.ToString());
+                    throw new Exception(string.Format(Properties.DTMXGeneratorRes.CannotEncodeTheDataW_Message, DTMXEncoder.ecc200AllMatrixSizes[i].Width));
                 }
             }
             else

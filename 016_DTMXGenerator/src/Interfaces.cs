@@ -14,7 +14,7 @@ namespace DTMXGenerator
         X12,
         Base256,
         // Names the callers use; an alias is another spelling of a member above.
-        Auto,
+        Auto = Ascii,
     };
     /// <summary>
     /// Diferents Matrix sizes to use in the code DataMatrix.

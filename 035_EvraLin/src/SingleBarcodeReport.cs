@@ -128,54 +128,54 @@ namespace EvraLin
 
         public FixedDocumentSequence LoadSetDefaultsBarcodesReport()
         {
-            return LoadFixedDocument("SetDefaultsBarcodes");
+            return LoadFixedDocument(SET_DEFAULTS_REPORT_FILE_NAME);
         }
 
         public FixedDocumentSequence LoadBluetoothTroubleshootBarcodesReport()
         {
-            return LoadFixedDocument("BluetoothTroubleshootBarcodes");
+            return LoadFixedDocument(BLUETOOTH_PAIRING_TROUBLESHOOT_FILE_NAME);
         }
 
         public FixedDocumentSequence LoadSMSLoadingInstructionsReport()
         {
-            return LoadFixedDocument("SMSLoadingInstructions");
+            return LoadFixedDocument(SET_SMS_LOADING_INSTRUCTION_FILE_NAME);
         }
 
         public FixedDocumentSequence LoadSampleBarcodesReport()
         {
-            return LoadFixedDocument("SampleBarcodes");
+            return LoadFixedDocument(SAMPLE_REPORT_FILE_NAME);
         }
 
         public FixedDocumentSequence LoadADFTrainingReport(string reportName)
         {
-            return LoadFixedDocument(reportName);
+            return LoadFixedDocument(reportName + ".xps");
         }
 
         /// <summary>The mode change sheet for SNAPI or for the HID keyboard host.</summary>
         public FixedDocumentSequence LoadModeChangeBarcodesReport(bool snapi)
         {
-            return LoadFixedDocument(snapi ? "ModeChangeSNAPI" : "ModeChangeHIDKeyboard");
+            return LoadFixedDocument(snapi ? MODE_CHANGE_SNAPI_REPORT_FILE_NAME : MODE_CHANGE_REPORT_FILE_NAME);
         }
 
         public FixedDocumentSequence LoadFixedReportReport(GlobalEnumerations.ReportTypes reportType)
         {
-            return LoadFixedDocument(reportType.ToString());
+            return LoadFixedDocument(reportType == GlobalEnumerations.ReportTypes.FlashDriveChecklist ? STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST : reportType + ".xps");
         }
 
         /// <summary>
-        /// The path of a fixed sheet: Reports\&lt;name&gt;.xps under the resource folder.
+        /// The path of a fixed sheet: Reports\&lt;file name&gt; under the resource folder.
         /// </summary>
-        public static string GetFixedDocumentPath(string name)
+        public static string GetFixedDocumentPath(string fileName)
         {
-            return Paths.ResourceFilePath + "\\Reports\\" + name + ".xps";
+            return Paths.ResourceFilePath + "\\Reports\\" + fileName;
         }
 
         /// <summary>
         /// Opens the fixed sheet read-only; a missing sheet gives an empty sequence.
         /// </summary>
-        private FixedDocumentSequence LoadFixedDocument(string name)
+        private FixedDocumentSequence LoadFixedDocument(string fileName)
         {
-            string file = GetFixedDocumentPath(name);
+            string file = GetFixedDocumentPath(fileName);
             if (!File.Exists(file))
             {
                 ReporterUtil.LogError("Fixed report not found: " + file, null);

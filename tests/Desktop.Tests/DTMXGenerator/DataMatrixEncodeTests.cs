@@ -1,0 +1,38 @@
+using System;
+using DTMXGenerator;
+using Xunit;
+using ZXing.Common;
+using ZXing.Datamatrix.Internal;
+
+namespace Desktop.Tests.DTMXGenerator
+{
+    public class DataMatrixEncodeTests
+    {
+        [Fact]
+        public void AutoModeSymbolReadsBackAsTheText()
+        {
+            const string text = "Report 2026-12-14 ab/CD 0815";
+            var symbol = new DataMatrix();
+            symbol.Encode(text, EncodingType.Auto);
+
+            // Row 0 of the pixel array is the bottom row; ZXing counts rows from the top.
+            byte[,] pixels = symbol.PixelArray;
+            var bits = new BitMatrix(symbol.Width, symbol.Height);
+            for (int x = 0; x < symbol.Width; x++)
+                for (int y = 0; y < symbol.Height; y++)
+                    if (pixels[x, y] == 1)
+                        bits[x, symbol.Height - 1 - y] = true;
+
+            Assert.Equal(text, new Decoder().decode(bits).Text);
+        }
+
+        [Fact]
+        public void TextTooLongForTheLargestSymbolGivesTheSizeMessage()
+        {
+            var symbol = new DataMatrix();
+            var ex = Assert.ThrowsAny<Exception>(() => symbol.Encode(new string('a', 3200), EncodingType.Auto));
+            Assert.IsNotType<IndexOutOfRangeException>(ex);
+            Assert.StartsWith("The amount of data to be encoded is greater than the maximum", ex.Message);
+        }
+    }
+}
