@@ -1,7 +1,7 @@
 // Stand-in for System.Management's ManagementBaseObject, ManagementObject, PropertyDataCollection and PropertyData
 // (WMI is a Windows host service): one instance and its named property values. An object built from a scope and a
-// path ("Class.Key='v',Key2='v2'") is read from WmiEntries on first use. No WMI provider runs here, so an instance
-// has no methods: GetMethodParameters and InvokeMethod answer as WMI does for a method the class lacks.
+// path ("Class.Key='v',Key2='v2'") is read from WmiEntries on first use. The methods of a scanner's instance are
+// answered by its ScannerDevice; any other method answers as WMI does for a method the class lacks.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,12 +98,21 @@ namespace System.Management
 
         public ManagementBaseObject GetMethodParameters(string methodName)
         {
-            throw new ManagementException("Invalid method " + methodName);
+            if (ScannerDevice.For(Values) == null || !ScannerDevice.HasMethod(methodName))
+            {
+                throw new ManagementException("Invalid method " + methodName);
+            }
+            return new ManagementBaseObject(new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase));
         }
 
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
         {
-            throw new ManagementException("Invalid method " + methodName);
+            ScannerDevice scanner = ScannerDevice.For(Values);
+            if (scanner == null || !ScannerDevice.HasMethod(methodName))
+            {
+                throw new ManagementException("Invalid method " + methodName);
+            }
+            return scanner.Invoke(methodName, inParameters);
         }
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for System.Management's scope, path, options and event watcher (WMI is a Windows host service).
 // A scope names a host ("\\host\namespace"): this machine (".", "localhost", a loopback address or one of its own
 // interface addresses) answers from WmiEntries; any other host is refused at once, with no traffic sent.
-// No WMI provider raises events here, so a started watcher only reports its stop.
+// Events are raised only by the stand-in's scanners (ScannerDevice: firmware update events) to the started watchers.
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -164,6 +164,12 @@ namespace System.Management
         {
             Scope.Connect();
             started = true;
+            ScannerDevice.Watch(this, true);
+        }
+
+        internal void Raise(ManagementBaseObject newEvent)
+        {
+            EventArrived?.Invoke(this, new EventArrivedEventArgs(newEvent));
         }
 
         public void Stop()
@@ -171,6 +177,7 @@ namespace System.Management
             if (started)
             {
                 started = false;
+                ScannerDevice.Watch(this, false);
                 Stopped?.Invoke(this, new StoppedEventArgs());
             }
         }

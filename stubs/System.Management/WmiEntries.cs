@@ -2,7 +2,8 @@
 // Win32_PnPEntity lists this machine's serial ports (USB ones from /sys/bus/usb/devices, the others from
 // /sys/class/tty), each named with the port name SerialPort.GetPortNames gives here, e.g. "/dev/ttyS0".
 // When the environment variable WMI_ENTRIES names a file, the entries come from that file instead:
-// one instance a line, "<class>\t<Property>=<value>\t<Property>=<value>…".
+// one instance a line, "<class>\t<Property>=<value>\t<Property>=<value>…"; a Symbol_BarcodeScanner line is a scanner
+// (ScannerDevice), and its instance is that scanner's.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,6 +22,7 @@ namespace System.Management
                     .Where(fields => string.Equals(fields[0], wmiClass, StringComparison.OrdinalIgnoreCase))
                     .Select(fields => fields.Skip(1).Select(f => f.Split(new[] { '=' }, 2))
                         .ToDictionary(kv => kv[0], kv => (object)kv[1], StringComparer.OrdinalIgnoreCase))
+                    .Select(entry => string.Equals(wmiClass, ScannerDevice.ScannerClass, StringComparison.OrdinalIgnoreCase) ? ScannerDevice.Of(file, entry) : entry)
                     .ToList();
             }
             var entries = new List<Dictionary<string, object>>();
