@@ -467,6 +467,8 @@ namespace VeltaVan
       managedNodes = ManagedNodeCollection.Instance();
       scannerCollection = ScannerCollection.Instance();
       scnrMgmtObjects = ScnrMgmtObjectCollection.Instance();
+      // Set before the dispatch threads start: each loops only while it is true.
+      ApplicationAliveState = true;
       Thread discoveryEventThread = new Thread(DispatchDiscoveryEvents);
       discoveryEventThread.Name = "Discovery event dispath thread";
       discoveryEventThread.IsBackground = true;
@@ -485,7 +487,6 @@ namespace VeltaVan
       barcodeDataEventThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
       barcodeDataEventThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
       barcodeDataEventThread.Start();
-      ApplicationAliveState = true;
       // Local addresses are resolved before CoreScanner starts so that local host checks can use
       // them.
       FindHostAddresses();
