@@ -27,7 +27,7 @@ namespace ZalvoFen
         }
         private void ClearOkButton_Click(object sender, RoutedEventArgs e)
         {
-            RaiseNGMessageDialogRoutedEvent(MeltaLor.GlobalEnumerations.MessageActionType.StatisticsResetAll);
+            RaiseNGMessageDialogRoutedEvent(MeltaLor.GlobalEnumerations.MessageActionType.STATRESETCATEGORY);
         }
 
         private void ClearCancelButton_Click(object sender, RoutedEventArgs e)
