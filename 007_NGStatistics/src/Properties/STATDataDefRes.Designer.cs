@@ -60,7 +60,7 @@ namespace NGStatistics.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to K_1400000431.
+        ///   Looks up a localized string similar to Scan Speed Histogram for.
         /// </summary>
         public static string K_1400000431 {
             get {
