@@ -131,12 +131,17 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
 
         private async Task ExecuteRegmanProcess(string arguments, bool requiresElevation)
         {
+            // The controller tells a missing tool apart by this exception.
+            if (!RegmanExecutable.Exists) throw new FileNotFoundException("regman not found.", RegmanExecutable.FullName);
+            // Off Windows the net48 tool runs through mono, and there is no runas to shell-execute.
+            var onWindows = OperatingSystem.IsWindows();
+            requiresElevation &= onWindows;
             var regmanProcess = new Process
             {
                 StartInfo = new ProcessStartInfo()
                 {
-                    FileName = RegmanExecutable.FullName,
-                    Arguments = arguments,
+                    FileName = onWindows ? RegmanExecutable.FullName : "mono",
+                    Arguments = onWindows ? arguments : $"\"{RegmanExecutable.FullName}\" {arguments}",
                     WindowStyle = ProcessWindowStyle.Hidden,
                     UseShellExecute = requiresElevation,
                     Verb = requiresElevation ? ElevationVerb : null
@@ -150,7 +155,8 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
                 if (regmanProcess.ExitCode != 0)
                     throw new RegistryManipulatorException((StatusCode)regmanProcess.ExitCode);
             }
-            catch (Win32Exception ex) when (ex.HResult == unchecked((int)0x80004005))
+            // 1223 (ERROR_CANCELLED): the user refused the elevation prompt.
+            catch (Win32Exception ex) when (ex.NativeErrorCode == 1223)
             {
                 throw new RegistryManipulatorException(StatusCode.SecurityException, ex);
             }
