@@ -111,10 +111,10 @@ namespace QuaroFen.Tortenix.Workbench.Server
                 .AddSingleton<ISystemInformationProvidersFactory, SystemInformationProvidersFactory>()
                 .AddSingleton<IAppEnvironmentInformationProvider, AppEnvironmentInformationProvider>()
                 .AddSingleton<ISystemLogWritersFactory, SystemLogWritersFactory>()
-                .AddSingleton<ICardDescriptionProvider, CardDescriptionProvider>()
+                .AddScoped<ICardDescriptionProvider, CardDescriptionProvider>()
                 .AddSingleton<ILogHandler, TextLogHandler>()
-                .AddSingleton<IDefaultInfoRepository, DefaultInfoRepository>()
-                .AddSingleton<IUserInfoRepository, UserInfoRepository>()
+                .AddScoped<IDefaultInfoRepository, DefaultInfoRepository>()
+                .AddScoped<IUserInfoRepository, UserInfoRepository>()
                 .AddSingleton<ISecretsStore>(QuaroFen.Tortenix.Workbench.Core.Services.SecretsStore);
 
 
