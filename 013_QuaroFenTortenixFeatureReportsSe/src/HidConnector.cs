@@ -54,19 +54,18 @@ namespace QuaroFen.Tortenix.FeatureReportsSender
 
         public void EnableEem(IDevice device)
         {
-            // Blocking Wait wraps any failure in AggregateException, which Program reports as an
-            // unknown error.
-            _hidService.EnableEemInterface(device).Wait();
+            // GetResult rethrows the failure itself, not wrapped in an AggregateException.
+            _hidService.EnableEemInterface(device).GetAwaiter().GetResult();
         }
 
         public void DisableEem(IDevice device)
         {
-            _hidService.DisableEemInterface(device).Wait();
+            _hidService.DisableEemInterface(device).GetAwaiter().GetResult();
         }
 
         public void SwitchToCcid(IDevice device)
         {
-            _hidService.EnableCcid(device).Wait();
+            _hidService.EnableCcid(device).GetAwaiter().GetResult();
         }
 
         private async Task WaitForDevice(string serialNumber)

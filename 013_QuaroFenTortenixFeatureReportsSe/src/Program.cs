@@ -41,7 +41,7 @@ namespace QuaroFen.Tortenix.FeatureReportsSender
                 Console.Error.Write(exception.Message);
                 return (int)ErrorCodes.DeviceNotFound;
             }
-            catch (OperationFailedException exception)
+            catch (QuaroFen.Tortenix.Workbench.Core.Utilities.OperationFailedException exception)
             {
                 Console.Error.Write(exception.Message);
                 return (int)ErrorCodes.OperationFailed;
