@@ -77,7 +77,8 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
         private static string GenerateEnumHelp(Type enumType)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (var item in Enum.GetValues(enumType))
+            // Alias members share their value with another: each value is listed once.
+            foreach (var item in Enum.GetValues(enumType).Cast<object>().Distinct())
             {
                 sb.AppendLine($"{(int)item} -> {item}");
             }
@@ -105,7 +106,7 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
             // Disposing the writer also disposes the pipe stream it wraps.
             using (var writer = new System.IO.StreamWriter(clientPipe, Encoding.UTF8))
             {
-                clientPipe.Connect(RegistryManipulatorConstants.RedirectStreamConnectionTimeout.Milliseconds);
+                clientPipe.Connect((int)RegistryManipulatorConstants.RedirectStreamConnectionTimeout.TotalMilliseconds);
                 // Output is written only when a server has accepted the connection.
                 if (clientPipe.IsConnected)
                 {
