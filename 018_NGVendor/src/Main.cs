@@ -172,7 +172,7 @@ namespace NGVendor
             Utility,
             // Names the callers use.
             All600Only,
-            GetAll,
+            GetAll = All,
         }
 
         //string acronym

@@ -513,6 +513,7 @@ namespace DorriLia
             // handler delegates, before any update states are reset.
             InitWebService(Resources.GetSettingNode("preference/web-service/url"), Resources.GetSettingNode("preference/web-service/username"),
                 Resources.GetSettingNode("preference/web-service/password"), NGVendor.Paths.Temp);
+            APP_UPDATE_MANIFEST_FILE = NGVendor.Paths.ApplicationUpdates + "\\AppUpdateManifest.xml";
             state.ResetAllStates();
             // The result reflects only whether the service can be reached. Setting up the URL and
             // authentication is not itself checked.

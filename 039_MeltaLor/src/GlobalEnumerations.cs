@@ -2575,7 +2575,6 @@ namespace MeltaLor
             DownloadSpecificPlugin,
             FullCheck,
             MANUAL,
-            NewPluginsApps,
             Plugin,
             PluginAppForfirmware,
             PluginAppForScn,
@@ -2588,14 +2587,15 @@ namespace MeltaLor
             SoftwareDownload,
             SoftwareUpdate,
             UpdateFirmware,
-            Version53All,
-            Version53Lite,
-            Version60All,
             AllUpdates = ALL_UPDATES,
             Application = APPLICATION_ONLY,
-            FirmwareAndPlugin = FIRMWARE_PLUGIN,
+            FirmwareAndPlugin = ALL_UPDATES,
             PluginVersionUpdate = PLUGIN_VERSION,
-            PlugInUpdates = PlugInUpdate,
+            PlugInUpdates = ALL_PLUGINS,
+            Version53All = ALL_UPDATES,
+            Version60All = ALL_UPDATES,
+            Version53Lite = ALL_PLUGINS,
+            NewPluginsApps = ALL_PLUGINS,
         }
 
         /// <summary>
@@ -2653,16 +2653,10 @@ namespace MeltaLor
             ALL_PLUGIN,
             ALL_UPDATE,
             // Names the callers use; an alias is another spelling of a member above.
-            Application,
-            AppUpdate,
             AppUpdateAndPlugIn,
             DL,
-            Manifest,
-            NgApp,
             NGUpdates,
-            None,
             PlugIn,
-            Plugin,
             PluginUpdates,
             Scanner,
             Theme,
@@ -2677,6 +2671,12 @@ namespace MeltaLor
             ApplicationUpdate = APPLICATION_UPDATE,
             PlugInUpdate = PluginUpdates,
             Plugins = Plugin,
+            Application = APPLICATION_UPDATE,
+            AppUpdate = APPLICATION_UPDATE,
+            NgApp = APPLICATION_UPDATE,
+            Manifest = AppUpdateAndPlugIn,
+            Plugin = PlugIn,
+            None = PlugIn,
         }
 
         /// <summary>
@@ -2716,12 +2716,12 @@ namespace MeltaLor
             UnableToConnect,
             UPDATE_SERVICE_INIT_FAILED,
             UPDATE_SERVICE_NOT_AVAIL,
-            UpdateAvailable,
             UpdatedFileDownloadFailed,
             UpdateOccuredButNotInstalled,
             USER_CANCELLED,
             WebServiceUnavailable,
             INSUFFICIENT_DISK_SPACE = DiskSpaceInsufficient,
+            UpdateAvailable = NEW_UPDATES_AVAILABLE,
         }
 
         /// <summary>
@@ -2742,16 +2742,16 @@ namespace MeltaLor
 
             ERROR,
             // Names the callers use; an alias is another spelling of a member above.
-            Complete,
             ConnectionError,
             Failed,
             ProcessError,
-            Successful,
-            SuccessfulComplete,
             Cancelled,
             Completed,
             Started,
             Error = ERROR,
+            Complete = Completed,
+            Successful = Completed,
+            SuccessfulComplete = Completed,
         }
 
         /// <summary>
@@ -2808,13 +2808,13 @@ namespace MeltaLor
             PROGRESS,
             ERROR,
             // Names the callers use; an alias is another spelling of a member above.
-            Complete,
             Completed,
             Failed,
             ProcessError,
             Cancelled,
             Installing,
             Error = ERROR,
+            Complete = Completed,
         }
 
         /// <summary>
@@ -4249,33 +4249,33 @@ namespace MeltaLor
             ADFLib,
             CFG_FILE,
             CONFIG_FILE,
-            Configuration,
             ConfigurationFile,
             DLSSYNTAXLIBRARY,
             Flexi_Configuration,
             FormTemplate,
             GSF_TAB_FILE,
-            NotValid,
             ONEDSYNTAXLIBRARY,
-            Package,
             RECENT_CONFIG,
-            RECENT_SMS,
-            RECENT_STAGING_PACKAGE,
             RECENT_STAT,
             Scanner_Batch,
-            ScannerConfig,
             ScannerConfigurationType,
-            ScannerPlugin,
             ScannerStaticConfigurationType,
             ScannerStation,
             Script,
-            SFD,
-            SMSPackage,
             StaticConfiguration,
             UnSaved,
             VSF,
             Config = CONFIG,
             Unknown = UNKNOWN,
+            Configuration = CONFIG,
+            SMSPackage = SMS,
+            RECENT_SMS = SMS,
+            Package = STAGING_PACKAGE,
+            SFD = STAGING_PACKAGE,
+            RECENT_STAGING_PACKAGE = STAGING_PACKAGE,
+            ScannerConfig = CONFIG_FILE,
+            ScannerPlugin = PLUGIN,
+            NotValid = GSF_TAB_FILE,
         }
 
         public enum ScannerPairedState

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using DorriLia;
+using GarnoBex;
+using MeltaLor;
+using Xunit;
+
+namespace Desktop.Tests.DorriLia
+{
+    public class CommandLineTests
+    {
+        // The files the program's start hands on (032 App) reach the main tab's FileClickedEvent
+        // handler under the cases it opens them with. The facade's constructor builds the WPF
+        // reports, which Mono can't load; this job needs none of its fields. An SMS package's
+        // branch asks NGVendor's VendorInfo, which doesn't load under Mono either.
+        [Fact]
+        public void FilesGivenOnTheCommandLineReachTheCasesThatOpenThem()
+        {
+            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+            string folder = Path.Combine(Path.GetTempPath(), "cmdline-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string config = Path.Combine(folder, "Lobby.scncfg");
+            File.WriteAllText(config, "<configuration version='1.0'><scanner model='DS8178'/></configuration>");
+            Validator.AddSelfHash(config);
+            string plugin = Path.Combine(folder, "DS8178-012.scnplg");
+            File.WriteAllBytes(plugin, new byte[] { 0x50, 0x4b, 5, 6 });
+            string missing = Path.Combine(folder, "Gone.scncfg");
+
+            List<FileClickedEventArgs> clicked = new List<FileClickedEventArgs>();
+            EventHandler<FileClickedEventArgs> onClick = (s, e) => { if (e.Filename.StartsWith(folder)) clicked.Add(e); };
+            IxmeRel.GetManager().FileClickedEvent += onClick;
+            try
+            {
+                manager.CommandLineParameterRecieved(config);
+                manager.CommandLineParameterRecieved(plugin);
+                manager.CommandLineParameterRecieved(missing);
+            }
+            finally
+            {
+                IxmeRel.GetManager().FileClickedEvent -= onClick;
+                Directory.Delete(folder, true);
+            }
+
+            Assert.Equal(new[] { GlobalEnumerations.FileTypes.CONFIG_FILE, GlobalEnumerations.FileTypes.PLUGIN, GlobalEnumerations.FileTypes.GSF_TAB_FILE },
+                clicked.Select(e => e.Type).ToArray());
+            Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[0].IOCode);
+            Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[1].IOCode);
+        }
+    }
+}
