@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -68,6 +69,54 @@ namespace Desktop.Tests.NGWebServiceManagerTests
                 Assert.Equal(DownloadStage.End, Download(ws, plugin.DownloadURL, target, plugin.Size).downloadListStatus);
                 Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(target));
             }
+        }
+
+        // The queries the all-updates check sends (025 GetApplicationUpdates, GetAllPluginUpdates):
+        // the manifest's address, the manifest as 039 reads it, and every plug-in.
+        [Fact]
+        public void TheAllUpdatesQueriesGiveTheManifestAndEveryPlugin()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(Folder))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            string manifest = Path.Combine(folder, "AppUpdateManifest.xml");
+            File.WriteAllText(manifest, "<NGUpdateMeta version='2.1.0.7'><File name='Scanner.exe' version='2.1.0.7' type='exe' fileType='Common'>"
+                + "<SourceURI prefix='files'>Scanner.exe</SourceURI><TargetURI prefix='app'>Scanner.exe</TargetURI>"
+                + "<FileSize>1024</FileSize><FileAttributes>Normal</FileAttributes><CheckSum>0123456789abcdef0123456789abcdef</CheckSum></File></NGUpdateMeta>");
+            GarnoBex.Validator.AddSelfHash(manifest);
+            string address = FreeAddress();
+            using (new UpdateServer(folder, address + "/"))
+            {
+                WebServiceManager ws = WebServiceManager.GetWebServiceManager();
+                ws.SetServiceUrl(address);
+
+                URLAvailableEventArgs located = null;
+                var answered = new ManualResetEvent(false);
+                WebServiceManager.URLAvailableEventHandler onUrl = (s, a) => { located = a; answered.Set(); };
+                ws.AppUpdateManifestURLAvailableEvent += onUrl;
+                ws.GetAppUpdateManifestFileURL(string.Empty, "en");
+                Assert.True(answered.WaitOne(20000));
+                ws.AppUpdateManifestURLAvailableEvent -= onUrl;
+                Assert.Equal(WebServiceQueryStatus.Success, located.URLAvailableStatus);
+
+                string target = Path.Combine(folder, "client", "AppUpdateManifest.xml");
+                Assert.Equal(DownloadStage.End, Download(ws, located.AvailableURL, target, 25 * 1000).downloadListStatus);
+                NGAppUpdateManifest read = new NGAppUpdateManifest();
+                Assert.True(read.LoadManifest(target));
+                Assert.Equal("2.1.0.7", read.Version);
+                Assert.Equal("Scanner.exe", Assert.Single(read.FileUpdates).Name);
+
+                PluginsListAvailableEventArgs all = null;
+                answered.Reset();
+                WebServiceManager.PluginListAvailableEventHandler onList = (s, a) => { all = a; answered.Set(); };
+                ws.AllPluginsListAvailableEvent += onList;
+                ws.GetAllPlugins("en");
+                Assert.True(answered.WaitOne(20000));
+                ws.AllPluginsListAvailableEvent -= onList;
+                Assert.Equal(new[] { "DS8178", "LI4278" }, all.PluginVersionList.Select(p => p.Name).ToArray());
+            }
+            Directory.Delete(folder, true);
         }
 
         [Fact]
