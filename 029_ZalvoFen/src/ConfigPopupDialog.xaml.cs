@@ -910,6 +910,22 @@ namespace ZalvoFen
                         break;
                     #endregion
 
+                    #region Activity and inventory reports of the discovered scanner list
+                    case GlobalEnumerations.LoadDialogType.CREATE_STAGING_REPORT:
+                    case GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT:
+                    case GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_ONLINE:
+                    case GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_OFFLINE:
+                        GlobalEnumerations.ReportTypes dslReport = DialogToShow == GlobalEnumerations.LoadDialogType.CREATE_STAGING_REPORT ? GlobalEnumerations.ReportTypes.ACTIVITY_REPORT
+                            : DialogToShow == GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT ? GlobalEnumerations.ReportTypes.INVENTORY_REPORT
+                            : DialogToShow == GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_ONLINE ? GlobalEnumerations.ReportTypes.ONLINE_INVENTORY_REPORT
+                            : GlobalEnumerations.ReportTypes.OFFLINE_INVENTORY_REPORT;
+                        BarCodePrintoutContent TempDialogDSL = new BarCodePrintoutContent(DataObject as ReportConfigData, dslReport);
+                        TempDialogDSL.LoadDialogTitleValue += new BarCodePrintoutContent.LoadDialogTitleValueDelegate(Dialog_LoadDialogTitleValue);
+                        TempDialogDSL.CloseDialog += new BarCodePrintoutContent.CloseDialogDelegate(Exit);
+                        this.gdChildContainer.Children.Add(TempDialogDSL);
+                        break;
+                    #endregion
+
                     #region Print_Report_Of_Defaut_Configuration
                     case GlobalEnumerations.LoadDialogType.Print_Report_Of_Default_Configuration:
                         NGHelpProvider.SetTabScreenState(NGHelpProvider.CurrentTab, NGHelp.HelpScreenState.Print_Scanners_Configurations_0);

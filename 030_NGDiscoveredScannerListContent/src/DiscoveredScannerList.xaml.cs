@@ -1,8 +1,12 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DorriLia;
+using MeltaLor;
+using ZalvoFen;
 
 namespace NGDiscoveredScannerListContent
 {
@@ -35,6 +39,12 @@ namespace NGDiscoveredScannerListContent
             ucDSLMenu.Refresh += new DiscoveredScannerListMenu.RefreshDelegate(ucDSLMenu_Refresh);
             ucDSLMenu.FlashAll += new DiscoveredScannerListMenu.FlashAllDelegate(dsl.FlashAllScanners);
             ucDSLMenu.StopFlash += new DiscoveredScannerListMenu.StopFlashDelegate(dsl.StopFlashAll);
+            ucDSLMenu.LoadConfiguration += new DiscoveredScannerListMenu.LoadConfigurationDelegate(ucDSLMenu_LoadConfiguration);
+            ucDSLMenu.UpdateFirmware += new DiscoveredScannerListMenu.UpdateFirmwareDelegate(ucDSLMenu_UpdateFirmware);
+            ucDSLMenu.PrintActivityReport += () => PrintReport(GlobalEnumerations.LoadDialogType.CREATE_STAGING_REPORT, dsl.GetActivityData());
+            ucDSLMenu.PrintInventoryReport += () => PrintReport(GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT, dsl.GetAllInventoryData());
+            ucDSLMenu.PrintInventoryReportOnline += () => PrintReport(GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_ONLINE, dsl.GetOnlineInventoryData());
+            ucDSLMenu.PrintInventoryReportOffline += () => PrintReport(GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_OFFLINE, dsl.GetOfflineInventoryData());
 
             dsl.RaiseExitDSLTab += new EventHandler(dsl_AbortFinished);
             dsl.RaiseExitApp += new EventHandler(dsl_AbortFinished);
@@ -45,6 +55,76 @@ namespace NGDiscoveredScannerListContent
         private void ucDSLMenu_Refresh()
         {
             dsl.RefreshOnlineScannerListAsync(true);
+        }
+
+        /// <summary>
+        /// The scanners ticked in the online list; the DSL jobs run on these.
+        /// </summary>
+        private ObservableCollection<ScannerEx> SelectedScanners()
+        {
+            return new ObservableCollection<ScannerEx>(dsl.ScannerDictionary.Values.Where(s => s.IsSelected));
+        }
+
+        /// <summary>
+        /// Asks for a configuration file, has the DSL check the selection against it and, when the
+        /// check passes, loads it to the selected scanners.
+        /// </summary>
+        private void ucDSLMenu_LoadConfiguration()
+        {
+            ApplicationManager appMgr = ApplicationManager.GetManager();
+            string[] files = NGCommonDialogs.OpenConfiguration(appMgr.Resources.GetSettingNode("/appconfig/settings/file/configuration/location"), appMgr.Resources.GetSettingNode("/appconfig/settings/file/configuration/filter"), false);
+            if (files == null)
+                return;
+            DSLScannerJob job = dsl.CheckScannerListAndCreateJobForConfigLoad(SelectedScanners(), files[0]);
+            if (job.IsError)
+                ShowJobError(job);
+            else
+                dsl.LoadConfiguration(files[0], job, false);
+        }
+
+        /// <summary>
+        /// Has the DSL check the selection for a firmware download and, when it passes, updates
+        /// the selected scanners with the firmware of the latest plug-in the check found available.
+        /// </summary>
+        private void ucDSLMenu_UpdateFirmware()
+        {
+            DSLScannerJob job = dsl.CheckScannerListAndCreateJobForFWDownload(SelectedScanners());
+            if (job.IsError)
+            {
+                ShowJobError(job);
+                return;
+            }
+            FirmwareUpdateItem bundle = new FirmwareUpdateItem();
+            bundle.PlugInVersionObject = job.RSMScannerObject.LatestPlugIn;
+            string firmwareFile;
+            if (bundle.PlugInVersionObject.FilePaths.TryGetValue(GlobalEnumerations.ScannerPluginFileTypes.FirmwareFile, out firmwareFile))
+                bundle.FirmwareFileUri = firmwareFile;
+            dsl.UpdateFirmware(job, bundle);
+        }
+
+        /// <summary>
+        /// A refused job: a partial cradle selection has already locked its scanners, which are
+        /// released again; the user is told the job did not run.
+        /// </summary>
+        private void ShowJobError(DSLScannerJob job)
+        {
+            if (job.ErrorType == GlobalEnumerations.DSLScannerJobErrorTypes.SelectedScannerLock)
+                dsl.CancelJob(job);
+            MessageDialog dlg = new MessageDialog();
+            dlg.SetMessageDialogType(GlobalEnumerations.MessageDialogType.DSL_GENERIC_ERROR);
+            dlg.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+            dlg.ShowDialog();
+        }
+
+        /// <summary>
+        /// Shows the session's activity or inventory data in the print dialog of that report.
+        /// </summary>
+        private void PrintReport(GlobalEnumerations.LoadDialogType report, ReportConfigData data)
+        {
+            ConfigPopupDialog reportPrint = new ConfigPopupDialog();
+            reportPrint.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+            reportPrint.SetReportDialogDisplayType(report, data);
+            reportPrint.ShowDialog();
         }
 
         /// <summary>
