@@ -3043,6 +3043,7 @@ namespace MeltaLor
             SavingDefaults,
             SUCCESS,
             TIMEOUT,
+            Updating,
             UpdatingFirmwareComplete,
             UploadingSettingWithError,
             UploadSettingComplete,
@@ -3053,9 +3054,6 @@ namespace MeltaLor
             Disconnected = SCANNER_DISCONNECTED,
             Rebooting = SCANNER_REBOOTING,
             UploadComplete = SCANNER_UPLOAD_COMPLETE,
-            // DSLManager.UpdateFirmware hands its job to processJob as PRE_COMMUNICATION, and
-            // processJob starts a firmware job's update on Updating.
-            Updating = PRE_COMMUNICATION,
         }
 
         /// <summary>
