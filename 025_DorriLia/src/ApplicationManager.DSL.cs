@@ -842,7 +842,7 @@ namespace DorriLia
             // assigned to the job object above.
             if (jobList.ContainsKey(ScannerJob.ID)) return;
             jobList.Add(ScannerJob.ID, ScannerJob);
-            processJob(ScannerJob.ID, GlobalEnumerations.ScannerActivities.PRE_COMMUNICATION);
+            processJob(ScannerJob.ID, GlobalEnumerations.ScannerActivities.Updating);
         }
         #endregion
     }
