@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using MeltaLor;
 using NGDLParsingCodec;
 using NGMDFCodec;
+using NGUDIParsingCodec;
 using NGScannerCommunication;
 using NGVendor;
 using NGWebServiceManager;
@@ -823,7 +824,8 @@ namespace DorriLia
 
         /// <summary>
         /// Writes the scanner's rule and setting objects back into their hex buffers: Synapse
-        /// (135), ADF rules (392), DL parsing (646) and, for scanners without UDI, multicode (834).
+        /// (135), ADF rules (392), DL parsing (646) and the scripting buffer (834): the UDI rules where
+        /// the UDI configuration is not the default one, else the MDF rules.
         /// </summary>
         public void RefreshScannerHexBuffers(Scanner scanner)
         {
@@ -840,7 +842,9 @@ namespace DorriLia
                 string dlpBuffer;
                 if (scanner.DLParsingParameterCat != null && scanner.RawParameterDictionary.ContainsKey("646") && DLParsingCodec.DLPDomToDLPBuffer(scanner.DLParsingParameterCat, out dlpBuffer))
                     scanner.RawParameterDictionary["646"].SetCurrentValue(dlpBuffer);
-                if (scanner.MDFParameterCat != null && scanner.UdiParameterCat == null && scanner.RawParameterDictionary.ContainsKey("834"))
+                if (scanner.UdiParameterCat != null && scanner.UdiParameterCat.IsSupported && !scanner.UdiParameterCat.IsDefault && scanner.RawParameterDictionary.ContainsKey("834"))
+                    scanner.RawParameterDictionary["834"].SetCurrentValue(UDICodec.UdiDomToUdiBuffer(scanner.UdiParameterCat));
+                else if (scanner.MDFParameterCat != null && scanner.RawParameterDictionary.ContainsKey("834"))
                     scanner.RawParameterDictionary["834"].SetCurrentValue(MDFCodec.MDFDomToMDFBuffer(scanner.MDFParameterCat));
             }
             catch (Exception ex)
