@@ -214,7 +214,7 @@ namespace NGSMSView
                 return;
             }
             this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/NGSMSView;component/smslogview.xaml", UriKind.Relative);
+            Uri resourceLocator = new Uri("/NGSMSView;component/src/smslogview.xaml", UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
 

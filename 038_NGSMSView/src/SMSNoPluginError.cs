@@ -33,7 +33,7 @@ namespace NGSMSView
                 return;
             }
             this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/NGSMSView;component/smsnopluginerror.xaml", UriKind.Relative);
+            Uri resourceLocator = new Uri("/NGSMSView;component/src/smsnopluginerror.xaml", UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
 

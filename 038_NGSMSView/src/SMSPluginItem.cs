@@ -191,7 +191,7 @@ namespace NGSMSView
                 return;
             }
             this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/NGSMSView;component/smspluginitem.xaml", UriKind.Relative);
+            Uri resourceLocator = new Uri("/NGSMSView;component/src/smspluginitem.xaml", UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
 

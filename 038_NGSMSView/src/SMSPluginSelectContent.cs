@@ -96,7 +96,7 @@ namespace NGSMSView
                 return;
             }
             this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/NGSMSView;component/smspluginselectcontent.xaml", UriKind.Relative);
+            Uri resourceLocator = new Uri("/NGSMSView;component/src/smspluginselectcontent.xaml", UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
 

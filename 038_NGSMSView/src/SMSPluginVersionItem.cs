@@ -170,7 +170,7 @@ namespace NGSMSView
                 return;
             }
             this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/NGSMSView;component/smspluginversionitem.xaml", UriKind.Relative);
+            Uri resourceLocator = new Uri("/NGSMSView;component/src/smspluginversionitem.xaml", UriKind.Relative);
             Application.LoadComponent(this, resourceLocator);
         }
 
