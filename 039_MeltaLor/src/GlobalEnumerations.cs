@@ -977,8 +977,6 @@ namespace MeltaLor
             kIOReturnExtractStarted,
             kIOReturnSuccess,
             NG_FILE_SAVE_SUCCESS,
-            NO_ERRORS,
-            None,
             NOT_A_FOLDER,
             NotFound,
             NotReady,
@@ -1011,7 +1009,6 @@ namespace MeltaLor
             SavingFileSaveException,
             SFDCreationFailed,
             Stream_Error,
-            SUCCESS_BUT,
             SuccessfulOperation,
             System,
             Timeout,
@@ -1034,6 +1031,9 @@ namespace MeltaLor
             Success = SUCCESSFUL,
             SUCCESS = SUCCESSFUL,
             Successful = SUCCESSFUL,
+            NO_ERRORS = SUCCESSFUL,
+            None = SUCCESSFUL,
+            SUCCESS_BUT = FILE_FOLDER_ALREADY_EXIST,
             AppResourceAccess = 150,
             AppResourceExport,
             Completed,
@@ -3799,7 +3799,6 @@ namespace MeltaLor
             Refreshed,
             ScannerNotSupported,
             SMSFileCorrupted,
-            Success,
             SynapseDecodeFail,
             UntrustedConfigFile,
             ValidLoaded,
@@ -3819,6 +3818,7 @@ namespace MeltaLor
             ScannerNotResponding,
             SetADFParameterCategoryFailed,
             SetFlexiScriptCategoryFailed,
+            Success = NORMAL,
             SUCCESS = Success,
             NoError = Success,
         }
@@ -4587,9 +4587,6 @@ namespace MeltaLor
 
             SCANNER_PLUGIN,
             // Names the callers use; an alias is another spelling of a member above.
-            ApiDependant,
-            DAT,
-            PLG,
             QcDiagnostics,
             FIRMWAREFILE = FIRMWARE,
             FirmwareFile = FIRMWARE,
@@ -4598,6 +4595,9 @@ namespace MeltaLor
             SCANNERDEFITION = SCANNER_DEFINITION,
             SCANNERIMAGE = IMAGE,
             SCANNERPLUGIN = SCANNER_PLUGIN,
+            ApiDependant = SCANNER_PLUGIN,
+            DAT = FIRMWARE,
+            PLG = SCANNER_PLUGIN,
         }
 
         /// <summary>
