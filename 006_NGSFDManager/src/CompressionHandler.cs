@@ -61,7 +61,7 @@ namespace NGSFDManager
 
                         // Part i always pairs with file i because both lists come from the same
                         // ordered sequence.
-                        using (var fileStream = new FileStream(allFiles[i].ToUpper(), FileMode.Open, FileAccess.Read))
+                        using (var fileStream = new FileStream(allFiles[i], FileMode.Open, FileAccess.Read))
                         {
                             CopyStream(fileStream, packagePart.GetStream());
                         }

@@ -67,7 +67,7 @@ namespace RentaNex
                                 break;
                         }
 
-                        using (FileStream stream = new FileStream(files[i].ToUpper(), FileMode.Open, FileAccess.Read))
+                        using (FileStream stream = new FileStream(files[i], FileMode.Open, FileAccess.Read))
                         {
                             CopyStream(stream, packagePart.GetStream());
                         }
