@@ -10,30 +10,12 @@ using Xunit;
 namespace Desktop.Tests.BelveDexTests
 {
     // The plug-in manager is one instance per process, so every job runs on one store.
+    [Collection(PluginStore.Collection)]
     public class PluginManagerTests
     {
-        private static readonly string Root = Path.Combine(Path.GetTempPath(), "belvedex-" + Guid.NewGuid().ToString("N"));
-
-        private static void Sealed(string path, string xml)
-        {
-            File.WriteAllText(path, xml);
-            Validator.AddSelfHash(path);
-        }
-
         private static string Package(string folder, string name, string build)
         {
-            string dir = Path.Combine(Root, "Plug-ins", "FAM", "FAM-" + name + "-S", folder);
-            Directory.CreateDirectory(dir);
-            Sealed(Path.Combine(dir, "metadata.xml"),
-                "<metadata><family>FAM</family><name>" + name + "</name><revision>1</revision><build>" + build + "</build>"
-                + "<releasetype>standard</releasetype><firmware>PAAB1-2</firmware><models><model>M100</model></models>"
-                + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def></files></metadata>");
-            Sealed(Path.Combine(dir, name + ".scndef"),
-                "<scanner-def><capabilities><cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
-                + "<parameters><group name='Beeper' title='Beeper'><parameter id='140' name='volume' data-type='BYTE' default='1'>"
-                + "<value caption='Low'>0</value><value caption='High'>1</value></parameter></group></parameters></scanner-def>");
-            File.WriteAllText(Path.Combine(dir, name + ".scnplg"), "zip");
-            return dir;
+            return PluginStore.Package("FAM", name, folder, build, "PAAB1-2", "M100", null);
         }
 
         [Fact]
@@ -43,8 +25,8 @@ namespace Desktop.Tests.BelveDexTests
             string broken = Package("r2", "P2", "3");
             File.WriteAllText(Path.Combine(broken, "metadata.xml"), File.ReadAllText(Path.Combine(broken, "metadata.xml")).Replace(">3<", ">4<"));
 
-            PluginManager manager = PluginManager.GetPluginManager(Path.Combine(Root, "Plug-ins"), Path.Combine(Root, "temp"), Root, true, null);
-            ScannerFamily family = manager.GetLocalPluginList().Single();
+            PluginManager manager = PluginStore.Manager();
+            ScannerFamily family = manager.GetLocalPluginList().Single(f => f.Name == "FAM");
             ScannerPlugInVersion version = family.ScannerPlugInList.Single().LatestPlugIn;
             Assert.Equal("FAM", family.Name);
             Assert.Equal("P1", version.Name);
@@ -59,9 +41,9 @@ namespace Desktop.Tests.BelveDexTests
 
             int corruptions = 0;
             manager.FileCorruptionErrorOccured += (s, e) => corruptions++;
-            string config = Path.Combine(Root, "Plug-ins", "PluginListConfig.xml");
+            string config = Path.Combine(PluginStore.Root, "Plug-ins", "PluginListConfig.xml");
             File.WriteAllText(config, File.ReadAllText(config).Replace("P1", "PX"));
-            Assert.Equal("P1", manager.GetLocalPluginList().Single().ScannerPlugInList.Single().Name);
+            Assert.Equal("P1", manager.GetLocalPluginList().Single(f => f.Name == "FAM").ScannerPlugInList.Single().Name);
             Assert.Equal(1, corruptions);
 
             XmlDocument preferences = new XmlDocument();
@@ -70,7 +52,7 @@ namespace Desktop.Tests.BelveDexTests
             var autosave = (Parameter)group.Items.Single().Item;
             autosave.SetCurrentValue("yes");
             Assert.Equal(1, autosave.ScannerParameterGroup.VariationFromDefault);
-            Directory.Delete(Root, true);
+            Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "FAM"), true);
         }
     }
 }

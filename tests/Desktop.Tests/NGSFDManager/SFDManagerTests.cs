@@ -1,63 +1,71 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Xml;
-using GarnoBex;
+using BelveDex;
+using Desktop.Tests.BelveDexTests;
+using Desktop.Tests.RentaNexTests;
 using MeltaLor;
 using NGSFDManager;
 using Xunit;
 
 namespace Desktop.Tests.NGSFDManagerTests
 {
+    [Collection(PluginStore.Collection)]
     public class SFDManagerTests
     {
-        // An open-packaging file as the staging tool writes it (its own writer opens files by
-        // upper-cased path, which only a case-insensitive file system finds).
-        private static void Zip(string folder, string file)
-        {
-            File.Delete(file);
-            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
-            {
-                using (StreamWriter types = new StreamWriter(zip.CreateEntry("[Content_Types].xml").Open()))
-                    types.Write("<Types xmlns='http://schemas.openxmlformats.org/package/2006/content-types'><Default Extension='xml' ContentType='text/xml'/><Default Extension='scncfg' ContentType='text/xml'/></Types>");
-                zip.CreateEntryFromFile(Path.Combine(folder, "metadata.xml"), "metadata.xml");
-                zip.CreateEntryFromFile(Path.Combine(folder, "Resources", "a.scncfg"), "Resources/a.scncfg");
-            }
-        }
-
         [Fact]
-        public void StagingPackageReadsBackItsMetadataAndDevices()
+        public void StagingPackageIsSavedOpenedBackRefusedOnceChangedAndWrittenToAFlashDrive()
         {
+            // Rules that flash firmware or load a configuration take the firmware out of the plug-in
+            // through NGVendor's VendorInfo, which needs WPF and doesn't load under Mono: these two
+            // rules take the plug-ins alone.
+            PluginStore.Package("MP60", "MP6000", "r1", "1", "CAACLS00-002-R01", "MP6000", null);
+            PluginStore.Package("DS22", "DS2208", "r1", "1", "PAABLS00-005-R02", "DS2208", null);
+            PluginManager plugins = PluginStore.Manager();
             XmlDocument dataDef = new XmlDocument();
-            dataDef.Load(RentaNexTests.SMSPackageManagerTests.DataDef);
+            dataDef.Load(SMSPackageManagerTests.DataDef);
             SMSGlobalData globalData = new SMSGlobalData();
             globalData.Populate(dataDef);
             SFDManager manager = SFDManager.GetManager(new SMSPackage(globalData), null);
+            string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
 
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "Resources"));
-            File.WriteAllText(Path.Combine(folder, "Resources", "a.scncfg"), "<config/>");
-            string metadata = Path.Combine(folder, "metadata.xml");
-            File.WriteAllText(metadata, "<staging-package version='1.0'><metadata><name>Lobby</name><notes>n</notes><version>3</version><hash>0</hash></metadata>"
-                + "<devices><device><plugin>FAM-P1-S-1</plugin><firmware enabled='YES'>x</firmware><config enabled='NO'>Resources\\a.scncfg</config></device></devices></staging-package>");
-            Validator.AddSelfHash(metadata);
-            string file = folder + ".sfd";
-            Zip(folder, file);
+            SMSPackage package = manager.GetSDFPackage();
+            package.Name = "Lobby";
+            package.Version = "3";
+            SMSRule first, second;
+            package.AddNewRule(out first);
+            first.Plugin = SMSPackageManagerTests.Listed(plugins, "MP60");
+            package.AddNewRule(out second);
+            second.Plugin = SMSPackageManagerTests.Listed(plugins, "DS22");
+            string file = Path.Combine(work, "Lobby.sfdpkg");
+
+            // 040 takes NO_ERRORS for a good save, 025 Success.
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, manager.SaveSFDPackageToFile(package, file, new Dictionary<int, string>()));
+            Assert.Subset(new HashSet<string>(SMSPackageManagerTests.Entries(file)), new HashSet<string> { "Resources/Plug-ins/MP6000.scnplg", "Resources/Plug-ins/DS2208.scnplg" });
 
             SMSPackage read = manager.GetSDFPackage(file);
-
-            Assert.Equal(GlobalEnumerations.SMSPackageStates.OK, read.Status);
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.OpenSuccess, read.Status);
             Assert.Equal("Lobby", read.Name);
-            SMSRule rule = Assert.Single(read.Rules);
-            Assert.Equal("FAM-P1-S-1", rule.PluginFullname);
-            Assert.True(rule.EnableFirmwareDownload);
-            Assert.False(rule.EnableConfigureScanner);
+            Assert.Equal(new[] { first.Plugin.FullNameEx, second.Plugin.FullNameEx }, new[] { read.Rules[0].PluginFullname, read.Rules[1].PluginFullname });
 
-            File.WriteAllText(metadata, File.ReadAllText(metadata).Replace("Lobby", "Hall"));
-            Zip(folder, file);
+            SMSPackageManagerTests.ChangeOneByte(file, "metadata.xml", "Lobby", "Lobbz");
             Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(file).Status);
-            Directory.Delete(folder, true);
-            File.Delete(file);
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.MISSING, manager.GetSDFPackage(Path.Combine(work, "none.sfdpkg")).Status);
+
+            // The flash drive: its folder is checked, then written; once there, the screen asks before overwriting it.
+            string drive = Path.Combine(work, "drive");
+            Directory.CreateDirectory(drive);
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, SFDManager.IsSDFFolderExist(package, drive));
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, manager.SaveSFDPackage(package, drive, new Dictionary<int, string>()));
+            Assert.True(Directory.Exists(drive + GlobalConstants.STAGING_FLASH_DRIVE_STAGING_FILEPATH + "\\Staging_Files-MAACLS00"));
+            Assert.True(Directory.Exists(drive + GlobalConstants.STAGING_FLASH_DRIVE_STAGING_FILEPATH_OLD + "\\Staging_Files-MAACLS00"));
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.FILE_FOLDER_ALREADY_EXIST, SFDManager.IsSDFFolderExist(package, drive));
+
+            Directory.Delete(work, true);
+            Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "MP60"), true);
+            Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS22"), true);
         }
     }
 }

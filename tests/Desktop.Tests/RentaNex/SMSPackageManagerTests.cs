@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Xml;
+using BelveDex;
+using Desktop.Tests.BelveDexTests;
 using MeltaLor;
 using RentaNex;
 using Xunit;
 
 namespace Desktop.Tests.RentaNexTests
 {
+    [Collection(PluginStore.Collection)]
     public class SMSPackageManagerTests
     {
         internal static string DataDef
@@ -30,53 +35,102 @@ namespace Desktop.Tests.RentaNexTests
             Assert.Equal(16, package.MaxRuleCount);
             Assert.Equal(5, package.LogFileCount);
             Assert.Equal("Plug-ins", package.GlobalData.PluginFolder);
-            Assert.Equal(GlobalEnumerations.SMSPackageStates.FileError, SMSPackageManager.GetManager().GetSMSPackage(DataDef + ".none").Status);
         }
 
-        // The package file as the writer packs its folder (open-packaging zip of sms.ldf and hashing.xml).
-        private static void Pack(string folder, string file)
+        // The newest version of a family as 042 lists it from its store.
+        internal static ScannerPlugInVersion Listed(PluginManager plugins, string family)
         {
-            File.Delete(file);
-            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
+            return plugins.GetLocalPluginList().Single(f => f.Name == family).ScannerPlugInList.Single().LatestPlugIn;
+        }
+
+        // Changes one byte of a file inside a saved package, leaving the rest as it was written.
+        internal static void ChangeOneByte(string package, string entryName, string from, string to)
+        {
+            using (ZipArchive zip = ZipFile.Open(package, ZipArchiveMode.Update))
             {
-                using (StreamWriter types = new StreamWriter(zip.CreateEntry("[Content_Types].xml").Open()))
-                    types.Write("<Types xmlns='http://schemas.openxmlformats.org/package/2006/content-types'><Default Extension='xml' ContentType='text/xml'/><Default Extension='ldf' ContentType='text/xml'/></Types>");
-                zip.CreateEntryFromFile(Path.Combine(folder, "sms.ldf"), "sms.ldf");
-                zip.CreateEntryFromFile(Path.Combine(folder, "hashing.xml"), "hashing.xml");
+                ZipArchiveEntry entry = zip.GetEntry(entryName);
+                string text;
+                using (StreamReader reader = new StreamReader(entry.Open()))
+                    text = reader.ReadToEnd();
+                entry.Delete();
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry(entryName).Open()))
+                    writer.Write(text.Replace(from, to));
             }
         }
 
-        [Fact]
-        public void SavedPackageReadsBackAndATamperedOneIsRefused()
+        // The files a saved package holds (Mono's part names keep the writer's backslash, Windows' a slash).
+        internal static string[] Entries(string package)
         {
+            using (ZipArchive zip = ZipFile.OpenRead(package))
+                return zip.Entries.Select(e => e.FullName.Replace('\\', '/')).ToArray();
+        }
+
+        [Fact]
+        public void PackageWithTwoRulesIsSavedOpenedBackAndRefusedOnceChanged()
+        {
+            PluginStore.Package("DS81", "DS8178", "r1", "1", "CAACLS00-002-R01", "DS8178", "CAACLS00-002-R01.DAT");
+            PluginStore.Package("LI42", "LI4278", "r1", "1", "PAABLS00-005-R02", "LI4278", "PAABLS00-005-R02.DAT");
+            PluginManager plugins = PluginStore.Manager();
+            string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            string config = Path.Combine(work, "Front desk.scncfg");
+            File.WriteAllText(config, "<scannerconfig/>");
+
             SMSPackageManager manager = SMSPackageManager.GetManager(DataDef);
             SMSPackage package = manager.GetSMSPackage();
             package.Name = "Lobby";
             package.Version = "3";
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".smspkg");
-            package.Filename = file;
-            string[] before = Directory.GetDirectories(Path.GetTempPath(), "*.sms");
+            package.IsGlobalTriggersSelected = false;
+            SMSRule first, second;
+            package.AddNewRule(out first);
+            first.Plugin = Listed(plugins, "DS81");
+            first.EnableFirmwareDownload = true;
+            first.EnableConfigureScanner = true;
+            first.ConfigFileSource = config;
+            package.AddNewRule(out second);
+            second.Plugin = Listed(plugins, "LI42");
+            second.EnableFirmwareDownload = true;
+            second.EventOnScannerConnect = false;
+            second.EventOnServiceStart = false;
+            second.EventOnDateTime = true;
+            second.OnDateTimeComplete = new DateTime(2026, 12, 24, 6, 30, 0);
+            second.RecurrentPattern = package.GlobalData.RecurrentIntervals.Single(v => v.Value == "daily");
+            package.Filename = Path.Combine(work, "Lobby.smspkg");
 
-            manager.SaveSMSPackage(package);
-            // The writer opens what it packs by upper-cased path, found only on a case-insensitive file
-            // system: here it stops before packing and leaves its signed folder, packed below.
-            string folder = Directory.GetDirectories(Path.GetTempPath(), "*.sms").Except(before).Single();
-            Pack(folder, file);
-            SMSPackage read = manager.GetSMSPackage(file);
+            // 025 takes NoError (and 038 None) for a good save.
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.NoError, manager.SaveSMSPackage(package));
 
-            // Past the hash check the metadata is read back (under Mono the read then stops at
-            // VendorInfo, which needs WPF, so the final status isn't asserted).
+            Assert.Subset(new HashSet<string>(Entries(package.Filename)), new HashSet<string> { "Plug-ins/DS8178.scnplg", "Plug-ins/LI4278.scnplg", "ConfigFiles/Front_desk.scncfg" });
+            XmlDocument ldf = new XmlDocument();
+            using (ZipArchive zip = ZipFile.OpenRead(package.Filename))
+            using (Stream stream = zip.GetEntry("sms.ldf").Open())
+                ldf.Load(stream);
+            // A rule is written once for each of its events: the first on attach and on service start.
+            XmlNodeList rules = ldf.SelectNodes("//ruleset/rule");
+            Assert.Equal(new[] { "1", "1", "2" }, rules.Cast<XmlElement>().Select(r => r.GetAttribute("id")));
+            Assert.Equal("USBIBMHID", ((XmlElement)rules[0]).GetAttribute("protocol"));
+            Assert.Equal("Plug-ins\\DS8178.scnplg", ((XmlElement)rules[0]).GetAttribute("plugin-file"));
+            Assert.Equal("ConfigFiles\\Front_desk.scncfg", rules[0].SelectSingleNode("model-block/config/@file").Value);
+            Assert.Equal("CAACLS00-002-R01", rules[1].SelectSingleNode("model-block/firmware/@name").Value);
+            Assert.Equal("on_time", rules[2].SelectSingleNode("event/@type").Value);
+            Assert.Equal("2026:12:24:06:30", rules[2].SelectSingleNode("event/at/@time").Value);
+            Assert.Equal("daily", rules[2].SelectSingleNode("event/at/@recurrent").Value);
+
+            // Past the hash check the package is read back (under Mono the read then stops at NGVendor's
+            // VendorInfo, which needs WPF, before the rules: they are checked in the file above).
+            SMSPackage read = manager.GetSMSPackage(package.Filename);
             Assert.Equal("Lobby", read.Name);
             Assert.Equal("3", read.Version);
 
-            string ldf = Path.Combine(folder, "sms.ldf");
-            File.WriteAllText(ldf, File.ReadAllText(ldf).Replace("Lobby", "Hall"));
-            Pack(folder, file);
-            SMSPackage tampered = manager.GetSMSPackage(file);
-            Assert.Equal(GlobalEnumerations.SMSPackageStates.Invalid, tampered.Status);
-            Assert.NotEqual("Hall", tampered.Name);
-            Directory.Delete(folder, true);
-            File.Delete(file);
+            ChangeOneByte(package.Filename, "sms.ldf", "Lobby", "Lobbz");
+            SMSPackage changed = manager.GetSMSPackage(package.Filename);
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.Invalid, changed.Status);
+            Assert.NotEqual("Lobbz", changed.Name);
+
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.FileError, manager.GetSMSPackage(Path.Combine(work, "none.smspkg")).Status);
+            Directory.Delete(work, true);
+            Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS81"), true);
+            Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "LI42"), true);
         }
     }
 }

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using BelveDex;
+using GarnoBex;
+using Xunit;
+
+namespace Desktop.Tests.BelveDexTests
+{
+    // 042's plug-in manager and the lists under it are one instance per process, over one store:
+    // the tests that list plug-ins lay their packages out here and run in this collection, one at a time.
+    [CollectionDefinition(PluginStore.Collection)]
+    public class PluginStore
+    {
+        public const string Collection = "042 plug-in store";
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "belvedex-" + Guid.NewGuid().ToString("N"));
+
+        private static void Sealed(string path, string xml)
+        {
+            File.WriteAllText(path, xml);
+            Validator.AddSelfHash(path);
+        }
+
+        // A plug-in package as 042 keeps it: Plug-ins\<family>\<family>-<name>-S\<folder>\ with its metadata, scanner
+        // definition and .scnplg; the metadata names a firmware file when one is given.
+        public static string Package(string family, string name, string folder, string build, string firmware, string model, string firmwareFile)
+        {
+            string dir = Path.Combine(Root, "Plug-ins", family, family + "-" + name + "-S", folder);
+            Directory.CreateDirectory(dir);
+            Sealed(Path.Combine(dir, "metadata.xml"),
+                "<metadata><family>" + family + "</family><name>" + name + "</name><revision>1</revision><build>" + build + "</build>"
+                + "<releasetype>standard</releasetype><firmware>" + firmware + "</firmware><models><model>" + model + "</model></models>"
+                + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def>"
+                + (firmwareFile == null ? "" : "<files_firmware hash='0'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
+            Sealed(Path.Combine(dir, name + ".scndef"),
+                "<scanner-def><capabilities><cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
+                + "<parameters><group name='Beeper' title='Beeper'><parameter id='140' name='volume' data-type='BYTE' default='1'>"
+                + "<value caption='Low'>0</value><value caption='High'>1</value></parameter></group></parameters></scanner-def>");
+            File.WriteAllText(Path.Combine(dir, name + ".scnplg"), "zip");
+            return dir;
+        }
+
+        // The store's manager; packages laid out since the last listing are found because the list file is
+        // dropped first, as the program's plug-in import does.
+        public static PluginManager Manager()
+        {
+            File.Delete(Path.Combine(Root, "Plug-ins", "PluginListConfig.xml"));
+            return PluginManager.GetPluginManager(Path.Combine(Root, "Plug-ins"), Path.Combine(Root, "temp"), Root, true, null);
+        }
+    }
+}
