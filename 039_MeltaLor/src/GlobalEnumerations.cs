@@ -4587,7 +4587,6 @@ namespace MeltaLor
 
             SCANNER_PLUGIN,
             // Names the callers use; an alias is another spelling of a member above.
-            QcDiagnostics,
             FIRMWAREFILE = FIRMWARE,
             FirmwareFile = FIRMWARE,
             METAFILE = METADATA,
@@ -4598,6 +4597,7 @@ namespace MeltaLor
             ApiDependant = SCANNER_PLUGIN,
             DAT = FIRMWARE,
             PLG = SCANNER_PLUGIN,
+            QcDiagnostics = FIRMWARE,
         }
 
         /// <summary>
