@@ -584,6 +584,9 @@ namespace ZalvoFen
                     gdChildContainer.Children.Add(TempDialog17);
                     break;
 
+                // MDF_CODE_SELECT (MDFCodeSelection) and MODIFY_DATA_MDF_CODE_SELECT both name this
+                // dialog; both are first-commit values, so neither can alias the other.
+                case GlobalEnumerations.LoadDialogType.MDFCodeSelection:
                 case GlobalEnumerations.LoadDialogType.MDF_ModifyCodeSelect:
                     NGHelpProvider.SetTabScreenState(NGHelpProvider.CurrentTab, NGHelp.HelpScreenState.CreateModifyRules_ModifyRuleContents);
                     ModifyDataCodeSelect TempDialog14 = new ModifyDataCodeSelect(true);

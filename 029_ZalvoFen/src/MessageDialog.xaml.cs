@@ -2084,6 +2084,52 @@ namespace ZalvoFen {
                     Title = messageNoPreUpgradeFirmwareWarning.tbkMessageTitle.Text.ToString();
                     gdChildContainer.Children.Add(messageNoPreUpgradeFirmwareWarning);
                     break;
+
+                // Messages with no panel class of their own: the generic panel with the texts the
+                // resources hold for them and the buttons their callers answer to.
+                case MessageDialogType.RBSC_INVALID_NAME:
+                case MessageDialogType.RBSC_WRITE_ERROR:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.FileIoError181, ZalvoFenRes.SaveStatisticsFileE_Message502, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.RBSC_FILEEXISTS_ERROR:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.FileIoError181, ZalvoFenRes.FilesAlreadyExistsIn_Message713, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.RBSC_FILENOTFOUND_ERROR:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.FileIoError181, ZalvoFenRes.ThePathSpecifiedIsIn_Message533, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.PARSE_FILE_EXTERNALLY_ERROR_INFO:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.OpenStatisticsFile370, ZalvoFenRes.OpenStatisticsFileE_Message498, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.ConfigurationFileLateOrBusy:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.ConfigurationFile362, ZalvoFenRes.ScannerAndConfigurat_Message756, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.AdfRuleLibMaxLimitErrorMsg:
+                case MessageDialogType.AdfRuleLibMaxLimitErrorMsg1:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.ErrorMessage192, ZalvoFenRes.MaximumRuleCountReac_Message588, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.DIALOG_TYPE_RSM_CONNECTION_ERROR:
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.ErrorMessage192, ZalvoFenRes.LostConnectionToScan_Message493, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.CustomFirmwareActive:
+                    ShowGenericPanel(WarningDialog, ZalvoFenRes.WarningMessage260, ZalvoFenRes.MaybeCustomFirmware_Message589, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.OldCradle:
+                    ShowGenericPanel(WarningDialog, ZalvoFenRes.WarningMessage260, ZalvoFenRes.OutdatedCradleConfig_Message623, ErrorInfoWarningDialog.ButtonAction.YesNo);
+                    break;
+                case MessageDialogType.ExtraContentUnsaved:
+                    ShowGenericPanel(WarningDialog, ZalvoFenRes.WarningMessage260, ZalvoFenRes.NewSettingsAreNotSav_Message743, ErrorInfoWarningDialog.ButtonAction.OkCancel);
+                    break;
+                case MessageDialogType.OutputFieldClearConfirmation:
+                    ShowGenericPanel(WarningDialog, ZalvoFenRes.UDI_ClearAll, ZalvoFenRes.UDI_ConfirmYouWantToClearAllFields, ErrorInfoWarningDialog.ButtonAction.YesNo);
+                    break;
+                case MessageDialogType.Information_PLUGINSucceded:
+                    ErrorDialog.DialogStyles = ErrorInfoWarningDialog.DialogStyle.Information;
+                    ShowGenericPanel(ErrorDialog, ZalvoFenRes.PlugIn108, ZalvoFenRes.YourPlugInImportedSu_Message, ErrorInfoWarningDialog.ButtonAction.Ok);
+                    break;
+                case MessageDialogType.DataViewNoPlugInAvailable:
+                    MessageNoPlugInIsAvailableError messageNoPlugInIsAvailable = new MessageNoPlugInIsAvailableError();
+                    ShowDialog(messageNoPlugInIsAvailable, messageNoPlugInIsAvailable.tbkMessageTitle.Text);
+                    break;
             }
             // The window has WindowStyle None, so the native title bar is hidden. The custom label
             // is the only place the title is shown.
@@ -2150,6 +2196,10 @@ namespace ZalvoFen {
                         this.gdChildContainer.Children.Add(messageConfigOpenPlugInNotFoundError);
                         break;
 
+                    case MessageDialogType.GENERIC_OK_DIALOG:
+                        // DataObject1 is the text and DataObject2 the heading.
+                        ShowDialog(new MessageGenericWhatIsthis(DataObject2 as string, DataObject1 as string), DataObject2 as string);
+                        break;
                     case MessageDialogType.MessageShowVariantsList: {
                             //Message For Variant List
                             MessageShowVariantsList messageShowVariantsList = new MessageShowVariantsList(DataObject1 as Parameter, DataObject2 as Dictionary<string, Parameter>);
@@ -2350,6 +2400,17 @@ namespace ZalvoFen {
             control.Margin = new Thickness(0, 16, 10, 0);
             this.Title = title;
             this.gdChildContainer.Children.Add(control);
+        }
+
+        /// <summary>
+        /// Fills one of the shared generic panels with a title, a message and its buttons.
+        /// </summary>
+        private void ShowGenericPanel(ErrorInfoWarningDialog panel, String title, String message, ErrorInfoWarningDialog.ButtonAction buttons) {
+            panel.Margin = new Thickness(0, 0, 10, 0);
+            this.Title = title;
+            panel.MessageContent = message;
+            panel.ButtonActions = buttons;
+            this.gdChildContainer.Children.Add(panel);
         }
     }
 }
