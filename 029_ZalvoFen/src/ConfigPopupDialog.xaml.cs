@@ -1146,11 +1146,49 @@ namespace ZalvoFen
                         break;
                         #endregion
 
+                    #region The first commit's report dialogs, each with the report type that prints it
+                    case GlobalEnumerations.LoadDialogType.DL_PRINTREPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as Scanner, GlobalEnumerations.ReportTypes.DL_PARSING_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.UDI_PRINTREPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as Scanner, GlobalEnumerations.ReportTypes.UDI_PARSING_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SMS_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as Scanner, GlobalEnumerations.ReportTypes.SMS_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_DATA_VIEW_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as ReportConfigData, GlobalEnumerations.ReportTypes.DATAVIEW_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_ADF_TRAINING_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.ADFTRAINING));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_BLUETOOTH_HOST_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.PAIRING));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_TRIGGER_BARCODE_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.TRIGGER_BAR));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_TRIGGER_BARCODE_MDF_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SELECTION_BARCODE_REPORT));
+                        break;
+                    #endregion
+
                 }
             }
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Shows a report panel the way the report cases above do: its title reaches the title
+        /// bar and its close ends the dialog.
+        /// </summary>
+        private void ShowReport(BarCodePrintoutContent report)
+        {
+            report.LoadDialogTitleValue += new BarCodePrintoutContent.LoadDialogTitleValueDelegate(Dialog_LoadDialogTitleValue);
+            report.CloseDialog += new BarCodePrintoutContent.CloseDialogDelegate(Exit);
+            this.gdChildContainer.Children.Add(report);
         }
 
         /// <summary>
@@ -1254,6 +1292,8 @@ namespace ZalvoFen
 
                             break;
 
+                        // The prefix/suffix key code picked in LoadPrefixSuffixDialog's panel.
+                        case GlobalEnumerations.LoadDialogType.MODIFY_DATA_PREFIX_SUFFIX_CODES:
                         case GlobalEnumerations.LoadDialogType.ADF_ModifyCodeSelect:
                             ReturnDataObject = nWorkingObj.ReturnObject;
                             break;
