@@ -477,7 +477,7 @@ namespace PrireNex
                 msgDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 msgDialog.ShowDialog();
 
-                if (msgDialog.ActionType == GlobalEnumerations.MessageActionType.Yes)
+                if (msgDialog.ActionType == GlobalEnumerations.MessageActionType.eContinue)
                 {
                     HideModifiedMessage();
                     return true;
@@ -986,7 +986,7 @@ namespace PrireNex
                 msgDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 msgDialog.ShowDialog();
 
-                if (msgDialog.ActionType == GlobalEnumerations.MessageActionType.Yes)
+                if (msgDialog.ActionType == GlobalEnumerations.MessageActionType.eContinue)
                 {
                     CloseZoomPane();
                     

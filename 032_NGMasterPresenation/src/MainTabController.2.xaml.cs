@@ -87,7 +87,7 @@ namespace NGMasterPresenation
                                 abortDSLDialog.SetMessageDialogType(MessageDialogType.ExitConfirmationDSLAbort, null);
                                 abortDSLDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                                 abortDSLDialog.ShowDialog();
-                                if (abortDSLDialog.ActionType == MessageActionType.OK)//abort them
+                                if (abortDSLDialog.ActionType == MessageActionType.Yes)//abort them
                                 {
                                     Mouse.OverrideCursor = Cursors.Wait;
                                     didAbortationsGoWell = ((beingClosedTab.Content as Grid).Children[0] as DiscoveredScannerList).AbortAll(true);
@@ -143,7 +143,7 @@ namespace NGMasterPresenation
                                         stsSaveDialog.SetMessageDialogType(MessageDialogType.PromptSaveStatisticsToPC, NotsavedStatsData);
                                         stsSaveDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                                         stsSaveDialog.ShowDialog();
-                                        if (stsSaveDialog.ActionType == MessageActionType.OK)
+                                        if (stsSaveDialog.ActionType == MessageActionType.Yes)
                                         {
                                             (MasterStatsGrid.Children[0] as StatisticsMasterView).ucStatistics_SavetoPC();
                                             if ((MasterStatsGrid.Children[0] as StatisticsMasterView).StatSC.IsSavedToPC)
@@ -201,7 +201,7 @@ namespace NGMasterPresenation
                                 stsSaveDialog.SetMessageDialogType(MessageDialogType.PromptSaveStatisticsToPC, NotsavedStatsData);
                                 stsSaveDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                                 stsSaveDialog.ShowDialog();
-                                if (stsSaveDialog.ActionType == MessageActionType.OK)
+                                if (stsSaveDialog.ActionType == MessageActionType.Yes)
                                 {
                                     stsSaveDialog = null;
                                     ((beingClosedTab.Content as Grid).Children[0] as StatisticsMasterView).ucStatistics_SavetoPC();
@@ -248,7 +248,7 @@ namespace NGMasterPresenation
                                 sfdPkgDialog.SetMessageDialogType(MessageDialogType.PromptSavedSMSPackage, ((beingClosedTab.Content as Grid).Children[0] as SMSMasterView).Sms_Package.DisplayFilename);
                                 sfdPkgDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                                 sfdPkgDialog.ShowDialog();
-                                if (sfdPkgDialog.ActionType == MessageActionType.OK)
+                                if (sfdPkgDialog.ActionType == MessageActionType.Yes)
                                 {
                                     if (((beingClosedTab.Content as Grid).Children[0] as SMSMasterView).SaveSMSPackage() == true)
                                     {
@@ -301,7 +301,7 @@ namespace NGMasterPresenation
                                 sfdPkgDialog.SetMessageDialogType(MessageDialogType.PromptSavedStagingPackage, ((beingClosedTab.Content as Grid).Children[0] as SFDMasterView).Staging_Package.Name);
                                 sfdPkgDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                                 sfdPkgDialog.ShowDialog();
-                                if (sfdPkgDialog.ActionType == MessageActionType.Save_to_Both)
+                                if (sfdPkgDialog.ActionType == MessageActionType.SaveToFD)
                                 {
                                     if (((beingClosedTab.Content as Grid).Children[0] as SFDMasterView).SaveStagingPackageToFlashDrive() == true)
                                     {

@@ -473,7 +473,7 @@ namespace NGMasterPresenation
             md.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Notification_FirstRunCheckForUpdate, null);
             md.Owner = this;
             md.ShowDialog();
-            if (md.ActionType == GlobalEnumerations.MessageActionType.Okay)
+            if (md.ActionType == GlobalEnumerations.MessageActionType.Continue)
             {
                 ucGlobalToolsNav_GlobalCheckForUpdates();
             }

@@ -265,8 +265,8 @@ namespace NGSMSView
 				msgboxExport.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
 				msgboxExport.ShowDialog();
 
-				// Any answer other than OK, including closing the dialog, cancels the e-mail.
-				if (msgboxExport.ActionType != GlobalEnumerations.MessageActionType.OK)
+				// Any answer other than Yes, including closing the dialog, cancels the e-mail.
+				if (msgboxExport.ActionType != GlobalEnumerations.MessageActionType.Yes)
 				{
 					return;
 				}
@@ -409,7 +409,7 @@ namespace NGSMSView
 				msgboxExport.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
 				msgboxExport.ShowDialog();
 
-				if (msgboxExport.ActionType != GlobalEnumerations.MessageActionType.OK)
+				if (msgboxExport.ActionType != GlobalEnumerations.MessageActionType.Yes)
 				{
 					// Declining to save an incomplete package returns true, the same value as a
 					// successful save.
