@@ -391,7 +391,7 @@ namespace NGConfigTabContent
 
                     // Deleting clears the group to the default name with an empty prefix and
                     // suffix. ReorderRuleSets then reorders the slots in the category.
-                    if (md.ActionType == MessageActionType.ObjectValidOk)
+                    if (md.ActionType == MessageActionType.Yes)
                     {
                         rs.Rules.Clear();
                         rs.CustomName = NGConfigTabContentRes.AddName;

@@ -168,8 +168,8 @@ namespace NGConfigTabContent
             md.SetMessageDialogType(GlobalEnumerations.MessageDialogType.RemoveRule, null);
             md.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             md.ShowDialog();
-            // Removal only happens on OK; any other dialog result leaves the rule in place.
-            if (md.ActionType == GlobalEnumerations.MessageActionType.OK)
+            // Removal only happens on Yes; any other dialog result leaves the rule in place.
+            if (md.ActionType == GlobalEnumerations.MessageActionType.Yes)
             {
                 // The wait cursor covers the synchronous removal handlers; it is reset afterwards,
                 // but an exception from a handler would leave it set.

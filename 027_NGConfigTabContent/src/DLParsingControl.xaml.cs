@@ -1013,7 +1013,7 @@ namespace NGConfigTabContent
             // The first-drop flags are set before the reset so that any date or gender fields
             // restored by ResetToDefaults do not open info popups. They are then cleared so the
             // next fields the user adds do show them.
-            if (DLResetPopup.ActionType == GlobalEnumerations.MessageActionType.Yes)
+            if (DLResetPopup.ActionType == GlobalEnumerations.MessageActionType.ResetToDefaults)
             {
                 // Clearing first raises a collection change that updates memory and, after
                 // loading, raises ModifyData.

@@ -298,7 +298,7 @@ namespace ZalvoFen
             // user decides.
             CheckForUpdatesDataBINDER.PauseInstall = true;
             ucMessageDialog.ShowDialog();
-            if (ucMessageDialog.ActionType == MeltaLor.GlobalEnumerations.MessageActionType.OK)
+            if (ucMessageDialog.ActionType == MeltaLor.GlobalEnumerations.MessageActionType.Yes)
             {
                 CheckForUpdatesDataBINDER.CancelCheckForUpdates();
                 // Raised without a null check, so an owner must subscribe to CloseDialog before

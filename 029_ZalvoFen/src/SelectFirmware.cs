@@ -337,8 +337,8 @@ namespace ZalvoFen
             msgBox.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             msgBox.ShowDialog();
 
-            // Any answer other than Ok, including closing the message box, counts as a refusal.
-            if (msgBox.ActionType == GlobalEnumerations.MessageActionType.Ok)
+            // Any answer other than Yes, including closing the message box, counts as a refusal.
+            if (msgBox.ActionType == GlobalEnumerations.MessageActionType.Yes)
             {
                 return true;
             }
@@ -353,7 +353,7 @@ namespace ZalvoFen
             msgBox.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             msgBox.ShowDialog();
 
-            if (msgBox.ActionType == GlobalEnumerations.MessageActionType.Ok)
+            if (msgBox.ActionType == GlobalEnumerations.MessageActionType.Yes)
             {
                 return true;
             }

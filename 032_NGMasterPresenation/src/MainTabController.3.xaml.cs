@@ -184,7 +184,7 @@ namespace NGMasterPresenation
                                 mDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.StagingPackage_SaveConfirmation, (((item as NGCustomCloseTabPage).Content as Grid).Children[0] as SFDMasterView).Staging_Package.Name);
                                 mDialog.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                                 mDialog.ShowDialog();
-                                // SaveAndPush writes the package to the flash drive. Save only
+                                // SaveAndPush writes the package to the flash drive. SaveToPC only
                                 // stores it. Each path closes the tab only if its save returns
                                 // true.
                                 if (mDialog.ActionType == GlobalEnumerations.MessageActionType.SaveAndPush)
@@ -200,7 +200,7 @@ namespace NGMasterPresenation
                                     TabCount--;
                                     NGHelpProvider.RemoveTabScreen(index);
                                 }
-                                else if (mDialog.ActionType == GlobalEnumerations.MessageActionType.Save)
+                                else if (mDialog.ActionType == GlobalEnumerations.MessageActionType.SaveToPC)
                                 {
                                     if (!(((item as NGCustomCloseTabPage).Content as Grid).Children[0] as SFDMasterView).SaveStagingPackage())
                                     {

@@ -149,7 +149,7 @@ namespace NGSMSView
                       md.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                       md.ShowDialog();
 
-                      if (md.ActionType == GlobalEnumerations.MessageActionType.Proceed)
+                      if (md.ActionType == GlobalEnumerations.MessageActionType.Yes)
                       { // User wants to force the import, proceed with .cfg import whether or not there is a chance for user UPC-EAN settings to be lost after update.
                         txtParamFile.Text = SuggestedFiles[0];
                         sms_rule.ConfigFileSource = SuggestedFiles[0];
@@ -236,7 +236,7 @@ namespace NGSMSView
             md.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             md.ShowDialog();
 
-            if(md.ActionType == GlobalEnumerations.MessageActionType.Yes)
+            if(md.ActionType == GlobalEnumerations.MessageActionType.OK)
             {
               sms_rule.DisableParameterBarcodeScanning = true;
             }

@@ -258,9 +258,9 @@ namespace DorleRia
             md.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             md.ShowDialog();
 
-            // Only an explicit Yes removes the rule; closing the dialog any other way leaves the
+            // Only the Yes button (OK) removes the rule; closing the dialog any other way leaves the
             // package unchanged.
-            if (md.ActionType == MessageActionType.YES)
+            if (md.ActionType == MessageActionType.OK)
             {
                 staging_panel.RemoveRule();
             }
@@ -272,7 +272,7 @@ namespace DorleRia
             md.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             md.ShowDialog();
 
-            if (md.ActionType == MessageActionType.YES)
+            if (md.ActionType == MessageActionType.OK)
             {
                 staging_panel.RemoveRule(rule_panel);
             }
