@@ -917,7 +917,7 @@ namespace PrireNex
 
             // imageSettings.Count > 0 guards RemoveAt against an index of -1 when the list is
             // empty.
-            if (msgDialog.ActionType == GlobalEnumerations.MessageActionType.Ok && imageSettings.Count > 0)
+            if (msgDialog.ActionType == GlobalEnumerations.MessageActionType.Yes && imageSettings.Count > 0)
             {
                 RemoveCurrentItem();
             }

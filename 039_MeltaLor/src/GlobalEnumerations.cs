@@ -5234,11 +5234,7 @@ namespace MeltaLor
             Browse,
             BT_Pair_Back,
             BTScannerConnected,
-            Button0,
-            Button3,
-            Button5,
-            Button6,
-            CancelButtonClicked,
+            CancelButtonClicked = 43,
             Cancelled,
             CancelSaving,
             CancelViewRuleFromLibrary,
@@ -5349,6 +5345,10 @@ namespace MeltaLor
             Clear = DISABLE_123SCAN_CONFIRMED,
             ActionType_HideFromScreen = DISABLE_123SCAN_CONFIRMED,
             SaveAndPush = SaveToFD,
+            Button6 = CLOSE,
+            Button5 = CANCEL,
+            Button3 = CONTINUE,
+            Button0 = YES,
         }
 
         public enum SpecialCharacterViewMode
