@@ -5263,8 +5263,7 @@ namespace MeltaLor
             LS2208RangeExtended,
             LS2208Standard,
             LS2208StandardModelType,
-            MSG_ACTION_BT_SCANNER_SEARCH,
-            MSG_ACTION_DISPLAY_BTBARCODE,
+            MSG_ACTION_DISPLAY_BTBARCODE = 75,
             MSG_ACTION_FW_DOWNLOAD_SCANNER_SEARCH,
             MSG_ACTION_GOTO_HELP,
             MSG_ACTION_PRINT_BARCODE,
@@ -5349,6 +5348,7 @@ namespace MeltaLor
             Button5 = CANCEL,
             Button3 = CONTINUE,
             Button0 = YES,
+            MSG_ACTION_BT_SCANNER_SEARCH = BTScannerConnected,
         }
 
         public enum SpecialCharacterViewMode
