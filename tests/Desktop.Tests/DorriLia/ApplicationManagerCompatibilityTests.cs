@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Runtime.Serialization;
 using DorriLia;
+using GarnoBex;
 using MeltaLor;
 using Xunit;
 
@@ -38,6 +41,25 @@ namespace Desktop.Tests.DorriLia
             Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.CurrentFirmwareIsOlder, manager.CompareFirmware("CAACLS00-002-R01", "CAACLS00-003-R00"));
             Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.MajorVersionsDifferent, manager.CompareFirmware("NBRPUAAM", "PAAPUAAM"));
             Assert.Equal(GlobalEnumerations.FirmwareCompareReturnCodes.InvalidFirmware, manager.CompareFirmware("", "NBRPUAAM"));
+        }
+
+        // The incompatible-MDF dialogs show the plug-in and firmware of the configuration file.
+        [Fact]
+        public void IncompatibleMdfDetailsComeFromAValidConfigurationFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "mdf-" + Guid.NewGuid().ToString("N") + ".scncfg");
+            File.WriteAllText(file, "<scannerconfig version='1.0.0'><metadata><plug-in>DS81-DS8178-012</plug-in><firmware>CAACLS00-002-R01</firmware></metadata></scannerconfig>");
+            Validator.AddSelfHash(file);
+            try
+            {
+                Dictionary<GlobalEnumerations.IncompatibleMDFInfo, string> info = Manager().GetIncompatibleMDFData(file);
+                Assert.Equal("DS81-DS8178-012", info[GlobalEnumerations.IncompatibleMDFInfo.PluginName]);
+                Assert.Equal("CAACLS00-002-R01", info[GlobalEnumerations.IncompatibleMDFInfo.Firmware]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

@@ -28,6 +28,9 @@ namespace Desktop.Tests.DorriLia
             string plugin = Path.Combine(folder, "DS8178-012.scnplg");
             File.WriteAllBytes(plugin, new byte[] { 0x50, 0x4b, 5, 6 });
             string missing = Path.Combine(folder, "Gone.scncfg");
+            string rules = Path.Combine(folder, "Rules.adflib");
+            File.WriteAllText(rules, "<adf-library/>");
+            Validator.AddSelfHash(rules);
 
             List<FileClickedEventArgs> clicked = new List<FileClickedEventArgs>();
             EventHandler<FileClickedEventArgs> onClick = (s, e) => { if (e.Filename.StartsWith(folder)) clicked.Add(e); };
@@ -37,6 +40,7 @@ namespace Desktop.Tests.DorriLia
                 manager.CommandLineParameterRecieved(config);
                 manager.CommandLineParameterRecieved(plugin);
                 manager.CommandLineParameterRecieved(missing);
+                manager.CommandLineParameterRecieved(rules);
             }
             finally
             {
@@ -44,7 +48,8 @@ namespace Desktop.Tests.DorriLia
                 Directory.Delete(folder, true);
             }
 
-            Assert.Equal(new[] { GlobalEnumerations.FileTypes.CONFIG_FILE, GlobalEnumerations.FileTypes.PLUGIN, GlobalEnumerations.FileTypes.GSF_TAB_FILE },
+            Assert.Equal(new[] { GlobalEnumerations.FileTypes.CONFIG_FILE, GlobalEnumerations.FileTypes.PLUGIN, GlobalEnumerations.FileTypes.GSF_TAB_FILE,
+                    GlobalEnumerations.FileTypes.DLSSYNTAXLIBRARY },
                 clicked.Select(e => e.Type).ToArray());
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[0].IOCode);
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[1].IOCode);

@@ -23,6 +23,7 @@ namespace Desktop.Tests.NGStartTabContent
             Assert.Same(files[0], binder[0]);
             Assert.Same(files[1], binder[1]);
             Assert.Equal(GlobalEnumerations.FileTypes.UnSaved, binder[9].FileTypeCode);
+            Assert.Equal("", binder[9].FileType);   // a padding row shows no type
         }
     }
 }
