@@ -4248,7 +4248,6 @@ namespace MeltaLor
             // Names the callers use; an alias is another spelling of a member above.
             CFG_FILE,
             CONFIG_FILE,
-            ConfigurationFile,
             Flexi_Configuration,
             FormTemplate,
             GSF_TAB_FILE,
@@ -4276,6 +4275,7 @@ namespace MeltaLor
             ScannerStaticConfigurationType = STAGING_CONFIG,
             Config = STAGING_CONFIG,
             UnSaved = UNKNOWN,
+            ConfigurationFile = STAGING_CONFIG,
         }
 
         public enum ScannerPairedState
