@@ -1,0 +1,244 @@
+#!/usr/bin/env python3
+"""Stands in for a smart-card reader of the Apollo or the Aviator platform (a device): it plays the
+card of one vpcd reader (see readerdevice.conf) and answers, over vpcd's protocol as vicc does, the
+reader requests the workbench sends through it, written from 010's request and response classes:
+
+- Aviator requests (FF 70 07 6B, DER): gets and sets of the settings table by their tag path, the
+  answer [29] holding the value (ResponseXxxGet) or NULL (ResponseSet); apply and restore-factory-
+  defaults commands;
+- Apollo MIB requests (FF 68 00 00): get and set by OID (PduType, ErrorStatus, ErrorIndex, then OID
+  and value), the password change (old and new password, the old one checked); MIB control
+  (FF 68 00 01: apply, restore, reboot) and login; the upgrade requests (FF 68 0A ..);
+- FF CA (the card's serial number); anything else gets 6D00.
+
+Settings are kept in a table whose first values are the defaults; a set changes later gets and
+restoring the factory defaults brings the first values back.
+
+usage: readerdevice.py apollo|aviator <vpcd port> [host]
+"""
+import socket
+import struct
+import sys
+
+ATR = bytes.fromhex("3B8880010000000000718100F9")
+CARD_UID = bytes.fromhex("04A1B2C3D4E580")
+OK, UNKNOWN_INS = b"\x90\x00", b"\x6D\x00"
+NOT_FOUND, WRONG_DATA = b"\x6A\x88", b"\x6A\x80"
+
+
+def tlv(tag, value):
+    n = len(value)
+    length = bytes([n]) if n < 0x80 else bytes([0x81, n]) if n < 0x100 else bytes([0x82, n >> 8, n & 0xFF])
+    return bytes([tag]) + length + value
+
+
+def read_tlv(data, pos=0):
+    """One single-byte-tag TLV at pos: (tag, value, position after it)."""
+    tag, n = data[pos], data[pos + 1]
+    pos += 2
+    if n & 0x80:
+        size = n & 0x7F
+        n = int.from_bytes(data[pos:pos + size], "big")
+        pos += size
+    return tag, data[pos:pos + n], pos + n
+
+
+def utf8(text):
+    return tlv(0x0C, text.encode())
+
+
+def integer(value, size=1):
+    return tlv(0x02, value.to_bytes(size, "big"))
+
+
+def boolean(value):
+    return tlv(0x01, b"\xFF" if value else b"\x00")
+
+
+# --- Aviator: keys are tag paths below the get/set choice, e.g. (2, 0, 3) for
+# readerInformationAPI / productInformation / productPlatform; values are the leaf TLVs.
+def aviator_leaf(tag, value):
+    return bytes([0x80 | tag]) + tlv(0, value)[1:]
+
+
+INFORMATION = {  # readerInformationAPI [2] / [0]: read-only product information
+    3: b"AVIATOR", 2: b"5022", 0xF: b"HID", 0: b"\x01", 5: bytes([0x02, 0x04, 0x00, 0x11]),
+    9: bytes([0x01, 0x00, 0x00, 0x00]), 0x16: b"5022-Workbench", 0x12: b"",
+}
+
+
+def aviator_defaults(platform, serial):
+    table = {(2, 0, tag): aviator_leaf(tag, value) for tag, value in INFORMATION.items()}
+    table[(2, 0, 3)] = aviator_leaf(3, platform.encode())
+    table[(2, 0, 0x12)] = aviator_leaf(0x12, serial.encode())
+    if platform == "APOLLO":
+        return table
+    for path, value in {
+        (2, 3, 0, 0): b"\x00",  # contact slot: exchange level (short APDU)
+        (2, 3, 0, 2): b"\x00",  # voltage sequence (automatic)
+        (2, 3, 0, 3): b"\x00",  # operating mode (ISO 7816)
+        (2, 3, 0, 5): b"\x01",  # contact slot enabled
+        (2, 4, 0, 7): b"\x00",  # EMD suppression
+        (2, 4, 0, 9): bytes([0x01, 0x02, 0x03, 0x04, 0x05]),  # polling search order
+        (2, 4, 0, 0xD): b"\x05",  # sleep-mode polling frequency
+        (2, 4, 0, 0xE): b"\x01",  # sleep-mode card detection
+        (2, 4, 2, 0): b"\x01", (2, 4, 2, 1): b"\x07", (2, 4, 2, 3): b"\x01", (2, 4, 2, 4): b"\x01",  # ISO 14443 A
+        (2, 4, 3, 0): b"\x01", (2, 4, 3, 1): b"\x07",  # ISO 14443 B
+        (2, 4, 4, 0): b"\x01",  # ISO 15693
+        (2, 4, 5, 0): b"\x01", (2, 4, 5, 1): b"\x03",  # FeliCa
+        (2, 4, 6, 3): b"\x01",  # iCLASS 15693
+    }.items():
+        table[path] = aviator_leaf(path[-1], value)
+    return table
+
+
+# --- Apollo MIB: keys are the OID TLVs (06 .. or relative 0D ..), values the value TLVs.
+APOLLO_ROOT = "2B0601040181E43802030101"  # reader information
+APOLLO_CONFIG = "2B0601040181E438020301020203010"  # contactless protocols
+PASSWORD_OID = bytes.fromhex("0D0702020101050100")
+
+
+def oid(hex_text):
+    return tlv(0x06, bytes.fromhex(hex_text))
+
+
+def apollo_defaults(serial):
+    table = {
+        oid(APOLLO_ROOT + "0100"): integer(0x0103013D, 4),  # firmware version 01.03.013D
+        oid(APOLLO_ROOT + "0300"): tlv(0x04, bytes([0x02, 0x00])),  # hardware version
+        oid(APOLLO_ROOT + "0200"): integer(0x0A),  # board type: 5427 Gen2 (no BLE module, no SE processor)
+        oid(APOLLO_ROOT + "0600"): integer(1),  # antennas
+        oid(APOLLO_ROOT + "0C00"): integer(0x01000000, 4),  # SDR version
+        oid("2B0601040181E43802030104010B00"): tlv(0x04, bytes([0x01, 0x02, 0x03, 0x05, 0x06, 0x08])),  # tech order
+        oid("2B0601040181E4380203010202010302010500"): boolean(False),  # enhanced polling
+        oid("2B0601040181E43802030102020101040100"): boolean(False),  # EEM
+        PASSWORD_OID[:9]: utf8(""),
+        bytes.fromhex("0D0702020101050500"): integer(0),  # password lock
+        bytes.fromhex("0D0702020101050900"): integer(0),  # password-protected interfaces
+        bytes.fromhex("0D0702020101050200"): integer(0, 2),  # password timeout
+        bytes.fromhex("0D0702020101050600"): integer(8),  # password length
+    }
+    for tech in ("0301", "0401", "0501", "0601", "0701", "0704", "0A01", "0B01"):  # A, B, 15693, FeliCa, iCLASS B/15693, Prox, BLE
+        table[oid(APOLLO_CONFIG + tech[1:] + "00")] = boolean(tech != "0B01")
+    table[oid(APOLLO_CONFIG + "30A00")] = boolean(True)  # config cards
+    table.update(aviator_defaults("APOLLO", serial))
+    return table
+
+
+class Reader:
+    def __init__(self, platform, serial):
+        self.platform = platform
+        self.defaults = apollo_defaults(serial) if platform == "apollo" else aviator_defaults("AVIATOR", serial)
+        self.table = dict(self.defaults)
+        self.password = ""
+        self.upgrade = None
+
+    def answer(self, apdu):
+        if apdu[:4] == b"\xFF\x70\x07\x6B":
+            return self.aviator(apdu[5:5 + apdu[4]])
+        if apdu[:4] == b"\xFF\x68\x00\x00" and self.platform == "apollo":
+            return self.mib(apdu[5:5 + apdu[4]])
+        if apdu[:4] == b"\xFF\x68\x00\x01" and self.platform == "apollo":
+            return self.mib_control(apdu[5:5 + apdu[4]])
+        if apdu[:3] == b"\xFF\x68\x0A" and self.platform == "apollo":
+            return self.upgrade_step(apdu[3], apdu[5:5 + apdu[4]] if len(apdu) > 4 else b"")
+        if apdu[:2] == b"\xFF\xCA":
+            return CARD_UID + OK
+        return UNKNOWN_INS
+
+    # Aviator: [api] { [0] get | [1] set { [group] ... { leaf } } }
+    def aviator(self, der):
+        api, body, _ = read_tlv(der)
+        operation, node, _ = read_tlv(body)
+        path = [api & 0x1F]
+        tag, value, _ = read_tlv(node)
+        while True:
+            path.append(tag & 0x1F)
+            if tuple(path) in self.table or not tag & 0x20 or (operation & 0x1F) == 1 and path[1] == 9:
+                break
+            tag, value, _ = read_tlv(value)
+        key = tuple(path)
+        if operation & 0x1F == 1 and key[:2] == (2, 9):  # readerConfigurationControl
+            if key[2] == 1:
+                self.table = dict(self.defaults)
+            return b"\x9D\x00" + OK
+        if key not in self.table:
+            return NOT_FOUND
+        if operation & 0x1F == 0:
+            return tlv(0xBD, self.table[key]) + OK
+        self.table[key] = bytes([self.table[key][0]]) + tlv(0, value)[1:]
+        return b"\x9D\x00" + OK
+
+    # Apollo MIB PDU: PduType, ErrorStatus, ErrorIndex, then OID and value TLVs
+    def mib(self, pdu):
+        pdu_type, pos, items = pdu[0], 3, []
+        while pos < len(pdu):
+            name_tag, name, pos = read_tlv(pdu, pos)
+            value_tag, value, pos = read_tlv(pdu, pos)
+            items.append((tlv(name_tag, name), value_tag, value))
+        answer, error = b"", 0
+        for index, (name, value_tag, value) in enumerate(items, 1):
+            if name not in self.table:
+                return bytes([3, 2, index]) + pdu[3:] + OK  # NoSuchName
+            if pdu_type == 2 and name == PASSWORD_OID[:9]:
+                old, new = value.split(b"\x00")[:2]
+                if old.decode() != self.password:
+                    return bytes([3, 3, index]) + pdu[3:] + OK  # BadValue
+                self.password = new.decode()
+                self.table[name] = utf8(self.password)
+            elif pdu_type == 2:
+                if value_tag != self.table[name][0]:
+                    return bytes([3, 3, index]) + pdu[3:] + OK
+                self.table[name] = tlv(value_tag, value)
+            answer += name + self.table[name]
+        return bytes([3, error, 0]) + answer + OK
+
+    def mib_control(self, data):
+        if data[:1] == b"\x05":  # login with the reader's password
+            return OK if data[1:].rstrip(b"\x00").decode() == self.password else b"\x69\x82"
+        if data[0] & 0x04:  # restore
+            self.table = dict(self.defaults)
+            self.password = ""
+        return OK
+
+    # Upgrade: 0A 00 start, 0A 01 / 0A 09 load data, 0A 02 / 03 / 0B finish (firmware, configuration, BLE)
+    def upgrade_step(self, p2, data):
+        if p2 == 0x00:
+            self.upgrade = bytearray()
+            return OK
+        if self.upgrade is None:
+            return b"\x69\x85"
+        if p2 in (0x01, 0x09):
+            self.upgrade += data
+            return OK
+        self.upgrade = None
+        return OK
+
+
+def serve(reader, port, host="127.0.0.1"):
+    connection = socket.create_connection((host, port))
+
+    def receive(n):
+        data = b""
+        while len(data) < n:
+            chunk = connection.recv(n - len(data))
+            if not chunk:
+                sys.exit(0)
+            data += chunk
+        return data
+
+    while True:
+        (length,) = struct.unpack(">H", receive(2))
+        message = receive(length)
+        if length == 1:  # vpcd control: 0 power off, 1 power on, 2 reset, 4 ATR
+            if message[0] == 4:
+                connection.sendall(struct.pack(">H", len(ATR)) + ATR)
+            continue
+        response = reader.answer(message)
+        print(message.hex(), "->", response.hex(), flush=True)
+        connection.sendall(struct.pack(">H", len(response)) + response)
+
+
+if __name__ == "__main__":
+    platform, port = sys.argv[1], int(sys.argv[2], 0)
+    serve(Reader(platform, "RD-%s-%d" % (platform.upper(), port)), port, *sys.argv[3:4])
