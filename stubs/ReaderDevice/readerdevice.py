@@ -154,7 +154,7 @@ class Reader:
         tag, value, _ = read_tlv(node)
         while True:
             path.append(tag & 0x1F)
-            if tuple(path) in self.table or not tag & 0x20 or (operation & 0x1F) == 1 and path[1] == 9:
+            if tuple(path) in self.table or not tag & 0x20:
                 break
             tag, value, _ = read_tlv(value)
         key = tuple(path)
@@ -234,7 +234,10 @@ def serve(reader, port, host="127.0.0.1"):
             if message[0] == 4:
                 connection.sendall(struct.pack(">H", len(ATR)) + ATR)
             continue
-        response = reader.answer(message)
+        try:
+            response = reader.answer(message)
+        except (IndexError, ValueError, UnicodeDecodeError):
+            response = b"\x6F\x00"  # no precise diagnosis
         print(message.hex(), "->", response.hex(), flush=True)
         connection.sendall(struct.pack(">H", len(response)) + response)
 
