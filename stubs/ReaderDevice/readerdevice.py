@@ -63,7 +63,7 @@ def aviator_leaf(tag, value):
 
 INFORMATION = {  # readerInformationAPI [2] / [0]: read-only product information
     3: b"AVIATOR", 2: b"5022", 0xF: b"HID", 0: b"\x01", 5: bytes([0x02, 0x04, 0x00, 0x11]),
-    9: bytes([0x01, 0x00, 0x00, 0x00]), 0x16: b"5022-Workbench", 0x12: b"",
+    9: b"1.0", 0x16: b"5022-Workbench", 0x12: b"",
 }
 
 
@@ -106,7 +106,9 @@ def apollo_defaults(serial):
     table = {
         oid(APOLLO_ROOT + "0100"): integer(0x0103013D, 4),  # firmware version 01.03.013D
         oid(APOLLO_ROOT + "0300"): tlv(0x04, bytes([0x02, 0x00])),  # hardware version
-        oid(APOLLO_ROOT + "0200"): integer(0x0A),  # board type: 5427 Gen2 (no BLE module, no SE processor)
+        oid(APOLLO_ROOT + "0200"): integer(0x0A),  # board type: 5427 Gen2 (no BLE module)
+        oid(APOLLO_ROOT + "0D00"): integer(0x01000200, 4),  # SE processor version
+        bytes.fromhex("0D050301010104"): tlv(0x04, bytes.fromhex("3B959680B1FE551FC74772616365 13".replace(" ", ""))),  # SE processor ATR
         oid(APOLLO_ROOT + "0600"): integer(1),  # antennas
         oid(APOLLO_ROOT + "0C00"): integer(0x01000000, 4),  # SDR version
         oid("2B0601040181E43802030104010B00"): tlv(0x04, bytes([0x01, 0x02, 0x03, 0x05, 0x06, 0x08])),  # tech order
