@@ -107,9 +107,9 @@ RESPONSECODE IFDHControl(DWORD Lun, DWORD dwControlCode, PUCHAR TxBuffer, DWORD 
         FORWARD("IFDHControl", (DWORD, DWORD, PUCHAR, DWORD, PUCHAR, DWORD, PDWORD),
                 Lun, dwControlCode, TxBuffer, TxLength, RxBuffer, RxLength, pdwBytesReturned);
     }
-    SCARD_IO_HEADER pci = { 1, sizeof(SCARD_IO_HEADER) };
+    SCARD_IO_HEADER pci = { 1, sizeof(SCARD_IO_HEADER) }, received = pci;
     DWORD length = RxLength;
-    RESPONSECODE rc = IFDHTransmitToICC(Lun, pci, TxBuffer, TxLength, RxBuffer, &length, NULL);
+    RESPONSECODE rc = IFDHTransmitToICC(Lun, pci, TxBuffer, TxLength, RxBuffer, &length, &received);
     *pdwBytesReturned = rc == IFD_SUCCESS ? length : 0;
     return rc;
 }

@@ -22,6 +22,8 @@ import sys
 
 ATR = bytes.fromhex("3B8880010000000000718100F9")
 CARD_UID = bytes.fromhex("04A1B2C3D4E580")
+CARD_TECHNOLOGIES = {0x0C, 0x05}  # the card on the reader: ISO 14443 A, a MIFARE DESFire
+TECH_ORDER_OID = bytes.fromhex("060F2B0601040181E43802030104010B00")
 OK, UNKNOWN_INS = b"\x90\x00", b"\x6D\x00"
 NOT_FOUND, WRONG_DATA = b"\x6A\x88", b"\x6A\x80"
 
@@ -108,10 +110,10 @@ def apollo_defaults(serial):
         oid(APOLLO_ROOT + "0300"): tlv(0x04, bytes([0x02, 0x00])),  # hardware version
         oid(APOLLO_ROOT + "0200"): integer(0x0A),  # board type: 5427 Gen2 (no BLE module)
         oid(APOLLO_ROOT + "0D00"): integer(0x01000200, 4),  # SE processor version
-        bytes.fromhex("0D050301010104"): tlv(0x04, bytes.fromhex("3B959680B1FE551FC74772616365 13".replace(" ", ""))),  # SE processor ATR
+        bytes.fromhex("0D050301010104"): tlv(0x04, bytes.fromhex("3B959680B1FE551FC7477261636513")),  # SE processor ATR
         oid(APOLLO_ROOT + "0600"): integer(1),  # antennas
         oid(APOLLO_ROOT + "0C00"): integer(0x01000000, 4),  # SDR version
-        oid("2B0601040181E43802030104010B00"): tlv(0x04, bytes([0x01, 0x02, 0x03, 0x05, 0x06, 0x08])),  # tech order
+        TECH_ORDER_OID: tlv(0x04, bytes.fromhex("0C0E0612020D08010A0B03040507090F")),  # tech order
         oid("2B0601040181E4380203010202010302010500"): boolean(False),  # enhanced polling
         oid("2B0601040181E43802030102020101040100"): boolean(False),  # EEM
         PASSWORD_OID[:9]: utf8(""),
@@ -144,8 +146,9 @@ class Reader:
             return self.mib_control(apdu[5:5 + apdu[4]])
         if apdu[:3] == b"\xFF\x68\x0A" and self.platform == "apollo":
             return self.upgrade_step(apdu[3], apdu[5:5 + apdu[4]] if len(apdu) > 4 else b"")
-        if apdu[:2] == b"\xFF\xCA":
-            return CARD_UID + OK
+        if apdu[:2] == b"\xFF\xCA":  # the card answers when the reader polls one of its technologies
+            tech_order = self.table.get(TECH_ORDER_OID, tlv(0x04, bytes(CARD_TECHNOLOGIES)))
+            return CARD_UID + OK if CARD_TECHNOLOGIES & set(read_tlv(tech_order)[1]) else b"\x6A\x81"
         return UNKNOWN_INS
 
     # Aviator: [api] { [0] get | [1] set { [group] ... { leaf } } }
