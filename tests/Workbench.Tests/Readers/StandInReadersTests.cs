@@ -1,0 +1,230 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using Hid.Tortenix.Workbench.Wbo;
+using QuaroFen.Tortenix.Workbench.Core;
+using Xunit;
+
+namespace Workbench.Tests.Readers
+{
+    // Needs pcscd with the stand-in readers of stubs/ReaderDevice and their card programs running
+    // (see .ci/run): "Workbench Apollo 5427" (a 5427 Gen2) and "Workbench Aviator 5022". The jobs
+    // go through the server, started as the README does, and its per-model routes.
+    [CollectionDefinition(nameof(StandInReaders), DisableParallelization = true)]
+    public class StandInReaders : ICollectionFixture<StandInReadersServer>
+    {
+    }
+
+    public sealed class StandInReadersServer : IDisposable
+    {
+        private readonly Process _server;
+        private readonly string _home = Directory.CreateTempSubdirectory().FullName;
+        private readonly HttpClient _client = new() { Timeout = TimeSpan.FromMinutes(2) };
+
+        public string Address { get; }
+
+        public StandInReadersServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Address = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
+            listener.Stop();
+            var start = new ProcessStartInfo("dotnet", $"QuaroFen.Tortenix.Workbench.Server.dll {Address}")
+            {
+                WorkingDirectory = AppContext.BaseDirectory,
+                RedirectStandardOutput = true
+            };
+            start.Environment["XDG_CONFIG_HOME"] = _home;
+            start.Environment["TMPDIR"] = _home;
+            _server = Process.Start(start);
+            _server.OutputDataReceived += (_, _) => { };
+            _server.BeginOutputReadLine();
+        }
+
+        // The reader of that model as /api/readers/list gives it (its id changes when the server
+        // restarts its reader service), waiting for it to be listed.
+        public JsonElement Reader(string type)
+        {
+            var watch = Stopwatch.StartNew();
+            while (true)
+            {
+                try
+                {
+                    var readers = Get("/api/readers/list").GetProperty("ReaderInfoViews").EnumerateArray();
+                    var reader = readers.FirstOrDefault(r => r.GetProperty("Type").GetString() == type);
+                    if (reader.ValueKind != JsonValueKind.Undefined)
+                    {
+                        return reader;
+                    }
+                }
+                catch (HttpRequestException) when (!_server.HasExited)
+                {
+                }
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), $"No {type} reader listed.");
+                Thread.Sleep(300);
+            }
+        }
+
+        public string Id(string type) => Reader(type).GetProperty("Id").GetString();
+
+        public JsonElement Get(string path) => Parse(Send(HttpMethod.Get, path, null, HttpStatusCode.OK));
+
+        public JsonElement Post(string path, object body, HttpStatusCode expected = HttpStatusCode.OK) =>
+            Parse(Send(HttpMethod.Post, path, body, expected));
+
+        private string Send(HttpMethod method, string path, object body, HttpStatusCode expected)
+        {
+            var request = new HttpRequestMessage(method, Address + path);
+            if (body != null)
+            {
+                request.Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
+            }
+            using var response = _client.Send(request);
+            var text = response.Content.ReadAsStringAsync().Result;
+            Assert.True(expected == response.StatusCode, $"{method} {path}: {(int)response.StatusCode} {text}");
+            return text;
+        }
+
+        private static JsonElement Parse(string text) =>
+            text.Length == 0 ? default : JsonDocument.Parse(text).RootElement.Clone();
+
+        public void Dispose()
+        {
+            _server.Kill();
+            _server.WaitForExit();
+            Directory.Delete(_home, true);
+        }
+    }
+
+    [Collection(nameof(StandInReaders))]
+    public class StandInReadersTests
+    {
+        private const string Apollo = "/api/readers/OK5427Gen2", Aviator = "/api/readers/OK5022";
+        private readonly StandInReadersServer _server;
+
+        public StandInReadersTests(StandInReadersServer server) => _server = server;
+
+        private string ApolloSerial => _server.Reader("OK5427Gen2").GetProperty("SerialNumber").GetString();
+
+        [Fact]
+        public void BothReadersAreListedWithTheirModels()
+        {
+            Assert.Equal("Workbench Apollo 5427 00 00", _server.Reader("OK5427Gen2").GetProperty("Name").GetString());
+            Assert.Equal("Workbench Aviator 5022 00 00", _server.Reader("OK5022").GetProperty("Name").GetString());
+        }
+
+        [Fact]
+        public void ChangedSettingsAreAppliedAndReadBack()
+        {
+            var apollo = $"{Apollo}/readerSettings?serialNumber={ApolloSerial}";
+            Assert.False(_server.Get(apollo).GetProperty("IsEemInterfaceEnabled").GetBoolean());
+            _server.Post(apollo, new { IsEemInterfaceEnabled = true, OperatingMode = 0 });
+            Assert.True(_server.Get(apollo).GetProperty("IsEemInterfaceEnabled").GetBoolean());
+
+            var aviator = $"{Aviator}/readerSettings?readerId={_server.Id("OK5022")}";
+            Assert.Equal(5, _server.Get(aviator).GetProperty("SleepModePollingFrequency").GetInt32());
+            _server.Post(aviator, new { SleepModePollingFrequency = 3, SleepModeCardDetectionEnable = true, EmdSupressionEnable = true });
+            _server.Post($"{Aviator}/applySettings?readerId={_server.Id("OK5022")}", null);
+            var read = _server.Get(aviator);
+            Assert.Equal((3, true), (read.GetProperty("SleepModePollingFrequency").GetInt32(), read.GetProperty("EmdSupressionEnable").GetBoolean()));
+
+            RestoreFactoryDefaults();
+        }
+
+        [Fact]
+        public void DiagnosticsShowWhatTheReadersReport()
+        {
+            var apollo = _server.Get($"{Apollo}/readerDiagnostic?readerId={_server.Id("OK5427Gen2")}");
+            Assert.Equal(("01.03.013D", "0x5427", "n/a", 1), (apollo.GetProperty("FirmwareVersion").GetString(),
+                apollo.GetProperty("ProductId").GetString(), apollo.GetProperty("BLEVersion").GetString(),
+                apollo.GetProperty("NumberOfAntennas").GetInt32()));
+
+            var aviator = _server.Get($"{Aviator}/readerDiagnostic?readerId={_server.Id("OK5022")}");
+            Assert.Equal(("AVIATOR", "HID", "02.04.00.11", "RD-AVIATOR-35981"), (aviator.GetProperty("ProductPlatform").GetString(),
+                aviator.GetProperty("VendorName").GetString(), aviator.GetProperty("FirmwareVersion").GetString(),
+                aviator.GetProperty("SerialNumber").GetString()));
+        }
+
+        [Fact]
+        public void PasswordChangesOnlyWithTheRightOldPassword()
+        {
+            var settings = new { CurrentPassword = "", NewPassword = "Secret12" };
+            Assert.Equal("Password settings applied successfully",
+                _server.Post($"{Apollo}/passwordSettings?readerId={_server.Id("OK5427Gen2")}", settings).GetProperty("Message").GetString());
+
+            var wrong = new { CurrentPassword = "Wrong123", NewPassword = "Other123" };
+            Assert.Equal("Failed to write new settings", _server.Post($"{Apollo}/passwordSettings?readerId={_server.Id("OK5427Gen2")}",
+                wrong, HttpStatusCode.InternalServerError).GetProperty("Message").GetString());
+
+            _server.Post($"{Apollo}/passwordSettings?readerId={_server.Id("OK5427Gen2")}", new { CurrentPassword = "Secret12", NewPassword = "" });
+        }
+
+        [Fact]
+        public void FactoryDefaultsBringBackTheFirstSettings()
+        {
+            var apollo = $"{Apollo}/readerSettings?serialNumber={ApolloSerial}";
+            _server.Post(apollo, new { IsEemInterfaceEnabled = true, OperatingMode = 0 });
+            var aviator = $"{Aviator}/readerSettings?readerId={_server.Id("OK5022")}";
+            _server.Post(aviator, new { SleepModePollingFrequency = 2, SleepModeCardDetectionEnable = false, EmdSupressionEnable = true });
+
+            RestoreFactoryDefaults();
+
+            Assert.False(_server.Get($"{Apollo}/readerSettings?serialNumber={ApolloSerial}").GetProperty("IsEemInterfaceEnabled").GetBoolean());
+            var read = _server.Get($"{Aviator}/readerSettings?readerId={_server.Id("OK5022")}");
+            Assert.Equal((5, true, false), (read.GetProperty("SleepModePollingFrequency").GetInt32(),
+                read.GetProperty("SleepModeCardDetectionEnable").GetBoolean(), read.GetProperty("EmdSupressionEnable").GetBoolean()));
+        }
+
+        private void RestoreFactoryDefaults()
+        {
+            _server.Post($"{Aviator}/restoreFactoryDefaults?readerId={_server.Id("OK5022")}", null);
+            Assert.Equal("Factory defaults restored",
+                _server.Get($"{Apollo}/restoreFactoryDefault?readerId={_server.Id("OK5427Gen2")}").GetProperty("Message").GetString());
+        }
+
+        // Another family's package (an Aurora .wbo) is refused before anything reaches the reader.
+        [Fact]
+        public void WboForAnotherModelIsRefused()
+        {
+            var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "other.wbo");
+            using (var output = File.Create(path))
+            {
+                WboArchiveBuilder.CreateAuroraBuilder()
+                    .AddFirmwareComponent(new MemoryStream(Encoding.UTF8.GetBytes("manifest")),
+                        b => b.AddCoreFirmware(new MemoryStream(new byte[600]), "1"))
+                    .Build(output);
+            }
+            var id = _server.Id("OK5427Gen2");
+            _server.Get($"{Apollo}/readerDiagnostic?readerId={id}");
+
+            _server.Post($"{Apollo}/upload?readerId={id}&path={Uri.EscapeDataString(path)}", null, HttpStatusCode.InternalServerError);
+        }
+
+        // The scan runs through 010's service: the server's route runs it only under the maker's
+        // own driver (see README), which the Apollo reader here doesn't have.
+        [Fact]
+        public void CardTechnologiesAreDetectedOnTheApolloReader()
+        {
+            // The tracker is stopped once the reader and its card are recognized, so that no card
+            // event of this process reuses the reader's connection during the scan.
+            var readers = Services.ReadersService;
+            readers.Start();
+            var watch = Stopwatch.StartNew();
+            while (!readers.Readers.Any(r => r.Name == "Workbench Apollo 5427 00 00" && r.SmartCard != null))
+            {
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "The Apollo reader is not recognized.");
+                Thread.Sleep(100);
+            }
+            readers.Stop();
+            var serial = readers.Readers.First(r => r.Name == "Workbench Apollo 5427 00 00").SerialNumber;
+
+            var technologies = Services.CardTechnologyDetectionService.DetectCardTechnology(serial, null, CancellationToken.None);
+
+            var desfire = Assert.Single(technologies, t => t.Csn?.Data.Count > 0);
+            Assert.Equal(("MifareDesfire", "04A1B2C3D4E580"),
+                (desfire.Technology.ToString(), Convert.ToHexString(desfire.Csn.Value.Data.ToArray())));
+        }
+    }
+}
