@@ -25,7 +25,7 @@ CARD_UID = bytes.fromhex("04A1B2C3D4E580")
 CARD_TECHNOLOGIES = {0x0C, 0x05}  # the card on the reader: ISO 14443 A, a MIFARE DESFire
 TECH_ORDER_OID = bytes.fromhex("060F2B0601040181E43802030104010B00")
 OK, UNKNOWN_INS = b"\x90\x00", b"\x6D\x00"
-NOT_FOUND, WRONG_DATA = b"\x6A\x88", b"\x6A\x80"
+NOT_FOUND = b"\x6A\x88"
 
 
 def tlv(tag, value):
@@ -96,7 +96,7 @@ def aviator_defaults(platform, serial):
 
 # --- Apollo MIB: keys are the OID TLVs (06 .. or relative 0D ..), values the value TLVs.
 APOLLO_ROOT = "2B0601040181E43802030101"  # reader information
-APOLLO_CONFIG = "2B0601040181E438020301020203010"  # contactless protocols
+APOLLO_PROTOCOLS = "2B0601040181E43802030102020301"  # contactless protocols
 PASSWORD_OID = bytes.fromhex("0D0702020101050100")
 
 
@@ -116,15 +116,15 @@ def apollo_defaults(serial):
         TECH_ORDER_OID: tlv(0x04, bytes.fromhex("0C0E0612020D08010A0B03040507090F")),  # tech order
         oid("2B0601040181E4380203010202010302010500"): boolean(False),  # enhanced polling
         oid("2B0601040181E43802030102020101040100"): boolean(False),  # EEM
-        PASSWORD_OID[:9]: utf8(""),
+        PASSWORD_OID: utf8(""),
         bytes.fromhex("0D0702020101050500"): integer(0),  # password lock
         bytes.fromhex("0D0702020101050900"): integer(0),  # password-protected interfaces
         bytes.fromhex("0D0702020101050200"): integer(0, 2),  # password timeout
         bytes.fromhex("0D0702020101050600"): integer(8),  # password length
     }
     for tech in ("0301", "0401", "0501", "0601", "0701", "0704", "0A01", "0B01"):  # A, B, 15693, FeliCa, iCLASS B/15693, Prox, BLE
-        table[oid(APOLLO_CONFIG + tech[1:] + "00")] = boolean(tech != "0B01")
-    table[oid(APOLLO_CONFIG + "30A00")] = boolean(True)  # config cards
+        table[oid(APOLLO_PROTOCOLS + tech + "00")] = boolean(tech != "0B01")
+    table[oid(APOLLO_PROTOCOLS + "030A00")] = boolean(True)  # config cards
     table.update(aviator_defaults("APOLLO", serial))
     return table
 
@@ -134,7 +134,6 @@ class Reader:
         self.platform = platform
         self.defaults = apollo_defaults(serial) if platform == "apollo" else aviator_defaults("AVIATOR", serial)
         self.table = dict(self.defaults)
-        self.password = ""
         self.upgrade = None
 
     def answer(self, apdu):
@@ -181,29 +180,27 @@ class Reader:
             name_tag, name, pos = read_tlv(pdu, pos)
             value_tag, value, pos = read_tlv(pdu, pos)
             items.append((tlv(name_tag, name), value_tag, value))
-        answer, error = b"", 0
+        answer = b""
         for index, (name, value_tag, value) in enumerate(items, 1):
             if name not in self.table:
                 return bytes([3, 2, index]) + pdu[3:] + OK  # NoSuchName
-            if pdu_type == 2 and name == PASSWORD_OID[:9]:
+            if pdu_type == 2 and name == PASSWORD_OID:  # old password, 00, new password, 00
                 old, new = value.split(b"\x00")[:2]
-                if old.decode() != self.password:
+                if utf8(old.decode()) != self.table[name]:
                     return bytes([3, 3, index]) + pdu[3:] + OK  # BadValue
-                self.password = new.decode()
-                self.table[name] = utf8(self.password)
+                self.table[name] = utf8(new.decode())
             elif pdu_type == 2:
                 if value_tag != self.table[name][0]:
                     return bytes([3, 3, index]) + pdu[3:] + OK
                 self.table[name] = tlv(value_tag, value)
             answer += name + self.table[name]
-        return bytes([3, error, 0]) + answer + OK
+        return bytes([3, 0, 0]) + answer + OK
 
     def mib_control(self, data):
         if data[:1] == b"\x05":  # login with the reader's password
-            return OK if data[1:].rstrip(b"\x00").decode() == self.password else b"\x69\x82"
+            return OK if utf8(data[1:].rstrip(b"\x00").decode()) == self.table[PASSWORD_OID] else b"\x69\x82"
         if data[0] & 0x04:  # restore
             self.table = dict(self.defaults)
-            self.password = ""
         return OK
 
     # Upgrade: 0A 00 start, 0A 01 / 0A 09 load data, 0A 02 / 03 / 0B finish (firmware, configuration, BLE)
