@@ -1,10 +1,12 @@
 /* Stands in for the reader's own PC/SC driver (CCID): pcscd loads this driver for the readers of
  * reader.conf, and it hands every call on to vsmartcard's vpcd driver (libifdvpcd.so), whose
- * virtual card (readerdevice.py) plays the reader. vpcd keeps one reader's state in globals and pcscd
- * tells readers of one driver apart by name only, so each reader has its own copy of this driver
- * (libifdreaderdevice-<n>.so), which loads its own copy of vpcd (libifdvpcd-<n>.so; build.sh). vpcd answers neither the vendor attribute nor
- * SCardControl; here the vendor is the one DEVICENAME names after ';' ("/dev/null:0x8C8B;HID"),
- * and the escape command (SCardControl 0x42000001) goes to the card like an APDU. */
+ * virtual card (readerdevice.py) plays the reader. vpcd keeps one reader's state in globals and
+ * pcscd tells readers of one driver apart by name only, so each reader has its own copy of this
+ * driver (libifdreaderdevice-<n>.so), which loads its own copy of vpcd (libifdvpcd-<n>.so;
+ * build.sh). vpcd gives two slots and answers neither the vendor attribute nor SCardControl; here
+ * the reader has one slot, the vendor is the one DEVICENAME names after ';'
+ * ("/dev/null:0x8C8B;HID"), and the escape command (SCardControl 0x42000001) goes to the card
+ * like an APDU. */
 #define _GNU_SOURCE
 #include <stdio.h>
 #include <dlfcn.h>
@@ -22,6 +24,7 @@ typedef struct { DWORD Protocol; DWORD Length; } SCARD_IO_HEADER;
 #define IFD_COMMUNICATION_ERROR 612
 #define IFD_ERROR_NOT_SUPPORTED 614
 #define SCARD_ATTR_VENDOR_NAME 0x00010100
+#define TAG_IFD_SLOTS_NUMBER 0x0FAE
 #define IOCTL_CCID_ESCAPE 0x42000001
 
 static void *vpcd;
@@ -89,6 +92,11 @@ RESPONSECODE IFDHTransmitToICC(DWORD Lun, SCARD_IO_HEADER SendPci, PUCHAR TxBuff
 RESPONSECODE IFDHGetCapabilities(DWORD Lun, DWORD Tag, PDWORD Length, PUCHAR Value)
 {
     const char *name = vendor;
+    if (Tag == TAG_IFD_SLOTS_NUMBER && *Length >= 1) { /* the reader has one slot, its own */
+        Value[0] = 1;
+        *Length = 1;
+        return IFD_SUCCESS;
+    }
     if (Tag == SCARD_ATTR_VENDOR_NAME && name[0]) {
         DWORD n = strlen(name);
         if (*Length < n)

@@ -8,7 +8,9 @@ namespace Workbench.Tests.Core
 {
     // Needs pcscd with vsmartcard-vpcd running and `vicc` able to start (see .ci/run). The virtual
     // reader is not one of the maker's readers, so the service reports it, and the card events on
-    // it, through the log service instead of adding it to Readers.
+    // it, through the log service instead of adding it to Readers. It runs apart from the other tests
+    // that start this process's reader service.
+    [Collection(nameof(Readers.StandInReaders))]
     public class ReadersServiceTests : ILogHandler
     {
         private const string Reader = "Virtual PCD 00 00";

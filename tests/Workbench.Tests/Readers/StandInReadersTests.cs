@@ -10,8 +10,8 @@ using Xunit;
 namespace Workbench.Tests.Readers
 {
     // Needs pcscd with the stand-in readers of stubs/ReaderDevice and their card programs running
-    // (see .ci/run): "Workbench Apollo 5427" (a 5427 Gen2) and "Workbench Aviator 5022". The jobs
-    // go through the server, started as the README does, and its per-model routes.
+    // (see .ci/run): "Tortenix Workbench Apollo 5427" (a 5427 Gen2) and "Tortenix Workbench Aviator
+    // 5022". The jobs go through the server, started as the README does, and its per-model routes.
     [CollectionDefinition(nameof(StandInReaders), DisableParallelization = true)]
     public class StandInReaders : ICollectionFixture<StandInReadersServer>
     {
@@ -111,8 +111,8 @@ namespace Workbench.Tests.Readers
         [Fact]
         public void BothReadersAreListedWithTheirModels()
         {
-            Assert.Equal("Workbench Apollo 5427 00 00", _server.Reader("OK5427Gen2").GetProperty("Name").GetString());
-            Assert.Equal("Workbench Aviator 5022 00 00", _server.Reader("OK5022").GetProperty("Name").GetString());
+            Assert.Equal("Tortenix Workbench Apollo 5427 00 00", _server.Reader("OK5427Gen2").GetProperty("Name").GetString());
+            Assert.Equal("Tortenix Workbench Aviator 5022 00 00", _server.Reader("OK5022").GetProperty("Name").GetString());
         }
 
         [Fact]
@@ -207,18 +207,20 @@ namespace Workbench.Tests.Readers
         [Fact]
         public void CardTechnologiesAreDetectedOnTheApolloReader()
         {
-            // The tracker is stopped once the reader and its card are recognized, so that no card
-            // event of this process reuses the reader's connection during the scan.
+            // The tracker is stopped once the reader and its card are recognized, and the card
+            // events it had queued are let through, so that none reuses the reader's connection
+            // during the scan.
             var readers = Services.ReadersService;
             readers.Start();
             var watch = Stopwatch.StartNew();
-            while (!readers.Readers.Any(r => r.Name == "Workbench Apollo 5427 00 00" && r.SmartCard != null))
+            while (!readers.Readers.Any(r => r.Name == "Tortenix Workbench Apollo 5427 00 00" && r.SmartCard != null))
             {
                 Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "The Apollo reader is not recognized.");
                 Thread.Sleep(100);
             }
             readers.Stop();
-            var serial = readers.Readers.First(r => r.Name == "Workbench Apollo 5427 00 00").SerialNumber;
+            Thread.Sleep(3000);
+            var serial = readers.Readers.First(r => r.Name == "Tortenix Workbench Apollo 5427 00 00").SerialNumber;
 
             var technologies = Services.CardTechnologyDetectionService.DetectCardTechnology(serial, null, CancellationToken.None);
 

@@ -69,10 +69,11 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                 using (new RaiiAdapter<ICommonApolloReaderViewModel>(readerViewModel, vm => vm.Connect(), vm => vm.Disconnect()))
                 {
                     readerViewModel.RestoreFactoryDefaults();
-                    // The core readers service is restarted after the reset so it enumerates the
-                    // reader again rather than keeping its pre-reset state.
-                    _coreReadersService.Restart();
                 }
+                // The core readers service is restarted after the reset, and after this request's
+                // connection is released, so it enumerates the reader again rather than keeping
+                // its pre-reset state.
+                _coreReadersService.Restart();
             }
 
             return GetApplicationMessage(MessageType.Information, ErrorCode.Success, "Restore", "Factory defaults restored", true, 200);
@@ -240,12 +241,13 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                     // The reboot comes after all writes are staged; the saved password is removed
                     // after that, since it may no longer match the device.
                     readerViewModel.RebootDevice();
-                    _coreReadersService.Restart();
-
-                    _secretsStore.RemovePassword(readerViewModel.SerialNumber);
-
-                    return true;
                 }
+                // Restarted once this request's connection is released.
+                _coreReadersService.Restart();
+
+                _secretsStore.RemovePassword(readerViewModel.SerialNumber);
+
+                return true;
             }
         }
 
