@@ -101,26 +101,30 @@ namespace Desktop.Tests.RentaNexTests
             Assert.Equal(GlobalEnumerations.IOReturnCodes.NoError, manager.SaveSMSPackage(package));
 
             Assert.Subset(new HashSet<string>(Entries(package.Filename)), new HashSet<string> { "Plug-ins/DS8178.scnplg", "Plug-ins/LI4278.scnplg", "ConfigFiles/Front_desk.scncfg" });
+
+            // Past the hash check the package is read back with its rules (a rule is written once for
+            // each of its events, the first on attach and on service start, and read back as one).
+            SMSPackage read = manager.GetSMSPackage(package.Filename);
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.Exctract, read.Status);
+            Assert.Equal("Lobby", read.Name);
+            Assert.Equal("3", read.Version);
+            Assert.Equal(2, read.Rules.Count);
+            SMSRule one = read.Rules[0], two = read.Rules[1];
+            Assert.Equal(new[] { first.Plugin.FullNameEx, second.Plugin.FullNameEx }, new[] { one.PluginFullname, two.PluginFullname });
+            Assert.Equal(new[] { "DS8178.scnplg", "LI4278.scnplg" }, new[] { one.PluginFilename, two.PluginFilename });
+            Assert.Equal("USBIBMHID", one.ManagementProtocol.Value);
+            Assert.True(one.EnableFirmwareDownload && one.EnableConfigureScanner && two.EnableFirmwareDownload && !two.EnableConfigureScanner);
+            Assert.EndsWith("ConfigFiles\\Front_desk.scncfg", one.ConfigFileSource);
+            Assert.True(one.EventOnScannerConnect && one.EventOnServiceStart && !one.EventOnDateTime);
+            Assert.True(two.EventOnDateTime && !two.EventOnScannerConnect && !two.EventOnServiceStart);
+            Assert.Equal(new DateTime(2026, 12, 24, 6, 30, 0), two.OnDateTimeComplete);
+            Assert.Equal("daily", two.RecurrentPattern.Value);
+            // The firmware a rule flashes is written for the scanner's agent; the manager reads back only that it flashes.
             XmlDocument ldf = new XmlDocument();
             using (ZipArchive zip = ZipFile.OpenRead(package.Filename))
             using (Stream stream = zip.GetEntry("sms.ldf").Open())
                 ldf.Load(stream);
-            // A rule is written once for each of its events: the first on attach and on service start.
-            XmlNodeList rules = ldf.SelectNodes("//ruleset/rule");
-            Assert.Equal(new[] { "1", "1", "2" }, rules.Cast<XmlElement>().Select(r => r.GetAttribute("id")));
-            Assert.Equal("USBIBMHID", ((XmlElement)rules[0]).GetAttribute("protocol"));
-            Assert.Equal("Plug-ins\\DS8178.scnplg", ((XmlElement)rules[0]).GetAttribute("plugin-file"));
-            Assert.Equal("ConfigFiles\\Front_desk.scncfg", rules[0].SelectSingleNode("model-block/config/@file").Value);
-            Assert.Equal("CAACLS00-002-R01", rules[1].SelectSingleNode("model-block/firmware/@name").Value);
-            Assert.Equal("on_time", rules[2].SelectSingleNode("event/@type").Value);
-            Assert.Equal("2026:12:24:06:30", rules[2].SelectSingleNode("event/at/@time").Value);
-            Assert.Equal("daily", rules[2].SelectSingleNode("event/at/@recurrent").Value);
-
-            // Past the hash check the package is read back (under Mono the read then stops at NGVendor's
-            // VendorInfo, which needs WPF, before the rules: they are checked in the file above).
-            SMSPackage read = manager.GetSMSPackage(package.Filename);
-            Assert.Equal("Lobby", read.Name);
-            Assert.Equal("3", read.Version);
+            Assert.Equal("CAACLS00-002-R01", ldf.SelectSingleNode("//ruleset/rule/model-block/firmware/@name").Value);
 
             ChangeOneByte(package.Filename, "sms.ldf", "Lobby", "Lobbz");
             SMSPackage changed = manager.GetSMSPackage(package.Filename);
