@@ -1,7 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using BelveDex;
 using GarnoBex;
+using NGSFDManager;
 using Xunit;
 
 namespace Desktop.Tests.BelveDexTests
@@ -21,21 +25,34 @@ namespace Desktop.Tests.BelveDexTests
         }
 
         // A plug-in package as 042 keeps it: Plug-ins\<family>\<family>-<name>-S\<folder>\ with its metadata, scanner
-        // definition and .scnplg; the metadata names a firmware file when one is given.
+        // definition and .scnplg; when a firmware file is given, the metadata names it with its MD5 and the .scnplg
+        // is a package holding it beside a copy of the metadata (042 lists that .scnplg as the firmware file).
         public static string Package(string family, string name, string folder, string build, string firmware, string model, string firmwareFile)
         {
             string dir = Path.Combine(Root, "Plug-ins", family, family + "-" + name + "-S", folder);
             Directory.CreateDirectory(dir);
+            byte[] image = Encoding.ASCII.GetBytes("firmware " + firmware);
+            string hash = string.Concat(MD5.Create().ComputeHash(image).Select(b => b.ToString("x2")));
             Sealed(Path.Combine(dir, "metadata.xml"),
                 "<metadata><family>" + family + "</family><name>" + name + "</name><revision>1</revision><build>" + build + "</build>"
                 + "<releasetype>standard</releasetype><firmware>" + firmware + "</firmware><models><model>" + model + "</model></models>"
                 + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def>"
-                + (firmwareFile == null ? "" : "<files_firmware hash='0'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
+                + (firmwareFile == null ? "" : "<files_firmware hash='" + hash + "'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
             Sealed(Path.Combine(dir, name + ".scndef"),
                 "<scanner-def><capabilities><cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
                 + "<parameters><group name='Beeper' title='Beeper'><parameter id='140' name='volume' data-type='BYTE' default='1'>"
                 + "<value caption='Low'>0</value><value caption='High'>1</value></parameter></group></parameters></scanner-def>");
-            File.WriteAllText(Path.Combine(dir, name + ".scnplg"), "zip");
+            if (firmwareFile == null)
+            {
+                File.WriteAllText(Path.Combine(dir, name + ".scnplg"), "zip");
+                return dir;
+            }
+            string inner = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(inner);
+            File.Copy(Path.Combine(dir, "metadata.xml"), Path.Combine(inner, "metadata.xml"));
+            File.WriteAllBytes(Path.Combine(inner, firmwareFile), image);
+            CompressionHandler.CreatePackage(inner, Path.Combine(dir, name + ".scnplg"));
+            Directory.Delete(inner, true);
             return dir;
         }
 

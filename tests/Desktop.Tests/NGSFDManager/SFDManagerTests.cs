@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Xml;
 using BelveDex;
+using DorriLia;
 using Desktop.Tests.BelveDexTests;
 using Desktop.Tests.RentaNexTests;
 using MeltaLor;
@@ -17,19 +20,22 @@ namespace Desktop.Tests.NGSFDManagerTests
         [Fact]
         public void StagingPackageIsSavedOpenedBackRefusedOnceChangedAndWrittenToAFlashDrive()
         {
-            // Rules that flash firmware or load a configuration take the firmware out of the plug-in
-            // through NGVendor's VendorInfo, which needs WPF and doesn't load under Mono: these two
-            // rules take the plug-ins alone.
-            PluginStore.Package("MP60", "MP6000", "r1", "1", "CAACLS00-002-R01", "MP6000", null);
-            PluginStore.Package("DS22", "DS2208", "r1", "1", "PAABLS00-005-R02", "DS2208", null);
+            PluginStore.Package("MP60", "MP6000", "r1", "1", "CAACLS00-002-R01", "MP6000", "CAACLS00-002-R01.DAT");
+            PluginStore.Package("DS22", "DS2208", "r1", "1", "PAABLS00-005-R02", "DS2208", "PAABLS00-005-R02.DAT");
             PluginManager plugins = PluginStore.Manager();
             XmlDocument dataDef = new XmlDocument();
             dataDef.Load(SMSPackageManagerTests.DataDef);
             SMSGlobalData globalData = new SMSGlobalData();
             globalData.Populate(dataDef);
-            SFDManager manager = SFDManager.GetManager(new SMSPackage(globalData), null);
+            // The program hands 006 its ApplicationManager, which reads a plug-in's firmware through 042's manager.
+            ApplicationManager application = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(application, plugins);
+            SFDManager manager = SFDManager.GetManager(new SMSPackage(globalData), application);
             string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work);
+            string config = Path.Combine(work, "Front desk.scncfg");
+            File.WriteAllText(config, "<scannerconfig version='1.0.0'><metadata><config-name>Front desk</config-name></metadata>"
+                + "<attrib_list><attribute><id>140</id><value>0</value></attribute></attrib_list></scannerconfig>");
 
             SMSPackage package = manager.GetSDFPackage();
             package.Name = "Lobby";
@@ -37,18 +43,24 @@ namespace Desktop.Tests.NGSFDManagerTests
             SMSRule first, second;
             package.AddNewRule(out first);
             first.Plugin = SMSPackageManagerTests.Listed(plugins, "MP60");
+            first.EnableFirmwareDownload = true;
+            first.EnableConfigureScanner = true;
+            first.ConfigFileSource = config;
             package.AddNewRule(out second);
             second.Plugin = SMSPackageManagerTests.Listed(plugins, "DS22");
+            second.EnableFirmwareDownload = true;
             string file = Path.Combine(work, "Lobby.sfdpkg");
 
             // 040 takes NO_ERRORS for a good save, 025 Success.
             Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, manager.SaveSFDPackageToFile(package, file, new Dictionary<int, string>()));
-            Assert.Subset(new HashSet<string>(SMSPackageManagerTests.Entries(file)), new HashSet<string> { "Resources/Plug-ins/MP6000.scnplg", "Resources/Plug-ins/DS2208.scnplg" });
+            Assert.Subset(new HashSet<string>(SMSPackageManagerTests.Entries(file)), new HashSet<string> { "Resources/Plug-ins/MP6000.scnplg", "Resources/Plug-ins/DS2208.scnplg", "Resources/ConfigFiles/Front_desk.scncfg" });
 
             SMSPackage read = manager.GetSDFPackage(file);
             Assert.Equal(GlobalEnumerations.SMSPackageStates.OpenSuccess, read.Status);
             Assert.Equal("Lobby", read.Name);
             Assert.Equal(new[] { first.Plugin.FullNameEx, second.Plugin.FullNameEx }, new[] { read.Rules[0].PluginFullname, read.Rules[1].PluginFullname });
+            Assert.True(read.Rules[0].EnableFirmwareDownload && read.Rules[0].EnableConfigureScanner && read.Rules[1].EnableFirmwareDownload && !read.Rules[1].EnableConfigureScanner);
+            Assert.EndsWith("Resources\\ConfigFiles\\Front_desk.scncfg", read.Rules[0].ConfigFileSource);
 
             SMSPackageManagerTests.ChangeOneByte(file, "metadata.xml", "Lobby", "Lobbz");
             Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(file).Status);
@@ -59,8 +71,17 @@ namespace Desktop.Tests.NGSFDManagerTests
             Directory.CreateDirectory(drive);
             Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, SFDManager.IsSDFFolderExist(package, drive));
             Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, manager.SaveSFDPackage(package, drive, new Dictionary<int, string>()));
-            Assert.True(Directory.Exists(drive + GlobalConstants.STAGING_FLASH_DRIVE_STAGING_FILEPATH + "\\Staging_Files-MAACLS00"));
-            Assert.True(Directory.Exists(drive + GlobalConstants.STAGING_FLASH_DRIVE_STAGING_FILEPATH_OLD + "\\Staging_Files-MAACLS00"));
+            // Each rule's firmware is taken out of its plug-in; the first rule's configuration becomes a staging configuration.
+            string staging = drive + GlobalConstants.STAGING_FLASH_DRIVE_STAGING_FILEPATH + "\\Staging_Files-MAACLS00\\";
+            Assert.Equal("firmware CAACLS00-002-R01", File.ReadAllText(staging + "MAACLS00.STGDAT"));
+            Assert.Equal("firmware PAABLS00-005-R02", File.ReadAllText(staging + "MAABLS00.STGDAT"));
+            XmlDocument stagingConfig = new XmlDocument();
+            stagingConfig.Load(staging + "MAACLS00.STGCFG");
+            Assert.Equal("CAACLS00-002-R01", stagingConfig.SelectSingleNode("/staging-config/metadata/firmware").InnerText);
+            Assert.Equal("Front desk", stagingConfig.SelectSingleNode("/staging-config/metadata/config-name").InnerText);
+            Assert.Equal("140", stagingConfig.SelectSingleNode("/staging-config/attrib_list/attribute/id").InnerText);
+            Assert.False(File.Exists(staging + "MAABLS00.STGCFG"));
+            Assert.True(File.Exists(drive + GlobalConstants.STAGING_FLASH_DRIVE_STAGING_FILEPATH_OLD + "\\Staging_Files-MAACLS00\\MAACLS00.STGDAT"));
             Assert.Equal(GlobalEnumerations.IOReturnCodes.FILE_FOLDER_ALREADY_EXIST, SFDManager.IsSDFFolderExist(package, drive));
 
             Directory.Delete(work, true);
