@@ -14,8 +14,7 @@ namespace Desktop.Tests.DorriLia
     {
         // The files the program's start hands on (032 App) reach the main tab's FileClickedEvent
         // handler under the cases it opens them with. The facade's constructor builds the WPF
-        // reports, which Mono can't load; this job needs none of its fields. An SMS package's
-        // branch asks NGVendor's VendorInfo, which doesn't load under Mono either.
+        // reports, which Mono can't load; this job needs none of its fields.
         [Fact]
         public void FilesGivenOnTheCommandLineReachTheCasesThatOpenThem()
         {
@@ -27,6 +26,8 @@ namespace Desktop.Tests.DorriLia
             Validator.AddSelfHash(config);
             string plugin = Path.Combine(folder, "DS8178-012.scnplg");
             File.WriteAllBytes(plugin, new byte[] { 0x50, 0x4b, 5, 6 });
+            string sms = Path.Combine(folder, "Lobby.smspkg");
+            File.WriteAllBytes(sms, new byte[] { 0x50, 0x4b, 5, 6 });
             string missing = Path.Combine(folder, "Gone.scncfg");
             string rules = Path.Combine(folder, "Rules.adflib");
             File.WriteAllText(rules, "<adf-library/>");
@@ -39,6 +40,7 @@ namespace Desktop.Tests.DorriLia
             {
                 manager.CommandLineParameterRecieved(config);
                 manager.CommandLineParameterRecieved(plugin);
+                manager.CommandLineParameterRecieved(sms);
                 manager.CommandLineParameterRecieved(missing);
                 manager.CommandLineParameterRecieved(rules);
             }
@@ -48,7 +50,7 @@ namespace Desktop.Tests.DorriLia
                 Directory.Delete(folder, true);
             }
 
-            Assert.Equal(new[] { GlobalEnumerations.FileTypes.CONFIG_FILE, GlobalEnumerations.FileTypes.PLUGIN, GlobalEnumerations.FileTypes.GSF_TAB_FILE,
+            Assert.Equal(new[] { GlobalEnumerations.FileTypes.CONFIG_FILE, GlobalEnumerations.FileTypes.PLUGIN, GlobalEnumerations.FileTypes.RECENT_SMS, GlobalEnumerations.FileTypes.GSF_TAB_FILE,
                     GlobalEnumerations.FileTypes.DLSSYNTAXLIBRARY },
                 clicked.Select(e => e.Type).ToArray());
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[0].IOCode);

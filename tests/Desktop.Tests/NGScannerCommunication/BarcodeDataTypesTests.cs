@@ -3,8 +3,7 @@ using Xunit;
 
 namespace Desktop.Tests.NGScannerCommunicationTests
 {
-    // RSMControl and SPCIControl don't load under Mono: their Logger reads NGVendor.VendorInfo,
-    // whose bitmaps need PresentationCore. The symbology names (with BelveDex's) need no WPF.
+    // The symbology names (with BelveDex's) need no WPF.
     public class BarcodeDataTypesTests
     {
         [Fact]

@@ -24,7 +24,7 @@ namespace Desktop.Tests.Resources
         [Fact]
         public void BrandingHoldsEveryKeyVendorInfoAsksFor()
         {
-            // VendorInfo itself needs WPF, which Mono lacks, so its key rule is applied here:
+            // VendorInfo answers "" for a missing key, so its key rule is applied here:
             // the member name split into words with "-", lowered.
             var split = new Regex("(?<=[A-Z])(?=[A-Z][a-z])|(?<=[^A-Z])(?=[A-Z])|(?<=[A-Za-z])(?=[^A-Za-z])");
             var doc = new XmlDocument();
