@@ -6,6 +6,8 @@ using ZXing.Datamatrix.Internal;
 
 namespace Desktop.Tests.DTMXGenerator
 {
+    // 016's encoder keeps its working state in static fields: the classes that encode run one at a time.
+    [Collection("DataMatrix")]
     public class DataMatrixEncodeTests
     {
         [Fact]

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Desktop.Tests.Foundation
 {
+    [Collection("DataMatrix")]
     public class FoundationTests
     {
         [Fact]
