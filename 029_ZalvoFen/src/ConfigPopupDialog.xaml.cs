@@ -915,17 +915,16 @@ namespace ZalvoFen
 
                     #region Activity and inventory reports of the discovered scanner list
                     case GlobalEnumerations.LoadDialogType.CREATE_STAGING_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as ReportConfigData, GlobalEnumerations.ReportTypes.ACTIVITY_REPORT));
+                        break;
                     case GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as ReportConfigData, GlobalEnumerations.ReportTypes.INVENTORY_REPORT));
+                        break;
                     case GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_ONLINE:
+                        ShowReport(new BarCodePrintoutContent(DataObject as ReportConfigData, GlobalEnumerations.ReportTypes.ONLINE_INVENTORY_REPORT));
+                        break;
                     case GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_OFFLINE:
-                        GlobalEnumerations.ReportTypes dslReport = DialogToShow == GlobalEnumerations.LoadDialogType.CREATE_STAGING_REPORT ? GlobalEnumerations.ReportTypes.ACTIVITY_REPORT
-                            : DialogToShow == GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT ? GlobalEnumerations.ReportTypes.INVENTORY_REPORT
-                            : DialogToShow == GlobalEnumerations.LoadDialogType.CREATE_SCANNER_LIST_REPORT_ONLINE ? GlobalEnumerations.ReportTypes.ONLINE_INVENTORY_REPORT
-                            : GlobalEnumerations.ReportTypes.OFFLINE_INVENTORY_REPORT;
-                        BarCodePrintoutContent TempDialogDSL = new BarCodePrintoutContent(DataObject as ReportConfigData, dslReport);
-                        TempDialogDSL.LoadDialogTitleValue += new BarCodePrintoutContent.LoadDialogTitleValueDelegate(Dialog_LoadDialogTitleValue);
-                        TempDialogDSL.CloseDialog += new BarCodePrintoutContent.CloseDialogDelegate(Exit);
-                        this.gdChildContainer.Children.Add(TempDialogDSL);
+                        ShowReport(new BarCodePrintoutContent(DataObject as ReportConfigData, GlobalEnumerations.ReportTypes.OFFLINE_INVENTORY_REPORT));
                         break;
                     #endregion
 
