@@ -1,10 +1,10 @@
 using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using Hid.Tortenix.Workbench.Wbo;
 using QuaroFen.Tortenix.Workbench.Core;
+using Workbench.Tests.Server;
 using Xunit;
 
 namespace Workbench.Tests.Readers
@@ -19,29 +19,8 @@ namespace Workbench.Tests.Readers
 
     public sealed class StandInReadersServer : IDisposable
     {
-        private readonly Process _server;
-        private readonly string _home = Directory.CreateTempSubdirectory().FullName;
+        private readonly ServerProcess _server = ServerProcess.Start().GetAwaiter().GetResult();
         private readonly HttpClient _client = new() { Timeout = TimeSpan.FromMinutes(2) };
-
-        public string Address { get; }
-
-        public StandInReadersServer()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Address = $"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}";
-            listener.Stop();
-            var start = new ProcessStartInfo("dotnet", $"QuaroFen.Tortenix.Workbench.Server.dll {Address}")
-            {
-                WorkingDirectory = AppContext.BaseDirectory,
-                RedirectStandardOutput = true
-            };
-            start.Environment["XDG_CONFIG_HOME"] = _home;
-            start.Environment["TMPDIR"] = _home;
-            _server = Process.Start(start);
-            _server.OutputDataReceived += (_, _) => { };
-            _server.BeginOutputReadLine();
-        }
 
         // The reader of that model as /api/readers/list gives it (its id changes when the server
         // restarts its reader service), waiting for it to be listed.
@@ -76,7 +55,7 @@ namespace Workbench.Tests.Readers
 
         private string Send(HttpMethod method, string path, object body, HttpStatusCode expected)
         {
-            var request = new HttpRequestMessage(method, Address + path);
+            var request = new HttpRequestMessage(method, new Uri(_server.Client.BaseAddress, path));
             if (body != null)
             {
                 request.Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
@@ -92,9 +71,8 @@ namespace Workbench.Tests.Readers
 
         public void Dispose()
         {
-            _server.Kill();
-            _server.WaitForExit();
-            Directory.Delete(_home, true);
+            _client.Dispose();
+            _server.Dispose();
         }
     }
 

@@ -31,8 +31,13 @@ namespace Workbench.Tests.Server
             start.Environment["TMPDIR"] = _home;
             start.Environment["MONO_REGISTRY_PATH"] = Path.Combine(_home, "registry");
             _server = Process.Start(start);
+            // Its log output is read and dropped, so a full pipe never stops the server.
+            _server.OutputDataReceived += (_, _) => { };
+            _server.BeginOutputReadLine();
             Client.BaseAddress = new Uri($"http://127.0.0.1:{port}/");
         }
+
+        public bool HasExited => _server.HasExited;
 
         /// <summary>
         /// Returns once the server answers its health check.
