@@ -14,11 +14,22 @@ reader requests the workbench sends through it, written from 010's request and r
 Settings are kept in a table whose first values are the defaults; a set changes later gets and
 restoring the factory defaults brings the first values back.
 
+A reader restarts, as one on USB leaves pcscd's list and comes back, when it has loaded a firmware
+upgrade: pcscd doesn't take a reader of reader.conf out of its list, so the reader ends pcscd, and
+`readerdevice.py pcscd`, which holds pcscd's socket as systemd's socket activation does, starts it
+again; the card programs connect to vpcd again.
+
 usage: readerdevice.py apollo|aviator <vpcd port> [host]
+       readerdevice.py pcscd
 """
+import os
+import signal
 import socket
 import struct
+import subprocess
 import sys
+import threading
+import time
 
 ATR = bytes.fromhex("3B8880010000000000718100F9")
 CARD_UID = bytes.fromhex("04A1B2C3D4E580")
@@ -213,19 +224,61 @@ class Reader:
         if p2 in (0x01, 0x09):
             self.upgrade += data
             return OK
+        if p2 == 0x02:  # the firmware is flashed: the reader restarts once its answer is sent
+            threading.Timer(0.5, restart_pcscd).start()
         self.upgrade = None
         return OK
 
 
-def serve(reader, port, host="127.0.0.1"):
-    connection = socket.create_connection((host, port))
+PCSCD_SOCKET, PCSCD_PID = "/run/pcscd/pcscd.comm", "/run/pcscd/pcscd.pid"
 
+
+def restart_pcscd():
+    with open(PCSCD_PID) as pid:
+        os.kill(int(pid.read().strip("\0\n")), signal.SIGTERM)
+
+
+def run_pcscd():
+    """Holds pcscd's socket and runs pcscd on it (LISTEN_FDS), again each time it ends, until this
+    program is ended; clients that connect meanwhile wait on the socket."""
+    os.makedirs(os.path.dirname(PCSCD_SOCKET), exist_ok=True)
+    if os.path.exists(PCSCD_SOCKET):
+        os.remove(PCSCD_SOCKET)
+    listener = socket.socket(socket.AF_UNIX, socket.SOCK_STREAM)
+    listener.bind(PCSCD_SOCKET)
+    os.chmod(PCSCD_SOCKET, 0o777)
+    listener.listen(16)
+    os.dup2(listener.fileno(), 3)
+    pcscd, stopping = None, []
+
+    def stop(*_):
+        stopping.append(True)
+        pcscd.terminate()
+
+    signal.signal(signal.SIGTERM, stop)
+    while not stopping:
+        pcscd = subprocess.Popen(["sh", "-c", "LISTEN_PID=$$ LISTEN_FDS=1 exec pcscd --foreground"], pass_fds=(3,))
+        pcscd.wait()
+    os.remove(PCSCD_SOCKET)
+
+
+def serve(reader, port, host="127.0.0.1"):
+    """Plays the card on vpcd's port, and connects again whenever pcscd has restarted."""
+    while True:
+        try:
+            with socket.create_connection((host, port)) as connection:
+                talk(reader, connection)
+        except (OSError, EOFError):
+            time.sleep(0.2)
+
+
+def talk(reader, connection):
     def receive(n):
         data = b""
         while len(data) < n:
             chunk = connection.recv(n - len(data))
             if not chunk:
-                sys.exit(0)
+                raise EOFError
             data += chunk
         return data
 
@@ -245,5 +298,7 @@ def serve(reader, port, host="127.0.0.1"):
 
 
 if __name__ == "__main__":
+    if sys.argv[1] == "pcscd":
+        sys.exit(run_pcscd())
     platform, port = sys.argv[1], int(sys.argv[2], 0)
     serve(Reader(platform, "RD-%s-%d" % (platform.upper(), port)), port, *sys.argv[3:4])

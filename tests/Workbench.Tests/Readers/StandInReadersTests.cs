@@ -3,7 +3,9 @@ using System.Net;
 using System.Text;
 using System.Text.Json;
 using Hid.Tortenix.Workbench.Wbo;
-using QuaroFen.Tortenix.Workbench.Core;
+using Hid.Tortenix.Workbench.Wbo.Data.Apollo;
+using Microsoft.AspNetCore.SignalR.Client;
+using QuaroFen.Tortenix.Workbench.Server.Communication.ProgressTracking;
 using Workbench.Tests.Server;
 using Xunit;
 
@@ -47,6 +49,8 @@ namespace Workbench.Tests.Readers
         }
 
         public string Id(string type) => Reader(type).GetProperty("Id").GetString();
+
+        public Uri BaseAddress => _server.Client.BaseAddress;
 
         public JsonElement Get(string path) => Parse(Send(HttpMethod.Get, path, null, HttpStatusCode.OK));
 
@@ -162,6 +166,33 @@ namespace Workbench.Tests.Readers
                 _server.Get($"{Apollo}/restoreFactoryDefault?readerId={_server.Id("OK5427Gen2")}").GetProperty("Message").GetString());
         }
 
+        // A .wbo for the 5427 loads its firmware with the hub's progress; the reader then restarts
+        // to flash it, leaving pcscd's list and coming back, and the update completes.
+        [Fact]
+        public void WboForTheApolloReaderIsUploadedAndFlashed()
+        {
+            var folder = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllBytes(Path.Combine(folder, "core.bin"), new byte[3000]);
+            var path = Path.Combine(folder, "5427.wbo");
+            using (var output = File.Create(path))
+            {
+                WboArchiveBuilder.CreateApolloBuilder().AddComponent(Path.Combine(folder, "core.bin"), ApolloFileType.Core, "01.04.0000").Build(output);
+            }
+            var hub = new HubConnectionBuilder().WithUrl(new Uri(_server.BaseAddress, "progressNotification")).Build();
+            var (progress, completed) = (new List<int>(), false);
+            hub.On<StageProgress>("NotifyProgress", stage => progress.Add(stage.Progress ?? 0));
+            hub.On("Complete", () => completed = true);
+            hub.StartAsync().Wait();
+            var id = _server.Id("OK5427Gen2");
+            _server.Get($"{Apollo}/readerDiagnostic?readerId={id}");
+
+            _server.Post($"{Apollo}/upload?readerId={id}&path={Uri.EscapeDataString(path)}", null);
+
+            hub.DisposeAsync().AsTask().Wait();
+            Assert.True(completed && progress.Contains(100), string.Join(",", progress));
+            Assert.Equal("OK5427Gen2", _server.Reader("OK5427Gen2").GetProperty("Type").GetString());
+        }
+
         // Another family's package (an Aurora .wbo) is refused before anything reaches the reader.
         [Fact]
         public void WboForAnotherModelIsRefused()
@@ -180,31 +211,16 @@ namespace Workbench.Tests.Readers
             _server.Post($"{Apollo}/upload?readerId={id}&path={Uri.EscapeDataString(path)}", null, HttpStatusCode.InternalServerError);
         }
 
-        // The scan runs through 010's service: the server's route runs it only under the maker's
-        // own driver (see README), which the Apollo reader here doesn't have.
+        // The server's route scans under the reader's own driver: the stand-in's driver bundle,
+        // which .ci/run installs beside pcscd's CCID class driver.
         [Fact]
         public void CardTechnologiesAreDetectedOnTheApolloReader()
         {
-            // The tracker is stopped once the reader and its card are recognized, and the card
-            // events it had queued are let through, so that none reuses the reader's connection
-            // during the scan.
-            var readers = Services.ReadersService;
-            readers.Start();
-            var watch = Stopwatch.StartNew();
-            while (!readers.Readers.Any(r => r.Name == "Tortenix Workbench Apollo 5427 00 00" && r.SmartCard != null))
-            {
-                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "The Apollo reader is not recognized.");
-                Thread.Sleep(100);
-            }
-            readers.Stop();
-            Thread.Sleep(3000);
-            var serial = readers.Readers.First(r => r.Name == "Tortenix Workbench Apollo 5427 00 00").SerialNumber;
+            var technologies = _server.Get($"{Apollo}/detectCardTechnologies?readerId={_server.Id("OK5427Gen2")}").EnumerateArray();
 
-            var technologies = Services.CardTechnologyDetectionService.DetectCardTechnology(serial, null, CancellationToken.None);
-
-            var desfire = Assert.Single(technologies, t => t.Csn?.Data.Count > 0);
-            Assert.Equal(("MifareDesfire", "04A1B2C3D4E580"),
-                (desfire.Technology.ToString(), Convert.ToHexString(desfire.Csn.Value.Data.ToArray())));
+            var desfire = Assert.Single(technologies, t => t.GetProperty("Csn").GetString() != "n/a");
+            Assert.Equal(("MIFARE DESFire", "0x04A1B2C3D4E580"),
+                (desfire.GetProperty("Description").GetString(), desfire.GetProperty("Csn").GetString()));
         }
     }
 }

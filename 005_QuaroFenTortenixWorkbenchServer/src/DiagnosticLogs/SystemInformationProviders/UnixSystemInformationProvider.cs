@@ -18,6 +18,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.DiagnosticLogs.SystemInformationPro
     internal class UnixSystemInformationProvider : ISystemInformationProvider
     {
         private const string HidRawDirectory = "/sys/class/hidraw";
+        private const string CcidClassDriverName = "CCIDCLASSDRIVER";
 
         private readonly IAppEnvironmentInformationProvider _appEnvironment;
         private readonly string _driversDirectory;
@@ -91,11 +92,12 @@ namespace QuaroFen.Tortenix.Workbench.Server.DiagnosticLogs.SystemInformationPro
         }
 
         /// <summary>
-        /// Returns the driver whose bundle lists this vendor and product id pair, or null.
+        /// Returns the driver whose bundle lists this vendor and product id pair, or null. As pcscd
+        /// does, a reader's own driver comes before the CCID class driver that lists it too.
         /// </summary>
         public DriverInstance GetReaderDriver(ushort vid, ushort pid)
         {
-            foreach (var (driver, plist) in ReadDriverBundles())
+            foreach (var (driver, plist) in ReadDriverBundles().OrderBy(bundle => bundle.Driver.Name == CcidClassDriverName))
             {
                 var vendorIds = plist["ifdVendorID"]?.Values ?? new List<string>();
                 var productIds = plist["ifdProductID"]?.Values ?? new List<string>();
