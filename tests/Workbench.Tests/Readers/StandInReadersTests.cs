@@ -188,8 +188,8 @@ namespace Workbench.Tests.Readers
 
             _server.Post($"{Apollo}/upload?readerId={id}&path={Uri.EscapeDataString(path)}", null);
 
+            Assert.True(SpinWait.SpinUntil(() => completed, TimeSpan.FromSeconds(10)) && progress.Contains(100), string.Join(",", progress));
             hub.DisposeAsync().AsTask().Wait();
-            Assert.True(completed && progress.Contains(100), string.Join(",", progress));
             Assert.Equal("OK5427Gen2", _server.Reader("OK5427Gen2").GetProperty("Type").GetString());
         }
 
