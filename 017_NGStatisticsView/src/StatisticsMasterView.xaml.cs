@@ -467,11 +467,11 @@ namespace NGStatisticsView
                             saveFileDlg.DefaultExt = "*.jpg";
                             saveFileDlg.Filter = "Image Files|*.jpg";
                             DateTime dt = DateTime.Now;
-                            saveFileDlg.FileName = Properties.NGStatisticsViewRes.SlowestImage + titleHGValue + "_" + StatSC.Model + "_" + StatSC.SerialNumber + "_" + dt.ToString("yyyy.MM.dd") + "_" + dt.ToString("hh-mm-ss");
+                            saveFileDlg.FileName = Properties.NGStatisticsViewRes.SlowestImage.Replace(':', '_') + titleHGValue + "_" + StatSC.Model + "_" + StatSC.SerialNumber + "_" + dt.ToString("yyyy.MM.dd") + "_" + dt.ToString("hh-mm-ss");
                             Nullable<bool> result = saveFileDlg.ShowDialog();
                             if (result == true)
                             {
-                                PngBitmapEncoder encoder = new PngBitmapEncoder();
+                                JpegBitmapEncoder encoder = new JpegBitmapEncoder();
                                 encoder.Frames.Add(BitmapFrame.Create(imageToSave.Source as BitmapSource));
 
 

@@ -442,9 +442,10 @@ namespace DorriLia
                     attrib.AppendChild(type);
                     attrib.AppendChild(value);
 
-                    // An image that is still computing is also embedded if one is already present.
+                    // An image that is still computing is also embedded if one is already present,
+                    // and so is one read from a statistics file, so re-saving a file keeps it.
                     // Items with any other image state get no image node.
-                    if ((item.ImageState == StatSlowestDecodeImageStates.AVAILABLE) || (item.ImageState == StatSlowestDecodeImageStates.COMPUTING))
+                    if ((item.ImageState == StatSlowestDecodeImageStates.AVAILABLE) || (item.ImageState == StatSlowestDecodeImageStates.COMPUTING) || (item.ImageState == StatSlowestDecodeImageStates.LoadedFromFile))
                     {
                         if (item.SlowestImage != null)
                         {

@@ -64,7 +64,7 @@ namespace Desktop.Tests.NGStatisticsTests
             // 007 marks a fetched image LoadedImage and one read from a file LoadedFromFile. StatItem
             // shows an image (zoom, Save) for ImageRetrievedFromFile, CurrentImageDiff and
             // ImageRetrievedSlowestDecode (Show too, but for a file's); SaveScannerStatistics embeds
-            // the images of AVAILABLE and COMPUTING items.
+            // the images of AVAILABLE, COMPUTING and LoadedFromFile items.
             Assert.Equal(StatSlowestDecodeImageStates.ImageRetrievedSlowestDecode, StatSlowestDecodeImageStates.LoadedImage);
             Assert.Equal(StatSlowestDecodeImageStates.AVAILABLE, StatSlowestDecodeImageStates.LoadedImage);
             Assert.Equal(StatSlowestDecodeImageStates.ImageRetrievedFromFile, StatSlowestDecodeImageStates.LoadedFromFile);
