@@ -313,11 +313,13 @@ namespace DorriLia
             }
             // These file types are accepted on existence alone, with no schema check.
             // StaticConfiguration is in this group only when it ends in .STGSTC. Other
-            // StaticConfiguration files go on to XML validation.
+            // StaticConfiguration files go on to XML validation. SMS and staging packages are zip
+            // archives; their hash is checked when the package is opened.
             if ((FileType == GlobalEnumerations.FileTypes.Scanner_Batch)
                 || (FileType == GlobalEnumerations.FileTypes.Script) ||
                 ((FileType == GlobalEnumerations.FileTypes.StaticConfiguration) && Filename.ToUpper().EndsWith(".STGSTC")) ||
                 FileType == GlobalEnumerations.FileTypes.ScannerStaticConfigurationType ||
+                FileType == GlobalEnumerations.FileTypes.SMSPackage || FileType == GlobalEnumerations.FileTypes.Package ||
                 FileType == GlobalEnumerations.FileTypes.Flexi_Configuration
                 )
             {

@@ -6,6 +6,8 @@ using System.Runtime.Serialization;
 using DorriLia;
 using GarnoBex;
 using MeltaLor;
+using RentaNex;
+using Desktop.Tests.RentaNexTests;
 using Xunit;
 
 namespace Desktop.Tests.DorriLia
@@ -26,8 +28,13 @@ namespace Desktop.Tests.DorriLia
             Validator.AddSelfHash(config);
             string plugin = Path.Combine(folder, "DS8178-012.scnplg");
             File.WriteAllBytes(plugin, new byte[] { 0x50, 0x4b, 5, 6 });
-            string sms = Path.Combine(folder, "Lobby.smspkg");
-            File.WriteAllBytes(sms, new byte[] { 0x50, 0x4b, 5, 6 });
+            // A package as 038 saves it through 037: a zip archive, not a signed XML file.
+            SMSPackageManager packages = SMSPackageManager.GetManager(SMSPackageManagerTests.DataDef);
+            SMSPackage package = packages.GetSMSPackage();
+            package.Name = "Lobby";
+            package.Filename = Path.Combine(folder, "Lobby.smspkg");
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.NoError, packages.SaveSMSPackage(package));
+            string sms = package.Filename;
             string missing = Path.Combine(folder, "Gone.scncfg");
             string rules = Path.Combine(folder, "Rules.adflib");
             File.WriteAllText(rules, "<adf-library/>");
@@ -55,6 +62,7 @@ namespace Desktop.Tests.DorriLia
                 clicked.Select(e => e.Type).ToArray());
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[0].IOCode);
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[1].IOCode);
+            Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[2].IOCode);
         }
     }
 }
