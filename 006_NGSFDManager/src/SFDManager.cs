@@ -125,11 +125,11 @@ namespace NGSFDManager
                         packageDevicePlugin.InnerText = mRule.Plugin.FullNameEx;
                         // Spaces become underscores so the file name matches the name
                         // ReadMetaDataFile rebuilds from PluginFullname.
-                        System.IO.File.Copy(mRule.Plugin.FilePaths[GlobalEnumerations.ScannerPluginFileTypes.PLG], TempFolder + @"\Resources\Plug-ins\" + Path.GetFileName(mRule.Plugin.FilePaths[GlobalEnumerations.ScannerPluginFileTypes.PLG]).Replace(" ", "_"), true);
+                        System.IO.File.Copy(mRule.Plugin.FilePaths[GlobalEnumerations.ScannerPluginFileTypes.PLG], TempFolder + @"\Resources\Plug-ins\" + mRule.Plugin.FullNameEx.Replace(" ", "_") + ".SCNPLG", true);
 
                         if (mRule.EnableFirmwareDownload)
                         {
-                            packageDeviceFirmware.InnerText = @"Resources\Plug-ins\" + Path.GetFileName(mRule.Plugin.FilePaths[GlobalEnumerations.ScannerPluginFileTypes.PLG]).Replace(" ", "_");
+                            packageDeviceFirmware.InnerText = @"Resources\Plug-ins\" + mRule.Plugin.FullNameEx.Replace(" ", "_") + ".SCNPLG";
                             firmwareAttribute.InnerText = "YES";
                         }
                         else

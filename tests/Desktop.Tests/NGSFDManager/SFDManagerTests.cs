@@ -53,7 +53,7 @@ namespace Desktop.Tests.NGSFDManagerTests
 
             // 040 takes NO_ERRORS for a good save, 025 Success.
             Assert.Equal(GlobalEnumerations.IOReturnCodes.NO_ERRORS, manager.SaveSFDPackageToFile(package, file, new Dictionary<int, string>()));
-            Assert.Subset(new HashSet<string>(SMSPackageManagerTests.Entries(file)), new HashSet<string> { "Resources/Plug-ins/MP6000.scnplg", "Resources/Plug-ins/DS2208.scnplg", "Resources/ConfigFiles/Front_desk.scncfg" });
+            Assert.Subset(new HashSet<string>(SMSPackageManagerTests.Entries(file)), new HashSet<string> { "Resources/Plug-ins/" + first.Plugin.FullNameEx + ".SCNPLG", "Resources/Plug-ins/" + second.Plugin.FullNameEx + ".SCNPLG", "Resources/ConfigFiles/Front_desk.scncfg" });
 
             SMSPackage read = manager.GetSDFPackage(file);
             Assert.Equal(GlobalEnumerations.SMSPackageStates.OpenSuccess, read.Status);
@@ -61,6 +61,8 @@ namespace Desktop.Tests.NGSFDManagerTests
             Assert.Equal(new[] { first.Plugin.FullNameEx, second.Plugin.FullNameEx }, new[] { read.Rules[0].PluginFullname, read.Rules[1].PluginFullname });
             Assert.True(read.Rules[0].EnableFirmwareDownload && read.Rules[0].EnableConfigureScanner && read.Rules[1].EnableFirmwareDownload && !read.Rules[1].EnableConfigureScanner);
             Assert.EndsWith("Resources\\ConfigFiles\\Front_desk.scncfg", read.Rules[0].ConfigFileSource);
+            // Each rule's plug-in is found in the package under the name rebuilt from its full name (025 imports it from there).
+            Assert.EndsWith("Resources\\Plug-ins\\" + second.Plugin.FullNameEx + ".SCNPLG", read.Rules[1].PluginFilename);
 
             SMSPackageManagerTests.ChangeOneByte(file, "metadata.xml", "Lobby", "Lobbz");
             Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(file).Status);
