@@ -248,8 +248,8 @@ namespace DorriLia
         }
 
         /// <summary>
-        /// Installs a plug-in package (a zip holding Family\Model-Type\Revision folders) into the
-        /// plug-in store and drops the store's list file, which the plug-in manager then rebuilds.
+        /// Installs a plug-in package (a zip of the package's files) through the plug-in manager,
+        /// which moves it into the plug-in store and adds it to the store's list file.
         /// Md5CheckSum is the MD5 of the package file.
         /// </summary>
         public IOReturnCodes ImportPlugin(string PluginFile, out string Md5CheckSum)
@@ -266,24 +266,8 @@ namespace DorriLia
                 {
                     Md5CheckSum = BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLowerInvariant();
                 }
-                string pluginRoot = Path.GetFullPath(Paths.ApplicationData + "\\Plug-ins");
-                using (ZipArchive archive = ZipFile.OpenRead(PluginFile))
-                {
-                    foreach (ZipArchiveEntry entry in archive.Entries)
-                    {
-                        string target = Path.GetFullPath(Path.Combine(pluginRoot, entry.FullName.Replace('\\', '/')));
-                        if (!target.StartsWith(pluginRoot, StringComparison.OrdinalIgnoreCase))
-                            return IOReturnCodes.InvalidPlugin;
-                        if (string.IsNullOrEmpty(entry.Name))
-                        {
-                            Directory.CreateDirectory(target);
-                            continue;
-                        }
-                        Directory.CreateDirectory(Path.GetDirectoryName(target));
-                        entry.ExtractToFile(target, true);
-                    }
-                }
-                File.Delete(Path.Combine(pluginRoot, "PluginListConfig.xml"));
+                if (!pluginManager.ImportPlugin(PluginFile))
+                    return IOReturnCodes.InvalidPlugin;
                 logger.Info(GetFunctionName(GetType().Name, DorriLiaRes.ImportPlugin) + PluginFile);
                 return IOReturnCodes.Completed;
             }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Xml;
+using GarnoBex;
 using MeltaLor;
 
 namespace BelveDex
@@ -77,6 +79,39 @@ namespace BelveDex
                 }
             }
             return root.ConfigXmlPath;
+        }
+
+        /// <summary>
+        /// Installs a plug-in package (a zip of the package's files): read in the temp folder, it
+        /// moves into the store with the package beside it, and its version joins the
+        /// configuration file, sealed again with its self-hash. False when it holds no valid
+        /// plug-in; a build not newer than the one installed throws PLUGIN_ALREADY_EXISTS.
+        /// </summary>
+        public bool ImportPlugin(string pluginFile)
+        {
+            PluginRootDirectory root = this.pluginList.PluginRoot;
+            string configXmlPath = this.CheckedConfigXmlPath();
+            string tempDir = Path.Combine(root.PluginTempDir, Path.GetFileNameWithoutExtension(pluginFile));
+            string zipFile = tempDir + Path.GetExtension(pluginFile);
+            try
+            {
+                if (Directory.Exists(tempDir))
+                    Directory.Delete(tempDir, true);
+                ZipFile.ExtractToDirectory(pluginFile, tempDir);
+                File.Copy(pluginFile, zipFile, true);
+                Plugin plugin = new Plugin(tempDir) { ZIPFile = zipFile };
+                if (!plugin.IsValid)
+                    return false;
+                new PluginListConfig(configXmlPath).Insert(root.Insert(plugin));
+                Validator.AddSelfHash(configXmlPath);
+                return true;
+            }
+            finally
+            {
+                if (Directory.Exists(tempDir))
+                    Directory.Delete(tempDir, true);
+                File.Delete(zipFile);
+            }
         }
 
         /// <summary>

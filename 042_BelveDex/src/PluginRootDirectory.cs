@@ -91,6 +91,23 @@ namespace BelveDex
         }
 
         /// <summary>
+        /// Moves a package read in the temp folder into its family's folder, made when missing.
+        /// </summary>
+        internal Plugin Insert(Plugin plugin)
+        {
+            foreach (FamilyDirectory familyDirectory in this.directoryList)
+            {
+                if (familyDirectory.Name.ToUpper() == plugin.Metadata.Family.ToUpper())
+                {
+                    return familyDirectory.Insert(plugin);
+                }
+            }
+            FamilyDirectory newFamily = new FamilyDirectory(this, Path.Combine(this.dirInfo.FullName, plugin.Metadata.Family));
+            this.directoryList.Add(newFamily);
+            return newFamily.Insert(plugin);
+        }
+
+        /// <summary>
         /// Writes the configuration file anew from the packages found and seals it with its self-hash.
         /// </summary>
         internal void CreateConfigXml()

@@ -30,18 +30,7 @@ namespace Desktop.Tests.BelveDexTests
         public static string Package(string family, string name, string folder, string build, string firmware, string model, string firmwareFile)
         {
             string dir = Path.Combine(Root, "Plug-ins", family, family + "-" + name + "-S", folder);
-            Directory.CreateDirectory(dir);
-            byte[] image = Encoding.ASCII.GetBytes("firmware " + firmware);
-            string hash = string.Concat(MD5.Create().ComputeHash(image).Select(b => b.ToString("x2")));
-            Sealed(Path.Combine(dir, "metadata.xml"),
-                "<metadata><family>" + family + "</family><name>" + name + "</name><revision>1</revision><build>" + build + "</build>"
-                + "<releasetype>standard</releasetype><firmware>" + firmware + "</firmware><models><model>" + model + "</model></models>"
-                + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def>"
-                + (firmwareFile == null ? "" : "<files_firmware hash='" + hash + "'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
-            Sealed(Path.Combine(dir, name + ".scndef"),
-                "<scanner-def><capabilities><cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
-                + "<parameters><group name='Beeper' title='Beeper'><parameter id='140' name='volume' data-type='BYTE' default='1'>"
-                + "<value caption='Low'>0</value><value caption='High'>1</value></parameter></group></parameters></scanner-def>");
+            byte[] image = Files(dir, family, name, build, firmware, model, firmwareFile);
             if (firmwareFile == null)
             {
                 File.WriteAllText(Path.Combine(dir, name + ".scnplg"), "zip");
@@ -56,8 +45,26 @@ namespace Desktop.Tests.BelveDexTests
             return dir;
         }
 
+        // The package's metadata and scanner definition, sealed, in dir; returns the firmware image the metadata hashes.
+        public static byte[] Files(string dir, string family, string name, string build, string firmware, string model, string firmwareFile)
+        {
+            Directory.CreateDirectory(dir);
+            byte[] image = Encoding.ASCII.GetBytes("firmware " + firmware);
+            string hash = string.Concat(MD5.Create().ComputeHash(image).Select(b => b.ToString("x2")));
+            Sealed(Path.Combine(dir, "metadata.xml"),
+                "<metadata><family>" + family + "</family><name>" + name + "</name><revision>1</revision><build>" + build + "</build>"
+                + "<releasetype>standard</releasetype><firmware>" + firmware + "</firmware><models><model>" + model + "</model></models>"
+                + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def>"
+                + (firmwareFile == null ? "" : "<files_firmware hash='" + hash + "'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
+            Sealed(Path.Combine(dir, name + ".scndef"),
+                "<scanner-def><capabilities><cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
+                + "<parameters><group name='Beeper' title='Beeper'><parameter id='140' name='volume' data-type='BYTE' default='1'>"
+                + "<value caption='Low'>0</value><value caption='High'>1</value></parameter></group></parameters></scanner-def>");
+            return image;
+        }
+
         // The store's manager; packages laid out since the last listing are found because the list file is
-        // dropped first, as the program's plug-in import does.
+        // dropped first, so the next listing rebuilds it.
         public static PluginManager Manager()
         {
             File.Delete(Path.Combine(Root, "Plug-ins", "PluginListConfig.xml"));

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Runtime.Serialization;
+using BelveDex;
+using Desktop.Tests.BelveDexTests;
+using DorriLia;
+using MeltaLor;
+using Xunit;
+
+namespace Desktop.Tests.DorriLia
+{
+    [Collection(PluginStore.Collection)]
+    public class PluginImportTests
+    {
+        // The main window's plug-in import: the package (a zip of the package's files) moves into the store
+        // and joins its list, which stays sealed, so no corruption is reported; the facade's constructor
+        // builds the WPF reports, which Mono can't load, so its plug-in manager is the store's (one package in it:
+        // the seal of an empty list doesn't hold).
+        [Fact]
+        public void ImportedPackageJoinsTheSealedListWithoutACorruptionReport()
+        {
+            PluginStore.Package("LI42", "LI4278", "r1", "1", "PAABLS00-005-R02", "LI4278", null);
+            PluginManager plugins = PluginStore.Manager();
+            plugins.GetLocalPluginList();
+            int corruptions = 0;
+            plugins.FileCorruptionErrorOccured += (s, e) => corruptions++;
+            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, plugins);
+            string work = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
+            PluginStore.Files(Path.Combine(work, "files"), "DS36", "DS3678", "5", "PAADS36-001-R00", "DS3678", null);
+            string package = Path.Combine(work, "DS36-DS3678-001.scnplg");
+            ZipFile.CreateFromDirectory(Path.Combine(work, "files"), package);
+            try
+            {
+                string name = string.Empty, firmware = string.Empty;
+                Assert.Equal(GlobalEnumerations.IOReturnCodes.Success, manager.ImportPlugin(package, ref name, ref firmware));
+                Assert.Equal("PAADS36-001-R00", firmware);
+                Assert.Equal(0, corruptions);
+                Assert.True(File.Exists(package));
+            }
+            finally
+            {
+                Directory.Delete(work, true);
+                Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS36"), true);
+                Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "LI42"), true);
+            }
+        }
+    }
+}
