@@ -725,9 +725,10 @@ namespace MeltaLor
         /// </summary>
         private void ToggleProgressIndicator()
         {
-            // Loading config and Available show progress and the info panel and mark the row busy.
+            // Loading config and updating firmware show progress and the info panel and mark the
+            // row busy.
             if (ScannerStatus == GlobalEnumerations.ScannerActivities.SCANNER_LOADING_CONFIG ||
-                ScannerStatus == GlobalEnumerations.ScannerActivities.SCANNER_AVAILABLE)
+                ScannerStatus == GlobalEnumerations.ScannerActivities.SCANNER_UPDATE_FIRMWARE)
             {
                 ShowActionProgress = Visibility.Visible;
                 ShowActionInfoPanel = Visibility.Visible;
@@ -735,9 +736,9 @@ namespace MeltaLor
                 ShowActionError = Visibility.Collapsed;
                 ShowBusyIndicator = false;
                 IsBusy = true;
-                // The cancel button is hidden only for Available. While loading config it keeps
-                // whatever visibility EnableFWAbort gave it.
-                if(ScannerStatus == GlobalEnumerations.ScannerActivities.SCANNER_AVAILABLE)
+                // The cancel button is hidden when a firmware update starts, until its progress
+                // calls EnableFWAbort. While loading config it keeps whatever visibility it had.
+                if(ScannerStatus == GlobalEnumerations.ScannerActivities.SCANNER_UPDATE_FIRMWARE)
                     ShowActionCancel = Visibility.Collapsed;
             }
             else if (ScannerStatus == GlobalEnumerations.ScannerActivities.SCANNER_REBOOTING ||
