@@ -4249,15 +4249,11 @@ namespace MeltaLor
             CFG_FILE,
             CONFIG_FILE,
             Flexi_Configuration,
-            FormTemplate,
             GSF_TAB_FILE,
             RECENT_CONFIG,
-            RECENT_STAT,
             Scanner_Batch,
             ScannerConfigurationType,
-            ScannerStation,
             Script,
-            StaticConfiguration,
             VSF,
             Unknown = UNKNOWN,
             Configuration = CONFIG,
@@ -4276,6 +4272,10 @@ namespace MeltaLor
             Config = STAGING_CONFIG,
             UnSaved = UNKNOWN,
             ConfigurationFile = STAGING_CONFIG,
+            RECENT_STAT = STATISTICS,
+            ScannerStation = STATISTICS,
+            StaticConfiguration = STATISTICS,
+            FormTemplate = STAGING_CONFIG,
         }
 
         public enum ScannerPairedState

@@ -39,6 +39,13 @@ namespace Desktop.Tests.DorriLia
             string rules = Path.Combine(folder, "Rules.adflib");
             File.WriteAllText(rules, "<adf-library/>");
             Validator.AddSelfHash(rules);
+            // A statistics file in the layout 025's SaveScannerStatistics writes and hashes (its
+            // StatScanner holds WPF types, which Mono can't load).
+            string stats = Path.Combine(folder, "DS8178_S123.scnstc");
+            File.WriteAllText(stats, "<?xml version='1.0'?><scanner-statistics><metadata><plug-in>DS8178-012-S-1</plug-in><model>DS8178</model>" +
+                "<serial-number>S123</serial-number><firmware>PAAFNS00</firmware><config-name/><date-of-manu/><time-stamp>05/03/2021 14:07:09</time-stamp><notes/></metadata>" +
+                "<attrib_list><attribute><id>20000</id><datatype>D</datatype><value>42</value></attribute></attrib_list></scanner-statistics>");
+            Validator.AddSelfHash(stats);
 
             List<FileClickedEventArgs> clicked = new List<FileClickedEventArgs>();
             EventHandler<FileClickedEventArgs> onClick = (s, e) => { if (e.Filename.StartsWith(folder)) clicked.Add(e); };
@@ -50,6 +57,7 @@ namespace Desktop.Tests.DorriLia
                 manager.CommandLineParameterRecieved(sms);
                 manager.CommandLineParameterRecieved(missing);
                 manager.CommandLineParameterRecieved(rules);
+                manager.CommandLineParameterRecieved(stats);
             }
             finally
             {
@@ -58,7 +66,7 @@ namespace Desktop.Tests.DorriLia
             }
 
             Assert.Equal(new[] { GlobalEnumerations.FileTypes.CONFIG_FILE, GlobalEnumerations.FileTypes.PLUGIN, GlobalEnumerations.FileTypes.RECENT_SMS, GlobalEnumerations.FileTypes.GSF_TAB_FILE,
-                    GlobalEnumerations.FileTypes.DLSSYNTAXLIBRARY },
+                    GlobalEnumerations.FileTypes.DLSSYNTAXLIBRARY, GlobalEnumerations.FileTypes.RECENT_STAT },
                 clicked.Select(e => e.Type).ToArray());
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[0].IOCode);
             Assert.NotEqual(GlobalEnumerations.IOReturnCodes.INVALID_FILE, clicked[1].IOCode);
