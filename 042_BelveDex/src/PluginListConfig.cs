@@ -65,6 +65,8 @@ namespace BelveDex
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             XmlElement root = doc.CreateElement("plugin-list");
+            // Written open, as it reads back once its self-hash is taken out again.
+            root.IsEmpty = false;
             doc.AppendChild(root);
             doc.Save(pluginlistconfigxml);
         }

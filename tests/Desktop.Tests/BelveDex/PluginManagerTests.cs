@@ -52,7 +52,14 @@ namespace Desktop.Tests.BelveDexTests
             var autosave = (Parameter)group.Items.Single().Item;
             autosave.SetCurrentValue("yes");
             Assert.Equal(1, autosave.ScannerParameterGroup.VariationFromDefault);
-            Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "FAM"), true);
+            // The store's tests run one at a time: with no plug-ins left, the list rebuilt from the empty store passes its
+            // own seal, so only the missing file is reported.
+            foreach (string familyDir in Directory.GetDirectories(Path.Combine(PluginStore.Root, "Plug-ins")))
+                Directory.Delete(familyDir, true);
+            File.Delete(config);
+            manager.GetLocalPluginList();
+            Assert.Empty(manager.GetLocalPluginList());
+            Assert.Equal(2, corruptions);
         }
     }
 }
