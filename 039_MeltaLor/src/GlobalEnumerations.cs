@@ -973,7 +973,6 @@ namespace MeltaLor
             ParameterFileSaved,
             ParameterWriteSuccess,
             PermissionDenied,
-            PluginDeprecated,
             PluginPushdownload,
             Proceed,
             ProductNotSupported,
@@ -1046,6 +1045,7 @@ namespace MeltaLor
             INVALID_FILE_NAME = InvalidName,
             IO_DIRECTORY_NOT_EXIST = Directory_Not_Found,
             FileSaveFailed = IO_FILE_WRITE_FAILED,
+            PluginDeprecated = DISCONTINUED_PLUGIN,
         }
 
         /// <summary>

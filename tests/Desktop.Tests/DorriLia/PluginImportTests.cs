@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
@@ -45,6 +46,29 @@ namespace Desktop.Tests.DorriLia
                 Directory.Delete(work, true);
                 Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS36"), true);
                 Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "LI42"), true);
+            }
+        }
+
+        // A package the settings list as discontinued answers with the code the main window shows the
+        // discontinued-plug-in message for.
+        [Fact]
+        public void DiscontinuedPackageGivesTheCodeOfTheMainWindowsDiscontinuedMessage()
+        {
+            FieldInfo discontinued = typeof(ApplicationManager).GetField("_discontinuedPlugins", BindingFlags.NonPublic | BindingFlags.Static);
+            object kept = discontinued.GetValue(null);
+            string package = Path.Combine(Path.GetTempPath(), "DS36-DS3678-000.scnplg");
+            File.WriteAllText(package, string.Empty);
+            discontinued.SetValue(null, new List<string> { "DS36-DS3678-000" });
+            try
+            {
+                ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+                string name = string.Empty, firmware = string.Empty;
+                Assert.Equal(GlobalEnumerations.IOReturnCodes.PluginDeprecated, manager.ImportPlugin(package, ref name, ref firmware));
+            }
+            finally
+            {
+                discontinued.SetValue(null, kept);
+                File.Delete(package);
             }
         }
     }
