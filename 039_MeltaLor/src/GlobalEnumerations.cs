@@ -2855,7 +2855,6 @@ namespace MeltaLor
             None,
             NORMAL,
             NotAvailable,
-            NotInstalled,
             Outdated,
             PluginDeactivated,
             Undetermined,
@@ -2863,6 +2862,8 @@ namespace MeltaLor
             NotSupportType,
             DiscontinuedPlugin = DISCONTINUED,
             NotFound = NOT_FOUND,
+            // GetPlugin's "not installed here", which the staging package's open checks as NotFound.
+            NotInstalled = NOT_FOUND,
             NotSupported = NOT_SUPPORTED,
             NewerMDF = 28,
         }
