@@ -650,7 +650,7 @@ namespace DorriLia
                         break;
                 }
                 // Plugins of firmware type cannot back a rule in a package.
-                if (version.Type == GlobalEnumerations.NGPluginTypes.Firmware)
+                if (version != null && version.Type == GlobalEnumerations.NGPluginTypes.Firmware)
                 {
                     sDFPackage.Status = GlobalEnumerations.SMSPackageStates.SMS_INSTALL_FAIL;
                     logger.Error(GetFunctionName(GetType().Name, Resource.GetSFDPackage) + Resource.Exception + Resource.Colon + sDFPackage + GlobalEnumerations.SMSPackageStates.SMS_INSTALL_FAIL.ToString());
