@@ -279,8 +279,7 @@ namespace NGSFDManager
 
             if (File.Exists(TempFolder + "\\metadata.xml"))
             {
-                // ExtractedFilePath points at the temp folder, which is deleted just below, so the
-                // path is already gone when this returns. The same applies to the rule file paths.
+                // The temp folder stays: the rules' plug-in and config paths point into it.
                 Package.ExtractedFilePath = TempFolder;
                 // Read the metadata file.
                 try
@@ -291,15 +290,6 @@ namespace NGSFDManager
                 {
                     Package.Status = GlobalEnumerations.SMSPackageStates.INVALID;
                     return Package;
-                }
-
-                try
-                {
-                    Directory.Delete(TempFolder, true);
-                }
-                catch (System.Exception)
-                {
-                    // Do not really care if folder was not delete as it is just a temp and the OS will delete the temp soonish.
                 }
                 return Package;
             }
