@@ -17,12 +17,10 @@ namespace Desktop.Tests.DorriLia
     {
         // The main window's plug-in import: the package (a zip of the package's files) moves into the store
         // and joins its list, which stays sealed, so no corruption is reported; the facade's constructor
-        // builds the WPF reports, which Mono can't load, so its plug-in manager is the store's (one package in it:
-        // the seal of an empty list doesn't hold).
+        // builds the WPF reports, which Mono can't load, so its plug-in manager is the store's.
         [Fact]
         public void ImportedPackageJoinsTheSealedListWithoutACorruptionReport()
         {
-            PluginStore.Package("LI42", "LI4278", "r1", "1", "PAABLS00-005-R02", "LI4278", null);
             PluginManager plugins = PluginStore.Manager();
             plugins.GetLocalPluginList();
             int corruptions = 0;
@@ -45,7 +43,6 @@ namespace Desktop.Tests.DorriLia
             {
                 Directory.Delete(work, true);
                 Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS36"), true);
-                Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "LI42"), true);
             }
         }
 
