@@ -471,7 +471,7 @@ namespace ZalvoFen
                 // The model flag is cleared whatever the user picks, so the prompt is shown at
                 // most once per required restart.
                 this.CheckForUpdatesDataBINDER.restartRequired = false;
-                if(ucMessageDialog.ActionType == MeltaLor.GlobalEnumerations.MessageActionType.OK)
+                if(ucMessageDialog.ActionType == MeltaLor.GlobalEnumerations.MessageActionType.Yes)
                 {
                     // Restarts the application to pick up the upgraded components before returning
                     // true to the caller.
