@@ -470,6 +470,7 @@ namespace RentaNex
             }
             if (File.Exists(target + "\\sms.ldf"))
             {
+                // The temp folder stays: the rules' plug-in and config paths point into it.
                 NewPackage.ExtractedFilePath = target;
                 try
                 {
@@ -485,18 +486,6 @@ namespace RentaNex
                 {
                     NewPackage.GlobalData.EventOnPackageDownload = false;
                 }
-
-                try
-                {
-                    if (Directory.Exists(target))
-                    {
-                        Directory.Delete(target, true);
-                    }
-                }
-                catch (Exception)
-                {
-                }
-
             }
             else
             {
