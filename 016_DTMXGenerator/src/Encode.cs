@@ -77,14 +77,14 @@ namespace DTMXGenerator
         }
 
         /// <summary>
-        /// Two digits in a row become one codeword, so "12" becomes 142. Other bytes up to 128
-        /// become value + 1. Higher bytes take two codewords: 235, then value - 128.
+        /// Two digits in a row become one codeword, so "12" becomes 142. Other bytes up to 127
+        /// become value + 1. Higher bytes take two codewords: 235, then value - 127.
         /// </summary>
         private static void AsciiEncotation(byte[] barcode, byte[] result)
         {
             for (int i = 0; i < barcode.Length; i++)
             {
-                if (barcode[i] <= 128)
+                if (barcode[i] < 128)
                 {
                     if (i + 1 < barcode.Length)
                     {
@@ -102,7 +102,7 @@ namespace DTMXGenerator
                 else
                 {
                     result[finalPos++] = 235;
-                    result[finalPos++] = (byte)(barcode[i] - 128);
+                    result[finalPos++] = (byte)(barcode[i] - 127);
                 }
             }
         }

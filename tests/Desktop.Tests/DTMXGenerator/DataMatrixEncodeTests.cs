@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using DTMXGenerator;
 using Xunit;
 using ZXing.Common;
@@ -17,15 +18,32 @@ namespace Desktop.Tests.DTMXGenerator
             var symbol = new DataMatrix();
             symbol.Encode(text, EncodingType.Auto);
 
-            // Row 0 of the pixel array is the bottom row; ZXing counts rows from the top.
+            Assert.Equal(text, new Decoder().decode(Bits(symbol)).Text);
+        }
+
+        // Row 0 of the pixel array is the bottom row; ZXing counts rows from the top.
+        private static BitMatrix Bits(DataMatrix symbol)
+        {
             byte[,] pixels = symbol.PixelArray;
             var bits = new BitMatrix(symbol.Width, symbol.Height);
             for (int x = 0; x < symbol.Width; x++)
                 for (int y = 0; y < symbol.Height; y++)
                     if (pixels[x, y] == 1)
                         bits[x, symbol.Height - 1 - y] = true;
+            return bits;
+        }
 
-            Assert.Equal(text, new Decoder().decode(bits).Text);
+        // The reports' programming barcodes carry binary buffers (035 BarcodeReport): every byte reads back.
+        [Fact]
+        public void BufferOfEveryByteReadsBackUnchanged()
+        {
+            byte[] buffer = new byte[256];
+            for (int i = 0; i < buffer.Length; i++)
+                buffer[i] = (byte)i;
+            var symbol = new DataMatrix();
+            symbol.EncodeBuffer(buffer, EncodingType.Auto);
+
+            Assert.Equal(buffer, new Decoder().decode(Bits(symbol)).Text.Select(c => (byte)c));
         }
 
         [Fact]
