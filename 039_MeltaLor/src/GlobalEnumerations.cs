@@ -3554,7 +3554,6 @@ namespace MeltaLor
             /// </summary>
             INCOMPATIBLE,
             // Names the callers use; an alias is another spelling of a member above.
-            _DENY,
             AbsolutelyIncompatible,
             CompatibleButUpdateRecommended,
             WrongSeries,
@@ -3562,6 +3561,8 @@ namespace MeltaLor
             Incompatible = INCOMPATIBLE,
             NotCompatible = INCOMPATIBLE,
             PartiallyCompatible = PARTIAL_COMPATIBLE,
+            // What the configuration-load list (029 FindScannerMulti) leaves out.
+            _DENY = INCOMPATIBLE,
         }
 
         public enum ConfigurationTypes

@@ -33,6 +33,18 @@ namespace Desktop.Tests.DorriLia
                 Manager().RSMScannerCompatibility(new RSMScanner("S2", "LS2208", IPAddress.Loopback) { Firmware = "CAACLS00-002-R05" }, configuration));
         }
 
+        // The configuration-load list (029 FindScannerMulti) leaves out what this rates _DENY: a scanner on a cradle
+        // whose secondary model the configuration's plug-in doesn't list.
+        [Fact]
+        public void LoadListLeavesOutAScannerWhoseSecondaryModelTheConfigurationDoesNotFit()
+        {
+            Scanner configuration = new Scanner("DS8178", "001", "DS81");
+            configuration.Plugin = new ScannerPlugInVersion { Models = new List<string> { "DS8178" }, Firmware = "CAACLS00-002-R01" };
+            RSMScanner scanner = new RSMScanner("S1", "DS8178", IPAddress.Loopback) { Firmware = "CAACLS00-002-R05", SecondaryModel = "CR8178" };
+
+            Assert.Equal(GlobalEnumerations.ConfigurationCompatibilities._DENY, Manager().RSMScannerCompatibility(scanner, configuration));
+        }
+
         [Fact]
         public void FirmwareCompareOrdersVersionsWithinOneBase()
         {
