@@ -4302,13 +4302,15 @@ namespace MeltaLor
             SAFE_DOWNLOAD,
             UNSAFE_DOWNLOAD,
             // Names the callers use; an alias is another spelling of a member above.
-            Application,
-            ApplicationAndSDK,
-            CorporateDownload,
-            NotSupported,
-            ROYALTY_FREE,
-            ROYALTY_REQUIRED,
-            StandAlone,
+            // Each caller tests a pair of names for "the version's firmware can be downloaded": the two download capabilities.
+            Application = SAFE_DOWNLOAD,
+            ApplicationAndSDK = UNSAFE_DOWNLOAD,
+            CorporateDownload = SAFE_DOWNLOAD,
+            StandAlone = UNSAFE_DOWNLOAD,
+            ROYALTY_FREE = SAFE_DOWNLOAD,
+            ROYALTY_REQUIRED = UNSAFE_DOWNLOAD,
+            // The configuration list also takes scanners whose firmware can't be downloaded.
+            NotSupported = NO_FIRMWARE,
         }
 
         public enum DataViewState

@@ -791,6 +791,10 @@ namespace BelveDex
                     }
                 }       
             }
+            // The version's capabilities (firmware download among them) come from its scanner definition.
+            string scannerDefPath;
+            if (paths.TryGetValue(GlobalEnumerations.ScannerPluginFileTypes.SCANNERDEFITION, out scannerDefPath) && File.Exists(scannerDefPath))
+                pluginVersion.Capabilities = new CapabilityList().ReadScandef(scannerDefPath);
             pluginVersion.IsAvailable = true;
             return pluginVersion;
         }

@@ -61,5 +61,24 @@ namespace Desktop.Tests.BelveDexTests
             Assert.Empty(manager.GetLocalPluginList());
             Assert.Equal(2, corruptions);
         }
+
+        // The main tab offers a firmware update for a plug-in whose version may download its firmware (its ROYALTY_FREE /
+        // ROYALTY_REQUIRED test): one whose scanner definition names the download and which holds a firmware file.
+        [Fact]
+        public void VersionHoldingFirmwareItsDefinitionMayDownloadIsOfferedForUpdate()
+        {
+            PluginStore.Package("FWU", "F1", "r1", "2", "PAAF1-1", "F100", "PAAF1-1.DAT");
+            PluginStore.Package("FWU", "F2", "r1", "2", "PAAF2-1", "F200", null);
+            try
+            {
+                var plugins = PluginStore.Manager().GetLocalPluginList().Single(f => f.Name == "FWU").ScannerPlugInList;
+                Assert.Equal(GlobalEnumerations.FirmwareDownloadCapabilities.ROYALTY_FREE, plugins.Single(p => p.Name == "F1").LatestPlugIn.FirmwareDownloadCapability);
+                Assert.Equal(GlobalEnumerations.FirmwareDownloadCapabilities.NO_FIRMWARE, plugins.Single(p => p.Name == "F2").LatestPlugIn.FirmwareDownloadCapability);
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "FWU"), true);
+            }
+        }
     }
 }

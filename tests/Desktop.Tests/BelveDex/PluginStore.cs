@@ -45,7 +45,8 @@ namespace Desktop.Tests.BelveDexTests
             return dir;
         }
 
-        // The package's metadata and scanner definition, sealed, in dir; returns the firmware image the metadata hashes.
+        // The package's metadata and scanner definition (naming a safe firmware download), sealed, in dir; returns the
+        // firmware image the metadata hashes.
         public static byte[] Files(string dir, string family, string name, string build, string firmware, string model, string firmwareFile)
         {
             Directory.CreateDirectory(dir);
@@ -57,7 +58,8 @@ namespace Desktop.Tests.BelveDexTests
                 + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def>"
                 + (firmwareFile == null ? "" : "<files_firmware hash='" + hash + "'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
             Sealed(Path.Combine(dir, name + ".scndef"),
-                "<scanner-def><capabilities><cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
+                "<scanner-def><capabilities><cap-programming><protocol id='XUA-1' title='USB'><cap id='SCN-FW-DWLD-SAFE' title='Firmware'/></protocol></cap-programming>"
+                + "<cap-triggers><cap id='T1' title='Trigger'/></cap-triggers></capabilities>"
                 + "<parameters><group name='Beeper' title='Beeper'><parameter id='140' name='volume' data-type='BYTE' default='1'>"
                 + "<value caption='Low'>0</value><value caption='High'>1</value></parameter></group></parameters></scanner-def>");
             return image;
