@@ -708,8 +708,8 @@ namespace NGMasterPresenation
                     dialog.SetMessageDialogType(MessageDialogType.ValidateConfigName, domObject.ConfigName);
                     dialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                     dialog.ShowDialog();
-                    // Cancel and Ok1 both abandon the load. Other answers continue to the pairing
-                    // barcode dialog.
+                    // Cancel and Ok1 both abandon the load. Other answers continue to the
+                    // configuration-load panel.
                     if (dialog.ActionType == MessageActionType.Cancel || dialog.ActionType == MessageActionType.Ok1)
                     {
                         return;
@@ -724,7 +724,7 @@ namespace NGMasterPresenation
                 ns.Mode = FindScannerMode.SearchByAll;
                 ns.ConfigurationFile = fileName;
                 ns.ScannerObject = domObject;
-                DialogShowingConfigLoad.SetDialogDisplayType(LoadDialogType.GetPairingBarcode, ns);
+                DialogShowingConfigLoad.SetDialogDisplayType(LoadDialogType.CONFIGURATION_LOAD, ns);
                 DialogShowingConfigLoad.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 DialogShowingConfigLoad.ShowDialog();
                 // A returned string "DSL" means the user chose the DSL route, so the scanner list

@@ -937,7 +937,7 @@ namespace NGMasterPresenation
             if (SupportsFirmwareDownload(plugin))
             {
                 DialogShowingFirmware = new ConfigPopupDialog();
-                DialogShowingFirmware.SetDialogDisplayType(GlobalEnumerations.LoadDialogType.DIALOG_SHOW_FW_DOWNLOAD_BARCODE, scanner, plugin);
+                DialogShowingFirmware.SetDialogDisplayType(GlobalEnumerations.LoadDialogType.Config_Update_Device_Firmware_1, scanner, plugin);
                 // The Tag marks this dialog as the single-scanner firmware dialog for code that
                 // looks at the open dialog.
                 DialogShowingFirmware.Tag = "SINGLE SCANNER FIRMWARE DIALOG";
