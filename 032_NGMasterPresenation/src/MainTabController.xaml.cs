@@ -624,6 +624,7 @@ namespace NGMasterPresenation
                             break;
                         }
                     case global::MeltaLor.GlobalEnumerations.GlobalActions.OPEN_STATISTICS:
+                    case global::MeltaLor.GlobalEnumerations.GlobalActions.OPEN_STATISTICS_FROM_FILE:
                         {
                             this.OpenStatisticsFromFile();
                             break;

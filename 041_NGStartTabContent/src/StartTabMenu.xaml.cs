@@ -135,16 +135,14 @@ namespace NGStartTabContent
 
         private void mnuOpenStatistics_Click(object sender, RoutedEventArgs e)
         {
-            // This item raises OpenStatisticsFile, while the item labelled "Open Statistics File"
-            // raises ViewConfigurationStatistics instead.
-            this.RaiseNGActionRoutedEvent(MeltaLor.GlobalEnumerations.GlobalActions.OpenStatisticsFile);
+            this.RaiseNGActionRoutedEvent(MeltaLor.GlobalEnumerations.GlobalActions.OpenStatistics);
 
         }
         #endregion
 
         private void mnOpenStatsFile_Click(object sender, RoutedEventArgs e)
         {
-            this.RaiseNGActionRoutedEvent(MeltaLor.GlobalEnumerations.GlobalActions.ViewConfigurationStatistics);
+            this.RaiseNGActionRoutedEvent(MeltaLor.GlobalEnumerations.GlobalActions.OpenStatisticsFile);
         }
     }
 }
