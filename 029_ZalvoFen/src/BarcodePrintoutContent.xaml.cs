@@ -271,6 +271,10 @@ namespace ZalvoFen
                 case GlobalEnumerations.ReportTypes.OFFLINE_INVENTORY_REPORT:
                     appMgr.PrintOfflineStagingScannerListReport(ref PrintBINDER);
                     break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_USB_COMM:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_RS232_COMM:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_REBOOT:
                 case GlobalEnumerations.ReportTypes.BATCH_REPORT:
                     appMgr.PrintSingleBarcodeReport(ref PrintBINDER);
                     break;
@@ -316,6 +320,13 @@ namespace ZalvoFen
                 case GlobalEnumerations.ReportTypes.FAQTRAINING:
                 case GlobalEnumerations.ReportTypes.BIOPTICTRAINING:
                 case GlobalEnumerations.ReportTypes.BATTERYTRAINING:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_FACTORY_DEFAULTS:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_TROUBLESHOOT:
+                case GlobalEnumerations.ReportTypes.SAMPLE_BARCODE_REPORT:
+                case GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT:
+                case GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT_NONSNAPI:
+                case GlobalEnumerations.ReportTypes.SMS_LOADING_INSTRUCTIONS_REPORT:
+                case GlobalEnumerations.ReportTypes.BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST:
                     docViewer.Print();
                     break;
                 case GlobalEnumerations.ReportTypes.SMS_REPORT:
@@ -457,6 +468,10 @@ namespace ZalvoFen
                     appMgr.SaveOfflineStagingScannerListReport(saveFilename);
                     break;
 
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_USB_COMM:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_RS232_COMM:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_REBOOT:
                 case GlobalEnumerations.ReportTypes.BATCH_REPORT:
                     saveFilename = NGCommonDialogs.SaveReport(Paths.ReportPath, SaveReportTitle, MSWordExtension, MSWordFilter);
                     if (saveFilename == null)
@@ -1003,6 +1018,13 @@ namespace ZalvoFen
 
                 case GlobalEnumerations.ReportTypes.FAQTRAINING:
                 case GlobalEnumerations.ReportTypes.BATTERYTRAINING:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_FACTORY_DEFAULTS:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_TROUBLESHOOT:
+                case GlobalEnumerations.ReportTypes.SAMPLE_BARCODE_REPORT:
+                case GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT:
+                case GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT_NONSNAPI:
+                case GlobalEnumerations.ReportTypes.SMS_LOADING_INSTRUCTIONS_REPORT:
+                case GlobalEnumerations.ReportTypes.BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST:
                     PrintBINDER.ConfigName = "";
                     PrintBINDER.HeaderImage = null;
                     this.ConfigSummaryTab = System.Windows.Visibility.Collapsed;
@@ -1096,6 +1118,10 @@ namespace ZalvoFen
 
                     this.NGReportTabMenu.chkEraseAllRules.Visibility = System.Windows.Visibility.Collapsed;
                     break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_USB_COMM:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_RS232_COMM:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE:
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_REBOOT:
                 case GlobalEnumerations.ReportTypes.SINGLEBARCODE_REPORT:
                     PrintBINDER.ConfigName = "";
                     PrintBINDER.HeaderImage = null;
@@ -1297,6 +1323,35 @@ namespace ZalvoFen
                     break;
                 case GlobalEnumerations.ReportTypes.SELECTION_BARCODE_REPORT:
                     appMgr.InitializeTriggerBarcodePrintDialog(_SingleBarcode, ref PrintBINDER, false);
+                    break;
+                // The one-barcode sheets encode the barcode their Initialize reads from the
+                // settings; the fixed sheets (mode change has no Initialize) load Reports\*.xps.
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_USB_COMM:
+                    appMgr.InitializeUSBCommBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_RS232_COMM:
+                    appMgr.InitializeSPCIBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE:
+                    appMgr.InitializeHIDProfileSlavePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_REBOOT:
+                    appMgr.InitializeRebootScannerBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_FACTORY_DEFAULTS:
+                    appMgr.InitializeDefaultsBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_TROUBLESHOOT:
+                    appMgr.InitializeBluetoothTroubleshootBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SAMPLE_BARCODE_REPORT:
+                    appMgr.InitializeSampleBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.SMS_LOADING_INSTRUCTIONS_REPORT:
+                    appMgr.InitializeSMSLoadingInstructionsPrintDialog(_SingleBarcode, ref PrintBINDER);
+                    break;
+                case GlobalEnumerations.ReportTypes.BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST:
+                    appMgr.InitializeBiopticFlashDriveChecklistPrintDialog(ref PrintBINDER);
                     break;
             }
             // A first refresh is always triggered so the preview fills in without waiting for a
@@ -1514,7 +1569,7 @@ namespace ZalvoFen
                         break;
 
                     case GlobalEnumerations.ReportTypes.ADFTRAINING:
-                        appMgr.RefreshSingleBarcodeReport(GlobalEnumerations.ReportTypes.ADFTRAINING, ADFTrainingReportName, ref PrintBINDER);
+                        appMgr.RefreshADFTrainingPrintDialog(ADFTrainingReportName, ref PrintBINDER);
                         docViewer.Document = PrintBINDER.DocumentSequence;
                         break;
 
@@ -1552,6 +1607,50 @@ namespace ZalvoFen
                     case GlobalEnumerations.ReportTypes.SELECTION_BARCODE_REPORT:
                         appMgr.RefreshSingleBarcodeReport(_BarcodeReportType, _SingleBarcode, ref PrintBINDER);
                         docViewer.Document = PrintBINDER.Document;
+                        break;
+
+                    case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_USB_COMM:
+                        appMgr.RefreshUSBCommBarcodePrintDialog(PrintBINDER.PairingBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.Document;
+                        break;
+                    case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_RS232_COMM:
+                        appMgr.RefreshSPCIBarcodePrintDialog(PrintBINDER.PairingBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.Document;
+                        break;
+                    case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE:
+                        appMgr.RefreshHIDProfileSlavePrintDialog(PrintBINDER.PairingBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.Document;
+                        break;
+                    case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_REBOOT:
+                        appMgr.RefreshRebootScannerBarcodePrintDialog(PrintBINDER.PairingBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.Document;
+                        break;
+
+                    // The fixed sheets are document sequences, as the training sheets are.
+                    case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_FACTORY_DEFAULTS:
+                        appMgr.RefreshDefaultsBarcodePrintDialog(PrintBINDER.PairingBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.DocumentSequence;
+                        break;
+                    case GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_TROUBLESHOOT:
+                        appMgr.RefreshBluetoothTroubleshootBarcodePrintDialog(PrintBINDER.PairingBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.DocumentSequence;
+                        break;
+                    case GlobalEnumerations.ReportTypes.SAMPLE_BARCODE_REPORT:
+                        appMgr.RefreshSampleBarcodePrintDialog(_SingleBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.DocumentSequence;
+                        break;
+                    case GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT:
+                    case GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT_NONSNAPI:
+                        appMgr.RefreshModeChangeBarcodePrintDialog(_BarcodeReportType == GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT, _SingleBarcode, ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.DocumentSequence;
+                        break;
+                    case GlobalEnumerations.ReportTypes.SMS_LOADING_INSTRUCTIONS_REPORT:
+                        appMgr.RefreshSMSLoadingInstructionsPrintDialog(ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.DocumentSequence;
+                        break;
+                    case GlobalEnumerations.ReportTypes.BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST:
+                        appMgr.RefreshBiopticFlashDriveChecklistPrintDialog(ref PrintBINDER);
+                        docViewer.Document = PrintBINDER.DocumentSequence;
                         break;
                 }
 

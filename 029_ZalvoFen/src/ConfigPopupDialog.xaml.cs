@@ -1186,6 +1186,39 @@ namespace ZalvoFen
                     case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_TRIGGER_BARCODE_MDF_REPORT:
                         ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SELECTION_BARCODE_REPORT));
                         break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_USB_COMM_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_USB_COMM));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_RS232_COMM_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_RS232_COMM));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_BLUETOOTH_HIDP_SLAVE_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_HIDP_SLAVE));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_REBOOT_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_REBOOT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SINGLE_BARCODE_SET_DEFAULTS_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_FACTORY_DEFAULTS));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_PAIRING_BLUETOOTH_TROUBLESHOOT_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SINGLE_BARCODE_REPORT_BLUETOOTH_TROUBLESHOOT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SAMPLE_BARCODE_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SAMPLE_BARCODE_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_MODECHANGE_BARCODE_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_MODECHANGE_BARCODE_REPORT_NONSNAPI:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.MODE_CHANGE_BARCODE_REPORT_NONSNAPI));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.CREATE_SMS_LOADING_INSTRUCTION_REPORT:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.SMS_LOADING_INSTRUCTIONS_REPORT));
+                        break;
+                    case GlobalEnumerations.LoadDialogType.BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST:
+                        ShowReport(new BarCodePrintoutContent(DataObject as string, GlobalEnumerations.ReportTypes.BIOPTIC_STAGING_FLASHDRIVE_DEPLOYMENT_CHECKLIST));
+                        break;
                     #endregion
 
                 }
