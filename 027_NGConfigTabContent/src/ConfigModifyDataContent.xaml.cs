@@ -696,7 +696,7 @@ namespace NGConfigTabContent
         private void optApendEnter_Checked(object sender, RoutedEventArgs e)
         {
             // After the first round, existing rules trigger a confirmation. Any answer other than
-            // Cancel keeps the rules: Append Enter is unchecked and Advanced is checked, and
+            // Yes keeps the rules: Append Enter is unchecked and Advanced is checked, and
             // checking Advanced runs its handler.
             if (this.IsComplexDataAvailable() == true && this.isFirstRound == false)
             {
@@ -711,7 +711,7 @@ namespace NGConfigTabContent
                 dlgOverwriteRules.ShowDialog();
 
                 if (dlgOverwriteRules.ActionType != GlobalEnumerations.
-                    MessageActionType.Cancel)
+                    MessageActionType.Yes)
                 {
                     this.optApendEnter.IsChecked = false;
 
@@ -773,7 +773,7 @@ namespace NGConfigTabContent
                 dlgOverwriteRules.ShowDialog();
 
                 if (dlgOverwriteRules.ActionType != GlobalEnumerations.
-                    MessageActionType.Cancel)
+                    MessageActionType.Yes)
                 {
                     this.optApendTab.IsChecked = false;
 
@@ -822,7 +822,7 @@ namespace NGConfigTabContent
                 dlgClearPrefSuffData.ShowDialog();
 
                 if (dlgClearPrefSuffData.ActionType != GlobalEnumerations.
-                    MessageActionType.Cancel)
+                    MessageActionType.Yes)
                 {
                     this.optNone.IsChecked = false;
 

@@ -3170,10 +3170,10 @@ namespace NGConfigTabContent
                 ConfigName.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 ConfigName.ShowDialog();
 
-                if (ConfigName.ActionType == GlobalEnumerations.MessageActionType.ActionType_Ok ||
+                if (ConfigName.ActionType == GlobalEnumerations.MessageActionType.ActionType_Yes ||
                     ConfigName.ActionType == GlobalEnumerations.MessageActionType.ActionType_Blank)
                 {
-                    // On OK or a blank result, the name is reset to the resource default, the box
+                    // On Yes or a blank result, the name is reset to the resource default, the box
                     // is updated and the host is told the data changed. The method then returns
                     // false, which callers read as "do not proceed". Any other dialog result
                     // returns true.

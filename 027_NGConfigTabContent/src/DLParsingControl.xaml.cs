@@ -900,10 +900,10 @@ namespace NGConfigTabContent
             DLEnableResetDefaultsPopup.Owner = (ApplicationManager.GetManager().MainWindowObject) as Window;
             DLEnableResetDefaultsPopup.ShowDialog();
 
-            if (DLEnableResetDefaultsPopup.ActionType == GlobalEnumerations.MessageActionType.Cancel)
+            if (DLEnableResetDefaultsPopup.ActionType == GlobalEnumerations.MessageActionType.CloseDLParsingMessage)
             {
-                // Cancel is treated as "do not show this again" for as long as this control
-                // instance exists.
+                // OK with "do not show this message again" ticked holds for as long as this
+                // control instance exists.
                 DoNotShowThisMessage = true;
             }
             

@@ -2253,8 +2253,8 @@ namespace NGConfigTabContent
         }
 
         /// <summary>
-        /// Returns false only when the configuration name is prohibited and the user answers OK or
-        /// NO. In that case the name is reset to the default. Any other answer allows the action.
+        /// Returns false only when the configuration name is prohibited and the user answers Yes or
+        /// No. In that case the name is reset to the default. Any other answer allows the action.
         /// </summary>
         public bool SendProhibitedNameError()
         {
@@ -2268,7 +2268,7 @@ namespace NGConfigTabContent
                 ValidateMessage.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 ValidateMessage.ShowDialog();
 
-                if (ValidateMessage.ActionType.Equals(GlobalEnumerations.MessageActionType.OK)
+                if (ValidateMessage.ActionType.Equals(GlobalEnumerations.MessageActionType.YES)
                    || ValidateMessage.ActionType.Equals(GlobalEnumerations.MessageActionType.NO))
                 {
                     bOkay = false;

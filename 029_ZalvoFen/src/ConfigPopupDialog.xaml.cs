@@ -1539,10 +1539,7 @@ namespace ZalvoFen
                     #endregion
                     #region BackToDialodForDat
                     case GlobalEnumerations.FindScannerAction.BackToDialodForDat:
-                        // This routes to the simple overload, which has no case for this print
-                        // type. The switch hits the default, and only the help state and the
-                        // dialog type are updated.
-                        SetDialogDisplayType(GlobalEnumerations.LoadDialogType.Print_Report_Of_Current_Rules_By_Scanner, "");
+                        SetReportDialogDisplayType(GlobalEnumerations.LoadDialogType.Print_Report_Of_Current_Rules_By_Scanner, "");
                         break;
                     #endregion
 
@@ -1615,7 +1612,7 @@ namespace ZalvoFen
                         TempDialog8.SetMessageDialogType(GlobalEnumerations.MessageDialogType.ClosingCancel_Update68, null);
                         TempDialog8.Owner = ApplicationManager.GetManager().MainWindowObject as System.Windows.Window;
                         TempDialog8.ShowDialog();
-                        if (TempDialog8.ActionType == GlobalEnumerations.MessageActionType.No || TempDialog8.ActionType == GlobalEnumerations.MessageActionType.Undefined)
+                        if (TempDialog8.ActionType == GlobalEnumerations.MessageActionType.No || TempDialog8.ActionType == GlobalEnumerations.MessageActionType.Close)
                         {
                             TempDialog8 = null;
                             return false;

@@ -718,6 +718,7 @@ namespace ZalvoFen {
                         this.gdChildContainer.Children.Add(messageStagingStatusBluetooth);
                     }
                     break;
+                case MessageDialogType.DSL_GENERIC_ERROR:
                 case MessageDialogType.MessageStagingError:
                     // Scanner status commands are unsuccessful during staging
                     MessageDSLError messageStagingError = new MessageDSLError();
@@ -2115,9 +2116,6 @@ namespace ZalvoFen {
                     break;
                 case MessageDialogType.OldCradle:
                     ShowGenericPanel(WarningDialog, ZalvoFenRes.WarningMessage260, ZalvoFenRes.OutdatedCradleConfig_Message623, ErrorInfoWarningDialog.ButtonAction.YesNo);
-                    break;
-                case MessageDialogType.ExtraContentUnsaved:
-                    ShowGenericPanel(WarningDialog, ZalvoFenRes.WarningMessage260, ZalvoFenRes.NewSettingsAreNotSav_Message743, ErrorInfoWarningDialog.ButtonAction.OkCancel);
                     break;
                 case MessageDialogType.OutputFieldClearConfirmation:
                     ShowGenericPanel(WarningDialog, ZalvoFenRes.UDI_ClearAll, ZalvoFenRes.UDI_ConfirmYouWantToClearAllFields, ErrorInfoWarningDialog.ButtonAction.YesNo);

@@ -163,7 +163,7 @@ namespace ZalvoFen
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            // Closes immediately when nothing is pending. Otherwise Ok saves and closes, No rolls
+            // Closes immediately when nothing is pending. Otherwise Yes saves and closes, No rolls
             // back and closes, and any other answer leaves the screen open with changes intact.
             if (btnApply.IsEnabled)
             {
@@ -172,7 +172,7 @@ namespace ZalvoFen
                 msgBox.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 msgBox.ShowDialog();
 
-                if (msgBox.ActionType == GlobalEnumerations.MessageActionType.Ok)
+                if (msgBox.ActionType == GlobalEnumerations.MessageActionType.Yes)
                 {
                     if (SaveChanges())
                         RaiseNGDialogRoutedEvent(new ZalvoFenRoutedEventSource(GlobalEnumerations.LoadDialogType.Preferences, GlobalEnumerations.ConfigDialogAction.Close, null));

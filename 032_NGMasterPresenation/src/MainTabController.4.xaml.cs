@@ -555,9 +555,9 @@ namespace NGMasterPresenation
             dialog.SetMessageDialogType(MessageDialogType.AdfDependence, rsmScanner);
             dialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             dialog.ShowDialog();
-            // Every result other than OkNoDownload, including closing the dialog, counts as true.
-            // Callers treat true as a reason to restart the connect flow.
-            if (dialog.ActionType == MessageActionType.OkNoDownload)
+            // Every result other than "no plug-in found" (MessageClosedPositively), including closing
+            // the dialog, counts as true. Callers treat true as a reason to restart the connect flow.
+            if (dialog.ActionType == MessageActionType.MessageClosedPositively)
             {
                 return false;
             }
@@ -708,9 +708,9 @@ namespace NGMasterPresenation
                     dialog.SetMessageDialogType(MessageDialogType.ValidateConfigName, domObject.ConfigName);
                     dialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                     dialog.ShowDialog();
-                    // Cancel and Ok1 both abandon the load. Other answers continue to the pairing
+                    // Cancel and Yes both abandon the load. Other answers continue to the pairing
                     // barcode dialog.
-                    if (dialog.ActionType == MessageActionType.Cancel || dialog.ActionType == MessageActionType.Ok1)
+                    if (dialog.ActionType == MessageActionType.Cancel || dialog.ActionType == MessageActionType.Yes)
                     {
                         return;
                     }
