@@ -963,6 +963,9 @@ namespace FlexiScriptBuilder
                 // sections of the definition.
                 MetadataCopyright = objFSL.Variables.Where(o => o.Key == "MDCOP").Select(o => o).SingleOrDefault();
                 MetadataDescription = objFSL.Variables.Where(o => o.Key == "MDDES").Select(o => o).SingleOrDefault();
+                // A description the blocks file leaves empty is the builders' own, which IsValidCode looks for.
+                if (MetadataDescription != null && string.IsNullOrEmpty(MetadataDescription.Parameters[0].DefaultValue))
+                    MetadataDescription.Parameters[0].DefaultValue = FlexiScriptDescription;
                 MetadataTitle = objFSL.Variables.Where(o => o.Key == "MDTIT").Select(o => o).SingleOrDefault();
                 MetadataVersion = objFSL.Variables.Where(o => o.Key == "MDVRS").Select(o => o).SingleOrDefault();
 

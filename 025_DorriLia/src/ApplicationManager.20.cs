@@ -470,7 +470,7 @@ namespace DorriLia
         /// <summary>
         /// Writes the configuration file GetScanner(string) reads: metadata (plug-in, firmware,
         /// models, name, version, notes, config options), attrib_list with every raw parameter,
-        /// and the ADF/DLP rule names.
+        /// the ADF/DLP rule names, and the scripting buffer (834) as its UDI or MDF node.
         /// </summary>
         public IOReturnCodes SaveScannerConfiguration(Scanner ScannerObject, string FileName)
         {
@@ -518,6 +518,16 @@ namespace DorriLia
                     XmlElement dlpNames = AddNode(root, "dlp-rule-names", null);
                     foreach (DLParsingRule rule in ScannerObject.DLParsingParameterCat.Rules)
                         AddNode(dlpNames, "name", rule.RuleName);
+                }
+                // The scripting buffer again under the node its reader takes it from: the UDI
+                // configuration where RefreshScannerHexBuffers wrote it, else the MDF rules.
+                if (ScannerObject.RawParameterDictionary.ContainsKey("834"))
+                {
+                    string script = ScannerObject.RawParameterDictionary["834"].CurrentValue.Value;
+                    if (ScannerObject.UdiParameterCat != null && ScannerObject.UdiParameterCat.IsSupported && !ScannerObject.UdiParameterCat.IsDefault)
+                        AddNode(root, "udi", script);
+                    else if (ScannerObject.MDFParameterCat != null)
+                        AddNode(root, "multicode", script);
                 }
 
                 IOReturnCodes status = GetFileStatus(FileName, true, doc.OuterXml.Length * 1.2);
@@ -587,6 +597,9 @@ namespace DorriLia
             {
                 MDFParaCat paraCat = scanner.MDFParameterCat;
                 MDFCodec.MDFBufferToMDFDom(ref paraCat, scanner.RawParameterDictionary["834"].CurrentValue.Value);
+                // The builder reads back the settings only: the rules are kept as the script, as
+                // they are when read from a scanner.
+                paraCat.UndecodableRulesPresent = fsm.IsFlexiScriptBufferChanged(scanner);
             }
         }
 

@@ -235,7 +235,7 @@ namespace MeltaLor
             // Names the callers use; an alias is another spelling of a member above.
             // GetADFBuffer writes " 0x"-prefixed bytes for WithSpace and bare hex for NoSpace.
             NoSpace = HEX_REPRESENT_WITHOUT_PREFIX,
-            StorageFormat = HEX_REPRESENT_WITHOUT_PREFIX,
+            StorageFormat = HEX_REPRESENT_FULL,
             WithSpace = HEX_REPRESENT_FULL,
         }
 
@@ -1991,7 +1991,7 @@ namespace MeltaLor
             DLDateFormatHelp = DL_DATEFORMAT,
             DLGenderFieldInfo = DL_GENDERINFO,
             DLGenderFormatHelp = DL_GENDERFORMAT,
-            EnableUDIParsing = UDI_ENABLE_UDI_PARSING,
+            EnableUDIParsing = UDI_EnableUDIMessage,
             LoadConfigAdfError = ADF_LOAD_CONFIG_ERROR,
             MDFAdvHelp = MDF_ADV_HELP,
             MDFBarcodeReportWarning = MDF_BARCODE_REPORT_WARNING,
@@ -5066,10 +5066,10 @@ namespace MeltaLor
             CAP_STATISTICS,
             CAP_TRIGGERS,
             // Names the callers use; an alias is another spelling of a member above.
-            ADF,
-            Barcode,
             Capabilities,
-            Trigger,
+            ADF = CAP_FORMATING,
+            Barcode = CAP_BARCODE_DECODING,
+            Trigger = CAP_TRIGGERS,
             SCANNER_STATISTICS = CAP_STATISTICS,
         }
 
