@@ -27,6 +27,6 @@ namespace VeltaVan
         /// <summary>Indicates that the download process has been aborted.</summary>
         Aborted = 200,
         // Names the callers use; an alias is another spelling of a member above.
-        HANDSHAKE_SUCCESS,
+        HANDSHAKE_SUCCESS = DownloadInProgress,
     }
 }

@@ -28,8 +28,8 @@ namespace DorriLia
     public partial class ApplicationManager : ISFDApplicationManagerHelper, IScannerDataProvider
     {
         private int sessionConnectedScanner;
-        private static Dictionary<string, int> BeeperLEDCodesLS4278;
-        private static Dictionary<string, int> BeeperLEDCodesLS3578;
+        private static Dictionary<string, int> BeeperLEDCodesLS4278 = new Dictionary<string, int>();
+        private static Dictionary<string, int> BeeperLEDCodesLS3578 = new Dictionary<string, int>();
         private const string Family_DS1001 = "DS1001";
         private const string Family_BT = "BT";
         private Dictionary<int, List<PRGDescription>> ParameterDictionary;
