@@ -47,7 +47,7 @@ namespace NGWebServiceManager
     /// ("true"), GetAppUpdateManifestFileURL (the manifest's address as text) and the plug-in
     /// queries GetAllPlugins, GetPluginForFamily, GetPluginsForModel and
     /// GetPluginForModelFirmwareAndRevision, each with a list
-    /// &lt;plugins&gt;&lt;plugin name family models revision build firmware size url description release-date/&gt;&lt;/plugins&gt;.
+    /// &lt;plugins&gt;&lt;plugin name family models revision build firmware size url description release-date type/&gt;&lt;/plugins&gt;.
     /// </summary>
     public class WebServiceManager
     {
@@ -419,6 +419,12 @@ namespace NGWebServiceManager
                 if (DateTime.TryParse((string)element.Attribute("release-date"), CultureInfo.InvariantCulture, DateTimeStyles.None, out releaseDate))
                 {
                     plugin.ReleaseDate = releaseDate;
+                }
+                // The type as the plug-in store records its plug-ins (NGSTANDARD ...), which a check compares.
+                GlobalEnumerations.NGPluginTypes type;
+                if (Enum.TryParse((string)element.Attribute("type"), out type))
+                {
+                    plugin.Type = type;
                 }
                 plugins.Add(plugin);
             }

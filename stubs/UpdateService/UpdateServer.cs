@@ -1,7 +1,8 @@
 // Stand-in for the maker's update web service (which can't be had): a small HTTP server on
 // 127.0.0.1 that answers the queries NGWebServiceManager.WebServiceManager sends, from a folder of
 // update files. The folder holds the files and plugins.xml, which lists the plug-ins:
-//   <plugins><plugin name family models revision build firmware file description release-date/></plugins>
+//   <plugins><plugin name family models revision build firmware file description release-date type/></plugins>
+// (type: the plug-in type as the client's plug-in store records it, e.g. NGSTANDARD).
 // The application update manifest, when offered, is AppUpdateManifest.xml in the same folder.
 using System;
 using System.Globalization;
