@@ -20,8 +20,9 @@ namespace MeltaLor
             AllowAutoDownloadAndInstall,
             AutoDeviceOnly,
             AutoInstall,
-            CheckForUpdates,
             AutoDownload = AUTO_DOWNLOAD,
+            // The user's own check (the menu's, a plug-in's), in which the dialog starts checking at once.
+            CheckForUpdates = MANUAL,
         }
 
         /// <summary>

@@ -2535,13 +2535,15 @@ namespace MeltaLor
             CfuScreenPlugInsNotFound,
             CfuScreenStart,
             CfuScreenUpdatesFound,
-            Error,
-            NewFileReadyToDownload,
-            NewUpdateAvailable,
-            NothingFoundPlugin,
-            Report,
-            Results,
-            Start,
+            // What the dialog's Continue and the plug-in pollers (CheckForSpecificPlugin's callers)
+            // compare: the screens 014's CheckForUpdatesData sets.
+            Start = CfuScreenStart,
+            Report = CfuScreenUpdatesFound,
+            NewUpdateAvailable = CfuScreenUpdatesFound,
+            NewFileReadyToDownload = CfuScreenUpdatesFound,
+            Results = CfuScreenPlugInsNotFound,
+            NothingFoundPlugin = CfuScreenPlugInsNotFound,
+            Error = CfuScreenNetworkNotFound,
         }
 
         /// <summary>
@@ -2712,7 +2714,6 @@ namespace MeltaLor
             NEW_UPDATES_AVAILABLE,
             NO_UPDATES_AVAILABLE = 21,
             UnableToConnect,
-            UPDATE_SERVICE_INIT_FAILED,
             UpdatedFileDownloadFailed = 25,
             UpdateOccuredButNotInstalled,
             USER_CANCELLED,
@@ -2722,6 +2723,8 @@ namespace MeltaLor
             FILE_FORMAT_ERROR = InvalidResponse,
             NO_INTERNET_CONNECTION = UnableToConnect,
             UPDATE_SERVICE_NOT_AVAIL = WebServiceUnavailable,
+            // The update service could not be reached when the check started.
+            UPDATE_SERVICE_INIT_FAILED = WebServiceUnavailable,
         }
 
         /// <summary>
