@@ -274,6 +274,10 @@ namespace DorriLia
             {
                 return IOReturnCodes.InvalidPlugin;
             }
+            catch (BelveDex.PluginManagerException ex) when (ex.Type == BelveDex.ExceptionType.PLUGIN_ALREADY_EXISTS)
+            {
+                return IOReturnCodes.ALREADY_EXIST;
+            }
             catch (Exception ex)
             {
                 logger.Error(GetFunctionName(GetType().Name, DorriLiaRes.ImportPlugin) + ex.Message);
@@ -283,7 +287,10 @@ namespace DorriLia
 
         /// <summary>
         /// Imports a plug-in package for the main window: FileName is the package's name, Firmware
-        /// the firmware of the imported plug-in version; Success once imported.
+        /// the firmware of the imported (or already installed) plug-in version; Success once
+        /// imported, else the code of the main window's message for it: ALREADY_EXIST for a build
+        /// installed already, InvalidParameters for a package that is no zip or fails its seal,
+        /// UnknownError for another failure.
         /// </summary>
         public IOReturnCodes ImportPlugin(string PluginFile, ref string FileName, ref string Firmware)
         {
@@ -291,11 +298,15 @@ namespace DorriLia
             string name = Path.GetFileNameWithoutExtension(PluginFile);
             FileName = name;
             IOReturnCodes code = ImportPlugin(PluginFile, out md5);
-            if (code != IOReturnCodes.Completed)
+            if (code == IOReturnCodes.InvalidPlugin)
+                return IOReturnCodes.InvalidParameters;
+            if (code == IOReturnCodes.IMPORT_FAIL)
+                return IOReturnCodes.UnknownError;
+            if (code != IOReturnCodes.Completed && code != IOReturnCodes.ALREADY_EXIST)
                 return code;
             ScannerPlugInVersion version = LocalPluginVersions().FirstOrDefault(v => string.Equals(v.FullName, name, StringComparison.OrdinalIgnoreCase));
             Firmware = version != null ? version.Firmware : string.Empty;
-            return IOReturnCodes.Success;
+            return code == IOReturnCodes.Completed ? IOReturnCodes.Success : code;
         }
 
         /// <summary>The plug-in family the connected scanner's plug-in belongs to, null when none is local.</summary>

@@ -767,6 +767,10 @@ namespace NGMasterPresenation
                     myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Warning_PluginDeprecated,
                                                              fileName);
                     break;
+                case GlobalEnumerations.IOReturnCodes.ALREADY_EXIST:
+                    myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.ImportPluginAlreadyExists,
+                                                             new string[] { fileName, firmware });
+                    break;
                 case GlobalEnumerations.IOReturnCodes.Success:
                     myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Information_PLUGINSucceded,
                                                              fileName);

@@ -46,6 +46,40 @@ namespace Desktop.Tests.DorriLia
             }
         }
 
+        // The main window shows a message of its own for each refused import (ShowPluginImportMessage): a build installed
+        // already (with its firmware), a file that is no zip and a package failing its seal (an invalid package).
+        [Fact]
+        public void RefusedImportsAnswerWithTheCodesOfTheMainWindowsMessages()
+        {
+            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, PluginStore.Manager());
+            string work = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
+            PluginStore.Files(Path.Combine(work, "files"), "DS36", "DS3678", "5", "PAADS36-001-R00", "DS3678", null);
+            string package = Path.Combine(work, "DS36-DS3678-001.scnplg");
+            ZipFile.CreateFromDirectory(Path.Combine(work, "files"), package);
+            string text = Path.Combine(work, "notes.scnplg");
+            File.WriteAllText(text, "not a package");
+            string metadata = Path.Combine(work, "files", "metadata.xml");
+            File.WriteAllText(metadata, File.ReadAllText(metadata).Replace(">5<", ">6<"));
+            string unsealed = Path.Combine(work, "DS36-DS3678-002.scnplg");
+            ZipFile.CreateFromDirectory(Path.Combine(work, "files"), unsealed);
+            try
+            {
+                string name = string.Empty, firmware = string.Empty;
+                Assert.Equal(GlobalEnumerations.IOReturnCodes.Success, manager.ImportPlugin(package, ref name, ref firmware));
+                firmware = string.Empty;
+                Assert.Equal(GlobalEnumerations.IOReturnCodes.ALREADY_EXIST, manager.ImportPlugin(package, ref name, ref firmware));
+                Assert.Equal("PAADS36-001-R00", firmware);
+                Assert.Equal(GlobalEnumerations.IOReturnCodes.InvalidParameters, manager.ImportPlugin(text, ref name, ref firmware));
+                Assert.Equal(GlobalEnumerations.IOReturnCodes.InvalidParameters, manager.ImportPlugin(unsealed, ref name, ref firmware));
+            }
+            finally
+            {
+                Directory.Delete(work, true);
+                Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS36"), true);
+            }
+        }
+
         // A package the settings list as discontinued answers with the code the main window shows the
         // discontinued-plug-in message for.
         [Fact]
