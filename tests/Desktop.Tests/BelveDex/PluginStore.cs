@@ -46,13 +46,13 @@ namespace Desktop.Tests.BelveDexTests
         }
 
         // The package's metadata and scanner definition, sealed, in dir; returns the firmware image the metadata hashes.
-        public static byte[] Files(string dir, string family, string name, string build, string firmware, string model, string firmwareFile)
+        public static byte[] Files(string dir, string family, string name, string build, string firmware, string model, string firmwareFile, string revision = "1")
         {
             Directory.CreateDirectory(dir);
             byte[] image = Encoding.ASCII.GetBytes("firmware " + firmware);
             string hash = string.Concat(MD5.Create().ComputeHash(image).Select(b => b.ToString("x2")));
             Sealed(Path.Combine(dir, "metadata.xml"),
-                "<metadata><family>" + family + "</family><name>" + name + "</name><revision>1</revision><build>" + build + "</build>"
+                "<metadata><family>" + family + "</family><name>" + name + "</name><revision>" + revision + "</revision><build>" + build + "</build>"
                 + "<releasetype>standard</releasetype><firmware>" + firmware + "</firmware><models><model>" + model + "</model></models>"
                 + "<files><files_scanner_def>" + name + ".scndef</files_scanner_def>"
                 + (firmwareFile == null ? "" : "<files_firmware hash='" + hash + "'>" + firmwareFile + "</files_firmware>") + "</files></metadata>");
