@@ -85,6 +85,7 @@ namespace Desktop.Tests.NGCheckForUpdatesTests
             finally
             {
                 typeof(ApplicationManager).GetField("_AppManager", Field).SetValue(null, null);
+                typeof(ApplicationManager).GetField("APP_UPDATE_MANIFEST_FILE", Field).SetValue(null, null);
                 typeof(ApplicationResource).GetField("_AppResource", Field).SetValue(null, null);
                 foreach (string family in new[] { "DS8100", "LI4200" })
                 {
