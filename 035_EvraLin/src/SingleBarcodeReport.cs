@@ -105,9 +105,9 @@ namespace EvraLin
             }
             pageDrawn = true;
             int ypos = TopMargin;
-            if (!string.IsNullOrEmpty(resourceInfoObj.Heading1))
+            if (!string.IsNullOrEmpty(resourceInfoObj.title[1]))
             {
-                ReportText.DrawReportPageText(resourceInfoObj.Heading1, LeftMargin, ypos, (int)ReportText.FONT_SIZES.HEADER, FontWeights.Bold, ref ReportPage);
+                ReportText.DrawReportPageText(resourceInfoObj.title[1], LeftMargin, ypos, (int)ReportText.FONT_SIZES.HEADER, FontWeights.Bold, ref ReportPage);
                 ypos += 40;
             }
             int centre = (int)ReportPage.Width / 2;
