@@ -15,7 +15,8 @@ Settings are kept in a table whose first values are the defaults; a set changes 
 restoring the factory defaults brings the first values back.
 
 A reader restarts, as one on USB leaves pcscd's list and comes back, when it has loaded a firmware
-upgrade: pcscd doesn't take a reader of reader.conf out of its list, so the reader ends pcscd, and
+upgrade and when an Aviator reader restores its factory defaults (010 expects the device to restart
+before it answers): pcscd doesn't take a reader of reader.conf out of its list, so the reader ends pcscd, and
 `readerdevice.py pcscd`, which holds pcscd's socket as systemd's socket activation does, starts it
 again; the card programs connect to vpcd again.
 
@@ -92,13 +93,15 @@ def aviator_defaults(platform, serial):
         (2, 3, 0, 3): b"\x00",  # operating mode (ISO 7816)
         (2, 3, 0, 5): b"\x01",  # contact slot enabled
         (2, 4, 0, 7): b"\x00",  # EMD suppression
-        (2, 4, 0, 9): bytes([0x01, 0x02, 0x03, 0x04, 0x05]),  # polling search order
+        (2, 4, 0, 9): bytes([0x02, 0x03, 0x04, 0x06, 0x01]),  # polling search order: A, B, iCLASS 15693, FeliCa, 15693
         (2, 4, 0, 0xD): b"\x05",  # sleep-mode polling frequency
         (2, 4, 0, 0xE): b"\x01",  # sleep-mode card detection
-        (2, 4, 2, 0): b"\x01", (2, 4, 2, 1): b"\x07", (2, 4, 2, 3): b"\x01", (2, 4, 2, 4): b"\x01",  # ISO 14443 A
-        (2, 4, 3, 0): b"\x01", (2, 4, 3, 1): b"\x07",  # ISO 14443 B
+        # ISO 14443 A and B: enabled, baud rates (Rx in the high nibble, Tx in the low one: 212,
+        # 424 and 848 kbit/s each way), MIFARE preferred and key cache
+        (2, 4, 2, 0): b"\x01", (2, 4, 2, 1): b"\x77", (2, 4, 2, 3): b"\x01", (2, 4, 2, 4): b"\x01",
+        (2, 4, 3, 0): b"\x01", (2, 4, 3, 1): b"\x77",
         (2, 4, 4, 0): b"\x01",  # ISO 15693
-        (2, 4, 5, 0): b"\x01", (2, 4, 5, 1): b"\x03",  # FeliCa
+        (2, 4, 5, 0): b"\x01", (2, 4, 5, 1): b"\x33",  # FeliCa: enabled, 212 and 424 kbit/s
         (2, 4, 6, 3): b"\x01",  # iCLASS 15693
     }.items():
         table[path] = aviator_leaf(path[-1], value)
@@ -174,8 +177,9 @@ class Reader:
             tag, value, _ = read_tlv(value)
         key = tuple(path)
         if operation & 0x1F == 1 and key[:2] == (2, 9):  # readerConfigurationControl
-            if key[2] == 1:
+            if key[2] == 1:  # factory defaults: the reader restarts once its answer is sent
                 self.table = dict(self.defaults)
+                threading.Timer(0.5, restart_pcscd).start()
             return b"\x9D\x00" + OK
         if key not in self.table:
             return NOT_FOUND

@@ -50,6 +50,10 @@ namespace Workbench.Tests.Readers
 
         public string Id(string type) => Reader(type).GetProperty("Id").GetString();
 
+        // Waits for a reader that restarts (and leaves pcscd's list) to be listed again, under a new id.
+        public void WaitForRestart(string type, string id) =>
+            Assert.True(SpinWait.SpinUntil(() => Id(type) != id, TimeSpan.FromSeconds(60)), $"{type} did not restart.");
+
         public Uri BaseAddress => _server.Client.BaseAddress;
 
         public JsonElement Get(string path) => Parse(Send(HttpMethod.Get, path, null, HttpStatusCode.OK));
@@ -86,6 +90,9 @@ namespace Workbench.Tests.Readers
         private const string Apollo = "/api/readers/OK5427Gen2", Aviator = "/api/readers/OK5022";
         private readonly StandInReadersServer _server;
 
+        // The 5022's settings carry its polling search order: the stand-in's first one.
+        private static readonly object FirstOrder = new { FirstProtocol = 2, SecondProtocol = 3, ThirdProtocol = 4, FourthProtocol = 6, FifthProtocol = 1 };
+
         public StandInReadersTests(StandInReadersServer server) => _server = server;
 
         private string ApolloSerial => _server.Reader("OK5427Gen2").GetProperty("SerialNumber").GetString();
@@ -107,7 +114,7 @@ namespace Workbench.Tests.Readers
 
             var aviator = $"{Aviator}/readerSettings?readerId={_server.Id("OK5022")}";
             Assert.Equal(5, _server.Get(aviator).GetProperty("SleepModePollingFrequency").GetInt32());
-            _server.Post(aviator, new { SleepModePollingFrequency = 3, SleepModeCardDetectionEnable = true, EmdSupressionEnable = true });
+            _server.Post(aviator, new { SleepModePollingFrequency = 3, SleepModeCardDetectionEnable = true, EmdSupressionEnable = true, PollingSearchOrderView = FirstOrder });
             _server.Post($"{Aviator}/applySettings?readerId={_server.Id("OK5022")}", null);
             var read = _server.Get(aviator);
             Assert.Equal((3, true), (read.GetProperty("SleepModePollingFrequency").GetInt32(), read.GetProperty("EmdSupressionEnable").GetBoolean()));
@@ -129,6 +136,52 @@ namespace Workbench.Tests.Readers
                 aviator.GetProperty("SerialNumber").GetString()));
         }
 
+        // The 5022's card settings, one changed in each technology family, and its polling search
+        // order are applied and read back; factory defaults (the reader restarts) bring back the first ones.
+        [Fact]
+        public void CardSettingsOfThe5022AreAppliedAndRestored()
+        {
+            var (cards, settings) = ($"{Aviator}/cardSettings?readerId=", $"{Aviator}/readerSettings?readerId=");
+            var id = _server.Id("OK5022");
+            var (firstCards, firstSettings) = (_server.Get(cards + id), _server.Get(settings + id));
+            Assert.Equal((true, true, true, true, true), Enabled(firstCards));
+            Assert.Equal("2,3,4,6,1", Order(firstSettings));
+
+            _server.Post(cards + id, new
+            {
+                IsiClass15693Enabled = false, IsIso14443AEnabled = true, IsMifareEmulationEnabled = true, IsMifareKeyCacheEnabled = true,
+                Iso14443ARxBaudRates = new { Rate212 = true }, Iso14443ATxBaudRates = new { Rate212 = true },
+                IsIso14443BEnabled = false, Iso14443BRxBaudRates = new { }, Iso14443BTxBaudRates = new { },
+                IsFelicaEnabled = false, FelicaRxTxBaudRates = new { Rate212 = true }, IsIso15693Enabled = false
+            });
+            _server.Post(settings + id, new
+            {
+                PollingSearchOrderView = new { FirstProtocol = 6, SecondProtocol = 1, ThirdProtocol = 2, FourthProtocol = 3, FifthProtocol = 4 },
+                SleepModePollingFrequency = 5, SleepModeCardDetectionEnable = true, EmdSupressionEnable = false
+            });
+            var changed = _server.Get(cards + id);
+            Assert.Equal((false, true, false, false, false), Enabled(changed));
+            Assert.Equal((false, true, false), (changed.GetProperty("Iso14443ARxBaudRates").GetProperty("Rate424").GetBoolean(),
+                changed.GetProperty("FelicaRxTxBaudRates").GetProperty("Rate212").GetBoolean(),
+                changed.GetProperty("FelicaRxTxBaudRates").GetProperty("Rate424").GetBoolean()));
+            Assert.Equal("6,1,2,3,4", Order(_server.Get(settings + id)));
+
+            _server.Post($"{Aviator}/restoreFactoryDefaults?readerId={id}", null);
+            _server.WaitForRestart("OK5022", id);
+
+            id = _server.Id("OK5022");
+            Assert.Equal(firstCards.ToString(), _server.Get(cards + id).ToString());
+            Assert.Equal(firstSettings.ToString(), _server.Get(settings + id).ToString());
+        }
+
+        private static (bool, bool, bool, bool, bool) Enabled(JsonElement cards) =>
+            (cards.GetProperty("IsiClass15693Enabled").GetBoolean(), cards.GetProperty("IsIso14443AEnabled").GetBoolean(),
+                cards.GetProperty("IsIso14443BEnabled").GetBoolean(), cards.GetProperty("IsFelicaEnabled").GetBoolean(),
+                cards.GetProperty("IsIso15693Enabled").GetBoolean());
+
+        private static string Order(JsonElement settings) =>
+            string.Join(",", settings.GetProperty("PollingSearchOrderView").EnumerateObject().Where(p => p.Name.EndsWith("Protocol")).Select(p => p.Value.GetInt32()));
+
         [Fact]
         public void PasswordChangesOnlyWithTheRightOldPassword()
         {
@@ -149,7 +202,7 @@ namespace Workbench.Tests.Readers
             var apollo = $"{Apollo}/readerSettings?serialNumber={ApolloSerial}";
             _server.Post(apollo, new { IsEemInterfaceEnabled = true, OperatingMode = 0 });
             var aviator = $"{Aviator}/readerSettings?readerId={_server.Id("OK5022")}";
-            _server.Post(aviator, new { SleepModePollingFrequency = 2, SleepModeCardDetectionEnable = false, EmdSupressionEnable = true });
+            _server.Post(aviator, new { SleepModePollingFrequency = 2, SleepModeCardDetectionEnable = false, EmdSupressionEnable = true, PollingSearchOrderView = FirstOrder });
 
             RestoreFactoryDefaults();
 
@@ -161,7 +214,9 @@ namespace Workbench.Tests.Readers
 
         private void RestoreFactoryDefaults()
         {
-            _server.Post($"{Aviator}/restoreFactoryDefaults?readerId={_server.Id("OK5022")}", null);
+            var id = _server.Id("OK5022");
+            _server.Post($"{Aviator}/restoreFactoryDefaults?readerId={id}", null);
+            _server.WaitForRestart("OK5022", id);
             Assert.Equal("Factory defaults restored",
                 _server.Get($"{Apollo}/restoreFactoryDefault?readerId={_server.Id("OK5427Gen2")}").GetProperty("Message").GetString());
         }
