@@ -182,6 +182,16 @@ namespace Workbench.Tests.Readers
         private static string Order(JsonElement settings) =>
             string.Join(",", settings.GetProperty("PollingSearchOrderView").EnumerateObject().Where(p => p.Name.EndsWith("Protocol")).Select(p => p.Value.GetInt32()));
 
+        // The 5427 Gen2's board is of the second generation, so switching it to keyboard-wedge mode is
+        // validated with no warning (as root, as CI runs, the other checks pass too).
+        [Fact]
+        public void Gen2ApolloReaderPassesTheHardwareCheck()
+        {
+            var result = _server.Post($"{Apollo}/validateSettings?serialNumber={ApolloSerial}", new { IsEemInterfaceEnabled = true, OperatingMode = 1 });
+
+            Assert.Equal(0, result.GetProperty("ErrorCode").GetInt32());
+        }
+
         [Fact]
         public void PasswordChangesOnlyWithTheRightOldPassword()
         {

@@ -60,13 +60,15 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
         /// </summary>
         OK5127IPCModularMini = 0x0E,
 
-        // Gen2 boards the server (005) checks for.
-        SP10 = 0x0F,
-        SP12 = 0x10,
-        SP13 = 0x11,
-        SP2_0_98007 = 0x12,
-        SP2_0_98034 = 0x13,
-        SP2_0_98040 = 0x14,
-        SP2_0_98047 = 0x15
+        // The server's (005) names for the second-generation boards it checks for: the boards
+        // above from OK5127-Mini on (the 5427 Gen2 and the Gen2 5127 Mini, Core and IPC module).
+        // The server checks them as a set; which name is which board isn't known here.
+        SP10 = OK5127Mini,
+        SP12 = OK5427Gen2,
+        SP13 = OK5127MiniUART,
+        SP2_0_98007 = OK5127Core,
+        SP2_0_98034 = OK5127CoreUART,
+        SP2_0_98040 = OK5127IPCModularMini,
+        SP2_0_98047 = OK5427Gen2
     }
 }
