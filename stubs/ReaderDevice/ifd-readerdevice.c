@@ -3,10 +3,11 @@
  * virtual card (readerdevice.py) plays the reader. vpcd keeps one reader's state in globals and
  * pcscd tells readers of one driver apart by name only, so each reader has its own copy of this
  * driver (libifdreaderdevice-<n>.so), which loads its own copy of vpcd (libifdvpcd-<n>.so;
- * build.sh). vpcd gives two slots and answers neither the vendor attribute nor SCardControl; here
- * the reader has one slot, the vendor is the one DEVICENAME names after ';'
- * ("/dev/null:0x8C8B;HID"), and the escape command (SCardControl 0x42000001) goes to the card
- * like an APDU. */
+ * build.sh). vpcd gives two slots and answers neither the vendor attribute, the channel id nor
+ * SCardControl; here the reader has one slot, the vendor is the one DEVICENAME names after ';'
+ * ("/dev/null:0x8C8B;HID"), the channel is USB (as a CCID driver gives it: 0x0020 in the high word,
+ * bus and address, here 0, in the low one), and the escape command (SCardControl 0x42000001) goes
+ * to the card like an APDU. */
 #define _GNU_SOURCE
 #include <stdio.h>
 #include <dlfcn.h>
@@ -24,6 +25,7 @@ typedef struct { DWORD Protocol; DWORD Length; } SCARD_IO_HEADER;
 #define IFD_COMMUNICATION_ERROR 612
 #define IFD_ERROR_NOT_SUPPORTED 614
 #define SCARD_ATTR_VENDOR_NAME 0x00010100
+#define SCARD_ATTR_CHANNEL_ID 0x00020110
 #define TAG_IFD_SLOTS_NUMBER 0x0FAE
 #define IOCTL_CCID_ESCAPE 0x42000001
 
@@ -103,6 +105,14 @@ RESPONSECODE IFDHGetCapabilities(DWORD Lun, DWORD Tag, PDWORD Length, PUCHAR Val
             return IFD_ERROR_TAG;
         memcpy(Value, name, n);
         *Length = n;
+        return IFD_SUCCESS;
+    }
+    if (Tag == SCARD_ATTR_CHANNEL_ID) {
+        if (*Length < 4)
+            return IFD_ERROR_TAG;
+        unsigned int channel = 0x0020u << 16;
+        memcpy(Value, &channel, 4);
+        *Length = 4;
         return IFD_SUCCESS;
     }
     FORWARD("IFDHGetCapabilities", (DWORD, DWORD, PDWORD, PUCHAR), Lun, Tag, Length, Value);

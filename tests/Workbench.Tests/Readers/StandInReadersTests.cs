@@ -131,9 +131,9 @@ namespace Workbench.Tests.Readers
                 apollo.GetProperty("NumberOfAntennas").GetInt32()));
 
             var aviator = _server.Get($"{Aviator}/readerDiagnostic?readerId={_server.Id("OK5022")}");
-            Assert.Equal(("AVIATOR", "HID", "02.04.00.11", "RD-AVIATOR-35981"), (aviator.GetProperty("ProductPlatform").GetString(),
+            Assert.Equal(("AVIATOR", "HID", "02.04.00.11", "RD-AVIATOR-35981", "USB"), (aviator.GetProperty("ProductPlatform").GetString(),
                 aviator.GetProperty("VendorName").GetString(), aviator.GetProperty("FirmwareVersion").GetString(),
-                aviator.GetProperty("SerialNumber").GetString()));
+                aviator.GetProperty("SerialNumber").GetString(), aviator.GetProperty("CommunicationChannel").GetString()));
         }
 
         // The 5022's card settings, one changed in each technology family, and its polling search
