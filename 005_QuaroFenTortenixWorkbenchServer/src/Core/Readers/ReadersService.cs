@@ -32,8 +32,8 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers
         #region Properties
 
         /// <summary>
-        /// The lock is held only while the list reference is fetched, not while callers enumerate
-        /// it.
+        /// A copy taken under the lock, so callers (the readers list, serialized after the request's
+        /// action) enumerate it while readers are added and removed.
         /// </summary>
         public IEnumerable<IReaderViewModel> Readers
         {
@@ -41,7 +41,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers
             {
                 lock (_readersMutex)
                 {
-                    return _readers;
+                    return _readers.ToList();
                 }
             }
         }
