@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 gcc -shared -fPIC -O2 -Wall -o libifdreaderdevice.so ifd-readerdevice.c -ldl
-for n in 0 1; do
+for n in $(seq 0 $(($(grep -c "^LIBPATH" readerdevice.conf) - 1))); do
   cp libifdreaderdevice.so "libifdreaderdevice-$n.so"
   cp /usr/lib/pcsc/drivers/serial/libifdvpcd.so "libifdvpcd-$n.so"
 done

@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
-"""Stands in for a smart-card reader of the Apollo or the Aviator platform (a device): it plays the
-card of one vpcd reader (see readerdevice.conf) and answers, over vpcd's protocol as vicc does, the
-reader requests the workbench sends through it, written from 010's request and response classes:
+"""Stands in for a smart-card reader of the Apollo or the Aviator platform (a device), one of the
+models of MODELS: it plays the card of one vpcd reader (see readerdevice.conf, whose name and vendor
+the model must fit) and answers, over vpcd's protocol as vicc does, the reader requests the
+workbench sends through it, written from 010's request and response classes:
 
 - Aviator requests (FF 70 07 6B, DER): gets and sets of the settings table by their tag path, the
   answer [29] holding the value (ResponseXxxGet) or NULL (ResponseSet); apply and restore-factory-
@@ -9,7 +10,8 @@ reader requests the workbench sends through it, written from 010's request and r
 - Apollo MIB requests (FF 68 00 00): get and set by OID (PduType, ErrorStatus, ErrorIndex, then OID
   and value), the password change (old and new password, the old one checked); MIB control
   (FF 68 00 01: apply, restore, reboot) and login; the upgrade requests (FF 68 0A ..);
-- FF CA (the card's serial number); anything else gets 6D00.
+- FF CA (the card's serial number); FF 72 00 44 (16 random bytes) on the contactless 5122 and 5422
+  models only, as 010 probes them; anything else gets 6D00.
 
 Settings are kept in a table whose first values are the defaults; a set changes later gets and
 restoring the factory defaults brings the first values back.
@@ -20,7 +22,7 @@ before it answers): pcscd doesn't take a reader of reader.conf out of its list, 
 `readerdevice.py pcscd`, which holds pcscd's socket as systemd's socket activation does, starts it
 again; the card programs connect to vpcd again.
 
-usage: readerdevice.py apollo|aviator <vpcd port> [host]
+usage: readerdevice.py <model> <vpcd port> [host]   (a model of MODELS, e.g. OK5427Gen2)
        readerdevice.py pcscd
 """
 import os
@@ -75,20 +77,41 @@ def aviator_leaf(tag, value):
     return bytes([0x80 | tag]) + tlv(0, value)[1:]
 
 
+# The models: platform (the product platform 010 reads), product name, vendor, and for the Apollo
+# ones the board type and a BLE module's version (None: no module), as 010's model providers tell
+# them apart; the Aviator 5122 and 5422 are contactless (the models ending in CL) when they answer
+# the probe.
+MODELS = {
+    "OK5427Gen1": ("APOLLO", "5427", "HID", 0x06, None), "OK5427Gen2": ("APOLLO", "5427", "HID", 0x0A, None),
+    "OK5427Gen2Ble": ("APOLLO", "5427", "HID", 0x0A, 0x01020000), "OK5127Gen1": ("APOLLO", "5127", "HID", 0x03, None),
+    "OK5127Gen2Mini": ("APOLLO", "5127", "HID", 0x09, 0x01020000),
+    "OK5127Core": ("APOLLO", "5127", "HID", 0x0C, 0x01020000),
+    "OK5127IPCModularMini": ("APOLLO", "5127", "HID", 0x0E, 0x01020000),
+    "GenericApollo": ("APOLLO", "Apollo", "HID", 0x00, None),
+    "OK5022": ("AVIATOR", "5022", "HID"), "OK3021": ("AVIATOR", "3021", "HID"), "OK3121": ("AVIATOR", "3121", "HID"),
+    "OK6121": ("AVIATOR", "6121", "HID"), "OK5122": ("AVIATOR", "5122", "HID"), "OK5122CL": ("AVIATOR", "5122", "HID"),
+    "OK5122Dual": ("AVIATOR", "5122", "HID"), "OK5122DualCL": ("AVIATOR", "5122", "HID"),
+    "OK5422": ("AVIATOR", "5422", "HID"), "OK5422CL": ("AVIATOR", "5422", "HID"),
+    "GenericSC": ("AVIATOR", "Smart Card Reader", "HID"), "CherrySmartTerminalxx88": ("AVIATOR", "Smart Terminal xx88", "Cherry"),
+    "D323Smartcard": ("AVIATOR", "D323", "Fujitsu"), "GenericAviator": ("AVIATOR", "Aviator", "HID"),
+}
+
 INFORMATION = {  # readerInformationAPI [2] / [0]: read-only product information
-    3: b"AVIATOR", 2: b"5022", 0xF: b"HID", 0: b"\x01", 5: bytes([0x02, 0x04, 0x00, 0x11]),
-    9: b"1.0", 0x16: b"5022-Workbench", 0x12: b"",
+    0: b"\x01", 5: bytes([0x02, 0x04, 0x00, 0x11]), 9: b"1.0",
 }
 
 
-def aviator_defaults(platform, serial):
+def aviator_defaults(platform, product, vendor, serial):
     table = {(2, 0, tag): aviator_leaf(tag, value) for tag, value in INFORMATION.items()}
     table[(2, 0, 3)] = aviator_leaf(3, platform.encode())
+    table[(2, 0, 2)] = aviator_leaf(2, product.encode())
+    table[(2, 0, 0xF)] = aviator_leaf(0xF, vendor.encode())
+    table[(2, 0, 0x16)] = aviator_leaf(0x16, (product + "-Workbench").encode())  # firmware label
     table[(2, 0, 0x12)] = aviator_leaf(0x12, serial.encode())
     if platform == "APOLLO":
         return table
     for path, value in {
-        (2, 3, 0, 0): b"\x00",  # contact slot: exchange level (short APDU)
+        (2, 3, 0, 0): b"\x02",  # contact slot: exchange level (short APDU)
         (2, 3, 0, 2): b"\x00",  # voltage sequence (automatic)
         (2, 3, 0, 3): b"\x00",  # operating mode (ISO 7816)
         (2, 3, 0, 5): b"\x01",  # contact slot enabled
@@ -118,11 +141,11 @@ def oid(hex_text):
     return tlv(0x06, bytes.fromhex(hex_text))
 
 
-def apollo_defaults(serial):
+def apollo_defaults(product, vendor, board, ble, serial):
     table = {
         oid(APOLLO_ROOT + "0100"): integer(0x0103013D, 4),  # firmware version 01.03.013D
         oid(APOLLO_ROOT + "0300"): tlv(0x04, bytes([0x02, 0x00])),  # hardware version
-        oid(APOLLO_ROOT + "0200"): integer(0x0A),  # board type: 5427 Gen2 (no BLE module)
+        oid(APOLLO_ROOT + "0200"): integer(board),  # board type
         oid(APOLLO_ROOT + "0D00"): integer(0x01000200, 4),  # SE processor version
         bytes.fromhex("0D050301010104"): tlv(0x04, bytes.fromhex("3B959680B1FE551FC7477261636513")),  # SE processor ATR
         oid(APOLLO_ROOT + "0600"): integer(1),  # antennas
@@ -139,26 +162,32 @@ def apollo_defaults(serial):
     for tech in ("0301", "0401", "0501", "0601", "0701", "0704", "0A01", "0B01"):  # A, B, 15693, FeliCa, iCLASS B/15693, Prox, BLE
         table[oid(APOLLO_PROTOCOLS + tech + "00")] = boolean(tech != "0B01")
     table[oid(APOLLO_PROTOCOLS + "030A00")] = boolean(True)  # config cards
-    table.update(aviator_defaults("APOLLO", serial))
+    if ble is not None:
+        table[oid(APOLLO_ROOT + "0F00")] = integer(ble, 4)  # BLE module version
+    table.update(aviator_defaults("APOLLO", product, vendor, serial))
     return table
 
 
 class Reader:
-    def __init__(self, platform, serial):
-        self.platform = platform
-        self.defaults = apollo_defaults(serial) if platform == "apollo" else aviator_defaults("AVIATOR", serial)
+    def __init__(self, model, serial):
+        self.platform, *identity = MODELS[model]
+        self.contactless = model.endswith("CL")
+        self.defaults = (apollo_defaults(*identity, serial) if self.platform == "APOLLO"
+                         else aviator_defaults(self.platform, *identity, serial))
         self.table = dict(self.defaults)
         self.upgrade = None
 
     def answer(self, apdu):
         if apdu[:4] == b"\xFF\x70\x07\x6B":
             return self.aviator(apdu[5:5 + apdu[4]])
-        if apdu[:4] == b"\xFF\x68\x00\x00" and self.platform == "apollo":
+        if apdu[:4] == b"\xFF\x68\x00\x00" and self.platform == "APOLLO":
             return self.mib(apdu[5:5 + apdu[4]])
-        if apdu[:4] == b"\xFF\x68\x00\x01" and self.platform == "apollo":
+        if apdu[:4] == b"\xFF\x68\x00\x01" and self.platform == "APOLLO":
             return self.mib_control(apdu[5:5 + apdu[4]])
-        if apdu[:3] == b"\xFF\x68\x0A" and self.platform == "apollo":
+        if apdu[:3] == b"\xFF\x68\x0A" and self.platform == "APOLLO":
             return self.upgrade_step(apdu[3], apdu[5:5 + apdu[4]] if len(apdu) > 4 else b"")
+        if apdu[:4] == b"\xFF\x72\x00\x44" and self.contactless:  # 16 random bytes
+            return os.urandom(16) + OK
         if apdu[:2] == b"\xFF\xCA":  # the card answers when the reader polls one of its technologies
             tech_order = self.table.get(TECH_ORDER_OID, tlv(0x04, bytes(CARD_TECHNOLOGIES)))
             return CARD_UID + OK if CARD_TECHNOLOGIES & set(read_tlv(tech_order)[1]) else b"\x6A\x81"
@@ -304,5 +333,5 @@ def talk(reader, connection):
 if __name__ == "__main__":
     if sys.argv[1] == "pcscd":
         sys.exit(run_pcscd())
-    platform, port = sys.argv[1], int(sys.argv[2], 0)
-    serve(Reader(platform, "RD-%s-%d" % (platform.upper(), port)), port, *sys.argv[3:4])
+    model, port = sys.argv[1], int(sys.argv[2], 0)
+    serve(Reader(model, "RD-%s-%d" % (MODELS[model][0], port)), port, *sys.argv[3:4])
