@@ -103,6 +103,42 @@ namespace Workbench.Tests.Readers
             DefaultsBringBack(played.Server, "D323Smartcard", "D323Smartcard/readerSettings", s => s.GetProperty("ExchangeLevel").GetInt32(), 2);
         }
 
+        // Contact readers with a contact slot to enable (Ok5X22 controllers), the 5122 Dual told from
+        // the 5122 by its name and both from the contactless ones by the probe.
+        [Fact]
+        public void ContactModelsWithContactSlotRunTheirJobs()
+        {
+            using var played = new PlayedReaders(("OK5122", Slot5122), ("OK5122Dual", Slot5122Dual), ("OK5422", Slot5422));
+            foreach (var type in new[] { "OK5122", "OK5122Dual", "OK5422" })
+            {
+                ChangeReadsBack(played.Server, type, $"{type}/readerSettings", new { OperatingMode = 1, IsContactSlotEnabled = false, VoltageSequenceView = new { } },
+                    s => (s.GetProperty("OperatingMode").GetInt32(), s.GetProperty("IsContactSlotEnabled").GetBoolean()), (0, true), (1, false));
+            }
+            DefaultsBringBack(played.Server, "OK5122Dual", "OK5122Dual/readerSettings", s => s.GetProperty("IsContactSlotEnabled").GetBoolean(), true);
+        }
+
+        // Contactless 5122 and 5422 (Ok5X22CL controllers): the reader settings and the card settings,
+        // one changed in each technology family, read back; the factory defaults bring back the first.
+        [Fact]
+        public void ContactlessModelsRunTheirJobs()
+        {
+            using var played = new PlayedReaders(("OK5122CL", Slot5122), ("OK5122DualCL", Slot5122Dual), ("OK5422CL", Slot5422));
+            Func<JsonElement, (bool, bool, bool)> cards = s => (s.GetProperty("IsiClass15693Enabled").GetBoolean(),
+                s.GetProperty("IsIso14443BEnabled").GetBoolean(), s.GetProperty("Iso14443ARxBaudRates").GetProperty("Rate424").GetBoolean());
+            foreach (var (type, route) in new[] { ("OK5122CL", "OK5122CL"), ("OK5122DualCL", "OK5122CLDual"), ("OK5422CL", "OK5422CL") })
+            {
+                ChangeReadsBack(played.Server, type, $"{route}/readerSettings", new { SleepModePollingFrequency = 2, SleepModeCardDetectionEnable = false, EmdSupressionEnable = true },
+                    s => (s.GetProperty("SleepModePollingFrequency").GetInt32(), s.GetProperty("EmdSupressionEnable").GetBoolean()), (5, false), (2, true));
+                ChangeReadsBack(played.Server, type, $"{route}/cardSettings", new
+                {
+                    IsiClass15693Enabled = false, IsIso14443AEnabled = true, IsMifareEmulationEnabled = true, IsMifareKeyCacheEnabled = true,
+                    Iso14443ARxBaudRates = new { Rate212 = true }, Iso14443ATxBaudRates = new { Rate212 = true },
+                    IsIso14443BEnabled = false, Iso14443BRxBaudRates = new { }, Iso14443BTxBaudRates = new { }
+                }, cards, (true, true, true), (false, false, false));
+            }
+            DefaultsBringBack(played.Server, "OK5122DualCL", "OK5122CLDual/cardSettings", cards, (true, true, true));
+        }
+
         // The generic Aviator reader (an Aviator reader no other model claims) runs the common Aviator
         // jobs; the generic Apollo reader is listed under its model.
         [Fact]

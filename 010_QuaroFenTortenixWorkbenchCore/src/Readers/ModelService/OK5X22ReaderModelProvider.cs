@@ -60,11 +60,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.ModelService
                     return !isContactlessReader ? new OK5122ReaderModel(api, capabilitiesFactory, serialNumber) : new OK5122CLReaderModel(api, capabilitiesFactory, serialNumber);
                 }
 
-                // The Dual variant gets the same model classes as the plain 5122; only the name
-                // check differs.
                 if (IsOK5122DualReader(readerName))
                 {
-                    return !isContactlessReader ? new OK5122ReaderModel(api, capabilitiesFactory, serialNumber) : new OK5122CLReaderModel(api, capabilitiesFactory, serialNumber);
+                    return !isContactlessReader ? new OK5122DualReaderModel(api, capabilitiesFactory, serialNumber) : new OK5122CLDualReaderModel(api, capabilitiesFactory, serialNumber);
                 }
 
             }
