@@ -103,17 +103,19 @@ namespace Workbench.Tests.Readers
             DefaultsBringBack(played.Server, "D323Smartcard", "D323Smartcard/readerSettings", s => s.GetProperty("ExchangeLevel").GetInt32(), 2);
         }
 
-        // Contact readers with a contact slot to enable (Ok5X22 controllers), the 5122 Dual told from
-        // the 5122 by its name and both from the contactless ones by the probe.
+        // Contact readers with a contact slot to enable (Ok5X22 controllers, the 3121's among them),
+        // the 5122 Dual told from the 5122 by its name and both from the contactless ones by the probe.
         [Fact]
         public void ContactModelsWithContactSlotRunTheirJobs()
         {
-            using var played = new PlayedReaders(("OK5122", Slot5122), ("OK5122Dual", Slot5122Dual), ("OK5422", Slot5422));
+            using var played = new PlayedReaders(("OK5122", Slot5122), ("OK5122Dual", Slot5122Dual), ("OK5422", Slot5422), ("OK3121", Slot3x21));
             foreach (var type in new[] { "OK5122", "OK5122Dual", "OK5422" })
             {
                 ChangeReadsBack(played.Server, type, $"{type}/readerSettings", new { OperatingMode = 1, IsContactSlotEnabled = false, VoltageSequenceView = new { } },
                     s => (s.GetProperty("OperatingMode").GetInt32(), s.GetProperty("IsContactSlotEnabled").GetBoolean()), (0, true), (1, false));
             }
+            ChangeReadsBack(played.Server, "OK3121", "OK3121/readerSettings", new { OperatingMode = 1, VoltageSequenceView = new { } },
+                s => s.GetProperty("OperatingMode").GetInt32(), 0, 1);
             DefaultsBringBack(played.Server, "OK5122Dual", "OK5122Dual/readerSettings", s => s.GetProperty("IsContactSlotEnabled").GetBoolean(), true);
         }
 

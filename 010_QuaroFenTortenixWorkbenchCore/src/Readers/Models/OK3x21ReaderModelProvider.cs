@@ -46,16 +46,15 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models
             // connection ModelService already holds.
             var productName = GetProductName(readerApi, diagnosticCapabilities);
 
-            // 3021 is checked before 3121; both currently produce the same model type.
+            // 3021 is checked before 3121.
             if (productName.Contains(OK3021, StringComparison.OrdinalIgnoreCase))
             {
                 return new OK3021ReaderModel(readerApi, capabilitiesFactory, serialNumber);
             }
 
-            // 3121 Can be derived from 3x21 Reader.
             if (productName.Contains(OK3121, StringComparison.OrdinalIgnoreCase))
             {
-                return new OK3021ReaderModel(readerApi, capabilitiesFactory, serialNumber);
+                return new OK3121ReaderModel(readerApi, capabilitiesFactory, serialNumber);
             }
 
             // A reader whose name contains 3x21 but whose product name names neither device, or
