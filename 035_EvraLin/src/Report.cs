@@ -104,6 +104,12 @@ namespace EvraLin
         public FixedDocument fixedDoc;
         private const string WAIT_MESSAGE_TEXT = "Generating report. Please wait...";
 
+        /// <summary>Every report reads its texts (ReportResData.xml) before its own constructor loads its titles.</summary>
+        public Report()
+        {
+            LoadReportResourceData(reportResources);
+        }
+
         public virtual void DocInitPage() { }
         public virtual void DocDeinitPage() { }
         /// <summary>Draws one page; returns true while more pages follow. isEmpty false keeps the page.</summary>
