@@ -68,7 +68,7 @@ namespace EvraLin
 
         public SMSReport()
         {
-            LoadReportResources(GlobalEnumerations.ReportTypes.eSummary, ref resourceInfoObj);
+            LoadReportResources(GlobalEnumerations.ReportTypes.SMS, ref resourceInfoObj);
         }
 
         public int SetSummaryInfo(SMSReportInfo SummaryRptInfo)
