@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Desktop.Tests.BelveDexTests;
 using MeltaLor;
 using NGWebServiceManager;
 using UpdateService;
@@ -12,6 +13,9 @@ using Xunit;
 
 namespace Desktop.Tests.NGWebServiceManagerTests
 {
+    // 015's manager is one per process too (its service address, events and one download at a time), which the
+    // checks of NGCheckForUpdates use as well: the two classes run in one collection.
+    [Collection(PluginStore.Collection)]
     public class UpdateServiceTests
     {
         private static readonly string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "NGWebServiceManager", "UpdateFiles");
