@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -28,15 +26,6 @@ namespace Desktop.Tests.NGCheckForUpdatesTests
     {
         private const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         private static readonly string Served = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "NGWebServiceManager", "UpdateFiles", "plugins.xml");
-
-        private static string FreeAddress()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return "http://127.0.0.1:" + port + "/UpdateService";
-        }
 
         // The stand-in's folder: its plugins.xml, each plug-in's package as 042 installs it and an application update
         // manifest (the full check asks for both).
@@ -63,7 +52,7 @@ namespace Desktop.Tests.NGCheckForUpdatesTests
         private static void Run(Action<ApplicationManager, string> job)
         {
             string work = Path.Combine(Path.GetTempPath(), "c4u-" + Guid.NewGuid().ToString("N"));
-            string address = FreeAddress();
+            string address = Desktop.Tests.NGWebServiceManagerTests.UpdateServiceTests.FreeAddress();
             var manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
             foreach (string name in new[] { "allPlugins", "appUpdateManifest", "state" })
             {

@@ -20,7 +20,7 @@ namespace Desktop.Tests.NGWebServiceManagerTests
     {
         private static readonly string Folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "NGWebServiceManager", "UpdateFiles");
 
-        private static string FreeAddress()
+        internal static string FreeAddress()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
