@@ -9,7 +9,9 @@ workbench sends through it, written from 010's request and response classes:
   defaults commands;
 - Apollo MIB requests (FF 68 00 00): get and set by OID (PduType, ErrorStatus, ErrorIndex, then OID
   and value), the password change (old and new password, the old one checked); MIB control
-  (FF 68 00 01: apply, restore, reboot) and login; the upgrade requests (FF 68 0A ..);
+  (FF 68 00 01: apply, restore, reboot) and login; the upgrade requests (FF 68 0A ..); a reader
+  that needs logging in first (a model of PASSWORDS) answers its MIB requests with GenError until
+  it is logged in with its password;
 - FF CA (the card's serial number); FF 72 00 44 (16 random bytes) on the contactless 5122 and 5422
   models only, as 010 probes them; anything else gets 6D00.
 
@@ -87,7 +89,7 @@ MODELS = {
     "OK5127Gen2Mini": ("APOLLO", "5127", "HID", 0x09, 0x01020000),
     "OK5127Core": ("APOLLO", "5127", "HID", 0x0C, 0x01020000),
     "OK5127IPCModularMini": ("APOLLO", "5127", "HID", 0x0E, 0x01020000),
-    "GenericApollo": ("APOLLO", "Apollo", "HID", 0x00, None),
+    "GenericApollo": ("APOLLO", "Apollo", "HID", 0x00, None), "LoggableApollo": ("APOLLO", "5427", "HID", 0x0A, None),
     "OK5022": ("AVIATOR", "5022", "HID"), "OK3021": ("AVIATOR", "3021", "HID"), "OK3121": ("AVIATOR", "3121", "HID"),
     "OK6121": ("AVIATOR", "6121", "HID"), "OK5122": ("AVIATOR", "5122", "HID"), "OK5122CL": ("AVIATOR", "5122", "HID"),
     "OK5122Dual": ("AVIATOR", "5122", "HID"), "OK5122DualCL": ("AVIATOR", "5122", "HID"),
@@ -95,6 +97,10 @@ MODELS = {
     "GenericSC": ("AVIATOR", "Smart Card Reader", "HID"), "CherrySmartTerminalxx88": ("AVIATOR", "Smart Terminal xx88", "Cherry"),
     "D323Smartcard": ("AVIATOR", "D323", "Fujitsu"), "GenericAviator": ("AVIATOR", "Aviator", "HID"),
 }
+
+# The readers that need logging in first, with the password their table holds: logged in, the
+# LoggableApollo is a 5427 Gen2.
+PASSWORDS = {"LoggableApollo": "Tortenix1"}
 
 INFORMATION = {  # readerInformationAPI [2] / [0]: read-only product information
     0: b"\x01", 5: bytes([0x02, 0x04, 0x00, 0x11]), 9: b"1.0",
@@ -174,6 +180,9 @@ class Reader:
         self.contactless = model.endswith("CL")
         self.defaults = (apollo_defaults(*identity, serial) if self.platform == "APOLLO"
                          else aviator_defaults(self.platform, *identity, serial))
+        self.locked = model in PASSWORDS
+        if self.locked:
+            self.defaults[PASSWORD_OID] = utf8(PASSWORDS[model])
         self.table = dict(self.defaults)
         self.upgrade = None
 
@@ -219,6 +228,8 @@ class Reader:
 
     # Apollo MIB PDU: PduType, ErrorStatus, ErrorIndex, then OID and value TLVs
     def mib(self, pdu):
+        if self.locked:
+            return bytes([3, 5, 1]) + pdu[3:] + OK  # GenError: not logged in
         pdu_type, pos, items = pdu[0], 3, []
         while pos < len(pdu):
             name_tag, name, pos = read_tlv(pdu, pos)
@@ -242,7 +253,12 @@ class Reader:
 
     def mib_control(self, data):
         if data[:1] == b"\x05":  # login with the reader's password
-            return OK if utf8(data[1:].rstrip(b"\x00").decode()) == self.table[PASSWORD_OID] else b"\x69\x82"
+            if utf8(data[1:].rstrip(b"\x00").decode()) != self.table[PASSWORD_OID]:
+                return b"\x69\x82"
+            self.locked = False
+            return OK
+        if self.locked:
+            return b"\x69\x82"
         if data[0] & 0x04:  # restore
             self.table = dict(self.defaults)
         return OK

@@ -127,30 +127,47 @@ namespace Workbench.Tests.Readers
             using var played = new PlayedReaders(("OK5122CL", Slot5122), ("OK5122DualCL", Slot5122Dual), ("OK5422CL", Slot5422));
             Func<JsonElement, (bool, bool, bool)> cards = s => (s.GetProperty("IsiClass15693Enabled").GetBoolean(),
                 s.GetProperty("IsIso14443BEnabled").GetBoolean(), s.GetProperty("Iso14443ARxBaudRates").GetProperty("Rate424").GetBoolean());
-            foreach (var (type, route) in new[] { ("OK5122CL", "OK5122CL"), ("OK5122DualCL", "OK5122CLDual"), ("OK5422CL", "OK5422CL") })
+            foreach (var type in new[] { "OK5122CL", "OK5122DualCL", "OK5422CL" })
             {
-                ChangeReadsBack(played.Server, type, $"{route}/readerSettings", new { SleepModePollingFrequency = 2, SleepModeCardDetectionEnable = false, EmdSupressionEnable = true },
+                ChangeReadsBack(played.Server, type, $"{type}/readerSettings", new { SleepModePollingFrequency = 2, SleepModeCardDetectionEnable = false, EmdSupressionEnable = true },
                     s => (s.GetProperty("SleepModePollingFrequency").GetInt32(), s.GetProperty("EmdSupressionEnable").GetBoolean()), (5, false), (2, true));
-                ChangeReadsBack(played.Server, type, $"{route}/cardSettings", new
+                ChangeReadsBack(played.Server, type, $"{type}/cardSettings", new
                 {
                     IsiClass15693Enabled = false, IsIso14443AEnabled = true, IsMifareEmulationEnabled = true, IsMifareKeyCacheEnabled = true,
                     Iso14443ARxBaudRates = new { Rate212 = true }, Iso14443ATxBaudRates = new { Rate212 = true },
                     IsIso14443BEnabled = false, Iso14443BRxBaudRates = new { }, Iso14443BTxBaudRates = new { }
                 }, cards, (true, true, true), (false, false, false));
             }
-            DefaultsBringBack(played.Server, "OK5122DualCL", "OK5122CLDual/cardSettings", cards, (true, true, true));
+            DefaultsBringBack(played.Server, "OK5122DualCL", "OK5122DualCL/cardSettings", cards, (true, true, true));
         }
 
-        // The generic Aviator reader (an Aviator reader no other model claims) runs the common Aviator
-        // jobs; the generic Apollo reader is listed under its model.
+        // The generic Aviator and Apollo readers (a reader of that platform no other model claims) run
+        // the common Aviator jobs, each under its own model.
         [Fact]
         public void GenericModelsRunTheirJobs()
         {
             using var played = new PlayedReaders(("GenericAviator", Slot5127A), ("GenericApollo", Slot5122));
-            Assert.Equal("GenericApollo", played.Server.Reader("GenericApollo").GetProperty("Type").GetString());
-            Assert.Equal("AVIATOR", played.Server.Get($"/api/readers/GenericAviator/readerDiagnostic?readerId={played.Server.Id("GenericAviator")}")
-                .GetProperty("ProductPlatform").GetString());
+            foreach (var (type, platform) in new[] { ("GenericAviator", "AVIATOR"), ("GenericApollo", "APOLLO") })
+            {
+                Assert.Equal(platform, played.Server.Get($"/api/readers/{type}/readerDiagnostic?readerId={played.Server.Id(type)}")
+                    .GetProperty("ProductPlatform").GetString());
+            }
             DefaultsBringBack(played.Server, "GenericAviator", "GenericAviator/readerDiagnostic", s => s.GetProperty("ProductPlatform").GetString(), "AVIATOR");
+        }
+
+        // An Apollo reader that needs logging in first is listed as LoggableApollo: its login route
+        // refuses a wrong password, and with its password gives the id under which the server lists it
+        // again, now under its own model.
+        [Fact]
+        public void LoggableApolloLogsIn()
+        {
+            using var played = new PlayedReaders(("LoggableApollo", Slot5427));
+            var server = played.Server;
+            server.Post($"/api/readers/LoggableApollo/login?readerId={server.Id("LoggableApollo")}", new { Password = "wrong" },
+                System.Net.HttpStatusCode.InternalServerError);
+            var id = server.PostText($"/api/readers/LoggableApollo/login?readerId={server.Id("LoggableApollo")}", new { Password = "Tortenix1" });
+            Assert.Equal("OK5427Gen2", server.Get("/api/readers/list").GetProperty("ReaderInfoViews").EnumerateArray()
+                .Single(r => r.GetProperty("Id").GetString() == id).GetProperty("Type").GetString());
         }
 
         // An Aviator model's settings (`route/settings`) read their first values, and a change reads back.

@@ -61,6 +61,9 @@ namespace Workbench.Tests.Readers
         public JsonElement Post(string path, object body, HttpStatusCode expected = HttpStatusCode.OK) =>
             Parse(Send(HttpMethod.Post, path, body, expected));
 
+        // The answer of a route that gives plain text (a string result).
+        public string PostText(string path, object body) => Send(HttpMethod.Post, path, body, HttpStatusCode.OK);
+
         private string Send(HttpMethod method, string path, object body, HttpStatusCode expected)
         {
             var request = new HttpRequestMessage(method, new Uri(_server.Client.BaseAddress, path));

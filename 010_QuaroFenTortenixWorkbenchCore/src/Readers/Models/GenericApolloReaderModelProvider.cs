@@ -14,7 +14,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models
         #region Public-methods
 
         /// <summary>
-        /// Unlike the other generic providers, this one creates the Apollo command interface.
+        /// As the XChip provider, it drives the reader through the Aviator command interface (the one
+        /// that reads the product information, as the model service reads the platform), while the
+        /// model records the Apollo platform.
         /// </summary>
         public override BaseReaderModel GetModel(string readerName, string serialNumber, ICommunicationProvider communicationProvider, IReaderApisFactory readerApiFactory, IReaderCapabilitiesFactory capabilitiesFactory)
         {
@@ -22,7 +24,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models
             ValidateArguments(readerName, communicationProvider, readerApiFactory, capabilitiesFactory);
 
             //create an instance of generic Apollo reader model
-            return new GenericReaderModel(readerApiFactory.CreateApolloReaderApi(readerName, communicationProvider), capabilitiesFactory, ReaderPlatform.Apollo, serialNumber);
+            return new GenericReaderModel(readerApiFactory.CreateAviatorReaderApi(readerName, communicationProvider), capabilitiesFactory, ReaderPlatform.Apollo, serialNumber);
         }
 
         #endregion

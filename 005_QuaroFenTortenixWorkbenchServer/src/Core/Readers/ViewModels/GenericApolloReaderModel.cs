@@ -5,9 +5,10 @@ using QuaroFen.Tortenix.Workbench.Server.Core.Readers.ViewModels.ConfigurationMo
 namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers.ViewModels
 {
     /// <summary>
-    /// Uses only the base reader view model behaviour, with its own Type name.
+    /// Inherits all behaviour from CommonAviatorReaderViewModel, as its controller is the common
+    /// Aviator one; only the Type name differs.
     /// </summary>
-    public class GenericApolloReaderModel : BaseReaderViewModel
+    public class GenericApolloReaderModel : CommonAviatorReaderViewModel
     {
         #region Properties
 
