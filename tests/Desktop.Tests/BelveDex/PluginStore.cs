@@ -1,9 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using BelveDex;
+using DorriLia;
 using GarnoBex;
 using NGSFDManager;
 using Xunit;
@@ -71,6 +74,14 @@ namespace Desktop.Tests.BelveDexTests
         {
             File.Delete(Path.Combine(Root, "Plug-ins", "PluginListConfig.xml"));
             return PluginManager.GetPluginManager(Path.Combine(Root, "Plug-ins"), Path.Combine(Root, "temp"), Root, true, null);
+        }
+
+        // The facade over the given plug-in manager; its constructor builds the WPF reports, which Mono can't load.
+        public static ApplicationManager Facade(PluginManager plugins)
+        {
+            var manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
+            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, plugins);
+            return manager;
         }
     }
 }

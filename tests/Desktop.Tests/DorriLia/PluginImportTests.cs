@@ -25,8 +25,7 @@ namespace Desktop.Tests.DorriLia
             plugins.GetLocalPluginList();
             int corruptions = 0;
             plugins.FileCorruptionErrorOccured += (s, e) => corruptions++;
-            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
-            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, plugins);
+            ApplicationManager manager = PluginStore.Facade(plugins);
             string work = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
             PluginStore.Files(Path.Combine(work, "files"), "DS36", "DS3678", "5", "PAADS36-001-R00", "DS3678", null);
             string package = Path.Combine(work, "DS36-DS3678-001.scnplg");
@@ -51,8 +50,7 @@ namespace Desktop.Tests.DorriLia
         [Fact]
         public void RefusedImportsAnswerWithTheCodesOfTheMainWindowsMessages()
         {
-            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
-            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, PluginStore.Manager());
+            ApplicationManager manager = PluginStore.Facade(PluginStore.Manager());
             string work = Path.Combine(Path.GetTempPath(), "import-" + Guid.NewGuid().ToString("N"));
             PluginStore.Files(Path.Combine(work, "files"), "DS36", "DS3678", "5", "PAADS36-001-R00", "DS3678", null);
             string package = Path.Combine(work, "DS36-DS3678-001.scnplg");

@@ -22,8 +22,7 @@ namespace Desktop.Tests.DorriLia
         public void OpeningImportsThePackagesPluginAndReSavingKeepsItsRules()
         {
             PluginManager plugins = PluginStore.Manager();
-            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
-            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, plugins);
+            ApplicationManager manager = PluginStore.Facade(plugins);
             typeof(ApplicationManager).GetField("smsPackageManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, SMSPackageManager.GetManager(SMSPackageManagerTests.DataDef));
             string work = Path.Combine(Path.GetTempPath(), "sms-" + Guid.NewGuid().ToString("N"));
             string files = Path.Combine(work, "files");

@@ -26,8 +26,7 @@ namespace Desktop.Tests.DorriLia
         public void OpeningImportsThePackagesPluginAndReSavingKeepsItsConfiguration()
         {
             PluginManager plugins = PluginStore.Manager();
-            ApplicationManager manager = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
-            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, plugins);
+            ApplicationManager manager = PluginStore.Facade(plugins);
             XmlDocument dataDef = new XmlDocument();
             dataDef.Load(SMSPackageManagerTests.DataDef);
             SMSGlobalData globalData = new SMSGlobalData();

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
 using System.Xml;
 using BelveDex;
 using DorriLia;
@@ -28,8 +26,7 @@ namespace Desktop.Tests.NGSFDManagerTests
             SMSGlobalData globalData = new SMSGlobalData();
             globalData.Populate(dataDef);
             // The program hands 006 its ApplicationManager, which reads a plug-in's firmware through 042's manager.
-            ApplicationManager application = (ApplicationManager)FormatterServices.GetUninitializedObject(typeof(ApplicationManager));
-            typeof(ApplicationManager).GetField("pluginManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(application, plugins);
+            ApplicationManager application = PluginStore.Facade(plugins);
             SFDManager manager = SFDManager.GetManager(new SMSPackage(globalData), application);
             string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work);
