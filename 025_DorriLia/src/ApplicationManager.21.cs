@@ -126,8 +126,8 @@ namespace DorriLia
 
         /// <summary>
         /// Rebuilds the preview of a one-barcode report. Barcode reports fill Document; the fixed
-        /// sheets fill DocumentSequence (ADFTRAINING by the report name given as BarcodeData) and
-        /// Document with the sheet's first document, as the dialog shows either.
+        /// sheets fill DocumentSequence and Document with the sheet's first document, as the dialog
+        /// shows either (the ADF training sheet has RefreshADFTrainingPrintDialog).
         /// </summary>
         public bool RefreshSingleBarcodeReport(ReportTypes ReportType, string BarcodeData, ref NGPrint PrintObject)
         {
@@ -172,9 +172,7 @@ namespace DorriLia
                 }
                 else
                 {
-                    FixedDocumentSequence sheet = ReportType == ReportTypes.ADFTRAINING
-                        ? SingleBarcodeReportObj.LoadADFTrainingReport(BarcodeData)
-                        : SingleBarcodeReportObj.LoadFixedReportReport(ReportType);
+                    FixedDocumentSequence sheet = SingleBarcodeReportObj.LoadFixedReportReport(ReportType);
                     PrintObject.DocumentSequence = sheet;
                     PrintObject.Document = sheet.References.Count > 0 ? sheet.References[0].GetDocument(false) : null;
                 }
