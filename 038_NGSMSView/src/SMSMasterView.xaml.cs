@@ -217,9 +217,9 @@ namespace NGSMSView
 		public void SMSLoadingInstructions_Clicked()
 		{
 			ConfigPopupDialog infoDialog = new ConfigPopupDialog();
+			infoDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
 			//set the dialog types based on requested information
 			infoDialog.SetReportDialogDisplayType(GlobalEnumerations.LoadDialogType.SmsLoadingInstruction, "");
-			infoDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
 			infoDialog.ShowDialog();
 		}
 
@@ -244,9 +244,9 @@ namespace NGSMSView
 
 				//Show configuration summary report as it is printed
 				ConfigPopupDialog configpopdlg = new ConfigPopupDialog();
+				configpopdlg.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
 				//set the dialog types based on requested information
 				configpopdlg.SetReportDialogDisplayType(GlobalEnumerations.LoadDialogType.SmsConfigSummaryReport, sms_scanner);
-				configpopdlg.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
 				configpopdlg.ShowDialog();
 			}
 			catch (Exception)
