@@ -457,14 +457,16 @@ namespace ZalvoFen
                     TempDialog11.FlowType = FindScannerSelectConnection.ConnectionFlowType.CONFIGURATION_LOAD_FLOW;
                     TempDialog11.LoadDialogTitleValue += new FindScannerSelectConnection.LoadDialogTitleValueDelegate(Dialog_LoadDialogTitleValue);
                     FindScannerFlow discScanner = DataObject as FindScannerFlow;
+                    // The panel is added and the find flow kept in DataObject before SetScanner,
+                    // whose first USB search raises its result at once: the event reaches this
+                    // dialog only from a child, and the found-scanner case reads the flow's
+                    // scanner, configuration file and context from DataObject.
+                    this.gdChildContainer.Children.Add(TempDialog11);
+                    this.DataObject = DataObject;
                     if (discScanner != null)
                     {
                         TempDialog11.SetScanner(discScanner.ScannerObject);
                     }
-                    this.gdChildContainer.Children.Add(TempDialog11);
-                    // The find flow is kept in DataObject, because the later found-scanner event
-                    // reads its configuration file and context from there.
-                    this.DataObject = DataObject;
                     break;
 
                 case GlobalEnumerations.LoadDialogType.Config_Find_a_Device_SPCI:
@@ -1504,6 +1506,8 @@ namespace ZalvoFen
                         if (AsyncObj != null)
                         {
                             TempDialog2.FileName = AsyncObj.ConfigurationFile;
+                            // CreateBinder rates each scanner against the configuration's scanner.
+                            TempDialog2.SetScanner(AsyncObj.ScannerObject);
                         }
                         // The order is fixed: set the list, create the binder, set the mode and
                         // context, then build the list view.
