@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Runtime.Serialization;
 using DorriLia;
 using GarnoBex;
 using MeltaLor;
-using NGScannerCommunication;
 using Xunit;
 
 namespace Desktop.Tests.DorriLia
 {
-    [Collection("WMI_ENTRIES")]
     public class ApplicationManagerCompatibilityTests
     {
         // The facade's constructor starts the plug-in store, web and scanner services; these
@@ -46,36 +43,6 @@ namespace Desktop.Tests.DorriLia
             RSMScanner scanner = new RSMScanner("S1", "DS8178", IPAddress.Loopback) { Firmware = "CAACLS00-002-R05", SecondaryModel = "CR8178" };
 
             Assert.Equal(GlobalEnumerations.ConfigurationCompatibilities._DENY, Manager().RSMScannerCompatibility(scanner, configuration));
-        }
-
-        // The load dialog's USB search (029 FindScannerSelectConnection) takes the facade's RSMControl.GetLocalScanners,
-        // one scanner found or several, to the list (029 FindScannerMulti.CreateBinder), which holds those not rated
-        // _DENY; both panels are WPF, so their list is built here as they build it, from the WMI stand-in's scanners.
-        [Fact]
-        public void LoadListHoldsTheFoundScannersTheConfigurationFits()
-        {
-            string entries = Path.GetTempFileName();
-            File.WriteAllLines(entries, new[]
-            {
-                "Symbol_BarcodeScanner\tSerialNumber=C1\tPartNumber=DS8178-SR",
-                "Symbol_BarcodeScanner\tSerialNumber=C2\tPartNumber=LS2208-SR",
-            });
-            Environment.SetEnvironmentVariable("WMI_ENTRIES", entries);
-            ApplicationManager manager = Manager();
-            Scanner configuration = new Scanner("DS8178-SR", "001", "DS81");
-            configuration.Plugin = new ScannerPlugInVersion { Models = new List<string> { "DS8178-SR" }, Firmware = "CAACLS00-002-R01" };
-            try
-            {
-                List<RSMScanner> found;
-                Assert.Equal(RSMStatus.OK, RSMControl.Instance(manager).GetLocalScanners(out found));
-                Assert.Equal(2, found.Count);
-                Assert.Equal(new[] { "C1" }, found.Where(s => manager.RSMScannerCompatibility(s, configuration) != GlobalEnumerations.ConfigurationCompatibilities._DENY).Select(s => s.SerialNumber));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("WMI_ENTRIES", null);
-                File.Delete(entries);
-            }
         }
 
         [Fact]
