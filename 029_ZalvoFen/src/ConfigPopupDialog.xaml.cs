@@ -1608,8 +1608,9 @@ namespace ZalvoFen
             {
                 case GlobalEnumerations.LoadDialogType.Config_Find_a_Device_Generic:
                     // While the search is still loading, the user confirms the abort first. "No"
-                    // or a dismissed prompt vetoes the close.
-                    if ((this.gdChildContainer.Children[0] as FindScannerSelectConnection).IsLoading == true)
+                    // or a dismissed prompt vetoes the close. Once the found scanners' list has
+                    // replaced the search panel, no search is loading.
+                    if ((this.gdChildContainer.Children[0] as FindScannerSelectConnection)?.IsLoading == true)
                     {
                         //pop verification
                         MessageDialog TempDialog8 = new MessageDialog();
