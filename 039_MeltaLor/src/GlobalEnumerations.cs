@@ -3851,12 +3851,12 @@ namespace MeltaLor
 
             MIGRATE_SETTINGS,
             // Names the callers use; an alias is another spelling of a member above.
-            PAIRING_BARCODE_FOR_CONFIG_MANAGEMENT,
-            PAIRING_BARCODE_FOR_FW_UPDATE,
-            PAIRING_BARCODE_FOR_MIGRATE,
-            PAIRING_BARCODE_FOR_MODIFY_CONNECTED,
-            REQUEST_MIGRATION,
-            PairingBarcode,
+            PAIRING_BARCODE_FOR_CONFIG_MANAGEMENT = START_LOAD_CONFIGURATION,
+            PAIRING_BARCODE_FOR_FW_UPDATE = FIRMWARE_UPDATE,
+            PAIRING_BARCODE_FOR_MIGRATE = MIGRATE_SETTINGS,
+            PAIRING_BARCODE_FOR_MODIFY_CONNECTED = CLONE_MODIFY_CONFIGURATION,
+            REQUEST_MIGRATION = MIGRATE_SETTINGS,
+            PairingBarcode = START_LOAD_CONFIGURATION, // the configuration load's pairing request
         }
 
         /// <summary>
