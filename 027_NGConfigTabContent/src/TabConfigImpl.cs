@@ -580,6 +580,22 @@ namespace NGConfigTabContent
                                 ClearConfigurationStack(false);
                                 break;
                             }
+                        // Generate Barcode and Print Barcodes: the programming barcodes of the open configuration.
+                        case GlobalEnumerations.GlobalActions.CURRENT_CONFIG_CREATE_BARCODE:
+                            {
+                                ConfigPopupDialog BarcodePopup = new ConfigPopupDialog { Owner = ApplicationManager.GetManager().MainWindowObject as Window };
+                                BarcodePopup.SetReportDialogDisplayType(GlobalEnumerations.LoadDialogType.Print_Barcode_of_Scanner_Using_Now, DOMScannerObj);
+                                BarcodePopup.ShowDialog();
+                                break;
+                            }
+                        // Print / Export Parameter Report: the open configuration's parameter (summary) report.
+                        case GlobalEnumerations.GlobalActions.CREATE_SUMMARY_REPORT:
+                            {
+                                ConfigPopupDialog ReportPopup = new ConfigPopupDialog { Owner = ApplicationManager.GetManager().MainWindowObject as Window };
+                                ReportPopup.SetReportDialogDisplayType(GlobalEnumerations.LoadDialogType.Print_Report_Of_Current_Configuration, DOMScannerObj);
+                                ReportPopup.ShowDialog();
+                                break;
+                            }
                         case GlobalEnumerations.GlobalActions.PLUGIN_AND_SCANNER_INFO:
                             {
                                 ShowInfo();

@@ -258,13 +258,14 @@ namespace MeltaLor
             /// Call from InputGroupRuleSummaryBox.GetSummaryGridData 
             /// </summary>
             BAR_CODE_PRINT_ENABLE_EMAIL_DISABLE,
-            // Names the callers use; an alias is another spelling of a member above.
-            Enabled1DOnly,
-            Enabled1DPlus,
-            Enabled2DOnly,
-            NONE,
-            REMOVE_ALL,
-            REMOVE_SET,
+            // Names the callers use; an alias is another spelling of a member above. The configuration's
+            // Load & Print page passes NONE / REMOVE_SET / REMOVE_ALL, its buttons switch on the Enabled… names.
+            Enabled1DOnly = BAR_CODE_PRINT_ENABLE_EMAIL_DISABLE,
+            Enabled1DPlus = BAR_CODE_PRINT_DISABLE,
+            Enabled2DOnly = BAR_CODE_PRINT_EMAIL_ENABLE,
+            NONE = BAR_CODE_PRINT_EMAIL_ENABLE,
+            REMOVE_ALL = BAR_CODE_PRINT_DISABLE,
+            REMOVE_SET = BAR_CODE_PRINT_ENABLE_EMAIL_DISABLE,
         }
 
         /// <summary>
@@ -570,17 +571,17 @@ namespace MeltaLor
             CREATE_MIGRATE_REPORT,
             // Names the callers use; an alias is another spelling of a member above.
             ACTION_APPLICATION_SHOW_VIEW_CONFIGS,
-            ACTION_CONFIG_GEN_BAR_CODE,
-            ACTION_CONFIG_PRINT_EXPORT_CURRENT_PARAMETER_REPORT,
-            APP_DEVELOPER_REPORT,
+            ACTION_CONFIG_GEN_BAR_CODE = GENERATE_PROGRAMMING_BAR_CODES, // the configuration tab's Generate Barcode
+            ACTION_CONFIG_PRINT_EXPORT_CURRENT_PARAMETER_REPORT = CREATE_SUMMARY_REPORT, // its parameter report
+            APP_DEVELOPER_REPORT = 72,
             CABLE_LIMITATION_INFO,
             CheckPluginForUpdatesAction,
             ConfigMenuAction_CancelConnection,
             CREATE_NEW_CONFIG,
             CREATE_NEW_STATISTICS,
             CURRENT_CONFIG_CANCEL,
-            CURRENT_CONFIG_CREATE_BARCODE,
-            CURRENT_CONFIG_EDIT_EXIT,
+            CURRENT_CONFIG_CREATE_BARCODE = GENERATE_PROGRAMMING_BAR_CODES,
+            CURRENT_CONFIG_EDIT_EXIT = 80,
             CURRENT_CONFIG_EDIT_PERFORM,
             CURRENT_CONFIG_EMAIL_PERFORM,
             CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_CSV,
@@ -619,11 +620,11 @@ namespace MeltaLor
             PerformFirmwareUpdate,
             PLUGIN_AND_SCANNER_INFO,
             PrintBarcodeLabels,
-            PrintBarcodesMenu,
-            PrintConfigurationBarCode,
+            PrintBarcodesMenu = GENERATE_PROGRAMMING_BAR_CODES, // the Load & Print page's Print Barcodes
+            PrintConfigurationBarCode = 120,
             PrintConfigurationSettingsBarcodes,
-            PrintExportParameterReport,
-            PrintInterfaceCableBarcodes,
+            PrintExportParameterReport = CREATE_SUMMARY_REPORT, // and its Parameter Report
+            PrintInterfaceCableBarcodes = 123,
             PrintSymbologyBarcodes,
             PROCESS_NEW_FILE,
             RECENT_CONFIG_SAVE_AND_PROGRAM_SCANNER,
@@ -5004,7 +5005,7 @@ namespace MeltaLor
             Parameter = PARAMETER,
             Parameters = PARAMETER,
             ParameterTYPE = PARAMETER,
-            T_PARAMETER = PARAMETER,
+            T_PARAMETER = GROUP, // 029's print dialog reads a top-level group under it, as Scanner.IsBluetoothScanner reads GROUP
         }
 
         public enum NGXmlFileType
