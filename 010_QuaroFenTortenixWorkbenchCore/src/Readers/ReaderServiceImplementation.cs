@@ -81,8 +81,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers
         {
           return;
         }
-        _pcScTracker.Start();
+        // Subscribed before the tracker starts, so the readers its first pass reports aren't lost.
         _pcScTracker.StateChangedOccured += OnStateChangeOccurred;
+        _pcScTracker.Start();
         _isRunning = true;
         _logger.Info("Reader Service STARTED");
       }
