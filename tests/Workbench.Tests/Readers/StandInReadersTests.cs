@@ -256,7 +256,8 @@ namespace Workbench.Tests.Readers
 
             _server.Post($"{Apollo}/upload?readerId={id}&path={Uri.EscapeDataString(path)}", null);
 
-            Assert.True(SpinWait.SpinUntil(() => completed, TimeSpan.FromSeconds(10)) && progress.Contains(100), string.Join(",", progress));
+            // The server reports progress through Progress<T>, on the thread pool: the last notice may follow Complete.
+            Assert.True(SpinWait.SpinUntil(() => completed && progress.Contains(100), TimeSpan.FromSeconds(10)), string.Join(",", progress));
             hub.DisposeAsync().AsTask().Wait();
             Assert.Equal("OK5427Gen2", _server.Reader("OK5427Gen2").GetProperty("Type").GetString());
         }
