@@ -35,9 +35,9 @@ namespace COMPortReset
                 // The batch file runs from its own folder, so relative paths inside it resolve
                 // there.
                 process.StartInfo.WorkingDirectory = command_file.Substring(0, command_file.LastIndexOf("\\"));
-                // Not waited on, so the caller goes on while the filter install may still be
-                // running.
+                // Waited on, so the caller goes on only after the filter install has finished.
                 process.Start();
+                process.WaitForExit();
             }
         }
 
