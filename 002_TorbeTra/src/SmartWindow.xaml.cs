@@ -178,6 +178,10 @@ namespace TorbeTra
                 System.Drawing.Bitmap tempBitmap = ObsalinUVCCameraConverter.UVCBitmapWithIRWidth(bitmap);
                 lock (lock_image)
 				{
+					if (faceTrackingThread.bitmap != null)
+					{
+						faceTrackingThread.bitmap.Dispose();
+					}
 					faceTrackingThread.bitmap = tempBitmap;
 				}
 			}
