@@ -315,8 +315,8 @@ namespace VeltaVan
                 // STB4278 BT scanner
                 if (this.scannerList.Where(scnr => scnr.Model.Contains("STB4278")).Count() == 0)
                 {
-                    // Remove remaining "uncoupling" STB4278 BT scanners
-                    foreach(IScanner scanner in this.scannerList.Where(scnr => scnr.Model.Contains("STB4278")))
+                    // No STB4278 cradle left: remove its remaining "uncoupling" 4278 BT scanners
+                    foreach(IScanner scanner in this.scannerList.Where(scnr => scnr.Model.Contains("4278")).ToList())
                     {
                         scannersRemoved.Add(scanner);
                         RemoveScanner(scanner);
@@ -325,8 +325,8 @@ namespace VeltaVan
                 // STB3578 BT scanner
                 if (this.scannerList.Where(scnr => scnr.Model.Contains("STB3578")).Count() == 0)
                 {
-                    // Remove remaining "uncoupling" STB3578 BT scanners
-                    foreach (IScanner scanner in this.scannerList.Where(scnr => scnr.Model.Contains("STB3578")))
+                    // No STB3578 cradle left: remove its remaining "uncoupling" 3578 BT scanners
+                    foreach (IScanner scanner in this.scannerList.Where(scnr => scnr.Model.Contains("3578")).ToList())
                     {
                         scannersRemoved.Add(scanner);
                         RemoveScanner(scanner);
