@@ -921,8 +921,14 @@ namespace VeltaVan
           {
             ManagementEventWatcher discEventWatcher = node.DiscoveryEventWatcher;
             ManagementEventWatcher fmwDldEventWatcher = node.FirmwareUpdateEventWatcher;
-            discEventWatcher.Stop();
-            fmwDldEventWatcher.Stop();
+            if (discEventWatcher != null)
+            {
+              discEventWatcher.Stop();
+            }
+            if (fmwDldEventWatcher != null)
+            {
+              fmwDldEventWatcher.Stop();
+            }
           }
         }
         else
