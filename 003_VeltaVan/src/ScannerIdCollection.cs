@@ -128,9 +128,12 @@ namespace VeltaVan
         /// <returns></returns>
         public Dictionary<string,int>.ValueCollection ScannerIDs()
         {
-            // A live view of the stored ids, not a copy, so it changes as ids are added or
-            // removed.
-            return dictionary.Values;
+            // A copy of the stored ids taken under the lock, so it does not change as ids are
+            // added or removed.
+            lock (syncObject)
+            {
+                return new Dictionary<string, int>(dictionary).Values;
+            }
         }
     }
 }
