@@ -118,10 +118,10 @@ namespace SPCITrans
                         // byte 6. For a count of 10 the record spans 16 bytes.
                         psv.arrayLength = BitConverter.ToUInt16(buffer, startIndex + 2);
                         byte[] arrayOffset = new byte[2];
-                        // The offset bytes are swapped before conversion, so on a little-endian
-                        // host byte 5 becomes the low byte, the reverse of how the count is read.
-                        arrayOffset[0] = buffer[startIndex + 5];
-                        arrayOffset[1] = buffer[startIndex + 4];
+                        // The offset bytes are taken in wire order, so on a little-endian
+                        // host byte 4 becomes the low byte, the same as how the count is read.
+                        arrayOffset[0] = buffer[startIndex + 4];
+                        arrayOffset[1] = buffer[startIndex + 5];
                         psv.arrayOffset = BitConverter.ToUInt16(arrayOffset, 0);
                         size = 6 + psv.arrayLength;
                         break;
@@ -446,7 +446,7 @@ namespace SPCITrans
                                 // offset rbHead - 6. With a limit of 100 and a 256-byte record
                                 // (250 values): pieces cover values 0-93 and 94-187, then a
                                 // remainder of 62 values at offset 188.
-                                int num = currentField.Length / TRUNCATED_MAX_DATAFIELD_SIZE;
+                                int num = 1 + (currentField.Length - TRUNCATED_MAX_DATAFIELD_SIZE) / (TRUNCATED_MAX_DATAFIELD_SIZE - 6);
                                 int rbHead = 0;
                                 for (int j = 1; j <= num; ++j)
                                 {

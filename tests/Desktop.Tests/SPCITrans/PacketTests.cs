@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using SPCITrans;
@@ -43,6 +45,25 @@ namespace Desktop.Tests.SPCITransTests
 
             bytes[9] ^= 0xFF;
             Assert.False(Packet.CreatePacket(bytes, 0, bytes.Length, out read));
+        }
+
+        [Fact]
+        public void ArraySplitIntoPiecesFitsTheLimitAndMergesBack()
+        {
+            byte[] values = Enumerable.Range(0, 293).Select(i => (byte)i).ToArray();
+            var context = new SerialCommContext(new SerialPort("COM9")) { Capability = new CapabilityReply { maxPacketSize = 110 } };
+            List<byte[]> fields;
+            List<List<byte[]>> pieces;
+            Assert.True(ParamSendValue.GenerateMultiPacketContentFields(context,
+                new List<ParamSendValue> { new ParamSendValue(392, SettingType.ArrayType, values) }, out fields, out pieces));
+
+            var merged = new Dictionary<ushort, ParamSendValue>();
+            foreach (byte[] piece in pieces.Single())
+            {
+                Assert.True(piece.Length <= 100);
+                Assert.True(ParamSendValue.CreateParamSendValues(piece, 0, piece.Length, ref merged));
+            }
+            Assert.Equal(values, merged[392].SettingValue);
         }
     }
 }
