@@ -1037,7 +1037,12 @@ namespace SPCITrans
                             }
                             else if (context.BufferTail == MAX_RB_INDEX)    //one off from full
                             {
-                                available = context.BufferHead;
+                                TryComposeResponsePacket(context);
+                                int pending = context.BufferTail - context.BufferHead;
+                                Array.Copy(context.ReadBuffer, context.BufferHead, context.ReadBuffer, 0, pending);
+                                context.BufferHead = 0;
+                                context.BufferTail = pending;
+                                available = MAX_RB_INDEX - context.BufferTail;
                             }
                             else //full
                             {
@@ -1233,7 +1238,7 @@ namespace SPCITrans
         /// <param name="data"> The bytes to write to the port.</param>
         private static bool SendBytes(SerialCommContext context, byte[] data)
         {
-            lock (context.SyncObject)
+            lock (context.SerialPort)
             {
                 try
                 {
@@ -1636,7 +1641,7 @@ namespace SPCITrans
             }
             else
             {
-                if (!int.TryParse((string)key, out level))
+                if (!int.TryParse(key.ToString(), out level))
                 {
                     return false;
                 }
