@@ -81,7 +81,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
                     .FirstOrDefault(x =>
                         x.Name.Contains("CCID", StringComparison.InvariantCultureIgnoreCase) &&
                         x.Name.Contains("HID", StringComparison.InvariantCultureIgnoreCase) &&
-                        !(string.Compare(x.Version, "2.2.2.114", StringComparison.InvariantCultureIgnoreCase) < 0));
+                        IsVersionAtLeast(x.Version, "2.2.2.114"));
 
                 return installedDriver == null
                     ? Ok(new CcidDriverInfoView
@@ -346,6 +346,11 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
             }
             return settings;
         }
+
+        private static bool IsVersionAtLeast(string version, string minimum) =>
+            Version.TryParse(version, out var parsed) && Version.TryParse(minimum, out var required)
+                ? parsed >= required
+                : !(string.Compare(version, minimum, StringComparison.InvariantCultureIgnoreCase) < 0);
 
         private static int? SetNullableValue(ConfigurationResult value) =>
             value.Status != QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.StatusCode.Success
