@@ -202,9 +202,13 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                             newInterfacesStatus |= InterfaceLockSetting.ConfigCard;
                         }
 
-                        // An empty mask is never sent, so clearing every flag leaves the device's
-                        // current interface locks in place.
-                        if (newInterfacesStatus != InterfaceLockSetting.NoInterface)
+                        // An empty mask is sent only when the request gives at least one lock
+                        // flag, so a request with no lock flags leaves the device's current
+                        // interface locks in place.
+                        if (newInterfacesStatus != InterfaceLockSetting.NoInterface
+                            || newSettings.EEMBlocked.HasValue || newSettings.SerialBlocked.HasValue
+                            || newSettings.CCIDBlocked.HasValue || newSettings.BluetoothBlocked.HasValue
+                            || newSettings.KeyboardBlocked.HasValue || newSettings.ConfigCardBlocked.HasValue)
                         {
                             readerViewModel.SetPasswordProtectedInterfaces(newInterfacesStatus);
                         }
