@@ -27,8 +27,8 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
 		public int GetHashCode(BaseView obj)
 		{
-			// Throws if obj or ErrorMessage is null; XOR lets equal objects hash alike.
-			return obj.ErrorCode.GetHashCode() ^ obj.ErrorMessage.GetHashCode();
+			// Throws if obj is null; XOR lets equal objects hash alike.
+			return obj.ErrorCode.GetHashCode() ^ (obj.ErrorMessage?.GetHashCode() ?? 0);
 		}
 
 		#endregion

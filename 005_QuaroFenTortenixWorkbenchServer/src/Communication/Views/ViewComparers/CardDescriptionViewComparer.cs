@@ -15,7 +15,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
 		public int GetHashCode(CardDescriptionView obj)
 		{
-			// Throws if either description or the error message is null.
+			// Throws if either description is null.
 			return new BaseViewComparer().GetHashCode(obj) ^ obj.UserCardDescription.GetHashCode() ^ obj.DefaultCardDescription.GetHashCode();
 		}
 		#endregion
