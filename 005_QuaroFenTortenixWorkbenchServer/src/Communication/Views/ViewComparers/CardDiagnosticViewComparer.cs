@@ -15,8 +15,8 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
 		public int GetHashCode(CardDiagnosticView obj)
 		{
-			// Throws on any null string field, even though Equals accepts nulls for those fields.
-			return new BaseViewComparer().GetHashCode(obj) ^ obj.IsCardAvailable.GetHashCode() ^ obj.Atr.GetHashCode() ^ obj.IccProtocolType.GetHashCode() ^ obj.CardId.GetHashCode() ^ obj.IsPacsAvailable.GetHashCode() ^ obj.RawPacs.GetHashCode();
+			// Null RawPacs hashes as zero; other null string fields still throw, even though Equals accepts nulls for those fields.
+			return new BaseViewComparer().GetHashCode(obj) ^ obj.IsCardAvailable.GetHashCode() ^ obj.Atr.GetHashCode() ^ obj.IccProtocolType.GetHashCode() ^ obj.CardId.GetHashCode() ^ obj.IsPacsAvailable.GetHashCode() ^ (obj.RawPacs?.GetHashCode() ?? 0);
 		}
 
 		#endregion
