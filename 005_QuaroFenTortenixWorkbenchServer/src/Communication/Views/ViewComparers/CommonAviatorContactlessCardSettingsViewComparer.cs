@@ -25,11 +25,10 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
 		public int GetHashCode(CommonAviatorContactlessCardSettingsView obj)
 		{
-			// Rate sets use their default reference hash here rather than BaudRatesViewComparer,
-			// so two equal views with separate rate objects can hash differently. Nulls in those
+			// Rate sets are hashed through BaudRatesViewComparer, matching Equals. Nulls in those
 			// fields throw.
 			return new BaseViewComparer().GetHashCode(obj) ^ obj.IsiClass15693Enabled.GetHashCode() ^ obj.IsIso14443AEnabled.GetHashCode() ^ obj.IsIso14443BEnabled.GetHashCode() ^
-				obj.IsMifareEmulationEnabled.GetHashCode() ^ obj.IsMifareKeyCacheEnabled.GetHashCode() ^ obj.Iso14443ARxBaudRates.GetHashCode() ^ obj.Iso14443ATxBaudRates.GetHashCode() ^ obj.Iso14443BRxBaudRates.GetHashCode() ^ obj.Iso14443BTxBaudRates.GetHashCode();
+				obj.IsMifareEmulationEnabled.GetHashCode() ^ obj.IsMifareKeyCacheEnabled.GetHashCode() ^ new BaudRatesViewComparer().GetHashCode(obj.Iso14443ARxBaudRates) ^ new BaudRatesViewComparer().GetHashCode(obj.Iso14443ATxBaudRates) ^ new BaudRatesViewComparer().GetHashCode(obj.Iso14443BRxBaudRates) ^ new BaudRatesViewComparer().GetHashCode(obj.Iso14443BTxBaudRates);
 		}
 
 		#endregion

@@ -39,9 +39,8 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
             hashCode = hashCode ^ obj.IsFelicaEnabled.GetHashCode() ^ obj.IsIso15693Enabled.GetHashCode();
 
-            // This uses the baud rates object's own GetHashCode rather than the baud rates
-            // comparer, so it agrees with Equals only if that type hashes by value.
-            hashCode = hashCode ^ obj.FelicaRxTxBaudRates.GetHashCode();
+            // Baud rates are hashed through their own comparer, matching Equals.
+            hashCode = hashCode ^ new BaudRatesViewComparer().GetHashCode(obj.FelicaRxTxBaudRates);
 
 
             return hashCode;

@@ -32,9 +32,9 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
             int hashCode = commonAviatorContactlessViewComparer.GetHashCode(obj);
 
-            // Hashes the whole search order object rather than its five fields, so equal views get
-            // equal hashes only if that type hashes by value.
-            hashCode = hashCode ^ obj.PollingSearchOrderView.GetHashCode();
+            // Hashes the five search order fields that Equals compares.
+            hashCode = hashCode ^ obj.PollingSearchOrderView.FirstProtocol.GetHashCode() ^ obj.PollingSearchOrderView.SecondProtocol.GetHashCode() ^
+                obj.PollingSearchOrderView.ThirdProtocol.GetHashCode() ^ obj.PollingSearchOrderView.FourthProtocol.GetHashCode() ^ obj.PollingSearchOrderView.FifthProtocol.GetHashCode();
 
             return hashCode;
         }
