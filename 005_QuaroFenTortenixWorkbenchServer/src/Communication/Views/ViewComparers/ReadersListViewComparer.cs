@@ -26,9 +26,12 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Views.ViewComparers
 
             int hashCode = baseViewComparer.GetHashCode(obj);
 
-            // Uses the collection's own hash rather than its items, so equal lists may hash
-            // differently.
-            hashCode = hashCode ^ obj.ReaderInfoViews.GetHashCode();
+            // Combines the hashes of the readers, in order, as given by ReaderInfoViewComparer.
+            ReaderInfoViewComparer readerInfoViewComparer = new ReaderInfoViewComparer();
+            foreach (var readerInfoView in obj.ReaderInfoViews)
+            {
+                hashCode = unchecked(hashCode * 31 + readerInfoViewComparer.GetHashCode(readerInfoView));
+            }
 
             return hashCode;
         }
