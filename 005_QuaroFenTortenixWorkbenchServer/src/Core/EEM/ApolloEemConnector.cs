@@ -40,11 +40,16 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.EEM
         /// <summary>
         /// These request bodies are shared by every call on every instance of this class.
         /// </summary>
-        private static readonly HttpContent KbwToCcidTransitionRequest = new StringContent("FF6800000C0200000D040401010001010000"); // FF 68 00 00 0C 02 00 00 0D 04 04 01 01 00 01 01 00 00
-        private static readonly HttpContent CcidToKbwTransitionRequest = new StringContent("FF6800000C0200000D040401010001010100"); // FF 68 00 00 0C 02 00 00 0D 04 04 01 01 00 01 01 01 00
-        private static readonly HttpContent GetUniqueIdRequest = new StringContent("FF6800000A0000000D03010A00050000"); // FF 68 00 00 0A 00 00 00 0D 03 01 0A 00 05 00 00
-        private static readonly HttpContent GetEnabledModeRequest = new StringContent("FF6800000B0000000D0404010100050000"); // FF 68 00 00 0B 00 00 00 0D 04 04 01 01 00 05 00 00
-        private static readonly HttpContent ApplyAndRebootRequest = new StringContent("FF6800010109"); // FF 68 00 01 01 09
+        private const string KbwToCcidTransitionBody = "FF6800000C0200000D040401010001010000"; // FF 68 00 00 0C 02 00 00 0D 04 04 01 01 00 01 01 00 00
+        private const string CcidToKbwTransitionBody = "FF6800000C0200000D040401010001010100"; // FF 68 00 00 0C 02 00 00 0D 04 04 01 01 00 01 01 01 00
+        private const string GetUniqueIdBody = "FF6800000A0000000D03010A00050000"; // FF 68 00 00 0A 00 00 00 0D 03 01 0A 00 05 00 00
+        private const string GetEnabledModeBody = "FF6800000B0000000D0404010100050000"; // FF 68 00 00 0B 00 00 00 0D 04 04 01 01 00 05 00 00
+        private const string ApplyAndRebootBody = "FF6800010109"; // FF 68 00 01 01 09
+        private static readonly HttpContent KbwToCcidTransitionRequest = new StringContent(KbwToCcidTransitionBody);
+        private static readonly HttpContent CcidToKbwTransitionRequest = new StringContent(CcidToKbwTransitionBody);
+        private static readonly HttpContent GetUniqueIdRequest = new StringContent(GetUniqueIdBody);
+        private static readonly HttpContent GetEnabledModeRequest = new StringContent(GetEnabledModeBody);
+        private static readonly HttpContent ApplyAndRebootRequest = new StringContent(ApplyAndRebootBody);
 
         private readonly HttpClient _httpClient;
         private readonly Ping _ping;
@@ -93,7 +98,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.EEM
         /// </summary>
         public async Task<DeviceMode> GetDeviceMode()
         {
-            var response = await (await _httpClient.PostAsync(EemInterfaceIP4Address, GetEnabledModeRequest).ConfigureAwait(false)).EnsureSuccessStatusCode()
+            var response = await (await _httpClient.PostAsync(EemInterfaceIP4Address, new StringContent(GetEnabledModeBody)).ConfigureAwait(false)).EnsureSuccessStatusCode()
                                              .Content.ReadAsStringAsync()
                                              .ConfigureAwait(false);
 
@@ -115,7 +120,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.EEM
         /// </summary>
         public async Task<string> GetDeviceUniqueId()
         {
-            var response = await (await _httpClient.PostAsync(EemInterfaceIP4Address, GetUniqueIdRequest).ConfigureAwait(false)).EnsureSuccessStatusCode()
+            var response = await (await _httpClient.PostAsync(EemInterfaceIP4Address, new StringContent(GetUniqueIdBody)).ConfigureAwait(false)).EnsureSuccessStatusCode()
                                              .Content.ReadAsStringAsync()
                                              .ConfigureAwait(false);
 
@@ -131,7 +136,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.EEM
         /// </summary>
         public async Task<bool> SetDeviceMode(DeviceMode mode)
         {
-            var transitionResult = await (await _httpClient.PostAsync(EemInterfaceIP4Address, mode == DeviceMode.Ccid ? KbwToCcidTransitionRequest : CcidToKbwTransitionRequest)
+            var transitionResult = await (await _httpClient.PostAsync(EemInterfaceIP4Address, new StringContent(mode == DeviceMode.Ccid ? KbwToCcidTransitionBody : CcidToKbwTransitionBody))
                                              .ConfigureAwait(false)).EnsureSuccessStatusCode()
                                                                     .Content.ReadAsStringAsync()
                                                                     .ConfigureAwait(false);
@@ -143,7 +148,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.EEM
                 return false;
             }
 
-            var rebootResult = await (await _httpClient.PostAsync(EemInterfaceIP4Address, ApplyAndRebootRequest).ConfigureAwait(false)).EnsureSuccessStatusCode()
+            var rebootResult = await (await _httpClient.PostAsync(EemInterfaceIP4Address, new StringContent(ApplyAndRebootBody)).ConfigureAwait(false)).EnsureSuccessStatusCode()
                                                                                                                     .Content.ReadAsStringAsync()
                                                                                                                     .ConfigureAwait(false);
 
