@@ -34,6 +34,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers.ViewModels.BaseClasses
             SerialNumber = ReaderModel.SerialNumber;
             ProductId = ReaderModel.ProductId;
             VendorId = ReaderModel.VendorId;
+            SupportedInterfaces = ReaderModel.SupportedInterfaces;
         }
 
         public void Connect()
