@@ -115,12 +115,14 @@ namespace QuaroFen.Tortenix.Workbench.Server.Utilities.ProcessHelper
                     FileName = "powershell.exe",
                     ArgumentList =
                     {
-                        "Start-Process"
+                        "exit (Start-Process"
                         ,"-FilePath " + ToPowerShellLiteral(path)
                         ,"-ArgumentList " + ToPowerShellLiteral(argumentsSection)
                         ,"-WindowStyle Hidden"
                         ,"-Verb runas"
                         ,"-PassThru"
+                        ,"-ErrorAction Stop"
+                        ,"-Wait).ExitCode"
                     },
                     RedirectStandardError = true
                 }
