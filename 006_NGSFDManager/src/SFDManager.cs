@@ -74,6 +74,7 @@ namespace NGSFDManager
             if (ReturnCode != GlobalEnumerations.IOReturnCodes.SUCCESS)
                 return ReturnCode;
 
+            var backedUp = false;
             try
             {
                 System.IO.Directory.CreateDirectory(TempFolder + "\\Resources\\Plug-ins");
@@ -203,6 +204,7 @@ namespace NGSFDManager
                         // If the move fails, the target cannot be replaced, so this returns
                         // WRITE_PROTECTED before anything is written.
                         File.Move(Filename, Filename + ".backup");
+                        backedUp = true;
                     }
                     catch
                     {
@@ -210,10 +212,11 @@ namespace NGSFDManager
                     }
                 }
 
-                // If packaging fails, the ".backup" file stays in place and this falls through to
-                // UNKNOWN.
+                // If packaging fails, the original file is restored from ".backup" and this falls
+                // through to UNKNOWN.
                 if (CompressionHandler.CreatePackage(TempFolder, Filename))
                 {
+                    backedUp = false;
                     if (File.Exists(Filename + ".backup"))
                         File.Delete(Filename + ".backup");
                     try
@@ -230,10 +233,14 @@ namespace NGSFDManager
                     Package.Filename = Filename;
                     return GlobalEnumerations.IOReturnCodes.SUCCESS;
                 }
+                if (backedUp)
+                    RestoreBackup(Filename);
             }
 
             catch (System.Exception)
             {
+                if (backedUp)
+                    RestoreBackup(Filename);
                 return GlobalEnumerations.IOReturnCodes.UNKNOWN;
             }
             return GlobalEnumerations.IOReturnCodes.UNKNOWN;
@@ -773,6 +780,19 @@ namespace NGSFDManager
                 ReturnPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sdfpkg");
             Directory.CreateDirectory(ReturnPath);
             return ReturnPath;
+        }
+
+        private static void RestoreBackup(String Filename)
+        {
+            try
+            {
+                if (File.Exists(Filename))
+                    File.Delete(Filename);
+                File.Move(Filename + ".backup", Filename);
+            }
+            catch (System.Exception)
+            {
+            }
         }
 
         /// <summary>

@@ -153,6 +153,7 @@ namespace RentaNex
 
 
             //CREATE TAG FILES
+            bool backedUp = false;
             try
             {
 
@@ -173,6 +174,7 @@ namespace RentaNex
                     try
                     {
                         File.Move(Package.Filename, Package.Filename + ".backup");
+                        backedUp = true;
                     }
                     catch
                     {
@@ -206,6 +208,21 @@ namespace RentaNex
             catch (Exception)
             {
                 return GlobalEnumerations.IOReturnCodes.Unknow;
+            }
+            finally
+            {
+                // A failed save puts the original file back from ".backup".
+                if (backedUp && File.Exists(Package.Filename + ".backup"))
+                {
+                    try
+                    {
+                        File.Delete(Package.Filename);
+                        File.Move(Package.Filename + ".backup", Package.Filename);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
             }
 
 
