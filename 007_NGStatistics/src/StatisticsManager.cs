@@ -971,7 +971,7 @@ namespace NGStatistics
             {}
         }
 
-        bool isImageData;
+        volatile bool isImageData;
         int _imageIterator = 0;
         BitmapImage slowestDecodeImage;
 
@@ -982,33 +982,50 @@ namespace NGStatistics
         /// </summary>
         public void GetSlowestDecodeImage(ref StatScanner statScanner, string statid)
         {
+            lock (objLock)
+            {
+                slowestDecodeImage = null;
+                isImageData = true;
+            }
+
             rsmControl.ScannersBarcodeDataEvent += new RSMScannerBarcodeEventHandler(RSMControl_ScannersBarcodeDataEvent);
 
             string data = "<attrib_list><attribute><id>6036</id><datatype>W</datatype><value>" + statid + "</value></attribute></attrib_list>";
 
             var stat = rsmControl.SetAttributes(statScanner.Scanner, data,false);
 
-            // A fixed 3-second wait gives the image event time to arrive. The loop below only
-            // waits longer while isImageData is true.
+            if (stat != RSMStatus.Success)
+            {
+                isImageData = false;
+            }
+
+            // A fixed 3-second wait gives the image event time to arrive. The loop below waits
+            // longer, up to a minute, while isImageData is true (until the event has come).
             System.Threading.Thread.Sleep(3000);
 
-            while (isImageData)
+            for (int waited = 0; isImageData && waited < 60000; waited += 500)
             {
                 System.Threading.Thread.Sleep(500);
             }
 
             // slowestDecodeImage is only assigned by the event handler. If no image arrived, the
             // statistic keeps its earlier image and state.
-            if (stat != RSMStatus.Success || slowestDecodeImage == null)
+            BitmapImage image;
+            lock (objLock)
+            {
+                image = slowestDecodeImage;
+                // Cleared so the next request cannot reuse this image.
+                slowestDecodeImage = null;
+            }
+
+            if (stat != RSMStatus.Success || image == null)
             {
                 Trace.WriteLine("123Scan : StatisticsManager > GetSlowestDecodeImage. Failed to get image.");
                 return;
             }
 
-            statScanner.Statistics[statid].SlowestImage = slowestDecodeImage;
+            statScanner.Statistics[statid].SlowestImage = image;
             statScanner.Statistics[statid].ImageState = GlobalEnumerations.StatSlowestDecodeImageStates.LoadedImage;
-            // Cleared so the next request cannot reuse this image.
-            slowestDecodeImage = null;
         }
 
         /// <summary>
@@ -1066,6 +1083,8 @@ namespace NGStatistics
             catch (Exception)
             {
             }
+
+            isImageData = false;
 
             // Unsubscribed here so each GetSlowestDecodeImage call handles exactly one event.
             // Every call subscribes again.
