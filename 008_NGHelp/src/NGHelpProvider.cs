@@ -190,7 +190,7 @@ namespace NGHelp
             try
             {
                 // Load help file 
-                string str = System.Windows.Forms.Application.StartupPath + "\\" + HELP_LOCATION + "\\" + System.Windows.Forms.Application.CurrentCulture.ToString() + "-fr\\" + HELP_FILENAME;
+                string str = System.Windows.Forms.Application.StartupPath + "\\" + HELP_LOCATION + "\\" + System.Windows.Forms.Application.CurrentCulture.ToString() + "\\" + HELP_FILENAME;
 
                 if (System.IO.File.Exists(str))
                 {
