@@ -1,8 +1,10 @@
 using QuaroFen.Tortenix.Workbench.Core;
+using QuaroFen.Tortenix.Workbench.Core.Cards.Models;
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Api;
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.CommunicationProvider;
 using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests;
 using QuaroFen.Tortenix.Workbench.Core.Readers;
+using QuaroFen.Tortenix.Workbench.Core.Readers.Data;
 using QuaroFen.Tortenix.Workbench.Core.Readers.ModelService;
 using QuaroFen.Tortenix.Workbench.Core.Utilities;
 using Xunit;
@@ -40,6 +42,15 @@ namespace Workbench.Tests.Core
 
             Assert.Equal(isSamSlot, new SEProcessorSlotModelProvider().IsApplicable(VendorName.HID, ReaderPlatform.Apollo, name, slot));
             Assert.Equal(!isSamSlot, new OK5x27ReaderModelProvider().IsApplicable(VendorName.HID, ReaderPlatform.Apollo, name, slot));
+        }
+
+        // A SIM's ATR: TD1 offers T=0 and TD2 T=15, the global interface bytes, which is no protocol.
+        [Fact]
+        public void AtrWithGlobalInterfaceBytesAfterT0IsT0()
+        {
+            var atr = new AtrModel(new byte[] { 0x3B, 0x9F, 0x96, 0x80, 0x1F, 0xC7, 0x80, 0x31, 0xE0, 0x73, 0xFE, 0x21, 0x1B, 0x63, 0x3A, 0x20, 0x4E, 0x83, 0x00, 0x90, 0x00, 0x93 });
+
+            Assert.Equal(IccProtocolType.T0, atr.IccProtocolType);
         }
 
         private class AtrOnly : ICommunicationProvider

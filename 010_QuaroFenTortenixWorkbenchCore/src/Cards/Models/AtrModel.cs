@@ -134,7 +134,8 @@ namespace QuaroFen.Tortenix.Workbench.Core.Cards.Models
                 {
                     // An undefined protocol value maps to No_info instead of an unnamed enum
                     // value.
-                    if(Enum.IsDefined(typeof(IccProtocolType), (int)HistoricalBytes[IccProtocolTypePosition]))
+                    if(HistoricalBytes.Count > IccProtocolTypePosition
+                        && Enum.IsDefined(typeof(IccProtocolType), (int)HistoricalBytes[IccProtocolTypePosition]))
                     {
                         IccProtocolType = (IccProtocolType)HistoricalBytes[IccProtocolTypePosition];
                     }
@@ -152,16 +153,16 @@ namespace QuaroFen.Tortenix.Workbench.Core.Cards.Models
                 byte? td1 = _atrProtocols.GetProtocolBytes(1).TD;
                 byte? td2 = _atrProtocols.GetProtocolBytes(2).TD;
 
-                // Low bit of TD1 set selects T1 directly; otherwise T1 offered in TD2 means both
+                // Protocol T=1 in the low nibble of TD1 selects T1 directly; otherwise T1 offered in TD2 means both
                 // T0 and T1.
-                if(td1 != null && (td1 & 1) == 1)
+                if(td1 != null && (td1 & 0x0F) == 1)
                 {
                     IccProtocolType = IccProtocolType.T1;
                     return;
                 }
 
-                if(td1 != null && (td1 & 1) == 0
-                    && td2 != null && (td2 & 1) == 1)
+                if(td1 != null && (td1 & 0x0F) == 0
+                    && td2 != null && (td2 & 0x0F) == 1)
                 {
                     IccProtocolType = IccProtocolType.T0AndT1;
                     return;
