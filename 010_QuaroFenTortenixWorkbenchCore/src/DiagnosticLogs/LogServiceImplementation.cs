@@ -16,12 +16,13 @@ namespace QuaroFen.Tortenix.Workbench.Core.DiagnosticLogs
     internal class LogServiceImplementation : ILogService, IDiagnosticLogger
     {
         /// <summary>
-        /// NLog Trace has no entry here, so a Trace event would throw KeyNotFoundException when
-        /// handlers are registered.
+        /// NLog Trace has no handler method of its own, so Trace events go to the debug handler
+        /// method.
         /// </summary>
         private readonly Dictionary<LogLevel, Action<ILogHandler, LogMessage>> _logActions
             = new Dictionary<LogLevel, Action<ILogHandler, LogMessage>>
             {
+                { LogLevel.Trace, (handler, message) => handler.HandleDebugMessage(message) },
                 { LogLevel.Debug, (handler, message) => handler.HandleDebugMessage(message) },
                 { LogLevel.Info, (handler, message) => handler.HandleInfoMessage(message) },
                 { LogLevel.Warn, (handler, message) => handler.HandleWarningMessage(message) },
@@ -79,7 +80,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.DiagnosticLogs
                 }
 
                 LogMessage logMessage = PrepareLogMessage(
-                    logEventInfo.Message,
+                    logEventInfo.FormattedMessage,
                     logEventInfo.CallerFilePath,
                     logEventInfo.CallerMemberName, logEventInfo.CallerLineNumber,
                     logEventInfo.TimeStamp);
