@@ -104,8 +104,15 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.HumanInterf
         {
             while (!token.IsCancellationRequested)
             {
-                var changedEventArgs = _trackingStrategy.GetEventArgsForChanges();
-                SignalChanges(changedEventArgs);
+                try
+                {
+                    var changedEventArgs = _trackingStrategy.GetEventArgsForChanges();
+                    SignalChanges(changedEventArgs);
+                }
+                catch (Exception)
+                {
+                    // A failing scan or handler must not end polling; the next poll tries again.
+                }
 
                 await _trackingStrategy.ReleaseWhenPollingRequired(token).ConfigureAwait(false);
             }
