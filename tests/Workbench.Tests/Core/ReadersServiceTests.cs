@@ -2,6 +2,10 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using QuaroFen.Tortenix.Workbench.Core;
 using QuaroFen.Tortenix.Workbench.Core.DiagnosticLogs;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Api;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Interop;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.ResourceManager;
+using QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.SmartCardConnection;
 using Xunit;
 
 namespace Workbench.Tests.Core
@@ -43,6 +47,19 @@ namespace Workbench.Tests.Core
                 readers.Stop();
                 Services.LogService.UnregisterLogHandler(this);
             }
+        }
+
+        // libpcsclite's lengths are 64-bit here: the length it gives back fills the caller's
+        // 32-bit slot and leaves what lies beside it as it was.
+        [Fact]
+        public void ListingReadersWritesOnlyTheLength()
+        {
+            var api = new PcScApiFactory();
+            using var context = new SmartCardResourceManagerContextSafeHandle(api, new SmartCardConnectionFactory(api, new DefaultProtocolControlInformationProvider()));
+            var lengths = new uint[] { 0, 0xFFFFFFFF };
+
+            Assert.Equal(PcScError.ScardSSuccess, new PcScLite().ListReaders(context, null, ref lengths[0]));
+            Assert.Equal((true, 0xFFFFFFFF), (lengths[0] > 0, lengths[1]));
         }
 
         private void WaitForLog(string start)

@@ -53,7 +53,7 @@ internal sealed class PcScLite : IPcScApi
         [In] SafeHandle contextHandle,
         [In, Optional][MarshalAs(UnmanagedType.LPStr)] string? groups,
         [Out] byte[]? readers,
-        [In, Out] ref uint readersCharacterLength
+        [In, Out] ref nuint readersCharacterLength
     );
 
     [DllImport(PcScLiteLibrary, CharSet = CharacterSet, EntryPoint = "SCardCancel")]
@@ -78,7 +78,7 @@ internal sealed class PcScLite : IPcScApi
         [In] uint accessMode,
         [In] uint preferredProtocols,
         out IntPtr cardHandle,
-        out uint activeProtocol
+        out nuint activeProtocol
     );
 
     [DllImport(PcScLiteLibrary, CharSet = CharacterSet, EntryPoint = "SCardReconnect")]
@@ -87,7 +87,7 @@ internal sealed class PcScLite : IPcScApi
         [In] uint accessMode,
         [In] uint preferredProtocols,
         [In] uint cardAction,
-        out uint activeProtocol
+        out nuint activeProtocol
     );
 
     /// <summary>
@@ -108,11 +108,11 @@ internal sealed class PcScLite : IPcScApi
     private static extern int SCardStatus_PcScLite(
         [In] SafeHandle cardHandle,
         [Out] byte[]? readerNamesBuffer,
-        [In, Out] ref uint readerNamesBufferLength,
-        out uint cardState,
-        out uint protocolId,
+        [In, Out] ref nuint readerNamesBufferLength,
+        out nuint cardState,
+        out nuint protocolId,
         [Out] byte[]? answerToResetBuffer,
-        [In, Out] ref uint answerToResetBufferLength
+        [In, Out] ref nuint answerToResetBufferLength
     );
 
     [DllImport(PcScLiteLibrary, CharSet = CharacterSet, EntryPoint = "SCardControl")]
@@ -123,7 +123,7 @@ internal sealed class PcScLite : IPcScApi
         [In] uint sendBufferLength,
         [Out] byte[]? responseBuffer,
         [In] uint responseBufferLength,
-        out uint responseLength
+        out nuint responseLength
     );
 
     [DllImport(PcScLiteLibrary, CharSet = CharacterSet, EntryPoint = "SCardTransmit")]
@@ -134,7 +134,7 @@ internal sealed class PcScLite : IPcScApi
         [In] uint sendBufferLength,
         [In, Out][Optional] IntPtr recvPci,
         [Out] byte[]? recvBuffer,
-        [In, Out] ref uint recvBufferLength
+        [In, Out] ref nuint recvBufferLength
     );
 
     [DllImport(PcScLiteLibrary, CharSet = CharacterSet, EntryPoint = "SCardGetAttrib")]
@@ -142,7 +142,7 @@ internal sealed class PcScLite : IPcScApi
         [In] SafeHandle cardHandle,
         [In] uint attributeId,
         [Out] byte[]? responseBuffer,
-        [In, Out] ref uint length
+        [In, Out] ref nuint length
     );
 
     [DllImport(PcScLiteLibrary, CharSet = CharacterSet, EntryPoint = "SCardSetAttrib")]
@@ -203,7 +203,10 @@ internal sealed class PcScLite : IPcScApi
     public PcScError ListReaders(SafeHandle contextHandle, byte[] buffer, ref uint bufferSize)
     {
         // A null groups argument lists readers from all groups.
-        return (PcScError)SCardListReaders_PcScLite(contextHandle, null, buffer, ref bufferSize);
+        nuint size = bufferSize;
+        var result = SCardListReaders_PcScLite(contextHandle, null, buffer, ref size);
+        bufferSize = (uint)size;
+        return (PcScError)result;
     }
 
     public PcScError Cancel(SafeHandle contextHandle)
@@ -230,12 +233,16 @@ internal sealed class PcScLite : IPcScApi
 
     public PcScError Connect(SafeHandle contextHandle, string readerName, uint accessMode, uint prefferedProtocol, out IntPtr cardHandle, out uint activeProtocol)
     {
-        return (PcScError)SCardConnect_PcScLite(contextHandle, readerName, accessMode, prefferedProtocol, out cardHandle, out activeProtocol);
+        var result = SCardConnect_PcScLite(contextHandle, readerName, accessMode, prefferedProtocol, out cardHandle, out nuint protocol);
+        activeProtocol = (uint)protocol;
+        return (PcScError)result;
     }
 
     public PcScError Reconnect(SafeHandle cardHandle, uint accessMode, uint prefferedProtocol, uint cardAction, out uint activeProtocol)
     {
-        return (PcScError)SCardReconnect_PcScLite(cardHandle, accessMode, prefferedProtocol, cardAction, out activeProtocol);
+        var result = SCardReconnect_PcScLite(cardHandle, accessMode, prefferedProtocol, cardAction, out nuint protocol);
+        activeProtocol = (uint)protocol;
+        return (PcScError)result;
     }
 
     public PcScError Disconnect(IntPtr cardHandle, uint cardAction)
@@ -245,22 +252,37 @@ internal sealed class PcScLite : IPcScApi
 
     public PcScError Status(SafeHandle cardHandle, byte[] readerNamesBuffer, ref uint bufferLength, out uint cardState, out uint protocolId, byte[] atrBuffer, ref uint atrBufferLength)
     {
-        return (PcScError)SCardStatus_PcScLite(cardHandle, readerNamesBuffer, ref bufferLength, out cardState, out protocolId, atrBuffer, ref atrBufferLength);
+        nuint namesLength = bufferLength;
+        nuint atrLength = atrBufferLength;
+        var result = SCardStatus_PcScLite(cardHandle, readerNamesBuffer, ref namesLength, out nuint state, out nuint protocol, atrBuffer, ref atrLength);
+        bufferLength = (uint)namesLength;
+        atrBufferLength = (uint)atrLength;
+        cardState = (uint)state;
+        protocolId = (uint)protocol;
+        return (PcScError)result;
     }
 
     public PcScError Control(SafeHandle cardHandle, uint controlCode, byte[] sendBuffer, uint sendBufferLength, byte[] responseBuffer, uint responseBufferLength, out uint responseLength)
     {
-        return (PcScError)SCardControl_PcScLite(cardHandle, controlCode, sendBuffer, sendBufferLength, responseBuffer, responseBufferLength, out responseLength);
+        var result = SCardControl_PcScLite(cardHandle, controlCode, sendBuffer, sendBufferLength, responseBuffer, responseBufferLength, out nuint returned);
+        responseLength = (uint)returned;
+        return (PcScError)result;
     }
 
     public PcScError Transmit(SafeHandle cardHandle, IntPtr sendPci, byte[] sendBuffer, uint sendBufferLength, IntPtr recvPci, byte[] recvBuffer, ref uint recvBufferLength)
     {
-        return (PcScError)SCardTransmit_PcScLite(cardHandle, sendPci, sendBuffer, sendBufferLength, recvPci, recvBuffer, ref recvBufferLength);
+        nuint recvLength = recvBufferLength;
+        var result = SCardTransmit_PcScLite(cardHandle, sendPci, sendBuffer, sendBufferLength, recvPci, recvBuffer, ref recvLength);
+        recvBufferLength = (uint)recvLength;
+        return (PcScError)result;
     }
 
     public PcScError GetAttribute(SafeHandle cardHandle, uint attributeId, byte[] responseBuffer, ref uint length)
     {
-        return (PcScError)SCardGetAttrib_PcScLite(cardHandle, attributeId, responseBuffer, ref length);
+        nuint attributeLength = length;
+        var result = SCardGetAttrib_PcScLite(cardHandle, attributeId, responseBuffer, ref attributeLength);
+        length = (uint)attributeLength;
+        return (PcScError)result;
     }
 
     public PcScError SetAttribute(SafeHandle cardHandle, uint attributeId, byte[] sendBuffer, uint sendBufferLength)
