@@ -15,7 +15,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.Intero
 	internal sealed class PcScOsX : IPcScApi, IPcScResourceManagerApi, IPcScConnectionApi
 	{
 		// macOS built-in PC/SC framework
-		private const string OsXPcScLibrary = "@/System/Library/Frameworks/PCSC.framework/Versions/A/PCSC";
+		private const string OsXPcScLibrary = "/System/Library/Frameworks/PCSC.framework/Versions/A/PCSC";
 
 		/// <summary>
 		/// ANSI marshalling matches the LPStr reader names and the ASCII TextEncoding below, so
