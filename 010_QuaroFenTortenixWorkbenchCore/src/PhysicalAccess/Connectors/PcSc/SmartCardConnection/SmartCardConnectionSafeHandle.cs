@@ -307,7 +307,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Connectors.PcSc.SmartC
                 throw new PcScException(retValDVC);
             }
 
-            return (System.Text.Encoding.Unicode.GetString(readerName), (CardState)state, (ProtocolId)protocol, atr);
+            return (System.Text.Encoding.Unicode.GetString(readerName).TrimEnd('\0'), (CardState)state, (ProtocolId)protocol, atr);
         }
 
         #region ISafeHandle implementation
