@@ -88,16 +88,20 @@ internal sealed class PcScStatusTracker : IPcScStatusTracker
         TrackingStrategy.CancelGetStatusChanged();
 
         TrackingStrategy.StateChangedOccured -= OnStateChangeOccurred;
-        // The strategy is disposed before the join, so the worker may still be running against a
-        // disposed context when Join is reached.
-        TrackingStrategy.Dispose();
 
         if (_pcscStatusSourceBackgroundWorker.IsAlive)
         {
             _logger.Info("ReaderTracker waiting for the task to complete execution.");
-            // Join has no timeout, so Stop blocks until the worker leaves MonitorPcScStatuses.
-            _pcscStatusSourceBackgroundWorker.Join();
+            // The cancel is repeated until the worker leaves MonitorPcScStatuses, because the worker
+            // may enter a new wait after the previous cancel was issued.
+            while (!_pcscStatusSourceBackgroundWorker.Join(100))
+            {
+                TrackingStrategy.CancelGetStatusChanged();
+            }
         }
+
+        // The strategy is disposed only after the worker has finished using it.
+        TrackingStrategy.Dispose();
 
         // Clearing the thread field makes a second Stop, for example from Dispose after an
         // explicit Stop, return early.
