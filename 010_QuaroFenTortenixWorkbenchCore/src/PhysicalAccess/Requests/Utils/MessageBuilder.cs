@@ -43,7 +43,10 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Utils
             else if (dataLength == 0x100)
             {
                 stream.WriteByte(0);
+                stream.WriteByte((byte)(dataLength >> 8));
+                stream.WriteByte((byte)(dataLength & 0xFF));
                 stream.Write(payload, 0, dataLength);
+                stream.WriteByte((byte)(le >> 8));
                 stream.WriteByte((byte)(le & 0xFF));
             }
             else
