@@ -138,10 +138,17 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.CardTechDetection
     {
       var model = GetReaderModel(modelSerialNumber);
       // Setup reads and keeps the original polling settings; FinalizeDetectionProcess writes them
-      // back, but it is reached only when detection returns without throwing.
+      // back whether detection returns or throws.
       var (initialState, techOrderTableSize) = SetupDetectionProcess(model, cancellationToken);
-      var technologies = PerformDetectionProcess(model, techOrderTableSize, progress, cancellationToken);
-      FinalizeDetectionProcess(model, initialState);
+      IList<SmartCardTechnologyDetails> technologies;
+      try
+      {
+        technologies = PerformDetectionProcess(model, techOrderTableSize, progress, cancellationToken);
+      }
+      finally
+      {
+        FinalizeDetectionProcess(model, initialState);
+      }
 
       // Generic entries are removed before the strip filter runs, so the strip filter compares
       // only against the remaining results.
@@ -197,10 +204,18 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.CardTechDetection
       });
       // The result of this first probe is discarded; it runs against generic ISO 14443A polling
       // before the scan loop starts.
-      TryProbeCardData(model, out _);
-      // Waits for the reader to recognize a card under the new setting; cancellation ends the wait
-      // by throwing OperationCanceledException.
-      Task.Delay(CardTechnologyRecognizeTimeout, cancellationToken).Wait(cancellationToken);
+      try
+      {
+        TryProbeCardData(model, out _);
+        // Waits for the reader to recognize a card under the new setting; cancellation ends the wait
+        // by throwing OperationCanceledException.
+        Task.Delay(CardTechnologyRecognizeTimeout, cancellationToken).Wait(cancellationToken);
+      }
+      catch
+      {
+        FinalizeDetectionProcess(model, initialState);
+        throw;
+      }
 
       return (initialState, initialState.TechOrder.RawValue.Length);
     }
@@ -358,9 +373,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.CardTechDetection
       bool isFeliCaEnabled = readerModel.GetFeliCaEnable();
       bool isIClass15693Enabled = readerModel.GetiClass15693Enable();
       bool isIso15693Enabled = readerModel.GetIso15693Enable();
-      // The value stored as the iClass 14443B flag is read with the same getter as the ISO 14443B
-      // flag, so FinalizeDetectionProcess writes that value back to the iClass 14443B setting.
-      bool isIClass14443BEnabled = readerModel.GetIso14443BEnable();
+      // The iClass 14443B flag is read with its own getter, so FinalizeDetectionProcess writes that
+      // value back to the iClass 14443B setting.
+      bool isIClass14443BEnabled = readerModel.GetiClass14443BEnable();
       bool isProxEnabled = readerModel.GetProxEnable();
       bool isEnhancedPollingEnabled = readerModel.GetEnhancedPollingEnable();
       var techOrder = readerModel.GetTechOrder();
