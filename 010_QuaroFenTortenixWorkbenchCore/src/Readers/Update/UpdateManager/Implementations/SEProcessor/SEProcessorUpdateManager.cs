@@ -89,12 +89,10 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManager.Implemen
             _logger.Info("SE Processor update procedure has been started.");
 
             ReaderProtocolsState = protocolsState;
-            if (bootloaderSource != null)
-                haveBootloader = true;
+            haveBootloader = bootloaderSource != null;
             // This compares against Stream.Null, not null, so a null assembliesSource still counts
             // as present.
-            if (assembliesSource != Stream.Null)
-                hasAssembliesStream = true;
+            hasAssembliesStream = assembliesSource != Stream.Null;
 
             // Must come after both flags are set, because the total progress range and offsets are
             // taken from them.
@@ -415,9 +413,15 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManager.Implemen
 
                 _logger.Debug($"Waiting for SE Processor PC/SC interface slot to disappear.");
 
-                seInterfaceAbsenceListener.Wait(tokenSource.Token);
+                try
+                {
+                    seInterfaceAbsenceListener.Wait(tokenSource.Token);
 
-                _logger.Debug($"SE Processor PC/SC interface slot has been removed.");
+                    _logger.Debug($"SE Processor PC/SC interface slot has been removed.");
+                }
+                catch (Exception) when (tokenSource.IsCancellationRequested)
+                {
+                }
 
                 if (tokenSource.IsCancellationRequested)
                 {
