@@ -128,8 +128,8 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManagers.Impleme
             var totalProgress = new PercentageProgress<long>(GetStreamLength(source));
             using (var stream = new StreamReader(source))
             {
-                // Cancellation is checked only between pairs and ends the loop without throwing,
-                // so a cancelled run still goes on to apply and restart.
+                // Cancellation is checked only between pairs; it ends the loop and then throws,
+                // so a cancelled run does not go on to apply and restart.
                 while (!cancellationToken.IsCancellationRequested)
                 {
                     var command = stream.ReadLine();
@@ -152,6 +152,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManagers.Impleme
                     totalProgress.Value = GetStreamPosition(source);
                     progress.Report(totalProgress);
                 }
+                cancellationToken.ThrowIfCancellationRequested();
             }
         }
     }
