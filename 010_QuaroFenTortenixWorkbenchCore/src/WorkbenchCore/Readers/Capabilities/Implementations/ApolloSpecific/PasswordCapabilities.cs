@@ -46,7 +46,7 @@ namespace WorkbenchCore.Readers.Capabilities.Implementations.ApolloSpecific
         {
             var bPasswordLockProvider = _featureProvidersFactory.CreatePasswordLockFeatureProvider(_readerApi);
             // The same password-lock provider serves both reading and disabling readout.
-            return bPasswordLockProvider.GetFeature();
+            return !bPasswordLockProvider.GetFeature();
         }
 
         public void DisablePasswordReadout()
