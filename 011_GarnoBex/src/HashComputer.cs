@@ -39,7 +39,7 @@ namespace GarnoBex
             List<String> files = Directory.GetFiles(rootPath, "*.*", SearchOption.AllDirectories).OrderBy(p => p).ToList();
 
             MD5 md5obj = MD5.Create();
-            if (files.Count > 1)
+            if (files.Count > 0)
             {
                 for (int i = 0; i < files.Count; i++)
                 {
