@@ -88,7 +88,8 @@ namespace NGCheckForUpdates
 
         /// <summary>
         /// Only the first call after a start detaches the listeners and cancels the manager's
-        /// update process. The Start methods clear the flag. Neither wait handle is signalled here.
+        /// update process. The Start methods clear the flag. Only the download wait handle is
+        /// signalled here; StartAutoUpdateDownload resets it.
         /// </summary>
         public void CancelCheckForUpdates()
         {
@@ -96,6 +97,8 @@ namespace NGCheckForUpdates
             {
                 CheckForUpdatesCanceled = true;
                 DetachListners();
+                if (autoDownloadCompleteEvent != null)
+                    autoDownloadCompleteEvent.Set();
             }
         }
 
@@ -256,9 +259,8 @@ namespace NGCheckForUpdates
             // still raised with the earlier error state.
             if (e.Status == GlobalEnumerations.CheckForUpdatesReturnCodes.Success && !ErrorOccured)
             {
-                // For ByScannerModel and ByScannerFirmware an empty result returns here, before
-                // AutoUpdateCheckCompleteEvent is raised and before chkUpdateCompleteEvent is set,
-                // so AutoCheckUpdates keeps waiting until its 600000 ms timeout.
+                // For ByScannerModel and ByScannerFirmware an empty result raises
+                // AutoUpdateCheckCompleteEvent, sets chkUpdateCompleteEvent and returns here.
                 if ((UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.ByScannerModel)
                     || (UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.ByScannerFirmware))
                 {
@@ -267,6 +269,11 @@ namespace NGCheckForUpdates
                     {
                         logger.Error(GetFunctionName(this.GetType().Name, NGCheckForUpdatesRes.OnAutoUpdateCompleteEvent) + GlobalEnumerations.AutoUpdateState.ERR_PLUGIN_NOT_AVAILABLE.ToString());
                         curState = GlobalEnumerations.AutoUpdateState.ERR_PLUGIN_NOT_AVAILABLE;
+                        AutoUpdateCheckEventArgs noPluginArgs = new AutoUpdateCheckEventArgs();
+                        noPluginArgs.UpdateState = curState;
+                        if (AutoUpdateCheckCompleteEvent != null)
+                            AutoUpdateCheckCompleteEvent(null, noPluginArgs);
+                        chkUpdateCompleteEvent.Set();
                         return;
                     }
                 }
@@ -312,10 +319,11 @@ namespace NGCheckForUpdates
                         this.pendingPlugInDownloadSize += plugin.Size;
                     }
 
-                    // AllUpdates reaches the disk-space check even when only application updates
-                    // exist. The other types count plugins only, so an application update on its
-                    // own reports NO_UPDATES_AVAILABLE.
-                    if (UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.AllUpdates)
+                    // AllUpdates and ApplicationUpdates reach the disk-space check even when only
+                    // application updates exist. The other types count plugins only, so an
+                    // application update on its own reports NO_UPDATES_AVAILABLE.
+                    if ((UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.AllUpdates)
+                        || (UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.ApplicationUpdates))
                     {
                         this.UpdatedPluginCount = e.PluginUpdates.Count;
                         this.NewPluginCount = e.NewPlugins.Count;
@@ -415,6 +423,8 @@ namespace NGCheckForUpdates
                 CheckForUpdatesCanceled = false;
                 ErrorOccured = false;
                 AppDownloadErrorOccured = false;
+                if (autoDownloadCompleteEvent != null)
+                    autoDownloadCompleteEvent.Reset();
 
                 // Same 10 ms one-shot pattern as the check. tm2 holds the timer so it is not
                 // collected before it fires.
@@ -449,7 +459,8 @@ namespace NGCheckForUpdates
                     IxmeRel.GetManager().WebDownloadEvent += autoUpdateWebDownloadEventHandler;
                     IxmeRel.GetManager().WebDownloadProgressEvent += autoUpdateWebDownloadProgressEventHandler;
 
-                    if (UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.AllUpdates)
+                    if ((UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.AllUpdates)
+                        || (UpdateInfo.UpdateType == GlobalEnumerations.CheckForUpdatesType.ApplicationUpdates))
                     {
                         PlugInPercentageComplete = 0;
                         UtilityPercentageComplete = 0;
@@ -480,10 +491,10 @@ namespace NGCheckForUpdates
                         AutoDownloadPlugInUpdates();
                     }
 
-                    // Waits with no timeout until OnAutoUpdateWebDownloadEvent or
-                    // AutoDownloadPlugInUpdates sets the handle. Download states it does not
-                    // handle leave this timer thread blocked.
-                    if (!autoDownloadCompleteEvent.WaitOne())
+                    // Waits with no timeout until OnAutoUpdateWebDownloadEvent,
+                    // AutoDownloadPlugInUpdates or CancelCheckForUpdates sets the handle. Download
+                    // states it does not handle leave this timer thread blocked.
+                    if (!autoDownloadCompleteEvent.WaitOne() || CheckForUpdatesCanceled)
                     {
                         curState = GlobalEnumerations.AutoUpdateState.USER_CANCELLED;
 
