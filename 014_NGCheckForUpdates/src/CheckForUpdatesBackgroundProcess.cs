@@ -1173,10 +1173,10 @@ namespace NGCheckForUpdates
                 if (e.State == NGSolGlob.GlobalEnumerations.WebDownloadStates.Successful && !ErrorOccured)
                 {
                     // Each update type continues differently. Utility_And_Plugins chains app
-                    // download, plug-in download and then app install. Utility_Only and
-                    // Plugins_Only go straight to install. Any other type, including
-                    // Plugins_Only_Partially, reaches the final else and gets the No_Updates
-                    // layout with no install.
+                    // download, plug-in download and then app install. Utility_Only,
+                    // Plugins_Only and Plugins_Only_Partially go straight to install. Any other
+                    // type reaches the final else and gets the No_Updates layout with no
+                    // install.
                     if (Update_Type == AvailableUpdateType.Utility_And_Plugins)
                     {
                         if (CurrentState == ChekcForUpdatesFlowState.DownloadingAppUpdates)
@@ -1236,7 +1236,7 @@ namespace NGCheckForUpdates
                             }
                         }
                     }
-                    else if (Update_Type == AvailableUpdateType.Plugins_Only)
+                    else if (Update_Type == AvailableUpdateType.Plugins_Only || Update_Type == AvailableUpdateType.Plugins_Only_Partially)
                     {
                         System.Collections.Generic.List<NGSolGlob.ScannerPlugInVersion> plugins = new System.Collections.Generic.List<NGSolGlob.ScannerPlugInVersion>();
                         plugins.AddRange(webUpdates.NewPlugins);
