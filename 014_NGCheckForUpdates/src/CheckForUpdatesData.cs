@@ -1332,6 +1332,7 @@ namespace NGCheckForUpdates
                     {
                         CurrentState = ChekcForUpdatesFlowState.DownloadingPlugInUpdates;
                         appMgr.DownloadPlugInsAsync(plugInsToDownload);
+                        return;
                     }
                     else
                     {
@@ -1415,9 +1416,9 @@ namespace NGCheckForUpdates
                         PendingPluginUpdates = plugInsToDownload;
                         if (plugInsToDownload.Count > 0)
                         {
+                            Thread.Sleep(3000);
                             if (!PauseInstall)
                             {
-                                Thread.Sleep(3000);
                                 InstallPlugInUpdates();
                             }
                             else
@@ -1431,8 +1432,8 @@ namespace NGCheckForUpdates
                         }
                     }
                 }
-                // These removals run for every Complete that passes the guard above. That includes
-                // the branch that has just started a plug-in download.
+                // These removals run for every Complete that passes the guard above, except the
+                // branch that has just started a plug-in download, which returns first.
                 IxmeRel.GetManager().WebDownloadEvent -= chkUpdateWebDownloadEventHandler;
                 IxmeRel.GetManager().WebDownloadProgressEvent -= chkUpdateWebDownloadProgressEventHandler;
             }
@@ -1587,6 +1588,7 @@ namespace NGCheckForUpdates
             plugInsToInstall.AddRange(webUpdates.PluginUpdates);
             if (plugInsToInstall.Count > 0)
             {
+                CurrentState = ChekcForUpdatesFlowState.InstallingPlugInUpdates;
                 Thread.Sleep(3000);
                 appMgr.InstallPlugInsAsync(plugInsToInstall);
             }
