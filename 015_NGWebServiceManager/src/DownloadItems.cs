@@ -74,6 +74,10 @@ namespace NGWebServiceManager
         private long _downloadBlockSize;
         private int _itemNumber;
         private bool _isCancelHandled = false;
+        /// <summary>
+        /// Set when the current item failed and its FAILURE was already reported.
+        /// </summary>
+        private bool _itemFailed = false;
         #endregion
 
         public System.Net.ICredentials Credentials { get; set; }
@@ -116,6 +120,20 @@ namespace NGWebServiceManager
                     {
                         invalidURLs.Add(url);
                     }
+                }
+
+                // The target of each failed address is dropped as well, so both lists stay aligned.
+                if (IsTargetUrLsGiven)
+                {
+                    List<string> keptTargets = new List<string>();
+                    for (int k = 0; k < UrlList.Count; k++)
+                    {
+                        if (!IsInvalidUrl(UrlList[k]))
+                        {
+                            keptTargets.Add(TargetUrlList[k]);
+                        }
+                    }
+                    TargetUrlList = keptTargets;
                 }
 
                 // Removes every entry equal to a failed address, so duplicates of a failed address
@@ -262,7 +280,7 @@ namespace NGWebServiceManager
                 //If size is less than 94 then add 1 to avoid divide by zero exception and same for valid target url
                 if (0 == _downloadBlockSize)
                 {
-                    if (IsTargetUrLsGiven)
+                    if (IsTargetUrLsGiven && ValidTargetUrlList.Count < ValidUrlList.Count)
                     {
                         ValidTargetUrlList.Add(TargetUrlList[count]);
                     }
@@ -303,6 +321,12 @@ namespace NGWebServiceManager
                     // the matching target path.
                     dwDownloadURL(url, _itemNumber);
                     _itemNumber++;
+
+                    // A failed item has already reported FAILURE, so the list stops here.
+                    if (_itemFailed)
+                    {
+                        return;
+                    }
 
                     //Break if Cancel button pressed
                     if (Wmgr.CancelDownload)
@@ -386,6 +410,7 @@ namespace NGWebServiceManager
         public bool isURLExists(string url)
         {
             System.Net.WebRequest webRequest = System.Net.WebRequest.Create(url);
+            webRequest.Credentials = Wmgr.Credentials;
             // HEAD asks only for headers, so existence is checked without transferring the body.
             webRequest.Method = "HEAD";
 
@@ -418,6 +443,7 @@ namespace NGWebServiceManager
             try
             {
                 Wmgr.IsDownloadUrlInProgress = true;
+                _itemFailed = false;
 
                 //Cancel the download if flag is set ot true
                 if (Wmgr.CancelDownload)
@@ -443,6 +469,12 @@ namespace NGWebServiceManager
                 //Proceed with the Download
                 DownloadFromURL(url, itemNumber);
 
+                // A failed item has already reported FAILURE, so no End event follows.
+                if (_itemFailed)
+                {
+                    return;
+                }
+
                 //Cancel the download if flag is set if true it is
                 if (Wmgr.CancelDownload)
                 {
@@ -463,7 +495,10 @@ namespace NGWebServiceManager
                 DownloadWebItemEventArgs Down1Args = new DownloadWebItemEventArgs(Wmgr.ThreadKey, WebServiceManagerResource.End);
                 Wmgr.OnRaiseDownloadWebItemEvent(Down1Args);
 
-                Wmgr.IsDownloadListInProgress = false;
+                if (null == ValidUrlList || itemNumber >= ValidUrlList.Count - 1)
+                {
+                    Wmgr.IsDownloadListInProgress = false;
+                }
                 Wmgr.IsDownloadUrlInProgress = false;
                 Wmgr.logger.Info(Wmgr.GetFunctionName(GetType().Name, WebServiceManagerResource.dwDownloadURL) + WebServiceManagerResource.DownloadCompleted);
             }
@@ -500,6 +535,7 @@ namespace NGWebServiceManager
             try
             {
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
+                webRequest.Credentials = Wmgr.Credentials;
                 // Bypassing the cache makes the response reflect the server's current file.
                 RequestCachePolicy cachePolicy = new RequestCachePolicy(RequestCacheLevel.BypassCache);
                 webRequest.CachePolicy = cachePolicy;
@@ -512,6 +548,7 @@ namespace NGWebServiceManager
 
                 using (WebClient client = new System.Net.WebClient())
                 {
+                    client.Credentials = Wmgr.Credentials;
                     //Download the file and store in stream object
                     stream = client.OpenRead(url);
 
@@ -549,6 +586,7 @@ namespace NGWebServiceManager
                             Wmgr.OnRaiseDownLoadListEvent(DownList1);
                             Wmgr.Log(WebServiceManagerResource.Exception + WebServiceManagerResource.Colon + ex.Message);
                             Wmgr.logger.Error(Wmgr.GetFunctionName(GetType().Name, WebServiceManagerResource.DownloadFromURL) + WebServiceManagerResource.Exception + WebServiceManagerResource.Colon + ex.Message);
+                            _itemFailed = true;
                             return;
                         }
                     }
@@ -581,6 +619,7 @@ namespace NGWebServiceManager
 
                         Wmgr.Log(WebServiceManagerResource.Failed + WebServiceManagerResource.Colon + WebServiceManagerResource.DownloadFromURL);
                         Wmgr.logger.Error(Wmgr.GetFunctionName(GetType().Name, WebServiceManagerResource.DownloadFromURL) + WebServiceManagerResource.DownloadIsNotInProgress);
+                        _itemFailed = true;
                         return;
                     }
                 }
@@ -596,10 +635,9 @@ namespace NGWebServiceManager
                     _completedSize += i;
                     count += i;
 
-                    // The flush and the cancel check only run when this file's running byte count
-                    // is an exact multiple of the chunk size. A short read moves later reads off
-                    // that boundary.
-                    if (0 == (count % DOWNLOAD_CHUNK_SIZE))
+                    // The flush and the cancel check run each time this file's running byte count
+                    // crosses a multiple of the chunk size, whatever the length of each read.
+                    if ((count / DOWNLOAD_CHUNK_SIZE) != ((count - i) / DOWNLOAD_CHUNK_SIZE))
                     {
                         writer.Flush();
 
@@ -673,6 +711,7 @@ namespace NGWebServiceManager
 
                 Wmgr.Log(WebServiceManagerResource.Exception + WebServiceManagerResource.Colon + ex.Message);
                 Wmgr.logger.Error(Wmgr.GetFunctionName(GetType().Name, WebServiceManagerResource.DownloadFromURL) + WebServiceManagerResource.Exception + WebServiceManagerResource.Colon + ex.Message);
+                _itemFailed = true;
                 return;
             }
             finally

@@ -31,6 +31,11 @@ namespace Desktop.Tests.NGWebServiceManagerTests
 
         private static DownLoadListEventArgs Download(WebServiceManager ws, string url, string target, long size)
         {
+            return Download(ws, new Dictionary<string, string> { { url, target } }, size);
+        }
+
+        private static DownLoadListEventArgs Download(WebServiceManager ws, Dictionary<string, string> list, long size)
+        {
             DownLoadListEventArgs end = null;
             var finished = new ManualResetEvent(false);
             WebServiceManager.DownLoadListEventHandler onStage = (s, a) =>
@@ -38,7 +43,7 @@ namespace Desktop.Tests.NGWebServiceManagerTests
                 if (a.downloadListStatus != DownloadStage.Start) { end = a; finished.Set(); }
             };
             ws.DownLoadListEvent += onStage;
-            ws.DownloadList(new Dictionary<string, string> { { url, target } }, size);
+            ws.DownloadList(list, size);
             Assert.True(finished.WaitOne(20000));
             ws.DownLoadListEvent -= onStage;
             return end;
@@ -137,6 +142,31 @@ namespace Desktop.Tests.NGWebServiceManagerTests
 
                 Assert.Equal(new List<string> { missing }, end.InvalidUrls);
                 Assert.False(File.Exists(target));
+            }
+        }
+
+        // A plug-in download (025 DownloadPlugInsAsync) whose middle address the service doesn't have: each other
+        // file is saved to its own target.
+        [Fact]
+        public void TheFilesAfterAMissingAddressKeepTheirOwnTargets()
+        {
+            string address = FreeAddress();
+            using (new UpdateServer(Folder, address + "/"))
+            {
+                string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                var list = new Dictionary<string, string>
+                {
+                    { address + "/files/DS8178-012.scnplg", Path.Combine(folder, "DS8178-012.scnplg") },
+                    { address + "/files/none.scnplg", Path.Combine(folder, "none.scnplg") },
+                    { address + "/files/LI4278-005.scnplg", Path.Combine(folder, "LI4278-005.scnplg") },
+                };
+                long size = new FileInfo(Path.Combine(Folder, "DS8178-012.scnplg")).Length + new FileInfo(Path.Combine(Folder, "LI4278-005.scnplg")).Length;
+
+                Assert.Equal(DownloadStage.End, Download(WebServiceManager.GetWebServiceManager(), list, size).downloadListStatus);
+
+                Assert.False(File.Exists(Path.Combine(folder, "none.scnplg")));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Folder, "LI4278-005.scnplg")), File.ReadAllBytes(Path.Combine(folder, "LI4278-005.scnplg")));
+                Directory.Delete(folder, true);
             }
         }
     }
