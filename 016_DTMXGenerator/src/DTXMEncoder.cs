@@ -249,7 +249,9 @@ namespace DTMXGenerator
 
         /// <summary>
         /// Interleaves the blocks. Block i holds data codewords i, i+blocks, and so on. Its error
-        /// codewords go to bytes+i, bytes+i+blocks, and so on.
+        /// codewords go to bytes+i, bytes+i+blocks, and so on. Where the blocks are uneven (144x144:
+        /// eight of 156 data codewords, two of 155), whole blocks are interleaved, so the shorter
+        /// blocks' error codewords come first in each round and the others' two places on.
         /// </summary>
         private void AddEcc200(byte[] binary, int bytes, int dataBlock, int rsBlock)
         {
@@ -272,10 +274,10 @@ namespace DTMXGenerator
                 {
                     waste[j] = c[j];
                 }
-                for (int j = i; j < rsBlock * blocks; j += blocks)
+                for (int j = (i + blocks - bytes % blocks) % blocks; j < rsBlock * blocks; j += blocks)
                 {
                     binary[bytes + j] = RS.ReedSolomon(waste,
-                        ecc200AllMatrixSizes[structureID].Datablock,
+                        (bytes - i + blocks - 1) / blocks,
                         ecc200AllMatrixSizes[structureID].RSblock, 256, 0x12d)[pw++];
                 }
             }

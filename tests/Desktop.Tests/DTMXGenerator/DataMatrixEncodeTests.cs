@@ -21,6 +21,19 @@ namespace Desktop.Tests.DTMXGenerator
             Assert.Equal(text, new Decoder().decode(Bits(symbol)).Text);
         }
 
+        // The largest symbol's data is split over eight blocks of 156 codewords and two of 155: each block's
+        // error correction covers only its own codewords and sits where the interleave of whole blocks puts it.
+        [Fact]
+        public void LargestSymbolReadsBackAsTheText()
+        {
+            const string text = "Report 2026-12-14 ab/CD 0815";
+            var symbol = new DataMatrix();
+            symbol.Encode(text, MatrixSizes._144x144);
+
+            Assert.Equal(144, symbol.Width);
+            Assert.Equal(text, new Decoder().decode(Bits(symbol)).Text);
+        }
+
         // Row 0 of the pixel array is the bottom row; ZXing counts rows from the top.
         private static BitMatrix Bits(DataMatrix symbol)
         {
