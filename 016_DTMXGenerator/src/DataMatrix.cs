@@ -229,6 +229,8 @@ namespace DTMXGenerator
             // above 127.
             _data = Encoding.ASCII.GetBytes(message);
             _imageArray = null;
+            _width = (int)_matrixSize;
+            _height = (int)_matrixSize;
             try
             {
                 BuildMatrix();
