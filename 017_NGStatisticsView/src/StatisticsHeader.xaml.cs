@@ -31,7 +31,8 @@ namespace NGStatisticsView
             System.Collections.Generic.List<string> lstParams = new System.Collections.Generic.List<string>();
             try
             {
-                DateTime dt = DateTime.TryParse(tblTimeStamp.Text, out dt) ? dt : new DateTime();
+                DateTime dt = DateTime.TryParseExact(tblTimeStamp.Text, "MM/dd/yyyy, hh:mm tt", CultureInfo.CurrentCulture, DateTimeStyles.None, out dt)
+                    || DateTime.TryParse(tblTimeStamp.Text, out dt) ? dt : new DateTime();
                 string[] DateString = new string[] { dt.Month.ToString(), dt.Day.ToString(), dt.Year.ToString() };
                 string[] TimeString = new string[] { dt.Hour.ToString(), dt.Minute.ToString() };
                 // Pads single-digit minutes to two digits, so 9:05 gives "05" rather than "5".
