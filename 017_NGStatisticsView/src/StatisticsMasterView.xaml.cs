@@ -514,7 +514,10 @@ namespace NGStatisticsView
             catch (Exception)
             {
                 StatSC.SlowestImageWidth = originalImageWidth;
-                StatSC.Statistics["15735"].SlowestDecodeData = savedDisplayValue;
+                if (!string.IsNullOrEmpty(paramValue3) && StatSC.Statistics.ContainsKey(paramValue3.Trim()))
+                {
+                    StatSC.Statistics[paramValue3.Trim()].SlowestDecodeData = savedDisplayValue;
+                }
             }
             #endregion
         }
