@@ -145,6 +145,11 @@ namespace NGStatisticsView
         {
             scannerDataBINDER.RemoveAll();
             Mouse.OverrideCursor = Cursors.Arrow;
+            if (IsWaitDialogActive)
+            {
+                waitDialog.Close();
+                IsWaitDialogActive = false;
+            }
         }
 
         #region Initialize Configure Data
@@ -268,8 +273,8 @@ namespace NGStatisticsView
             Mouse.OverrideCursor = Cursors.Arrow;
 
             // This closes the wait dialog whose ShowDialog call in
-            // GetLocalScanner_ActivateWaitDialog blocks the Refresh handler. The dialog is only
-            // closed here, after a progress report has triggered a rebuild.
+            // GetLocalScanner_ActivateWaitDialog blocks the Refresh handler. The dialog is closed
+            // here after a rebuild, or in NoScannersFound when the search does not complete OK.
             if (IsWaitDialogActive)
             {
                 waitDialog.Close();
@@ -942,7 +947,7 @@ namespace NGStatisticsView
             // ShowDialog blocks the UI thread, and the progress callbacks can still reach the
             // dispatcher while the modal dialog is up.
             WaitDialogWorker.RunWorkerAsync();
-            // This call blocks until CreateBinder closes the dialog.
+            // This call blocks until CreateBinder or NoScannersFound closes the dialog.
             waitDialog.ShowDialog();
         }
 
