@@ -215,12 +215,18 @@ namespace NGVendor
                         try
                         {
                             vendorBitmap.BeginInit();
+                            vendorBitmap.CacheOption = BitmapCacheOption.OnLoad;
                             // The same resource stream feeds the WPF bitmap and then the
                             // System.Drawing image, so each image is available to both UI stacks
                             // under one key.
                             vendorBitmap.StreamSource = resourceStream;
                             vendorBitmap.EndInit();
-                            Image im = Image.FromStream(resourceStream);
+                            resourceStream.Position = 0;
+                            Image im;
+                            using (Image loaded = Image.FromStream(resourceStream))
+                            {
+                                im = new Bitmap(loaded);
+                            }
                             // The key is the third dot-separated part of the manifest name,
                             // lowered. For "NGVendor.Resources.Logo.png" that is "logo". Two
                             // images with the same third part make Add throw.
@@ -298,6 +304,7 @@ namespace NGVendor
                             vendorBitmap.BeginInit();
                             vendorBitmap.StreamSource = resourceStream;
                             vendorBitmap.EndInit();
+                            resourceStream.Position = 0;
                             Icon vendorIcon = new Icon(resourceStream);
                             // Icons are stored only as System.Drawing icons. The BitmapImage built
                             // from the same stream is discarded.

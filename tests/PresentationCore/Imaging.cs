@@ -16,8 +16,18 @@ namespace System.Windows.Media.Imaging
     {
     }
 
+    public enum BitmapCacheOption
+    {
+        Default = 0,
+        OnDemand = 0,
+        OnLoad = 1,
+        None = 2
+    }
+
     public sealed class BitmapImage : BitmapSource, ISupportInitialize
     {
+        public BitmapCacheOption CacheOption { get; set; }
+
         public Stream StreamSource { get; set; }
 
         public void BeginInit()
