@@ -73,7 +73,7 @@ namespace NGVendor
                 {
                     // The application temp folder is fixed under the user's system temp. If
                     // creating it fails, the bare system temp is used, which CleanTempDirectory
-                    // would then empty.
+                    // then leaves untouched.
                     if (!Directory.Exists(_systemTempPath + "123Scan2"))
                     {
                         Directory.CreateDirectory(_systemTempPath + "123Scan2");
@@ -529,6 +529,11 @@ namespace NGVendor
         /// </summary>
         public static void CleanTempDirectory()
         {
+            if (singleton._appTempPath == singleton._systemTempPath)
+            {
+                return;
+            }
+
             foreach (var file in Directory.GetFiles(singleton._appTempPath))
             {
                 try
