@@ -38,9 +38,10 @@ namespace QuaroFen.Tortenix.DbProvider.Repositories
             var defaultCardInfos = await DbContext.DefaultCardInfos.ToListAsync();
 
             // Each stored pattern is compiled per call, so an invalid pattern throws here for
-            // every lookup. Sorting descending by pattern text makes the first result
+            // every lookup. A pattern must match the whole ATR, which may carry the 0x marker the
+            // server's ATRs start with. Sorting descending by pattern text makes the first result
             // deterministic when several patterns match.
-            var matchingCardInfos = defaultCardInfos.Where((a) => new Regex(a.ATRPattern).IsMatch(atrValue))
+            var matchingCardInfos = defaultCardInfos.Where((a) => new Regex(@"\A(?:0x)?(?:" + a.ATRPattern + @")\z").IsMatch(atrValue))
                 .OrderByDescending((a) => a.ATRPattern).ToList();
 
             return matchingCardInfos;

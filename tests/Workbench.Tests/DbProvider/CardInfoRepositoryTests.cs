@@ -27,6 +27,9 @@ namespace Workbench.Tests.DbProvider
 
             Assert.Equal("Some card\nsecond line", await repository.GetDefaultCardInfo("3B8F8001AABB"));
             Assert.Equal("", await repository.GetDefaultCardInfo("3B00"));
+            // A pattern matches the whole ATR, also as the server gives it (with its 0x marker).
+            Assert.Equal("Multiflex 3k", await repository.GetDefaultCardInfo("0x3B021450"));
+            Assert.Equal("", await repository.GetDefaultCardInfo("3B02145001"));
         }
 
         [Fact]
