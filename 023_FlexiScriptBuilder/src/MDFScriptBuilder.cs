@@ -499,8 +499,10 @@ namespace FlexiScriptBuilder
 
                                 // GetPreferredSymbol returns an empty string when no barcode is
                                 // selected, which leaves a blank line in that place.
+                                var conditionLine = line;
                                 line = GetPreferredSymbol(token);
                                 sb += line + Environment.NewLine;
+                                line = conditionLine;
                             }
 
                             // Counts if/end-if nesting from the injected point onward. Only a bare

@@ -79,5 +79,23 @@ namespace Desktop.Tests.NGMDFCodec
                 Assert.False(MDFCodec.IsMdfProgrammed(refused, broken));
             }
         }
+
+        // A scanner's script whose decode section opens with the rule-set condition block, saved again with its
+        // rules undecodable and no preferred symbol: that block is dropped and the rest of the section kept.
+        [Fact]
+        public void UndecodableScriptSavedWithoutPreferredSymbolKeepsTheRestOfItsDecodeSection()
+        {
+            MDFCodec.Init(CodecFile, new List<string>(), new List<BarcodeList>());
+            MDFParaCat paraCat = NewParaCat(MDFCodec.GetMDFGlobalData("2.00", "1.00", "1.00"));
+            paraCat.UndecodableRulesPresent = true;
+            var builder = new MDFScriptBuilder { ObjParaCat = paraCat };
+            builder.TokBuffer = builder.TokenizeFlexiScript(string.Join(Environment.NewLine,
+                "On Decode", "If E[0]!=-1", "send_preferred();", "EndIf", "If r==1 And S[n]==1", "send_all();", "EndIf"), false);
+
+            string saved = builder.DeTokenizeFlexiScript(builder.TokenizeFlexiScript(false));
+
+            Assert.Equal(new[] { "On Decode", "If r==1 And S[n]==1", "send_all();", "EndIf" },
+                saved.Split('\n').Select(o => o.Trim()).Where(o => o != "").ToArray());
+        }
     }
 }
