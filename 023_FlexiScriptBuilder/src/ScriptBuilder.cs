@@ -1004,11 +1004,11 @@ namespace FlexiScriptBuilder
             int line;
             int column;
 
-            // For these messages, and whenever param is -1, loc is a token index into the
-            // positions collected during tokenizing. For all others, loc and param are already the
-            // line and column. A token index must lie inside the list collected by the last
-            // tokenize call.
-            if ((param == -1) || msg == FlexiMessages.Flexi_Stack_Overflow || msg == FlexiMessages.Flexi_Stack_Underflow || msg == FlexiMessages.Flexi_Expect)
+            // For these messages, and whenever param is -1 outside a valid result, loc is a token
+            // index into the positions collected during tokenizing. For all others, loc and param
+            // are already the line and column. A token index must lie inside the list collected by
+            // the last tokenize call.
+            if ((param == -1 && msg != FlexiMessages.Flexi_Valid) || msg == FlexiMessages.Flexi_Stack_Overflow || msg == FlexiMessages.Flexi_Stack_Underflow || msg == FlexiMessages.Flexi_Expect)
             {
                 line = _cTokenLocs[loc].row;
                 column = _cTokenLocs[loc].col;
