@@ -828,7 +828,7 @@ namespace PelveMex
                                                                     {
                                                                         newRuleAction = action.Clone();
                                                                         newRuleAction.SetCurrentValue(value, rulelengthByte);
-                                                                        rulebuffer = rulebuffer.Remove(0, 2);
+                                                                        rulebuffer = rulebuffer.Remove(0, hexLength);
                                                                         break;
                                                                     }
                                                                 }
@@ -836,7 +836,7 @@ namespace PelveMex
                                                                 {
                                                                     newRuleAction = action.Clone();
                                                                     newRuleAction.SetCurrentValue(value, rulelengthByte);
-                                                                    rulebuffer = rulebuffer.Remove(0, 2);
+                                                                    rulebuffer = rulebuffer.Remove(0, hexLength);
                                                                     break;
                                                                 }
                                                                 if (action.DataType == "RANGE")
@@ -920,7 +920,7 @@ namespace PelveMex
 
                                                                     newRuleAction = action.Clone();
                                                                     newRuleAction.SetCurrentValue(value, rulelengthByte);
-                                                                    rulebuffer = rulebuffer.Remove(0, 2);
+                                                                    rulebuffer = rulebuffer.Remove(0, hexLength);
                                                                     continue;
                                                                 }
                                                                 if (action.DataType == "COMBO-KEYCODE-PAIR")
@@ -1579,6 +1579,8 @@ namespace PelveMex
                         filledRule.Version = filledRule.Version.Replace(";", "");
                     }
                     Version version = Version.Parse(filledRule.Version);
+                    isAdf2Rules = false;
+                    isCompactMethodRuleLevel = false;
                     if(version != null && version.Major >= 2)
                     {
                         isAdf2Rules = true;
@@ -1728,7 +1730,7 @@ namespace PelveMex
                                 {
                                     // The default range is the first combo value and one Stepper.
                                     // Once divided, the second value is written as 1.
-                                    action.CurrentStringValueList.Add(action.ComboList.First().Value.ToString());
+                                    action.CurrentStringValueList.Add(int.Parse(action.ComboList.First().Value, NumberStyles.HexNumber).ToString());
 
                                     action.CurrentStringValueList.Add(action.Stepper.ToString());                                    
                                 }
@@ -1768,7 +1770,7 @@ namespace PelveMex
                                     // keycode group ID as the modifier, and the first key code in
                                     // that group.
                                     action.CurrentStringValueList.Add(
-                                        action.ComboListCollection.First().First().Value
+                                        int.Parse(action.ComboListCollection.First().First().Value, NumberStyles.HexNumber).ToString()
                                         );
                                     action.CurrentStringValueList.Add(action.KeyCodeListCollection.First().Value.ID.ToString());
                                     ADFKeyCode keyCode = action.KeyCodeListCollection.First().Value.KeyCodes.First().Value;
