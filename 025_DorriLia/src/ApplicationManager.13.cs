@@ -202,21 +202,21 @@ namespace DorriLia
 
         #region Statistics Printing
         /// <summary>
-        /// This uses the Bi-Optic report object, not the statistics report object, so it prints the
-        /// Bi-Optic report with these layout settings.
+        /// This uses the statistics report object, so it prints the statistics report with these
+        /// layout settings.
         /// </summary>
         public void PrintStatsReport(ref NGPrint PrintObject)
         {
             if (PrintObject != null)
             {
-                BiOpticReportObj.PageOrientation = (PrintObject.Landscape) ? 1 : 0;
-                BiOpticReportObj.LeftMargin = (int)(PrintObject.LeftMargin * 100);
-                BiOpticReportObj.RightMargin = (int)(PrintObject.RightMargin * 100);
-                BiOpticReportObj.TopMargin = (int)(PrintObject.TopMargin * 100);
-                BiOpticReportObj.BottomMargin = (int)(PrintObject.BottomMargin * 100);
-                BiOpticReportObj.PaperSizeIndex = PrintObject.PageSizeListIndex;
+                StatisticsReportObj.PageOrientation = (PrintObject.Landscape) ? 1 : 0;
+                StatisticsReportObj.LeftMargin = (int)(PrintObject.LeftMargin * 100);
+                StatisticsReportObj.RightMargin = (int)(PrintObject.RightMargin * 100);
+                StatisticsReportObj.TopMargin = (int)(PrintObject.TopMargin * 100);
+                StatisticsReportObj.BottomMargin = (int)(PrintObject.BottomMargin * 100);
+                StatisticsReportObj.PaperSizeIndex = PrintObject.PageSizeListIndex;
             }
-            BiOpticReportObj.PrintReport();
+            StatisticsReportObj.PrintReport();
         }
 
         /// <summary>
