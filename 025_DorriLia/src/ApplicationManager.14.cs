@@ -91,7 +91,8 @@ namespace DorriLia
                                                                                     tempWebUpdates.NewPlugins,
                                                                                     tempWebUpdates.PluginUpdates,
                                                                                     GlobalEnumerations.CheckForUpdatesReturnCodes.Successful);
-            IxmeRel.GetManager().CheckForUpdateCompleteEventRaiser(checkForUpdatesCompleteEvent);
+            if (tempWebUpdates.IsValid)
+                IxmeRel.GetManager().CheckForUpdateCompleteEventRaiser(checkForUpdatesCompleteEvent);
             return tempWebUpdates;
         }
 
@@ -409,7 +410,8 @@ namespace DorriLia
                                                                                     tempWebUpdates.NewPlugins,
                                                                                     tempWebUpdates.PluginUpdates,
                                                                                     GlobalEnumerations.CheckForUpdatesReturnCodes.Successful);
-            IxmeRel.GetManager().CheckForUpdateCompleteEventRaiser(checkForUpdatesCompleteEvent);
+            if (tempWebUpdates.IsValid)
+                IxmeRel.GetManager().CheckForUpdateCompleteEventRaiser(checkForUpdatesCompleteEvent);
         }
 
         WebUpdates GetPlugInsUpdatesForScannerFamily(string scannerFamily)
