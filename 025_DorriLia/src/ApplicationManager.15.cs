@@ -128,6 +128,7 @@ namespace DorriLia
                 RestoreAppUpdateChangesAndCleanUp(updates);
 
                 logger.Error(GetFunctionName(GetType().Name, DorriLiaRes.installAppUpdatesAsync) + DorriLiaRes.Exception + DorriLiaRes.Colon + e.Message);
+                return;
             }
 
             IxmeRel.GetManager().InstallUpdateEventRaiser(new InstallUpdateEventArgs(InstallStates.Completed,
@@ -274,11 +275,11 @@ namespace DorriLia
             {
                 foreach (ApplicationUpdate appUpdate in appUpdateManifest.FileUpdates)
                 {
-                    if (File.Exists(appUpdate.AbsoluteTargetPath))
+                    if (File.Exists(appUpdate.AbsoluteTargetPath + ".123Update"))
                     {
                         try
                         {
-                            File.Delete(appUpdate.AbsoluteTargetPath);
+                            File.Delete(appUpdate.AbsoluteTargetPath + ".123Update");
                             logger.Info(GetFunctionName(GetType().Name, DorriLiaRes.CancelInstallation) + DorriLiaRes.FileDeleted);
                         }
                         catch
