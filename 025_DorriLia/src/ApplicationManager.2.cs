@@ -587,6 +587,7 @@ namespace DorriLia
             group3.Title = "CAT-LEVEL" + i.ToString();
             group3.Items.Add(item3);
 
+            item2.Item = group3;
             parameterItem.Item = group2;
             scanner.ScannerParameters.Add(parameterItem);
 
