@@ -199,7 +199,7 @@ namespace DorriLia
             
 			symbologyCategory.Items.Add(item2);
 
-			// itemDummy is built but never attached to newScanner.
+			// itemDummy holds the devices group below the symbology category.
 			ParameterGroup itemDummy = new ParameterGroup();
 			itemDummy.Name = Categories.SYMBOLOGIES.ToString();
 			itemDummy.UIType = "DEFAULT";
@@ -207,6 +207,7 @@ namespace DorriLia
 			itemDummy.Items.Add(item3);
 			
 			item1.Item = symbologyCategory;
+			item2.Item = itemDummy;
 			item3.Item = devices;
 			newScanner.ScannerParameters.Add(item1);
 
