@@ -341,9 +341,8 @@ namespace DorriLia
                 }
                 tempScanner.SupportedHostModesForAdf = hostModes;
 
-                // ADF is set up when either 392 or 235 is present. The rule read below indexes
-                // "392" directly, though, so a device that has only 235 throws there and ends up
-                // as an Error scanner.
+                // ADF is set up when either 392 or 235 is present. The rule read below reads
+                // "392" only when it is present, so a device that has only 235 gets no rules.
                 if ((tempScanner.RawParameterDictionary.ContainsKey("392") || tempScanner.RawParameterDictionary.ContainsKey("235")))
                 {
                     int keyCodeBufferForPrefix = 100;
@@ -377,7 +376,9 @@ namespace DorriLia
                     // The rules are parsed against the global data just created, and that data is
                     // passed by ref so the parser can update it. ADFParaCat already holds the same
                     // object.
-                    List<IAdfRule> adfRules = ADFRuleMachine.Instance.GetADFRules(tempScanner.RawParameterDictionary["392"].CurrentValue.Value, ADFVersionInFirmware, ref adfGlobalData);
+                    List<IAdfRule> adfRules = tempScanner.RawParameterDictionary.ContainsKey("392")
+                        ? ADFRuleMachine.Instance.GetADFRules(tempScanner.RawParameterDictionary["392"].CurrentValue.Value, ADFVersionInFirmware, ref adfGlobalData)
+                        : new List<IAdfRule>();
                     List<AdfRuleViewModel> adfRulesViewModel = new List<AdfRuleViewModel>();
 
                     foreach (IAdfRule rule in adfRules)
