@@ -552,7 +552,7 @@ namespace DorriLia
                 rsmControl.EnterPrivilegeModeWhenProgramming = false;
                 // The name is padded to 16 characters and written back to the scanner. The result
                 // of this write is not checked.
-                rsmControl.SetAttributes(ConnectedScanner, "<attrib_list><attribute><id>616</id><datatype>S</datatype><value>" + tempScanner.ConfigName.PadRight(16, ' ') + "'</value></attribute></attrib_list>", true);
+                rsmControl.SetAttributes(ConnectedScanner, "<attrib_list><attribute><id>616</id><datatype>S</datatype><value>" + tempScanner.ConfigName.PadRight(16, ' ') + "</value></attribute></attrib_list>", true);
 
                 //special treatment, because scanner always returns no name for Factory Defaults...
 
