@@ -212,18 +212,6 @@ namespace DorriLia
                     }
                 }
 
-                //Release scanner after getting everything from Onboard
-                try
-                {
-                    logger.Info(GetFunctionName(GetType().Name, DorriLiaRes.GetScanner) + ConnectedScanner);
-                    SPCIControl.ReleaseScanner(ConnectedScanner);
-                }
-                catch (Exception ex)
-                {
-                    logger.Error(GetFunctionName(GetType().Name, DorriLiaRes.GetScanner) + DorriLiaRes.Exception +
-                                DorriLiaRes.Colon + ex.Message);
-                    Trace.WriteLine("123Scan: " + ex);
-                }
                 // The flag is cleared, so a freshly read configuration does not count as a pending
                 // cable change.
                 scanner.IsCableSettingChanged = false;
@@ -246,6 +234,21 @@ namespace DorriLia
                 // Any other unexpected failure during the device read is reported as
                 // ScannerNotSupported.
                 return new Scanner { State = GlobalEnumerations.ScannerObjectStates.ScannerNotSupported };
+            }
+            finally
+            {
+                //Release scanner after getting everything from Onboard
+                try
+                {
+                    logger.Info(GetFunctionName(GetType().Name, DorriLiaRes.GetScanner) + ConnectedScanner);
+                    SPCIControl.ReleaseScanner(ConnectedScanner);
+                }
+                catch (Exception ex)
+                {
+                    logger.Error(GetFunctionName(GetType().Name, DorriLiaRes.GetScanner) + DorriLiaRes.Exception +
+                                DorriLiaRes.Colon + ex.Message);
+                    Trace.WriteLine("123Scan: " + ex);
+                }
             }
         }
 
