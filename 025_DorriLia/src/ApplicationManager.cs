@@ -929,11 +929,11 @@ namespace DorriLia
                 finalSelectedPlugIn = pluginList[0].LatestPlugIn;
             }
 
-            // Every scanner collected above must have its untrimmed model listed in the chosen
+            // Every scanner collected above must have its trimmed model listed in the chosen
             // plugin.
             foreach (RSMScanner scanner in RSMScannerList)
             {
-                if (!finalSelectedPlugIn.Models.Contains(scanner.Model))
+                if (!finalSelectedPlugIn.Models.Contains(scanner.Model.Trim()))
                 {
                     return false;
                 }
