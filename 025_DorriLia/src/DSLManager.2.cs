@@ -368,7 +368,7 @@ namespace DorriLia
                             if (scannerDictionary[scanner.Id].ParentScannerID != scanner.ParentScannerID)
                             {
                                 log("updateScannersInOnlineList Replace Start: ", scanner, TraceEventType.Information);
-                                removeScannerFromOnlineList(scanner.Id, scanner.ParentScannerID);
+                                removeScannerFromOnlineList(scanner.Id, scannerDictionary[scanner.Id].ParentScannerID);
                                 addScannerToOnlineList(createNewScanner(scanner));
                                 log("updateScannersInOnlineList Replace End: ", scanner, TraceEventType.Information);
                                 logTree();
@@ -526,7 +526,7 @@ namespace DorriLia
             CheckforSimilarScanners();
             OnlineScannerCount = scannerDictionary.Count;            
             refreshOnlineScannerList(scanner);
-            if (!IsDuplicateScannerinSession(scanner))
+            if (!IsDuplicateScannerinSession(scanner) && !scanner.IsLock)
                 scanner.ScannerStatus = GlobalEnumerations.ScannerActivities.Available;
             log("addScannerToOnlineList End: ", scanner.Scanner, TraceEventType.Information);
             logTree();
