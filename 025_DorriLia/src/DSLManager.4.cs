@@ -73,10 +73,9 @@ namespace DorriLia
 					{
 						foreach (ScannerEx scanner in this.scannerDictionary.Values.ToList())
 						{
-							// A scanner is also added when its parent is a target, or when it
-							// shares its parent with a target, so siblings of a selected child are
-							// included.
-							if (ScannerJob.TargetScannerList.FirstOrDefault(s => scanner.ID == s.ParentScannerID || scanner.ParentScannerID == s.ParentScannerID) != null)
+							// A scanner is also added when its parent is a target, so the children
+							// of a selected scanner are included.
+							if (ScannerJob.TargetScannerList.FirstOrDefault(s => scanner.ParentScannerID == s.ID) != null)
 							{
 								scannersToAdd.Add(scanner);
 							}
@@ -206,10 +205,10 @@ namespace DorriLia
 						{
 							int rootScanner = GetRootScanner(sc).ID;
 
-							// A scanner is appended only when its root already has a queue and it
-							// is not that queue's head. This keeps the head from being queued
-							// twice.
-							if (job.JobOrder.Keys.Contains(rootScanner) && job.JobOrder[rootScanner][0] != sc)
+							// A scanner is appended only when its root's queue is the current one
+							// and it is not already in that queue. This keeps members from being
+							// queued twice.
+							if (job.JobOrder.Keys.Contains(rootScanner) && job.JobOrder[rootScanner] == list && !list.Contains(sc))
 							{
 								job.JobOrder[rootScanner].Add(sc);
 								sc.DSLJobID = job.TargetScannerList[0].DSLJobID;
