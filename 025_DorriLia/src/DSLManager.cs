@@ -477,6 +477,7 @@ namespace DorriLia
         {
             List<ScannerEx> scanners = scannerDictionary.Values.Where(s => (s.UserState == e.UserState)).ToList();
             List<ScannerEx> updateSucessfulScanners = new List<ScannerEx>();
+            List<ScannerEx> retryScanners = new List<ScannerEx>();
             DSLScannerJob dSLScannerJob = null;
             // A prevalidation-passed status counts as success here as well as RSMOk.
             if (e.Status == RSMStatus.RSMOk || e.Status == RSMStatus.RSMUpdateCompletedPrevalidationPassed)
@@ -552,12 +553,12 @@ namespace DorriLia
                     ErrorCount++;
                     if (IsReAttemptFirmwareUpdate(scanner))
                     {
-                        // Only the first failed scanner that still has retries left is handed back
-                        // to updateFW on the UI dispatcher, and the handler returns at once: the
-                        // other scanners in this completion, ActivateNewFirmware and the exit
-                        // check are not reached on this call.
-                        DispatcherUIThread.Invoke(DispatcherPriority.Send, new RetryFirmwareUpdateCallback(updateFW), new List<ScannerEx>() { scanner });
-                        return;
+                        // Failed scanners that still have retries left are collected and handed
+                        // back together to one updateFW call on the UI dispatcher once the other
+                        // scanners in this completion are handled. ActivateNewFirmware and the exit
+                        // check are then not reached on this call.
+                        retryScanners.Add(scanner);
+                        continue;
                     }
 
                     ChangeScannerState(scanner, RSMScannerStates.FirmwareUploadFailed, 1000);
@@ -578,6 +579,11 @@ namespace DorriLia
                         UpdateCascadedScannerStatuses(scanner);
                     }
                 }
+            }
+            if (retryScanners.Count > 0)
+            {
+                DispatcherUIThread.Invoke(DispatcherPriority.Send, new RetryFirmwareUpdateCallback(updateFW), retryScanners);
+                return;
             }
             try
             {
