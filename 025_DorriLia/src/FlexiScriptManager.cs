@@ -49,9 +49,8 @@ namespace DorriLia
         {
             try
             {
-                // The MDF category is required even for UDI decoding, so a scanner without it gets
-                // neither decoded.
-                if (returnScanner.RawParameterDictionary.ContainsKey("834") && returnScanner.MDFParameterCat != null)
+                // UDI and MDF are each decoded only when their own category is present.
+                if (returnScanner.RawParameterDictionary.ContainsKey("834"))
                 {
                     String buffer = returnScanner.RawParameterDictionary["834"].CurrentValue.Value;
 
