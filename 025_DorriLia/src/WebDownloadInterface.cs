@@ -48,7 +48,6 @@ namespace DorriLia
             downloadStatus.UpdateProgress(WebUpdateStages.WebUpdateStage_Connecting, 100);
             downloadStatus.UpdateProgress(WebUpdateStages.WebUpdateStage_Downloading, 0);
             downloadStatus.UpdateProgress(WebUpdateStages.WebUpdateStage_Verifying, 0);
-            IxmeRel.GetManager().WebUpdateCompleteEventRaiser(new WebUpdateCompleteEventArgs(WebUpdateCompleteReturnCodes.WebUpdateCompleteReturnCode_NoUpdateFound));
             downloadStatus.UpdateProgress(WebUpdateStages.WebUpdateStage_Downloading, 100);
             downloadStatus.UpdateProgress(WebUpdateStages.WebUpdateStage_Installing, 0);
 
