@@ -816,7 +816,7 @@ namespace NGCompositeControls
             if (isCable3Default)
             {
                 this.chkSetAsDefault2.IsChecked = true;
-                _DOMScannerObj.RebootDefaultCable = cable3Title;
+                _DOMScannerObj.RebootDefaultCable = cable3Tag;
             }
 
         }
@@ -851,16 +851,16 @@ namespace NGCompositeControls
             if (isCable4Default)
             {
                 this.chkSetAsDefault2.IsChecked = true;
-                _DOMScannerObj.RebootDefaultCable = cable4Title;
+                _DOMScannerObj.RebootDefaultCable = cable4Tag;
             }
 
 
         }
         private void ShowThirdAndFourthConfigurations(string groupname, string title)
         {
-            // The flag is read from tab 3 while the moved cable comes from tab 4. The block below
-            // then checks tab 2 and not tab 3.
-            bool isCable3Default = (this.chkSetAsDefault3.IsChecked.HasValue && this.chkSetAsDefault3.IsChecked.Value) ? true : false;
+            // The flag is read from tab 4, where the moved cable comes from. The block below
+            // then checks tab 3, where that cable now sits.
+            bool isCable4Default = (this.chkSetAsDefault4.IsChecked.HasValue && this.chkSetAsDefault4.IsChecked.Value) ? true : false;
             string cable4Title = this.txtCable4Header.Text;
             string cable4Tag = this.txtCable4Header.Tag.ToString();
             this.spCable4Parameters.Children.Clear();
@@ -887,10 +887,10 @@ namespace NGCompositeControls
             _DOMScannerObj.ConfiguredCables[3] = groupname;
 
 
-            if (isCable3Default)
+            if (isCable4Default)
             {
-                this.chkSetAsDefault2.IsChecked = true;
-                _DOMScannerObj.RebootDefaultCable = cable4Title;
+                this.chkSetAsDefault3.IsChecked = true;
+                _DOMScannerObj.RebootDefaultCable = cable4Tag;
             }
         }
 
@@ -1044,7 +1044,7 @@ namespace NGCompositeControls
                     {
                         if (this.chkSetAsDefault2.IsChecked.Value)
                         {
-                            this.chkSetAsDefault3.IsChecked = false;
+                            this.chkSetAsDefault2.IsChecked = false;
                             if (this.Cable3.Visibility == Visibility.Visible)
                                 this.chkSetAsDefault3.IsChecked = true;
                             else if (this.Cable4.Visibility == Visibility.Visible)
