@@ -346,7 +346,7 @@ namespace NGCompositeControls
                         try
                         {
                             _NGRangeBoxLength1.UpdateDisplayValue(_NGRangeBoxLength1.CurrentObject.SpinnerMax.ToString());
-                            _NGRangeBoxLength2.UpdateDisplayValue(_NGRangeBoxLength2.CurrentObject.SpinnerMin.ToString() + _NGRangeBoxLength1.CurrentObject.SpinnerStep.ToString());
+                            _NGRangeBoxLength2.UpdateDisplayValue((Convert.ToDouble(_NGRangeBoxLength2.CurrentObject.SpinnerMin, CultureInfo.InvariantCulture) + _NGRangeBoxLength1.CurrentObject.SpinnerStep).ToString());
                             _NGRangeBoxLength2.spnDisplayValue.SetDownButtonState(Convert.ToInt32(_NGRangeBoxLength2.spnDisplayValue.Value));
 
                         }
