@@ -14,7 +14,7 @@ namespace NGCompositeControls
             InitializeComponent();
             // The indicator spins and stays visible from construction until StopAnimation runs or
             // IsBusy changes to false.
-            StartAnimation();
+            SetCurrentValue(IsBusyProperty, true);
         }
         
         public void StartAnimation()
