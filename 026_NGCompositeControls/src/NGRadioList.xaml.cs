@@ -134,12 +134,12 @@ namespace NGCompositeControls
         /// <summary>
         /// Each dependents panel is paired with a radio option by its caption, which is kept in the
         /// panel's ToolTip. A panel whose caption differs from the selected option starts
-        /// collapsed. The test is skipped when SelectedIndex is 0 or -1, so with the first option
+        /// collapsed. The test is skipped when SelectedIndex is -1, so with no option
         /// selected every panel stays visible until a button is checked.
         /// </summary>
         public void LoadDependetns(StackPanel dependents, string caption)
         {
-            if (SelectedIndex > 0)
+            if (SelectedIndex >= 0)
             {
                 if (caption != ((NGRadioButtonEmbedded)icontRadioContainer.Items[SelectedIndex]).Content.ToString())
                     dependents.Visibility = Visibility.Collapsed;
@@ -244,7 +244,6 @@ namespace NGCompositeControls
             // positions. The matching button's Checked handler then raises the change event and
             // updates the label.
             int defaultKey = Convert.ToInt32(CurrentObject.DefaultValue.Value);
-            CurrentObject.SetCurrentValue(CurrentObject.DefaultValue);
             foreach (NGRadioButtonEmbedded item in this.icontRadioContainer.Items)
             {
                 if (Convert.ToInt32(item.Tag) == defaultKey)
@@ -253,6 +252,8 @@ namespace NGCompositeControls
                     break;
                 }
             }
+            CurrentObject.SetCurrentValue(CurrentObject.DefaultValue);
+            tbkElementLabel.Text = this.CurrentObject.Title;
 
         }
         private void RaiseDynamicRoutedEvent(string OldValue, string NewValue)
