@@ -156,22 +156,24 @@ namespace NGCompositeControls
                 // to have updated by the time it returns.
                 if (this.IsPreferredSymbolRangeBox)
                 {
-                    // Value.ToString() uses the current culture, whereas parsing uses the
-                    // invariant culture.
-                    this.RaiseDynamicRoutedEventPS(OldValue, Value.ToString());
-                    if (this.CurrentObject.DefaultValue.Value == Value.ToString())
+                    // The new value is formatted with the invariant culture, matching the
+                    // parsing used elsewhere.
+                    this.RaiseDynamicRoutedEventPS(OldValue, Value.ToString(CultureInfo.InvariantCulture));
+                    if (this.CurrentObject.DefaultValue.Value == Value.ToString(CultureInfo.InvariantCulture))
                     {
                         tbkElementLabel.Text = this.CurrentObject.Title;
+                        this.isPSChanged = false;
                     }
                     else
                     {
                         tbkElementLabel.Text = this.CurrentObject.Title + " ^";
+                        this.isPSChanged = true;
                     }
 
                 }
                 else
                 {
-                    this.RaiseDynamicRoutedEvent(OldValue, Value.ToString());
+                    this.RaiseDynamicRoutedEvent(OldValue, Value.ToString(CultureInfo.InvariantCulture));
                     if (this.CurrentObject.DefaultValue.Value == this.CurrentObject.CurrentValue.Value)
                     {
                         tbkElementLabel.Text = this.CurrentObject.Title;
@@ -187,8 +189,8 @@ namespace NGCompositeControls
 
         #region public methods
         /// <summary>
-        /// Only a preferred-symbol box can report a non-default value; isPSChanged is set only by
-        /// UpdateDisplayValue.
+        /// Only a preferred-symbol box can report a non-default value; isPSChanged is set by
+        /// UpdateDisplayValue and by spinner changes.
         /// </summary>
         public bool IsPSDefault()
         {
