@@ -409,12 +409,12 @@ namespace NGCompositeControls
 
                                 if (ADFValue.Length > 0)
                                 {
-                                    // Index is reset to 0 after every tag, so the search always
-                                    // starts at the beginning of the string.
-                                    Index = retString.Substring(Index, retString.Length - Index).IndexOf(" ");
-                                    if (Index >= 0)
+                                    // Index is the tag's place in the selected text, counted from
+                                    // the start of the selection.
+                                    Index = new TextRange(rtb.Selection.Start, x.ElementStart).Text.Replace("\r\n", "").Length;
+                                    if (Index >= 0 && Index < retString.Length)
                                     {
-                                        // The first space still left is swapped for the tag's
+                                        // The space shown for the tag is swapped for the tag's
                                         // character. For example, "A B" with a tag holding (char)9
                                         // becomes "A\tB".
                                         retString = retString.Substring(0, Index) + ADFValue + retString.Substring((Index + 1), ((retString.Length - 1) - Index));
@@ -502,7 +502,7 @@ namespace NGCompositeControls
         private void OnPaste(object sender, ExecutedRoutedEventArgs e)
         {
             NGSpecialTextBox e1 = sender as NGSpecialTextBox;
-            if (e1 == null)
+            if (e1 == null || e1.IsReadOnly)
             {
                 return;
             }
@@ -603,7 +603,7 @@ namespace NGCompositeControls
 
                 // Only the room that is left is inserted. With MaxLength 20, 15 characters present
                 // and 8 on the clipboard, the first 5 go in.
-                e1.CaretPosition.InsertTextInRun((stringFromSystemClipboard.Length < (int)(e1.MaxLength - e1.RawData.Length)) ? stringFromSystemClipboard : stringFromSystemClipboard.Substring(0, (int)(e1.MaxLength - e1.RawData.Length)));
+                e1.CaretPosition.InsertTextInRun((stringFromSystemClipboard.Length < (int)(e1.MaxLength - e1.RawData.Length)) ? stringFromSystemClipboard : stringFromSystemClipboard.Substring(0, Math.Max(0, (int)(e1.MaxLength - e1.RawData.Length))));
 
                 e1.CaretPosition = InsertPosition;
                 
@@ -663,6 +663,10 @@ namespace NGCompositeControls
                 e.Key.ToString().Equals("Return") ||
                 e.Key.ToString().Equals("Space"))
             {
+                if (IsReadOnly)
+                {
+                    return;
+                }
                 // When the box is full and nothing is selected, the key is swallowed with nothing
                 // inserted.
                 if (RawData.Length >= MaxLength && Selection.IsEmpty)
