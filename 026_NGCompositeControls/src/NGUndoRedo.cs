@@ -36,7 +36,7 @@ namespace NGCompositeControls
         public HistoryItem UndoRequest()
         {
             // With CarrotIndex at -1 the history is empty or fully undone, and null is returned.
-            if (CarrotIndex < 0)
+            if (CarrotIndex - (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.RedoAction ? 2 : 0) < 0)
             {
                 //No more undo's
                 return null;
@@ -92,7 +92,7 @@ namespace NGCompositeControls
         }
         public HistoryItem RedoRequest()
         {
-            if (CarrotIndex > HistoryStack.Count)
+            if (CarrotIndex + (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.UndoAction ? 2 : 0) >= HistoryStack.Count)
             {
                 //No more Redo's
                 return null;
@@ -104,8 +104,7 @@ namespace NGCompositeControls
                 this.CarrotIndex = this.CarrotIndex +2;
             }
 
-            // The guard only rejects an index above Count, so an index equal to Count still
-            // reaches this indexer.
+            // The guard rejects an index at or above Count, so this indexer stays in range.
             HistoryItem Current = this.HistoryStack[CarrotIndex];
             CarrotIndex++;
             if (CarrotIndex <= -1)
