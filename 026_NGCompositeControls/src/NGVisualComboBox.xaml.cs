@@ -53,7 +53,7 @@ namespace NGCompositeControls
 
             // The selected group is the preferred-symbol one. Selection is restored after the
             // refresh because replacing the selected combo item can clear or move the selection.
-            if (comDisplayValues.SelectedIndex > 0 && (comDisplayValues.SelectedIndex - 1) == PSIndex)
+            if (comDisplayValues.SelectedIndex > 0 && comDisplayValues.SelectedIndex == PSIndex)
             {
                 RefreshFactoryDefaultStatusPS(comDisplayValues.SelectedIndex - 1, psChanged, psCriteriaChanged);
                 comDisplayValues.SelectedIndex = selctedIndex;
