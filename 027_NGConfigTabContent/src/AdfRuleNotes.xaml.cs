@@ -80,9 +80,10 @@ namespace NGConfigTabContent
         /// <param name="e">The <see cref="System.Windows.Controls.TextChangedEventArgs"/> instance containing the event data.</param>
         private void RuleNotes_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Every text change replaces whatever card was assigned to the property, so
-            // NotifyChanges always runs on this new instance.
-            this.ConfigAdfDataCard = new ConfigAdfDataCard();
+            // A new card is created only when none was assigned to the property, so
+            // NotifyChanges runs on the assigned card when there is one.
+            if (this.ConfigAdfDataCard == null)
+                this.ConfigAdfDataCard = new ConfigAdfDataCard();
             if (this.RuleViewModel != null)
             {
                 // If the rule's notes are null, Equals returns false and the text is stored. The
