@@ -687,6 +687,7 @@ namespace NGConfigTabContent
                             }
                         }
                     }
+                    ApplicationManager.GetManager().ClipBoard.ContextMenuSelectionIndexes.Clear();
                     // After a cut only paste stays on; cut and copy are turned off until a paste
                     // or clearing resets the clipboard flags.
                     currentRule.IsPasteBelowOptionEnabled = true;
@@ -742,7 +743,7 @@ namespace NGConfigTabContent
                     ClearContextMenuSavedLists();
                     return;
                 }
-                foreach (int index in ApplicationManager.GetManager().ClipBoard.ContextMenuSelectionIndexes)
+                foreach (int index in ApplicationManager.GetManager().ClipBoard.ContextMenuSelectionIndexes.Distinct())
                 {
                     ADFAction action = (SelectedActionsList.Items[index] as ADFAction).Clone();
                     ApplicationManager.GetManager().ClipBoard.ContextMenuCopiedActions.Add(action);
@@ -880,6 +881,7 @@ namespace NGConfigTabContent
                 if (SelectedActionsList.SelectedIndex != -1)
                 {
                     ConfigModifyDataCardContent.actionsToAddCount = ApplicationManager.GetManager().ClipBoard.ContextMenuCopiedActions.Count;
+                    int insertIndex = SelectedActionsList.SelectedIndex + 1;
                     foreach (ADFAction action in ApplicationManager.GetManager().ClipBoard.ContextMenuCopiedActions)
                     {
                         ADFAction actionToAdd = action.ShallowCopy();
@@ -889,10 +891,9 @@ namespace NGConfigTabContent
                         }
                         ConfigModifyDataCardContent.actionsToAddCount--;
                         Mouse.OverrideCursor = Cursors.Wait;
-                        // Inserting at SelectedIndex + 1 each time, with SelectedIndex fixed, puts
-                        // every new action straight under the selection. Clipboard items A, B, C
-                        // therefore end up in the list as C, B, A below it.
-                        currentRule.SelectedActions.Insert((SelectedActionsList.SelectedIndex + 1), actionToAdd);
+                        // Each action goes in one place below the previous one, starting just
+                        // under the selection, so clipboard items A, B, C keep that order below it.
+                        currentRule.SelectedActions.Insert(insertIndex++, actionToAdd);
                     }
                 }
                 else
