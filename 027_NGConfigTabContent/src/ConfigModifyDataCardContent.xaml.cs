@@ -316,9 +316,9 @@ namespace NGConfigTabContent
                             Dictionary<int, List<object>> criteriaList = viewModel.Rule.AdfCriteriaCollection;
                             List<object> tempDic;
                             criteriaList.TryGetValue(viewModel.Rule.CurrentCriteriaCollectionIndex, out tempDic);
-                            // Each pass removes at most one criterion, so the loop relies on
-                            // RefreshMemory eventually returning another code.
-                            if (tempDic.Count > 0)
+                            // Each pass removes at most one criterion. The loop stops when
+                            // RefreshMemory returns another code or the section is empty or missing.
+                            if (tempDic != null && tempDic.Count > 0)
                             {
                                 tempDic.RemoveAt(tempDic.Count - 1);
                                 viewModel.OnCriteriaEditFinished();
@@ -329,6 +329,10 @@ namespace NGConfigTabContent
                                     viewModel.Rule.AdfCriteriaSectionsMemoryUtilized[viewModel.Rule.CurrentCriteriaCollectionIndex - 1] = 0;
                                 }
                                 viewModel.UpdateCriteriaToolTip();
+                            }
+                            else
+                            {
+                                break;
                             }
                             resultCode = GlobalScanner.ADFParameterCat.RefreshMemory();
 
@@ -415,10 +419,12 @@ namespace NGConfigTabContent
                     else if (resultCode == GlobalEnumerations.ADFReturnCodes.ADF_CRITERIA_SIZE_EXCEEDED)
                     {
                         // When criteria exceed their size, the last operation is undone repeatedly
-                        // until RefreshMemory reports another code. Every undo branch must shrink
-                        // the rule, or this loop keeps going.
+                        // until RefreshMemory reports another code. The loop also stops when the
+                        // operation has no undo or there is nothing left for it to remove.
+                        bool ruleShrunk;
                         do
                         {
+                            ruleShrunk = true;
                             switch (viewModel.Rule.LastRuleOperation)
                             {
                                 case GlobalEnumerations.LastRuleOperationType.ActionEditAdded:
@@ -433,12 +439,20 @@ namespace NGConfigTabContent
                                         viewModel.SelectedActions.RemoveAt(viewModel.Rule.LastAddedActionIndex - 1);
 
                                     }
+                                    else
+                                    {
+                                        ruleShrunk = false;
+                                    }
                                     break;
 
                                 case GlobalEnumerations.LastRuleOperationType.PreambleChanged:
                                     if (viewModel.Rule.CustomCharacterSet.ValueList.Count > 0)
                                     {
                                         viewModel.Rule.CustomCharacterSet.ValueList.RemoveAt(viewModel.Rule.CustomCharacterSet.ValueList.Count - 1);
+                                    }
+                                    else
+                                    {
+                                        ruleShrunk = false;
                                     }
                                     break;
 
@@ -447,7 +461,7 @@ namespace NGConfigTabContent
                                     Dictionary<int, List<object>> criteriaList = viewModel.Rule.AdfCriteriaCollection;
                                     List<object> tempDic;
                                     criteriaList.TryGetValue(viewModel.Rule.CurrentCriteriaCollectionIndex, out tempDic);
-                                    if (tempDic.Count > 0)
+                                    if (tempDic != null && tempDic.Count > 0)
                                     {
                                         tempDic.RemoveAt(tempDic.Count - 1);
                                         criteriaList[viewModel.Rule.CurrentCriteriaCollectionIndex] = tempDic;
@@ -456,6 +470,10 @@ namespace NGConfigTabContent
                                         {
                                             viewModel.Rule.AdfCriteriaSectionsMemoryUtilized[viewModel.Rule.CurrentCriteriaCollectionIndex - 1] = 0;
                                         }
+                                    }
+                                    else
+                                    {
+                                        ruleShrunk = false;
                                     }
                                     break;
 
@@ -483,9 +501,13 @@ namespace NGConfigTabContent
                                     this.RemoveADFRule(viewModel.Rule.GetHashCode());
                                     break;
 
+                                default:
+                                    ruleShrunk = false;
+                                    break;
+
                             }
                             resultCode = GlobalScanner.ADFParameterCat.RefreshMemory();
-                        } while (resultCode == GlobalEnumerations.ADFReturnCodes.ADF_CRITERIA_SIZE_EXCEEDED);
+                        } while (ruleShrunk && resultCode == GlobalEnumerations.ADFReturnCodes.ADF_CRITERIA_SIZE_EXCEEDED);
                         // The operation is reset so this rollback is not undone again on the next
                         // refresh.
                         viewModel.Rule.LastRuleOperation = GlobalEnumerations.LastRuleOperationType.RuleParametersModified;
