@@ -467,6 +467,7 @@ namespace NGConfigTabContent
         {
             try  //Added this try block so that all exceptions thrown from here gets picked up and handle correctly
             {
+                isMouseDown = false;
                 this.RemoveAdorner();
             }
             catch (Exception ex)//This Eats up exceptions that are thrown. Potentially bad. Be caution when using
