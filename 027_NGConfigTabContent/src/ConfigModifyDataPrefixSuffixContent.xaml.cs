@@ -147,8 +147,9 @@ namespace NGConfigTabContent
 
         /// <summary>
         /// Any setting not listed below, including one for "none", falls to the default branch.
-        /// That branch checks Prefix Only and also writes Prefix Only back to the scanner, so just
-        /// opening the page can change the configuration.
+        /// That branch checks Prefix Only and also writes Prefix Only back to the scanner: the page
+        /// is opened when prefix/suffix is chosen, and None is no setting it stores (optNone has no
+        /// handler), so Prefix Only is the arrangement a scanner gets on entering it.
         /// </summary>
         private void ShowCurrentSelection()
         {
@@ -263,8 +264,8 @@ namespace NGConfigTabContent
 
         /// <summary>
         /// Opens a modal list of key codes, preselected with the current code, and returns the
-        /// chosen one or null. The current Prefix, Suffix1 or Suffix2 must be non-null, since its
-        /// KeyCodeASCII is read without a check.
+        /// chosen one or null. A null current Prefix, Suffix1 or Suffix2 gives an empty
+        /// preselection.
         /// </summary>
         private ADFKeyCode GetPrefixSuffixCode(GlobalEnumerations.CodeListType ListType)
         {
@@ -279,17 +280,17 @@ namespace NGConfigTabContent
                 switch (ListType)
                 {
                     case GlobalEnumerations.CodeListType.Prefix:
-                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Prefix.KeyCodeASCII.ToString();
+                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Prefix != null ? GlobalScanner.ADFParameterCat.Prefix.KeyCodeASCII.ToString() : string.Empty;
                         break;
                     case GlobalEnumerations.CodeListType.Suffix1:
-                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Suffix1.KeyCodeASCII.ToString();
+                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Suffix1 != null ? GlobalScanner.ADFParameterCat.Suffix1.KeyCodeASCII.ToString() : string.Empty;
                         break;
                     case GlobalEnumerations.CodeListType.Suffix2:
-                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Suffix2.KeyCodeASCII.ToString();
+                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Suffix2 != null ? GlobalScanner.ADFParameterCat.Suffix2.KeyCodeASCII.ToString() : string.Empty;
                         break;
                     // Any other list type is preselected with the prefix code.
                     default:
-                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Prefix.KeyCodeASCII.ToString();
+                        strPrefixSuffixKeyCode = GlobalScanner.ADFParameterCat.Prefix != null ? GlobalScanner.ADFParameterCat.Prefix.KeyCodeASCII.ToString() : string.Empty;
                         break;
                 }
                 
@@ -343,31 +344,43 @@ namespace NGConfigTabContent
         }
 
         /// <summary>
-        /// Unlike the handlers above, this one and the three after it do not check ADFParameterCat
+        /// Like the handlers above, this one and the three after it check ADFParameterCat
         /// for null before writing to it.
         /// </summary>
         private void optPrefixSuffix1AndSuffix2_Click(object sender, RoutedEventArgs e)
         {
-            GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingPrefixSuffix1Suffix2;
-            RaiseDynamicRoutedEvent();
+            if (GlobalScanner.ADFParameterCat != null)
+            {
+                GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingPrefixSuffix1Suffix2;
+                RaiseDynamicRoutedEvent();
+            }
         }
 
         private void optSuffix1_Click(object sender, RoutedEventArgs e)
         {
-            GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingSuffix1;
-            RaiseDynamicRoutedEvent();
+            if (GlobalScanner.ADFParameterCat != null)
+            {
+                GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingSuffix1;
+                RaiseDynamicRoutedEvent();
+            }
         }
 
         private void optSuffix2_Click(object sender, RoutedEventArgs e)
         {
-            GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingSuffix2;
-            RaiseDynamicRoutedEvent();
+            if (GlobalScanner.ADFParameterCat != null)
+            {
+                GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingSuffix2;
+                RaiseDynamicRoutedEvent();
+            }
         }
 
         private void optSuffix1AndSuffix2_Click(object sender, RoutedEventArgs e)
         {
-            GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingSuffix1Suffix2;
-            RaiseDynamicRoutedEvent();
+            if (GlobalScanner.ADFParameterCat != null)
+            {
+                GlobalScanner.ADFParameterCat.PrefixSuffixSetting = GlobalEnumerations.PrefixSuffixSettings.PrefixSuffixSettingSuffix1Suffix2;
+                RaiseDynamicRoutedEvent();
+            }
         }
 
         /// <summary>
