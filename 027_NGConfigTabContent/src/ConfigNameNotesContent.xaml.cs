@@ -9,6 +9,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
+using System.Windows.Threading;
 using MeltaLor;
 using NGCompositeControls;
 using NGVendor;
@@ -107,11 +108,11 @@ namespace NGConfigTabContent
 
         /// <summary>
         /// Every key press in the name, notes or version box asks the host to validate again.
-        /// Because this is PreviewKeyDown, it runs before the key has changed the text.
+        /// The request is queued so that it runs after the key has changed the text.
         /// </summary>
         private void NameNotes_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.Validate);
+            Dispatcher.BeginInvoke(new Action(() => RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.Validate)), DispatcherPriority.Background);
         }
 
         private void RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions GlobalAction)
