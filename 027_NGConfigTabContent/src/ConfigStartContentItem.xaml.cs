@@ -216,6 +216,7 @@ namespace NGConfigTabContent
              _ScannerParamLoadAndPrint.SetTextValues(NGConfigTabContent.Properties.NGConfigTabContentRes.LoadAndPrint, 
                                                      " ",
                                                      NGConfigTabContent.Properties.NGConfigTabContentRes.FromHereYouCanProgra_Message);
+             lvSummaryList.Items.Add(_ScannerParamLoadAndPrint);
              FullContent.Add(GlobalEnumerations.ConfigurationGenericActions.LoadAndPrint, lvSummaryList.Items.IndexOf(_ScannerParamLoadAndPrint));
 
         }
