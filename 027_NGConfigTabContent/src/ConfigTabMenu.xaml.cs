@@ -46,8 +46,10 @@ namespace NGConfigTabContent
         {
             // Write-only switch: true collapses Load to Scanner, and false shows it again.
             // Switching to ADF_FORMATTING_LIBRARY collapses the item regardless of this value.
-            set	{ mniConfigLoad2Scanner.Visibility = value ? Visibility.Collapsed : Visibility.Visible; }
+            set	{ loadToScannerDisabled = value; mniConfigLoad2Scanner.Visibility = value ? Visibility.Collapsed : Visibility.Visible; }
         }
+
+        private bool loadToScannerDisabled;
 
         #endregion
 
@@ -101,6 +103,15 @@ namespace NGConfigTabContent
                     obj.gdBackMenu.Visibility = System.Windows.Visibility.Collapsed;
                     obj.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
                     obj.gdConfigMenu.Visibility = System.Windows.Visibility.Visible;
+                    obj.mniConfigSaveToPC.Visibility = System.Windows.Visibility.Visible;
+                    obj.mniConfigGenerateBC.Visibility = System.Windows.Visibility.Visible;
+                    obj.mniPrintExportParameterReport.Visibility = System.Windows.Visibility.Visible;
+                    obj.mniConfigLoad2Scanner.Visibility = obj.loadToScannerDisabled ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
+                    obj.mniEmailBarcode.Visibility = System.Windows.Visibility.Visible;
+                    obj.mniNewRule.Visibility = System.Windows.Visibility.Collapsed;
+                    obj.mniImportRules.Visibility = System.Windows.Visibility.Collapsed;
+                    obj.mniExportLibrary.Visibility = System.Windows.Visibility.Collapsed;
+                    obj.mniRefreshLibrary.Visibility = System.Windows.Visibility.Collapsed;
                     break;
                 case ViewState.LEADING_SCREENS:
                     obj.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
@@ -113,8 +124,7 @@ namespace NGConfigTabContent
                     obj.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
                     break;
                 // Besides showing the actions menu, this state hides the configuration items and
-                // shows the four rule-library items. No other case sets these items, so after
-                // leaving this state they keep whatever visibility was last assigned here.
+                // shows the four rule-library items. The CONFIG_DEF case sets these items back.
                 case ViewState.ADF_FORMATTING_LIBRARY:
                     obj.gdConfigMenu.Visibility = System.Windows.Visibility.Visible;
                     obj.gdBackMenu.Visibility = System.Windows.Visibility.Collapsed;
