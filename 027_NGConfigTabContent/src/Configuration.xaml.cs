@@ -1084,7 +1084,7 @@ namespace NGConfigTabContent
 
                                         ConfigurationParser.UpdateUIElementsForVariants(VariantsItemsToUpdate);
 
-                                        var SearchItem = ConfigurationParser.SearchItems.First(
+                                        var SearchItem = ConfigurationParser.SearchItems.FirstOrDefault(
                                             a => a.ElementID == DOMScannerObj.RawParameterDictionary[dependancyParameter].ID);
                                         if (SearchItem != null)
                                         {
@@ -1568,7 +1568,7 @@ namespace NGConfigTabContent
                     // The cable is selected and scrolled into view only when the cable screen is
                     // already built. The category click above can build it when AddCableTab
                     // returned at least two entries.
-                    if (ConfiguredCable != null && CableBasicContent != null)
+                    if (ConfiguredCable != null && ConfiguredCable.Count >= 2 && CableBasicContent != null)
                     {
                         CableBasicContent.ucCableSelector.ucNGCableCombo_SelectCable(
                             ConfiguredCable[0], ConfiguredCable[1], false);
