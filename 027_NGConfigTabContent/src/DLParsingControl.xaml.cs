@@ -494,9 +494,8 @@ namespace NGConfigTabContent
             try
             {
                 int selectedIndex = -1;
-                // The item is removed at CurrentList's selected index, not by the clicked button's
-                // data item. If no item is selected the index can be -1, and the exception from
-                // RemoveAt is swallowed by the catch below.
+                // The item removed is the clicked button's data item, matched by reference in the
+                // output list. Any exception is swallowed by the catch below.
                 selectedIndex = CurrentList.SelectedListIndex;
                 Button cmd = sender as Button;
 
@@ -504,7 +503,11 @@ namespace NGConfigTabContent
                 {
                     if (cmd.DataContext is DLParsingField)
                     {
-                        selectedParameters.RemoveAt(selectedIndex);
+                        for (selectedIndex = selectedParameters.Count - 1; selectedIndex >= 0 && !ReferenceEquals(selectedParameters[selectedIndex], cmd.DataContext); selectedIndex--) { }
+                        if (selectedIndex >= 0)
+                        {
+                            selectedParameters.RemoveAt(selectedIndex);
+                        }
                     }
 
                     // Freeing an item allows the memory full popup to be shown again the next time
