@@ -172,7 +172,11 @@ namespace NGConfigTabContent
         #region Event Handlers
         private void UcMigratePluginItem_Loaded(object sender, RoutedEventArgs e)
         {
-
+            if (_IsSingleScannerFlow)
+            {
+                foreach (UIElement _Row in this.stkVersionList.Children)
+                    _Row.IsEnabled = false;
+            }
         }
 
         /// <summary>
