@@ -33,7 +33,10 @@ namespace NGConfigTabContent
         public NoPluginErrorButton()
         {
             InitializeComponent();
-            InitializeErrorButton();
+            if (_CurrentPlugin != null)
+            {
+                InitializeErrorButton();
+            }
             this.DataContext = this;
         }
 
@@ -82,7 +85,7 @@ namespace NGConfigTabContent
                     }
                 }
             }
-            else
+            else if (localScanners.Count > 0)
             {
                 model.Model = localScanners[0].Model;
                 model.Firmware = localScanners[0].Properties["FirmwareVersion"];
