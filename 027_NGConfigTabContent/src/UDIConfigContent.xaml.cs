@@ -88,16 +88,15 @@ namespace NGConfigTabContent
 
         private void UDIConfigContent_Loaded(object sender, RoutedEventArgs e)
         {
-            // Initialize runs at most once per control, on the first Load. If the settings are
-            // undecodable on that Load, the flag is still set, so later Loads never initialize the
-            // organizer.
+            // Initialize runs at most once per control. If the settings are undecodable on a Load,
+            // the flag stays clear so a later Load or enabling parsing can initialize the organizer.
             if (!isInitialized)
             {
                 if (GlobalScanner.UdiParameterCat.UDISetting != GlobalEnumerations.DataFormattingSettings.Undecodable)
                 {
                     this.ucConfigRuleOrganizer.Initialize();
+                    isInitialized = true;
                 }
-                isInitialized = true;
             }
 
             // Events are hooked on every Load and unhooked on every Unload, so the control can be
@@ -238,6 +237,11 @@ namespace NGConfigTabContent
                 // SetGlobalScanner treat the rules as decodable.
                 this.GlobalScanner.UdiParameterCat.UndecodableRulesPresent = false;
                 this.GlobalScanner.UdiParameterCat.UndecodableDigitalLinkRulesPresent = false;
+                if (!isInitialized)
+                {
+                    this.ucConfigRuleOrganizer.Initialize();
+                    isInitialized = true;
+                }
                 this.ucConfigHeaderContent.ShowProgrammingUI();
                 this.ucConfigRuleOrganizer.Visibility = Visibility.Visible;
                 this.ucConfigClone.Visibility = Visibility.Collapsed;
