@@ -398,10 +398,8 @@ namespace NGConfigTabContent
                             ShowPopupMemoryFull();
                             if (fieldItem != null)
                             {
-                                // The removal uses the field's own Index property rather than its
-                                // position in the list, so the two must agree for the correct
-                                // entry to be removed.
-                                selecedFields.RemoveAt(fieldItem.Index);
+                                // The added entry itself is removed, wherever it sits in the list.
+                                selecedFields.Remove(fieldItem);
                             }
                         }
                     }
