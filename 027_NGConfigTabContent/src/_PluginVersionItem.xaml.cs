@@ -153,9 +153,9 @@ namespace NGConfigTabContent
                         }
                     }
                 }
-				else
+				else if (scanners.Count > 0)
 				{
-					// Throws ArgumentOutOfRangeException when the scanner list is empty.
+					// Reached only when the scanner list is not empty; otherwise Model and Firmware stay unset.
 					cui.Model = scanners[0].Model;
 					cui.Firmware = scanners[0].Properties["FirmwareVersion"];
 				}
