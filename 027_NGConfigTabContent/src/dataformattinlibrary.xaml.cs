@@ -299,10 +299,9 @@ namespace NGConfigTabContent
                         {
                             Dictionary<Int32, List<Object>> criteriaCollection = currentView.Rule.AdfCriteriaCollection;
                             List<Object> criteria;
-                            // This path has no null check on criteria. A missing section key
-                            // throws a NullReferenceException, which the outer catch absorbs.
+                            // A missing section key leaves criteria null, and nothing is removed.
                             criteriaCollection.TryGetValue(currentView.Rule.CurrentCriteriaCollectionIndex, out criteria);
-                            if (criteria.Count > 0)
+                            if (criteria != null && criteria.Count > 0)
                             {
                                 criteria.RemoveAt(criteria.Count - 1);
                                 currentView.OnCriteriaEditFinished();
@@ -312,10 +311,13 @@ namespace NGConfigTabContent
                                 if(criteria.Count == 0)
                                     currentView.Rule.AdfCriteriaSectionsMemoryUtilized[currentView.Rule.CurrentCriteriaCollectionIndex - 1] = 0;
                             }
+                            else
+                            {
+                                break;
+                            }
                             // The status is recomputed after each removal. If the section still
                             // exceeds CriteriaMemory, another trailing criterion is removed on the
-                            // next pass. If the section is already empty, nothing changes and the
-                            // loop keeps getting CriteriaTooBig.
+                            // next pass. If nothing could be removed, the loop has already ended.
                             currentMemoryStatus = RefreshMemory(currentView);
                         }
 
@@ -716,8 +718,8 @@ namespace NGConfigTabContent
 
                             if (!IsRuleNameDuplicatedOrEmpty(_RuleLeaving.Rule.Name))
                             {
-                                // _PrevRuleNote holds the last notes text that differed from the
-                                // stored notes.
+                                // _PrevRuleNote holds the notes text shown for this rule, updated
+                                // on each notes edit.
                                 _RuleLeaving.Rule.Notes = _PrevRuleNote;
 
                                 // Saving an edited default rule turns it into a user rule and
@@ -865,6 +867,7 @@ namespace NGConfigTabContent
                     // "Failed to {0}. This operation requires more memory than is available."
                     errorDialoge.SetMessageDialogType(MessageDialogType.t65_FileOperationFailedByMemory, Category);
                     break;
+                case IOReturnCodes.FailedToOpen:
                 case IOReturnCodes.FailedToSave:
                     //"Failed to {0}. Unable to create the specified file."
                     errorDialoge.SetMessageDialogType(MessageDialogType.t66_FileOperationFailedByCreation, Category);
@@ -986,6 +989,7 @@ namespace NGConfigTabContent
                         if (_RuleLeaving != null)
                         {
                             _RuleUndoBackup = _RuleLeaving.Rule.Clone();
+                            _PrevRuleNote = txtNotes.Text;
                         }
                         _IndexLeaving = lsRules.SelectedIndex;
                         ucConfigModifyDataCard.LoadADFRule(lsRules.SelectedItem as AdfRuleViewModel, 0, new AdfRuleViewModel.RuleModifiedDelegate(ucConfigModifyDataCard_RuleModified));
@@ -1001,6 +1005,7 @@ namespace NGConfigTabContent
                     }
                     else
                     {
+                        _RuleLeaving = lsRules.SelectedItem as AdfRuleViewModel;
                         if (_RuleLeaving != null)
                         {
                             // The reload uses a new view model around the same rule object, so
@@ -1171,6 +1176,7 @@ namespace NGConfigTabContent
                 lsRules.SelectedIndex = -1;
                 _RuleLeaving = null;
                 _RuleUndoBackup = null;
+                _IndexLeaving = -1;
                 txtNotes.Text = string.Empty;
                 txtNotes.IsReadOnly = true;
             }
