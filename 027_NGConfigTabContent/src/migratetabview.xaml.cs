@@ -969,6 +969,7 @@ namespace NGConfigTabContent
             // time.
             if (pResult == RSMStatus.RSM_SUCCESS && RSMScanners.Count == 0)
             {
+                this.RSMScannerList.Clear();
                 CurrentView = SubScreenType.ConnectDestinationScanner;
             }
             else
