@@ -83,9 +83,11 @@ namespace NGConfigTabContent
                     itcParsingStandard.DataContext = DOMScannerObj.UdiParameterCat;
                 }
 
-                // Read before the null check below, so a scanner without a session timeout entry
-                // ends setup here through the swallowed exception.
-                txtSessionTimeout.Text = DOMScannerObj.UdiParameterCat.SelectedParsingStandardSessionTimeOut.ContentHeading;
+                // Set only when the selected standard defines a session timeout entry.
+                if (DOMScannerObj.UdiParameterCat.SelectedParsingStandardSessionTimeOut != null)
+                {
+                    txtSessionTimeout.Text = DOMScannerObj.UdiParameterCat.SelectedParsingStandardSessionTimeOut.ContentHeading;
+                }
 
                 // Index 5 selects the digital-link layout, in which raw parameters 2373, 2374 and
                 // 2491 drive the UI; each is used only when present in the dictionary.
