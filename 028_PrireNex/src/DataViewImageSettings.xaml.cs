@@ -441,8 +441,8 @@ namespace PrireNex
             }
             else
             {
-                // On failure, isTesting is left true: it is set here if it was false, and kept if
-                // it was already true. Any edits still outstanding are reported to the host.
+                // On failure, isTesting is cleared so the next run is judged on its own. Any edits
+                // still outstanding from a persist run are reported to the host.
                 if (!isTesting)
                 {
                     isTesting = true;
@@ -452,6 +452,8 @@ namespace PrireNex
                         ApplySettings();
                     }
                 }
+
+                isTesting = false;
 
                 pbLoadImageSettings.Visibility = Visibility.Collapsed;
                 tbkLoadErrorMessage.Visibility = Visibility.Visible;
