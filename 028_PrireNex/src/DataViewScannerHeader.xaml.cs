@@ -12,9 +12,15 @@ namespace PrireNex
         {
             InitializeComponent();
         }
+        /// <summary>
+        /// True while the scanner is offline, that is while any of the disconnected, timed-out or
+        /// lost-scanner banners shows; the host reads it as "offline".
+        /// </summary>
         public bool GetScannerConnectedStatus()
         {
-            return bdDisconnected.Visibility == System.Windows.Visibility.Visible;
+            return bdDisconnected.Visibility == System.Windows.Visibility.Visible
+                || bdTimedOut.Visibility == System.Windows.Visibility.Visible
+                || bdLostScanner.Visibility == System.Windows.Visibility.Visible;
         }
         /// <summary>
         /// Sets the status banners. Outside a host switch, a disconnect always shows the
