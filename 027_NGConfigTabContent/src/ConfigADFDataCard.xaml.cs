@@ -938,11 +938,11 @@ namespace NGConfigTabContent
             {
                 case "STRING":
                     // Strings longer than MaxStringLengthByteFormat are cut to that many
-                    // characters and reformatted. For example, with a limit of 4, "ABCDEFG"
+                    // characters of the raw string. For example, with a limit of 4, "ABCDEFG"
                     // becomes "ABCD".
                     if (actionToAdd.CurrentStringValueList.Count > 0 && actionToAdd.CurrentStringValueList[0].Length > actionToAdd.MaxStringLengthByteFormat)
                     {
-                        actionToAdd.CurrentStringValueList[0] = GetFormattedString(actionToAdd.CurrentStringValueList[0].Substring(0, actionToAdd.MaxStringLengthByteFormat));
+                        actionToAdd.CurrentStringValueList[0] = actionToAdd.CurrentStringValueList[0].Substring(0, actionToAdd.MaxStringLengthByteFormat);
                     }
                     break;
                 case "STRING-PAIR":
@@ -952,11 +952,11 @@ namespace NGConfigTabContent
                     {
                         if (actionToAdd.CurrentStringValueList[0].Length > actionToAdd.MaxStringLengthByteFormat)
                         {
-                            actionToAdd.CurrentStringValueList[0] = GetFormattedString(actionToAdd.CurrentStringValueList[0].Substring(0, actionToAdd.MaxStringLengthByteFormat));
+                            actionToAdd.CurrentStringValueList[0] = actionToAdd.CurrentStringValueList[0].Substring(0, actionToAdd.MaxStringLengthByteFormat);
                         }
                         if (actionToAdd.CurrentStringValueList[1].Length > actionToAdd.MaxStringLengthByteFormat)
                         {
-                            actionToAdd.CurrentStringValueList[1] = GetFormattedString(actionToAdd.CurrentStringValueList[1].Substring(0, actionToAdd.MaxStringLengthByteFormat));
+                            actionToAdd.CurrentStringValueList[1] = actionToAdd.CurrentStringValueList[1].Substring(0, actionToAdd.MaxStringLengthByteFormat);
                         }
                     }
                     break;

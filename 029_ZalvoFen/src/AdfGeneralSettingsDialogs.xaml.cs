@@ -356,10 +356,9 @@ namespace ZalvoFen
                         case "STRING":
                             if (action.CurrentStringValueList.Count > 0 && action.CurrentStringValueList[0].Length > action.MaxStringLengthByteFormat)
                             {
-                                // The stored value becomes the formatted text, so special keys are
-                                // replaced by their captions and the result can be longer than the
-                                // cut length.
-                                action.CurrentStringValueList[0] = GetFormattedString(action.CurrentStringValueList[0].Substring(0, action.MaxStringLengthByteFormat));
+                                // The stored value keeps only the first MaxStringLengthByteFormat
+                                // characters of the raw string.
+                                action.CurrentStringValueList[0] = action.CurrentStringValueList[0].Substring(0, action.MaxStringLengthByteFormat);
                             }
 
                             break;
@@ -368,12 +367,12 @@ namespace ZalvoFen
                             {
                                 if (action.CurrentStringValueList[0].Length > action.MaxStringLengthByteFormat)
                                 {
-                                    action.CurrentStringValueList[0] = GetFormattedString(action.CurrentStringValueList[0].Substring(0, action.MaxStringLengthByteFormat));
+                                    action.CurrentStringValueList[0] = action.CurrentStringValueList[0].Substring(0, action.MaxStringLengthByteFormat);
                                 }
 
                                 if (action.CurrentStringValueList[1].Length > action.MaxStringLengthByteFormat)
                                 {
-                                    action.CurrentStringValueList[1] = GetFormattedString(action.CurrentStringValueList[1].Substring(0, action.MaxStringLengthByteFormat));
+                                    action.CurrentStringValueList[1] = action.CurrentStringValueList[1].Substring(0, action.MaxStringLengthByteFormat);
                                 }
                             }
                             break;
