@@ -122,6 +122,10 @@ namespace ZalvoFen
                     {
                         dataContextObj.DefaultType = GlobalEnumerations.BarcodeProgrammingDefaultTypes.RestoreDefaultsBefore;
                     }
+                    else
+                    {
+                        previousDefaultType = GlobalEnumerations.BarcodeProgrammingDefaultTypes.RestoreDefaultsBefore;
+                    }
 
                     // Factory defaults on a cordless scanner shows the warning image.
                     if (dataContextObj.IsBluetoothScanner)
@@ -156,6 +160,10 @@ namespace ZalvoFen
                     if (chkPrintBarcodesLayoutStartWithReset.IsChecked == true)
                     {
                         dataContextObj.DefaultType = GlobalEnumerations.BarcodeProgrammingDefaultTypes.RestoreDefaultsAfter;
+                    }
+                    else
+                    {
+                        previousDefaultType = GlobalEnumerations.BarcodeProgrammingDefaultTypes.RestoreDefaultsAfter;
                     }
                 }
             }
