@@ -43,8 +43,7 @@ namespace ZalvoFen
 
         /// <summary>
         /// Queues the UI update on the control's dispatcher at Normal priority, so it runs on the
-        /// UI thread after the current work. The queued delegate expects an XpsDocument while fDoc
-        /// is a FixedDocument, so the argument type does not match.
+        /// UI thread after the current work. The queued delegate receives fDoc as a FixedDocument.
         /// </summary>
         public void GenReport()
         {
@@ -53,9 +52,9 @@ namespace ZalvoFen
             fDoc);
         }
 
-        delegate void UpdateUI(XpsDocument fDoc);
+        delegate void UpdateUI(FixedDocument fDoc);
 
-        void UpdateReportUI(XpsDocument xDoc)
+        void UpdateReportUI(FixedDocument xDoc)
         {
         }
 
