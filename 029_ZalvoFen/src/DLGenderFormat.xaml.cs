@@ -36,7 +36,8 @@ namespace ZalvoFen
         {
             // SelectedItem is set only by rbGender_Checked, so it holds whichever option was last
             // checked.
-            SelectedField.Modifier = SelectedItem;
+            if (SelectedItem != null)
+                SelectedField.Modifier = SelectedItem;
             RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.OKButton);
         }
 
