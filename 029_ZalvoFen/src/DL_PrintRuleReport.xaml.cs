@@ -132,6 +132,7 @@ namespace ZalvoFen
         {
             if (this.LoadDialogTitleValue != null)
                 this.LoadDialogTitleValue(DialogTitle);
+            CreateBinder();
         }
 
 
