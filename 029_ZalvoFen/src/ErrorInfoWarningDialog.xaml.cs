@@ -98,10 +98,9 @@ namespace ZalvoFen
             set
             {
                 buttonActions = value;
-                // Each case changes only the fields it names, and nothing raises a change
-                // notification. These values therefore have to be set before the bindings read
-                // them, and setting the property again does not reset what an earlier case
-                // changed.
+                // Each case changes only the fields it names, and the DataContext is assigned
+                // again afterwards so the bindings read the new values. Setting the property
+                // again does not reset what an earlier case changed.
                 switch (buttonActions)
                 {
                     case ButtonAction.Ok:
@@ -156,6 +155,8 @@ namespace ZalvoFen
                         }
                         break;
                 }
+                this.DataContext = null;
+                this.DataContext = this;
             }
         }
 
@@ -206,11 +207,12 @@ namespace ZalvoFen
         #region Event Handlers
         private void btnPrimary_Click(object sender, RoutedEventArgs e)
         {
-            // Only YesNo maps the primary button to Yes. YesNoCopyToClipboard falls to default and
+            // YesNo and YesNoCopyToClipboard map the primary button to Yes. Every other case
             // reports Ok.
             switch (ButtonActions)
             {
                 case ButtonAction.YesNo:
+                case ButtonAction.YesNoCopyToClipboard:
                     RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.Yes);                    
                     break;
                 default:
@@ -221,11 +223,12 @@ namespace ZalvoFen
 
         private void btnSecondary_Click(object sender, RoutedEventArgs e)
         {
-            // Only YesNo maps the secondary button to No. Every other case reports Cancel,
-            // YesNoCopyToClipboard included.
+            // YesNo and YesNoCopyToClipboard map the secondary button to No. Every other case
+            // reports Cancel.
             switch (ButtonActions)
             {
                 case ButtonAction.YesNo:
+                case ButtonAction.YesNoCopyToClipboard:
                     RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.No);
                     break;
                 default:
