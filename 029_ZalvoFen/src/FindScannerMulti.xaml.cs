@@ -444,6 +444,14 @@ namespace ZalvoFen
                                     ApplicationManager.GetManager().RSMControl.ConfigureScannersAsync(FindScannerDataBINDER.OnlineScannerList[i].UserState, FindScannerDataBINDER.OnlineScannerList[i].Scanner, FileName);
                                     RecordActivity(ZalvoFenRes.LoadingConfiguration416, FindScannerDataBINDER.OnlineScannerList[i].Scanner.Clone());
                                 }
+                                else if (FindScannerDataBINDER.CurrentIndex > 0)
+                                {
+                                    FindScannerDataBINDER.ShowProgressButtons = Visibility.Visible;
+                                    if (ActionCompleted != null)
+                                    {
+                                        ActionCompleted(false);
+                                    }
+                                }
                             }
                             else
                             {
@@ -471,7 +479,11 @@ namespace ZalvoFen
             }
             catch (Exception)
             {
-
+                autoEvent.Set();
+                if (ActionCompleted != null)
+                {
+                    ActionCompleted(false);
+                }
             }
         }
 
@@ -500,6 +512,10 @@ namespace ZalvoFen
                             //Most likely some sort of Memory issue
                             for (int j = i + 1; j < FindScannerDataBINDER.OnlineScannerList.Count; j++)
                             {
+                                if (FindScannerDataBINDER.OnlineScannerList[j].IsSelected == false)
+                                {
+                                    continue;
+                                }
                                 RecordActivity(ZalvoFenRes.UploadError184, FindScannerDataBINDER.OnlineScannerList[j].Scanner.Clone());
                                 _ActivityData.UpdateFailTotal += 1;
                                 FindScannerDataBINDER.OnlineScannerList[j].ShowActionError = Visibility.Visible;
@@ -589,6 +605,10 @@ namespace ZalvoFen
                         //Most likely some sort of Memory issue
                         for (int j = i + 1; j < FindScannerDataBINDER.OnlineScannerList.Count; j++)
                         {
+                            if (FindScannerDataBINDER.OnlineScannerList[j].IsSelected == false)
+                            {
+                                continue;
+                            }
                             RecordActivity(ZalvoFenRes.UploadError184, FindScannerDataBINDER.OnlineScannerList[j].Scanner.Clone());
                             _ActivityData.UpdateFailTotal += 1;
                             FindScannerDataBINDER.OnlineScannerList[j].ShowActionError = Visibility.Visible;
@@ -812,6 +832,10 @@ namespace ZalvoFen
                         {
                             FindScannerDataBINDER.OnlineScannerList[i].IsFresh = false;
                             FindScannerDataBINDER.OnlineScannerList[i].IsSelected = true;
+                        }
+                        else
+                        {
+                            FindScannerDataBINDER.OnlineScannerList[i].IsSelected = false;
                         }
                     }
                     FindScannerDataBINDER.BatchProgress = 0;
