@@ -161,8 +161,8 @@ namespace ZalvoFen
 
         /// <summary>
         /// Opens the scanner behind the selected tree item by passing its Activity value to
-        /// OpenStagingFlashDrive. Errors, including a null subscriber or a failed cast, are only
-        /// written to the console.
+        /// OpenStagingFlashDrive. Errors, including a null subscriber or a failed cast, reset the
+        /// cursor, are written to the console and are shown to the user.
         /// </summary>
         private void btnOpenStagingFile_Click(object sender, RoutedEventArgs e)
         {
@@ -181,7 +181,9 @@ namespace ZalvoFen
             }
             catch (Exception ex)
             {
+                Mouse.OverrideCursor = null;
                 Console.WriteLine(ex.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -302,7 +304,9 @@ namespace ZalvoFen
             }
             catch (Exception ex)
             {
+                Mouse.OverrideCursor = null;
                 Console.WriteLine(ex.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
