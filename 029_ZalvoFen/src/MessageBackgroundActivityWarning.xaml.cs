@@ -19,6 +19,8 @@ namespace ZalvoFen
 	{
 		MeltaLor.RSMScanner scanner;
 
+		private volatile bool cancelled;
+
 		public MessageBackgroundActivityWarning(MeltaLor.RSMScanner targetScanner)
 		{
 			// Required to initialize variables
@@ -30,6 +32,7 @@ namespace ZalvoFen
 			// still be pressed.
 			Thread thread = new Thread(this.DownloadExactMatchingPlugin);
 
+			thread.IsBackground = true;
 			thread.Start();
 		}
 
@@ -37,6 +40,7 @@ namespace ZalvoFen
 
 		private void btnCancel_Click(object sender, RoutedEventArgs e)
 		{
+			cancelled = true;
 			RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.cancel);
 		}
 
@@ -62,7 +66,7 @@ namespace ZalvoFen
 			DorriLia.ApplicationManager manager = DorriLia.ApplicationManager.GetManager();
 			
 			//Wait until Plugin download is finished
-			while(manager.RSMControl.GetBackgroundPluginDownloadStatus())
+			while(!cancelled && manager.RSMControl.GetBackgroundPluginDownloadStatus())
 			{
 				//match count is 0
 				if(manager.RSMControl.MatchingPluginFound == 0)
@@ -82,6 +86,7 @@ namespace ZalvoFen
 				// Dispatcher.Invoke from the worker thread.
 				this.Dispatcher.Invoke(new Action(() =>
 				{
+					if (cancelled) return;
 					// acceptActionTimeout tells the host that no exact matching plugin was found
 					// during the download.
 					RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.acceptActionTimeout);
@@ -91,6 +96,7 @@ namespace ZalvoFen
 			{
 				this.Dispatcher.Invoke(new Action(() =>
 				{
+					if (cancelled) return;
 					// With a match, or when no download was running, the panel closes itself with
 					// cancel.
 					RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.cancel);
