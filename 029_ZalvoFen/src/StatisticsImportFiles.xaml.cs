@@ -341,10 +341,10 @@ namespace ZalvoFen
                             if(tbkTimeMin.Text.Trim().Length  == 2)
                             {
                                  // Two valid minute digits complete the stamp, so AM is selected
-                                 // when it is not already checked; this enables import without a
+                                 // when neither AM nor PM is checked yet; this enables import without a
                                  // separate click.
                                  Keyboard.Focus(radioButton1); 
-                                 if (radioButton1.IsChecked == false)
+                                 if (radioButton1.IsChecked == false && radioButton2.IsChecked != true)
                                  {
                                      radioButton1.IsChecked = true;
                                  }
