@@ -45,9 +45,9 @@ namespace ZalvoFen
             {
                 foreach (KeyValuePair<string, List<StatDefinitionItem>> Category in FullList) 
                 {
-                    // Reads the first item for the category name, so an empty list in a category
-                    // throws here.
-                    string CatName = Category.Value[0].CategoryName;
+                    // Reads the first item for the category name; an empty list in a category
+                    // has no name line.
+                    string CatName = Category.Value.Count > 0 ? Category.Value[0].CategoryName : null;
                     if (CatName!=null) 
                     {
                         DefintiionLongText += CatName + Environment.NewLine;
