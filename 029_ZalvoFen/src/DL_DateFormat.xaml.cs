@@ -48,6 +48,7 @@ namespace ZalvoFen
                 allSeparatorsFields.Remove(item);
             }
             ICollectionView Seperators = CollectionViewSource.GetDefaultView(allSeparatorsFields);
+            Seperators.GroupDescriptions.Clear();
             Seperators.GroupDescriptions.Add(new PropertyGroupDescription("FieldType"));
             SeparatorList_DateFormat.ItemsSource = Seperators;
             // i follows the position in Items so the matching entry can be selected by index.

@@ -145,6 +145,7 @@ namespace ZalvoFen
             separatorsFields = ScannerObj.UdiParameterCat.GlobalData.CommonFormats.DateSeperators;
 
             ICollectionView groupOne = CollectionViewSource.GetDefaultView(separatorsFields);
+            groupOne.GroupDescriptions.Clear();
             groupOne.GroupDescriptions.Add(new PropertyGroupDescription("FieldType"));
             SeparatorList_DateFormat.ItemsSource = groupOne;
 
@@ -217,11 +218,11 @@ namespace ZalvoFen
         {
              if (isLabelParsing)
              {
-                 this.separatorsFields = ScannerObj.UdiParameterCat.GlobalData.CommonFormats.LabelParsingSendAllDelimiterFormats;
+                 this.separatorsFields = new ObservableCollection<UDIParsingField>(ScannerObj.UdiParameterCat.GlobalData.CommonFormats.LabelParsingSendAllDelimiterFormats);
              }
              else
              {
-                 this.separatorsFields = ScannerObj.UdiParameterCat.GlobalData.CommonFormats.GS1DLSendAllDelimiterFormats;
+                 this.separatorsFields = new ObservableCollection<UDIParsingField>(ScannerObj.UdiParameterCat.GlobalData.CommonFormats.GS1DLSendAllDelimiterFormats);
              }
                 // Append the ordinary date separators to the mode-specific delimiter formats so
                 // they can be picked as delimiters too.
@@ -349,6 +350,7 @@ namespace ZalvoFen
         private void CreateGraiList()
         {
             ICollectionView groupOne = CollectionViewSource.GetDefaultView(ScannerObj.UdiParameterCat.GlobalData.CommonFormats.GRAIFormats);
+            groupOne.GroupDescriptions.Clear();
             groupOne.GroupDescriptions.Add(new PropertyGroupDescription("FieldType"));
             GraiFormats.ItemsSource = groupOne;
         }
