@@ -31,6 +31,7 @@ namespace ZalvoFen
         string DiscardBarcodesRadioGroupName = "DISCARD_BARCODE";
         UDIParsingParaCat localUidParaCat = null;
         Scanner DOMScannerObj = null;
+        Action restoreSharedSettings = null;
 
         /// <summary>
         /// Binds the dialog to the scanner's UDI parameter catalogue. In GS1 Digital Link mode,
@@ -72,6 +73,15 @@ namespace ZalvoFen
                 if (isDefaultSelectesDigiLink0 != null) { isDefaultSelectesDigiLink0.IsEnabled = false; };
                 // The shared ChangeDataTransmissionOption is what rbSendAllDataInOneBarcode binds
                 // to. Load the Digital Link copy into it before setting the opposite radio.
+                var savedDataTransmission = localUidParaCat.ChangeDataTransmissionOption;
+                var savedIncludeNumber = localUidParaCat.IncludeNumberInAI;
+                var savedIncludeParanthesis = localUidParaCat.IncludeParanthesisInAI;
+                restoreSharedSettings = () =>
+                {
+                    localUidParaCat.ChangeDataTransmissionOption = savedDataTransmission;
+                    localUidParaCat.IncludeNumberInAI = savedIncludeNumber;
+                    localUidParaCat.IncludeParanthesisInAI = savedIncludeParanthesis;
+                };
                 localUidParaCat.ChangeDataTransmissionOption = localUidParaCat.ChangeDataTransmissionOptionGs1DigitalLink;
                 rdoDataTransmissionOptionNoChange.IsChecked = !localUidParaCat.ChangeDataTransmissionOption;
                 rdoDataTransmissionOptionNoChange.IsEnabled = false;
@@ -187,22 +197,31 @@ namespace ZalvoFen
             }
 
             localUidParaCat.ReplaceDecimalPointsValue = SelectedDecimalPointOption;
-            localUidParaCat.DiscardBarcodesNotMatchingWithUdiRuleValue = SelectedDiscardBarcodeOption;
-            // The shared values are copied into the Digital Link fields in both modes. So they
-            // hold whatever the shared controls showed at OK.
-            localUidParaCat.ChangeDataTransmissionOptionGs1DigitalLink = localUidParaCat.ChangeDataTransmissionOption;
-            localUidParaCat.IncludeParanthesisInAIForGS1DL = localUidParaCat.IncludeParanthesisInAI;
-            localUidParaCat.IncludeNumberInAIForGS1DL = localUidParaCat.IncludeNumberInAI;
+            if (DOMScannerObj != null && DOMScannerObj.UdiParameterCat.SelectedParsingStandard.Index == (int)GlobalEnumerations.ParsingStandards.GS1DIGITALLINKS)
+            {
+                // In Digital Link mode the shared values are copied into the Digital Link fields,
+                // so they hold whatever the shared controls showed at OK.
+                localUidParaCat.ChangeDataTransmissionOptionGs1DigitalLink = localUidParaCat.ChangeDataTransmissionOption;
+                localUidParaCat.IncludeParanthesisInAIForGS1DL = localUidParaCat.IncludeParanthesisInAI;
+                localUidParaCat.IncludeNumberInAIForGS1DL = localUidParaCat.IncludeNumberInAI;
+                if (restoreSharedSettings != null) restoreSharedSettings();
+            }
+            else
+            {
+                localUidParaCat.DiscardBarcodesNotMatchingWithUdiRuleValue = SelectedDiscardBarcodeOption;
+            }
 
             RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.OK);
         }
 
         /// <summary>
-        /// Cancel writes nothing here. Changes made through bindings or in Digital Link mode stay
+        /// Cancel writes no held choices; in Digital Link mode it puts back the shared values the
+        /// constructor replaced. Other changes made through bindings or in Digital Link mode stay
         /// in effect.
         /// </summary>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
+            if (restoreSharedSettings != null) restoreSharedSettings();
 
             RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.Cancel);
         }
