@@ -324,9 +324,9 @@ namespace NGDLParsingCodec
                                 Modifier = null;
                                 // Once a gender-typed field has taken the pending option, the
                                 // option resets to the one with an empty value. A gender setting
-                                // therefore applies only to the next gender field. First throws if
-                                // no such option exists.
-                                Modifier = GlobalData.GenderOptions.First(s => s.Value == "");
+                                // therefore applies only to the next gender field. The option is
+                                // null if no such option exists.
+                                Modifier = GlobalData.GenderOptions.FirstOrDefault(s => s.Value == "");
                             }
                         }
                         ruleItems.Add(field);
