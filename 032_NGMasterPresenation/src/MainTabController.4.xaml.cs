@@ -354,8 +354,7 @@ namespace NGMasterPresenation
                             Mouse.OverrideCursor = Cursors.Wait;
                             RSMScanner scanner = dialog.ReturnDataObject as RSMScanner;
                             // The plugin is looked up for the scanner the user picked in the
-                            // dialog. Several later branches still pass scanners[0] rather than
-                            // that pick.
+                            // dialog. The later branches use that pick as well.
                             ScannerPlugIn plugin = app.GetSupportedPlugin(scanner);
 
                             if (plugin != null && plugin.IsAvailable)
@@ -371,18 +370,18 @@ namespace NGMasterPresenation
                                     this.ShowFirmwareDownloadNoPairedScannerError();
                                     return;
                                 }
-                                else if ((scanner.PlugIn.Type == NGPluginTypes.Background) && ApplicationManager.GetManager().RSMControl.GetBackgroundPluginDownloadStatus() && ApplicationManager.GetManager().CheckWebServiceHealth())
+                                else if (scanner != null && scanner.PlugIn != null && (scanner.PlugIn.Type == NGPluginTypes.Background) && ApplicationManager.GetManager().RSMControl.GetBackgroundPluginDownloadStatus() && ApplicationManager.GetManager().CheckWebServiceHealth())
                                 {
-                                    if (this.ShowBackgroundActivityDialog(scanners[0]))
+                                    if (this.ShowBackgroundActivityDialog(scanner))
                                     {
                                         ModifyConnectedScanners();
                                         return;
                                     }
                                     else
                                     {
-                                        if (ShowCompatiblePluginAvailable(scanners[0]) == MessageActionType.Ok)
+                                        if (ShowCompatiblePluginAvailable(scanner) == MessageActionType.Ok)
                                         {
-                                            GetRSMScanner(scanners[0], bluetoothScanners);
+                                            GetRSMScanner(scanner, bluetoothScanners);
                                             isScannerCloned = true;
                                             return;
                                         }
@@ -397,34 +396,34 @@ namespace NGMasterPresenation
                                 {
                                     ApplicationManager appMang = ApplicationManager.GetManager();
                                     Scanner dom = null;
-                                    dom = appMang.GetScanner(scanners[0]);
+                                    dom = appMang.GetScanner(scanner);
 
                                     if (dom != null)
                                     {
                                         if (dom.IsADFSupported)
                                         {
                                             // Unlike the single-scanner path, this compares only
-                                            // the selected list's first scanner. Bluetooth
+                                            // the scanner picked in the dialog. Bluetooth
                                             // scanners are not considered here.
-                                            FirmwareCompareReturnCodes adfTempFlag = ApplicationManager.GetManager().CompareFirmware(scanners[0].Firmware, scanners[0].LatestPlugIn.Firmware);// after update
+                                            FirmwareCompareReturnCodes adfTempFlag = ApplicationManager.GetManager().CompareFirmware(scanner.Firmware, scanner.LatestPlugIn.Firmware);// after update
 
                                             if (adfTempFlag == FirmwareCompareReturnCodes.CompatibleNewer || adfTempFlag == FirmwareCompareReturnCodes.CompatibleOlder)
                                             {
 
                                                 if (dom.ID == 0)
                                                 {
-                                                    dom.ID = scanners[0].Id;
+                                                    dom.ID = scanner.Id;
 
                                                 }
 
                                                 if (ApplicationManager.GetManager().IsAdfVersionMismatched(dom))
                                                 {
-                                                    if (!CheckExactPluginForAdf(scanners[0]))
+                                                    if (!CheckExactPluginForAdf(scanner))
                                                     {
                                                         Dictionary<IncompatibleAdfInfo, string> messageDictionary = new Dictionary<IncompatibleAdfInfo, string>();
                                                         messageDictionary.Add(IncompatibleAdfInfo.softwareName, dom.Plugin.FullNameEx);
-                                                        messageDictionary.Add(IncompatibleAdfInfo.Model, scanners[0].Model);
-                                                        messageDictionary.Add(IncompatibleAdfInfo.Firmware, scanners[0].Firmware);
+                                                        messageDictionary.Add(IncompatibleAdfInfo.Model, scanner.Model);
+                                                        messageDictionary.Add(IncompatibleAdfInfo.Firmware, scanner.Firmware);
                                                         this.ShowAdfIncompatibilityDialog(messageDictionary);
                                                         return;
 
@@ -446,7 +445,7 @@ namespace NGMasterPresenation
                                         if (IsMulticodeSupported(dom))
                                         {
                                             // check for MDF compatibility status
-                                            FirmwareCompareReturnCodes mdfFlag = ApplicationManager.GetManager().CompareFirmware(scanners[0].Firmware, scanners[0].LatestPlugIn.Firmware); // after update
+                                            FirmwareCompareReturnCodes mdfFlag = ApplicationManager.GetManager().CompareFirmware(scanner.Firmware, scanner.LatestPlugIn.Firmware); // after update
 
                                             if (mdfFlag == FirmwareCompareReturnCodes.CompatibleOlder)
                                             {
@@ -455,8 +454,8 @@ namespace NGMasterPresenation
                                                     // error - unable to load configuration
                                                     Dictionary<IncompatibleMDFInfo, string> messageDictionary = new Dictionary<IncompatibleMDFInfo, string>();
                                                     messageDictionary.Add(IncompatibleMDFInfo.softwareName, dom.Plugin.FullNameEx);
-                                                    messageDictionary.Add(IncompatibleMDFInfo.model, scanners[0].Model);
-                                                    messageDictionary.Add(IncompatibleMDFInfo.newMDFFirmware, scanners[0].Firmware);
+                                                    messageDictionary.Add(IncompatibleMDFInfo.model, scanner.Model);
+                                                    messageDictionary.Add(IncompatibleMDFInfo.newMDFFirmware, scanner.Firmware);
                                                     this.ShowMulticodeIncompatibilityDialogConnScanner(messageDictionary);
                                                     isScannerCloned = false;
                                                     return;
@@ -467,9 +466,9 @@ namespace NGMasterPresenation
                                                 if (IsMulticodeProgrammed(dom))
                                                 {
                                                     // send download warning
-                                                    if (ShowCompatibleWarningMDF(scanners[0]) == MessageActionType.Ok)
+                                                    if (ShowCompatibleWarningMDF(scanner) == MessageActionType.Ok)
                                                     {
-                                                        GetRSMScanner(scanners[0], bluetoothScanners);
+                                                        GetRSMScanner(scanner, bluetoothScanners);
                                                         isScannerCloned = true;
                                                         return;
                                                     }
@@ -482,9 +481,9 @@ namespace NGMasterPresenation
                                                 else
                                                 {
                                                     // ask if they want to download
-                                                    if (ShowCompatiblePluginAvailable(scanners[0]) == MessageActionType.Ok)
+                                                    if (ShowCompatiblePluginAvailable(scanner) == MessageActionType.Ok)
                                                     {
-                                                        GetRSMScanner(scanners[0], bluetoothScanners);
+                                                        GetRSMScanner(scanner, bluetoothScanners);
                                                         isScannerCloned = true;
                                                         return;
                                                     }
@@ -497,7 +496,7 @@ namespace NGMasterPresenation
                                             }
                                         }
                                     }
-                                    if (ShowCompatiblePluginAvailable(scanners[0]) == MessageActionType.Ok)
+                                    if (ShowCompatiblePluginAvailable(scanner) == MessageActionType.Ok)
                                     {
                                         GetRSMScanner(scanner, bluetoothScanners);
                                         isScannerCloned = true;
