@@ -410,10 +410,12 @@ namespace NGMasterPresenation
                                           }
                                           else if (bluetoothSecondaryScanner.Count > 1)
                                           {
+                                              OpenMigrationTab = true;
                                               migrateScreenType = MigrateTabView.SubScreenType.MIGRATE_CHOOSE_SCANNER;
                                           }
                                           else
                                           {
+                                              OpenMigrationTab = true;
                                               migrateScreenType = MigrateTabView.SubScreenType.MIGRATE_ERROR;
                                           }
                                           
