@@ -161,7 +161,11 @@ namespace NGMasterPresenation
                 {
                     NGConfigTabContent.TabConfig TabConfig = ((this.ucNGCustomTabControl.Items[i] as NGCustomCloseTabPage).Content as Grid).Children[0] as TabConfig;
                     if (TabConfig.TabGUID.ToString() == GUID)
-                        i++;
+                    {
+                        (this.ucNGCustomTabControl.Items[i] as NGCustomCloseTabPage).UpdateHeaderText(name);
+                        (TabMenuItemListView.Items[i] as NGListViewItem).UpdateCaption(name);
+                        break;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -648,7 +652,7 @@ namespace NGMasterPresenation
 
         private void C4UShowSupportedModels()
         {
-            if (!DorriLia.ApplicationManager.GetManager().ShowPluginList().Equals(GlobalEnumerations.IOReturnCodes.DatabaseCannotProduceReport))
+            if (!DorriLia.ApplicationManager.GetManager().ShowPluginList().Equals(GlobalEnumerations.IOReturnCodes.Success))
             {
                 MessageBox.Show(NGMasterPresenation.Properties.NGMasterPresentationRes.FailedToOpenList_Message);
             }
