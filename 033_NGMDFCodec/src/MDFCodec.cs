@@ -195,7 +195,7 @@ namespace NGMDFCodec
              // falls back to that entry's data. Keys are compared as culture-invariant strings,
              // not numerically, so "v10..." sorts before "v9...". A key that sorts before or equal
              // to the last entry returns null.
-             if (String.Compare(versionkey, _mdfGlobalDataVersions.Last().Key, StringComparison.InvariantCulture) > 0)
+             if (_mdfGlobalDataVersions.Count > 0 && String.Compare(versionkey, _mdfGlobalDataVersions.Last().Key, StringComparison.InvariantCulture) > 0)
              {
                 return _mdfGlobalDataVersions.Last().Value;
              }
