@@ -14,6 +14,7 @@ using static MeltaLor.GlobalEnumerations;
 using NGReportGen.Properties;
 //v2.2.7
 using System.Windows.Interop;
+using System.Runtime.InteropServices;
 using System.Windows.Markup;
 
 namespace EvraLin
@@ -23,7 +24,7 @@ namespace EvraLin
         /// <summary>
         /// Builds one report page of concatenated 1D programming barcodes, filling up to
         /// PageColCount columns per row and adding rows until DataElementHeight reaches
-        /// ElementPageHeight. Returns true while count is still below barcodeCnt, so the caller
+        /// ElementPageHeight. Returns true while count is not above barcodeCnt, so the caller
         /// keeps asking for pages.
         /// </summary>
         public bool Create1DConcatReportPage(ref DrawingVisual vis, ref FixedPage ReportPage)
@@ -730,9 +731,9 @@ namespace EvraLin
                 flowDocument.Blocks.Add(flowTable);
             }
 
-            // When count equals barcodeCnt the method returns false, even if that last item has
-            // not been drawn.
-            if (count < barcodeCnt)
+            // While count has not passed barcodeCnt the method returns true, so the last item is
+            // still drawn on a further page.
+            if (count <= barcodeCnt)
             {
                 MorePages = true;
             }
@@ -772,9 +773,17 @@ namespace EvraLin
                     barcodeGenerator.PDFBarcode.PDF417ErrorLevel = -1;
                     int width = 600;
                     int height = 400;
-                    BitmapSource barcodeImage =
-                        Imaging.CreateBitmapSourceFromHBitmap(barcodeGenerator.PDFBarcode.CreatePDF417BarcodeImage(formattedBarcode, EnumPDF417Compaction.Text, ref width, ref height).GetHbitmap(),
+                    IntPtr hBitmap = barcodeGenerator.PDFBarcode.CreatePDF417BarcodeImage(formattedBarcode, EnumPDF417Compaction.Text, ref width, ref height).GetHbitmap();
+                    BitmapSource barcodeImage;
+                    try
+                    {
+                        barcodeImage = Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
                            IntPtr.Zero, System.Windows.Int32Rect.Empty, null);
+                    }
+                    finally
+                    {
+                        DeleteGdiObject(hBitmap);
+                    }
 
                     FileStream stream = new FileStream(fileName, FileMode.Create);
                     PngBitmapEncoder encoder = new PngBitmapEncoder();
@@ -811,10 +820,17 @@ namespace EvraLin
                 int imageSize = 2;
 
                 DMatrix.Encode(barcodeString, EncodingType.Auto);
-                BitmapSource barcodeImage =
-                    Imaging.CreateBitmapSourceFromHBitmap(
-                        DTMXGraphics.SimpleResizeBmp(DMatrix.SymbolImage, imageSize, imageSize).GetHbitmap(),
+                IntPtr hBitmap = DTMXGraphics.SimpleResizeBmp(DMatrix.SymbolImage, imageSize, imageSize).GetHbitmap();
+                BitmapSource barcodeImage;
+                try
+                {
+                    barcodeImage = Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
                        IntPtr.Zero, System.Windows.Int32Rect.Empty, null);
+                }
+                finally
+                {
+                    DeleteGdiObject(hBitmap);
+                }
 
                 FileStream stream = new FileStream(fileName, FileMode.Create);
                 PngBitmapEncoder encoder = new PngBitmapEncoder();
@@ -918,6 +934,9 @@ namespace EvraLin
                 ReporterUtil.LogError(ex.ToString(), ex);
             }
         }
+
+        [DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteGdiObject(IntPtr hObject);
 
         //v2.2.7 start
         public void DisplayNote(string msg, int LeftMargin, ref int Ypos, int fontSize, ref FixedPage ReportPage)

@@ -617,7 +617,7 @@ namespace EvraLin
             DataElementHeight = yPos1;
 
             // Used for -i overide for forced saving of separate printer pages up to the number of displays.
-            if (count < barcodeCnt)
+            if (count <= barcodeCnt)
             {
                 MorePages = true;
             }
@@ -842,7 +842,7 @@ namespace EvraLin
             DataElementHeight = yPos1;
 
             // Used for -i overide for forced saving of separate printer pages up to the number of displays.
-            if (count < barcodeCnt)
+            if (count <= barcodeCnt)
             {
                 MorePages = true;
             }

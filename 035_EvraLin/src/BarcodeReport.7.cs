@@ -255,9 +255,9 @@ namespace EvraLin
             }
             yPos1 += 10;
             DataElementHeight = yPos1;
-            // More pages remain only while count is still below barcodeCnt; a completed or
+            // More pages remain while count has not passed barcodeCnt; a completed or
             // text-parameter stop below overrides this to false.
-            if (count < barcodeCnt)
+            if (count <= barcodeCnt)
                 MorePages = true;
             else
                 MorePages = false;
