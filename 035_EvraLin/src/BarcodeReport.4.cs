@@ -25,6 +25,9 @@ namespace EvraLin
     public partial class BarcodeReport : Report
     {
         #region PDFReport
+        [System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteGdiBitmapHandle(IntPtr hObject);
+
         public void CreatePDF417BarcodeReportPage(ref DrawingVisual vis, ref FixedPage ReportPage,
             BarcodeData pdfBarcodeData, int pdf417BarcodeIndex, int BarcodeCount, int Barcode_Num)
         {
@@ -89,8 +92,18 @@ namespace EvraLin
                     ReportDef.PDF417scaleFactor = 1.1;
                 if (bmPDFImage != null)
                 {
-                    BitmapSource barcodeBitmap = Imaging.CreateBitmapSourceFromHBitmap(bmPDFImage.GetHbitmap(),
-                        IntPtr.Zero, Int32Rect.Empty, null);
+                    IntPtr hPdfBitmap = bmPDFImage.GetHbitmap();
+                    BitmapSource barcodeBitmap;
+                    try
+                    {
+                        barcodeBitmap = Imaging.CreateBitmapSourceFromHBitmap(hPdfBitmap,
+                            IntPtr.Zero, Int32Rect.Empty, null);
+                    }
+                    finally
+                    {
+                        DeleteGdiBitmapHandle(hPdfBitmap);
+                        bmPDFImage.Dispose();
+                    }
                     // Centers the scaled barcode in the page width less the right margin; e.g.
                     // page 816, bitmap 400, scale 1.1, margin 40 gives (816 - 480) / 2 = 168.
                     int barLeft = (int)((ReportPage.Width - (barcodeBitmap.Width * ReportDef.PDF417scaleFactor + RightMargin))) / 2;
@@ -192,8 +205,19 @@ namespace EvraLin
                 if (ReportDef.scaleFactor > 1.4) //Let's not scale too big so both portrait and landscape will fit on one page.
                     ReportDef.scaleFactor = 1.4;
 
-                BitmapSource barcodeBitmap = Imaging.CreateBitmapSourceFromHBitmap(DTMXGraphics.SimpleResizeBmp(dtmGeneratorObj.SymbolImage, barcodeScalefactor, barcodeScalefactor).GetHbitmap(),
-                   IntPtr.Zero, Int32Rect.Empty, null);
+                System.Drawing.Bitmap resizedDtmImage = DTMXGraphics.SimpleResizeBmp(dtmGeneratorObj.SymbolImage, barcodeScalefactor, barcodeScalefactor);
+                IntPtr hDtmBitmap = resizedDtmImage.GetHbitmap();
+                BitmapSource barcodeBitmap;
+                try
+                {
+                    barcodeBitmap = Imaging.CreateBitmapSourceFromHBitmap(hDtmBitmap,
+                       IntPtr.Zero, Int32Rect.Empty, null);
+                }
+                finally
+                {
+                    DeleteGdiBitmapHandle(hDtmBitmap);
+                    resizedDtmImage.Dispose();
+                }
                 
                 int barLeft = (int)((ReportPage.Width - (barcodeBitmap.Width * ReportDef.scaleFactor + RightMargin))) / 2;
                 if (PageOrientation == 1)
