@@ -282,7 +282,7 @@ namespace EvraLin
                         }
                         else
                         {
-                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.ItemDataType, false, N6BarcodeString, false);
+                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, false, N6BarcodeString, false);
                         }
                     }
 
