@@ -764,6 +764,15 @@ namespace EvraLin
 
                                 barcodeList.Add(bData);
                             }
+
+                            if (binaryParamValues.Any())
+                            {
+                                barcodeList.Add(new BarcodeData(string.Empty)
+                                {
+                                    BarcodeFormat = NGBarcodeDataFormat.Binary,
+                                    DataBuff = binaryParamValues.ToArray()
+                                });
+                            }
                         }
                         else
                         {
