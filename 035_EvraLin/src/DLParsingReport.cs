@@ -651,10 +651,10 @@ namespace EvraLin
             catch (Exception Ex)
             {
                 ReporterUtil.LogError(Ex.ToString(), Ex);
+                MorePages = false;
             }
 
-            // If an exception is caught, MorePages keeps the value from the last page. If it was
-            // true, paging goes on.
+            // If an exception is caught, MorePages is set to false and paging stops.
             return MorePages;
         }
 
