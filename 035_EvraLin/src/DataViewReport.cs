@@ -184,7 +184,7 @@ namespace EvraLin
             else
             {   //all
                 queryScans = dataViewRptInfo.DataVieItemList.GetEnumerator();
-                scanItems = dataViewRptInfo.DataVieItemList;
+                scanItems = new List<DataViewInfo>(dataViewRptInfo.DataVieItemList);
                 itemCount = dataViewRptInfo.DataVieItemList.Count;
             }
             currentItemIndex = 0;
@@ -457,8 +457,8 @@ namespace EvraLin
 
         /// <summary>
         /// Draws one page of rows into either the fixed page or the flowing document and returns
-        /// whether more pages are needed. Errors are logged and the current MorePages value is
-        /// still returned.
+        /// whether more pages are needed. Errors are logged and end the report, so no further
+        /// pages are requested.
         /// </summary>
         public override bool CreatePage(ref DrawingVisual vis, ref FixedPage ReportPage, ref bool isEmpty)
         {
@@ -771,6 +771,7 @@ namespace EvraLin
             catch (Exception e)
             {
                 ReporterUtil.LogError(e.ToString(), e);
+                MorePages = false;
             }
             return MorePages;
 
