@@ -44,6 +44,7 @@ namespace EvraLin
         /// </summary>
         public PaperType(int PaperID , string PaperName, double Width,double Height ,string paperDescription , int paperTypCode )
         {
+            paperID = PaperID;
             paperCode = PaperName;
             paperName = paperDescription;
             width = Width;
