@@ -535,7 +535,7 @@ namespace EvraLin
         /// </summary>
         public override string ToString()
         {
-            return itemName.ToString();
+            return itemName ?? string.Empty;
         }
     }
 
