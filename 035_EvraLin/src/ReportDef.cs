@@ -166,11 +166,11 @@ namespace EvraLin
 
             //Read the Localization file
             string filePath = System.Windows.Forms.Application.StartupPath + "\\" + RESOURCE_DATA_INFO_FILE_LOCATION
-                              + "\\" + System.Windows.Forms.Application.CurrentCulture.ToString() + RESOURCE_DATA_INFO_FILE;
+                              + "\\" + System.Windows.Forms.Application.CurrentCulture.ToString() + "\\" + RESOURCE_DATA_INFO_FILE;
 
-            // The per-culture file name is the culture name joined directly to the file name with
-            // no separator, for example "Languages\fr-FRReportResData.xml"; when that is missing,
-            // the code falls back to "Languages\en-us\ReportResData.xml", which sits in a
+            // The per-culture file sits in a subfolder named after the culture, for example
+            // "Languages\fr-FR\ReportResData.xml"; when that is missing, the code falls back to
+            // "Languages\en-us\ReportResData.xml", which sits in a
             // subfolder.
             if (!File.Exists(filePath))
             {
