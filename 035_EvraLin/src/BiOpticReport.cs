@@ -773,8 +773,9 @@ namespace EvraLin
             catch (Exception e)
             {
                 ReporterUtil.LogError(e.ToString(), e);
+                MorePages = false;
             }
-            // If an exception is caught, this returns the previous page's result.
+            // If an exception is caught, no further page is asked for.
             return MorePages;
         }
 

@@ -1177,6 +1177,7 @@ namespace EvraLin
             catch (Exception exc)
             {
                 ReporterUtil.LogError(exc.ToString(), exc);
+                MorePages = false;
             }
             return MorePages;
         }

@@ -686,6 +686,7 @@ namespace EvraLin
          catch (Exception e)
          { 
              ReporterUtil.LogError(e.ToString(), e);;
+             MorePages = false;
          }
          return MorePages;
        }

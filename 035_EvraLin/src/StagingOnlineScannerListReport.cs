@@ -857,9 +857,9 @@ namespace EvraLin
             }
             catch (Exception ex)
             {
-                // An exception is logged, and the MorePages value from the last completed decision
-                // is returned, so paging may continue or stop according to that earlier state.
+                // An exception is logged and ends the paging.
                 ReporterUtil.LogError(ex.ToString(), ex);
+                this.MorePages = false;
             }
 
             return this.MorePages;

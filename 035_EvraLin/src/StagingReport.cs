@@ -681,8 +681,9 @@ namespace EvraLin
             }
             catch (Exception ex)
             {
-                // After an error the page returns MorePages as last set.
+                // After an error no further page is asked for.
                 ReporterUtil.LogError(ex.ToString(), ex);
+                MorePages = false;
             }
 
             return MorePages;

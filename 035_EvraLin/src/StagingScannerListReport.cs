@@ -755,6 +755,7 @@ namespace EvraLin
 			}
 			catch (Exception e) {
 				ReporterUtil.LogError (e.ToString (), e) ;
+				MorePages = false;
 			}
 
 			return MorePages;

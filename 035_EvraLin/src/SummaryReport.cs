@@ -1052,6 +1052,7 @@ namespace EvraLin
             catch (Exception e)
             {
                 ReporterUtil.LogError(e.ToString(), e);
+                this.MorePages = false;
             }
             return MorePages;
         }
