@@ -1561,6 +1561,7 @@ namespace EvraLin
             sp.ID = item.ItemID.ToString();
             sp.DataType = item.ItemDataType.ToString();
             sp.Permission = item.ItemPermission;
+            sp.CurrentValue = pv;
             return sp;
         }
 
@@ -1573,7 +1574,7 @@ namespace EvraLin
             {
                 for (int i = 1; i <= paramID; i++)
                 {
-                    if (((ParamInfo)(configBarcode[i.ToString()])).paramCode == ParamCode)
+                    if (configBarcode[i.ToString()] != null && ((ParamInfo)(configBarcode[i.ToString()])).paramCode == ParamCode)
                     {
                         ((ParamInfo)(configBarcode[i.ToString()])).paramValue = ParamValue;
                         return true;
