@@ -268,6 +268,8 @@ namespace EvraLin
         public override bool CreatePage(ref DrawingVisual vis, ref FixedPage ReportPage, ref bool isEmpty)
         {
             int Ypos;
+            StackPanel stckPanelPage = null;
+            Grid gridStatList = null;
 
             try
             {
@@ -275,7 +277,7 @@ namespace EvraLin
                 // Ypos enters the body at the point where the header finished. The header is
                 // taller on the first page because it holds the device details.
                 DrawPageHeader(LeftMargin, ref Ypos, ref ReportPage, this.titleText);
-                StackPanel stckPanelPage = new StackPanel();
+                stckPanelPage = new StackPanel();
                 stckPanelPage.Width = ReportPage.Width - (LeftMargin + RightMargin);
 
                 // position the page
@@ -286,7 +288,7 @@ namespace EvraLin
                     // StatData is expected to be a Grid root that holds a grid named
                     // gdStatsExpandersLayout. If it is missing, the following line throws, and the
                     // catch below handles it.
-                    Grid gridStatList = LogicalTreeHelper.FindLogicalNode((Grid)(object)statisticsRptInfo.StatData, "gdStatsExpandersLayout") as Grid;
+                    gridStatList = LogicalTreeHelper.FindLogicalNode((Grid)(object)statisticsRptInfo.StatData, "gdStatsExpandersLayout") as Grid;
                     // blockID is a field, so it survives across CreatePage calls. Each later page
                     // resumes at the first group not yet placed, and DocInitPage resets it to 0
                     // for a new document.
@@ -436,11 +438,16 @@ namespace EvraLin
             }
             catch (Exception e)
             {
-                // The failing block is skipped so the next call starts past it. MorePages keeps
-                // its value from the previous call, which decides whether another page is
-                // requested.
+                // The failing block is skipped so the next call starts past it. The groups already
+                // placed are kept, and another page is requested only while groups remain.
                 ReporterUtil.LogError(e.ToString(), e);
                 blockID++;
+                if (stckPanelPage != null && stckPanelPage.Parent == null)
+                {
+                    ReportPage.Children.Add(stckPanelPage);
+                    totPages++;
+                }
+                MorePages = gridStatList != null && blockID < gridStatList.Children.Count;
             }
             return MorePages;
         }
