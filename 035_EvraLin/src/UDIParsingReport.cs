@@ -714,6 +714,7 @@ namespace EvraLin
                 catch (Exception ex)
                 {
                     ReporterUtil.LogError(ex.ToString(), ex);
+                    MorePages = false;
                 }
                 return (MorePages);
             }
