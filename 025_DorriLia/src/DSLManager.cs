@@ -646,7 +646,7 @@ namespace DorriLia
             if (fooObj == null) return false;
             // The registry value must be a string holding an integer. Any other value, or no
             // value, leaves logging unset and returns false.
-            if (!int.TryParse((string)fooObj, out level)) return false;
+            if (!int.TryParse(fooObj as string, out level)) return false;
             if (level < 0) level = 0;
 
             SourceLevels mode = SourceLevels.Off;

@@ -63,9 +63,9 @@ namespace NGScannerCommunication
             if (obj == null)
                 return false;
 
-            // The cast requires the value to be stored as a string. A numeric registry value makes
-            // the cast throw out of the constructor.
-            if (false == Int32.TryParse((string)obj, out level))
+            // The value must be stored as a string. A numeric registry value leaves logging
+            // disabled.
+            if (false == Int32.TryParse(obj as string, out level))
                 return false;
 
             // Only a level above zero enables logging. For example, "3" enables it, and Log(level,
