@@ -2457,8 +2457,8 @@ namespace MeltaLor
             /// </summary>
             ERROR_UNKNOWN = 99,
             // Names the callers use; an alias is another spelling of a member above.
-            CancelWebQuery,
-            CfuException,
+            CancelWebQuery = ABORTED,
+            CfuException = 101,
             FileFormatError,
             InvalidDataError,
             WebServerException,
