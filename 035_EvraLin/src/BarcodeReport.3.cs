@@ -773,17 +773,7 @@ namespace EvraLin
                     barcodeGenerator.PDFBarcode.PDF417ErrorLevel = -1;
                     int width = 600;
                     int height = 400;
-                    IntPtr hBitmap = barcodeGenerator.PDFBarcode.CreatePDF417BarcodeImage(formattedBarcode, EnumPDF417Compaction.Text, ref width, ref height).GetHbitmap();
-                    BitmapSource barcodeImage;
-                    try
-                    {
-                        barcodeImage = Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
-                           IntPtr.Zero, System.Windows.Int32Rect.Empty, null);
-                    }
-                    finally
-                    {
-                        DeleteGdiObject(hBitmap);
-                    }
+                    BitmapSource barcodeImage = ToBitmapSource(barcodeGenerator.PDFBarcode.CreatePDF417BarcodeImage(formattedBarcode, EnumPDF417Compaction.Text, ref width, ref height));
 
                     FileStream stream = new FileStream(fileName, FileMode.Create);
                     PngBitmapEncoder encoder = new PngBitmapEncoder();
@@ -820,17 +810,7 @@ namespace EvraLin
                 int imageSize = 2;
 
                 DMatrix.Encode(barcodeString, EncodingType.Auto);
-                IntPtr hBitmap = DTMXGraphics.SimpleResizeBmp(DMatrix.SymbolImage, imageSize, imageSize).GetHbitmap();
-                BitmapSource barcodeImage;
-                try
-                {
-                    barcodeImage = Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
-                       IntPtr.Zero, System.Windows.Int32Rect.Empty, null);
-                }
-                finally
-                {
-                    DeleteGdiObject(hBitmap);
-                }
+                BitmapSource barcodeImage = ToBitmapSource(DTMXGraphics.SimpleResizeBmp(DMatrix.SymbolImage, imageSize, imageSize));
 
                 FileStream stream = new FileStream(fileName, FileMode.Create);
                 PngBitmapEncoder encoder = new PngBitmapEncoder();
@@ -937,6 +917,23 @@ namespace EvraLin
 
         [DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
         private static extern bool DeleteGdiObject(IntPtr hObject);
+
+        /// <summary>
+        /// Copies a GDI+ bitmap into a WPF bitmap and frees the GDI handle made for the copy.
+        /// </summary>
+        private static BitmapSource ToBitmapSource(System.Drawing.Bitmap bitmap)
+        {
+            IntPtr hBitmap = bitmap.GetHbitmap();
+            try
+            {
+                return Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
+                   IntPtr.Zero, System.Windows.Int32Rect.Empty, null);
+            }
+            finally
+            {
+                DeleteGdiObject(hBitmap);
+            }
+        }
 
         //v2.2.7 start
         public void DisplayNote(string msg, int LeftMargin, ref int Ypos, int fontSize, ref FixedPage ReportPage)

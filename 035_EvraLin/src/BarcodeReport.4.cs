@@ -25,9 +25,6 @@ namespace EvraLin
     public partial class BarcodeReport : Report
     {
         #region PDFReport
-        [System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
-        private static extern bool DeleteGdiBitmapHandle(IntPtr hObject);
-
         public void CreatePDF417BarcodeReportPage(ref DrawingVisual vis, ref FixedPage ReportPage,
             BarcodeData pdfBarcodeData, int pdf417BarcodeIndex, int BarcodeCount, int Barcode_Num)
         {
@@ -92,17 +89,10 @@ namespace EvraLin
                     ReportDef.PDF417scaleFactor = 1.1;
                 if (bmPDFImage != null)
                 {
-                    IntPtr hPdfBitmap = bmPDFImage.GetHbitmap();
                     BitmapSource barcodeBitmap;
-                    try
+                    using (bmPDFImage)
                     {
-                        barcodeBitmap = Imaging.CreateBitmapSourceFromHBitmap(hPdfBitmap,
-                            IntPtr.Zero, Int32Rect.Empty, null);
-                    }
-                    finally
-                    {
-                        DeleteGdiBitmapHandle(hPdfBitmap);
-                        bmPDFImage.Dispose();
+                        barcodeBitmap = ToBitmapSource(bmPDFImage);
                     }
                     // Centers the scaled barcode in the page width less the right margin; e.g.
                     // page 816, bitmap 400, scale 1.1, margin 40 gives (816 - 480) / 2 = 168.
@@ -205,18 +195,10 @@ namespace EvraLin
                 if (ReportDef.scaleFactor > 1.4) //Let's not scale too big so both portrait and landscape will fit on one page.
                     ReportDef.scaleFactor = 1.4;
 
-                System.Drawing.Bitmap resizedDtmImage = DTMXGraphics.SimpleResizeBmp(dtmGeneratorObj.SymbolImage, barcodeScalefactor, barcodeScalefactor);
-                IntPtr hDtmBitmap = resizedDtmImage.GetHbitmap();
                 BitmapSource barcodeBitmap;
-                try
+                using (System.Drawing.Bitmap resizedDtmImage = DTMXGraphics.SimpleResizeBmp(dtmGeneratorObj.SymbolImage, barcodeScalefactor, barcodeScalefactor))
                 {
-                    barcodeBitmap = Imaging.CreateBitmapSourceFromHBitmap(hDtmBitmap,
-                       IntPtr.Zero, Int32Rect.Empty, null);
-                }
-                finally
-                {
-                    DeleteGdiBitmapHandle(hDtmBitmap);
-                    resizedDtmImage.Dispose();
+                    barcodeBitmap = ToBitmapSource(resizedDtmImage);
                 }
                 
                 int barLeft = (int)((ReportPage.Width - (barcodeBitmap.Width * ReportDef.scaleFactor + RightMargin))) / 2;
