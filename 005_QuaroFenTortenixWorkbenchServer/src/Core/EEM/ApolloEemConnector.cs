@@ -38,18 +38,14 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.EEM
         private const string SuccessContent = "9000";
 
         /// <summary>
-        /// These request bodies are shared by every call on every instance of this class.
+        /// These request bodies are shared by every call on every instance of this class; each
+        /// call sends its body in a content of its own.
         /// </summary>
         private const string KbwToCcidTransitionBody = "FF6800000C0200000D040401010001010000"; // FF 68 00 00 0C 02 00 00 0D 04 04 01 01 00 01 01 00 00
         private const string CcidToKbwTransitionBody = "FF6800000C0200000D040401010001010100"; // FF 68 00 00 0C 02 00 00 0D 04 04 01 01 00 01 01 01 00
         private const string GetUniqueIdBody = "FF6800000A0000000D03010A00050000"; // FF 68 00 00 0A 00 00 00 0D 03 01 0A 00 05 00 00
         private const string GetEnabledModeBody = "FF6800000B0000000D0404010100050000"; // FF 68 00 00 0B 00 00 00 0D 04 04 01 01 00 05 00 00
         private const string ApplyAndRebootBody = "FF6800010109"; // FF 68 00 01 01 09
-        private static readonly HttpContent KbwToCcidTransitionRequest = new StringContent(KbwToCcidTransitionBody);
-        private static readonly HttpContent CcidToKbwTransitionRequest = new StringContent(CcidToKbwTransitionBody);
-        private static readonly HttpContent GetUniqueIdRequest = new StringContent(GetUniqueIdBody);
-        private static readonly HttpContent GetEnabledModeRequest = new StringContent(GetEnabledModeBody);
-        private static readonly HttpContent ApplyAndRebootRequest = new StringContent(ApplyAndRebootBody);
 
         private readonly HttpClient _httpClient;
         private readonly Ping _ping;
