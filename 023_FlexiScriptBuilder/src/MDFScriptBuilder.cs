@@ -499,10 +499,7 @@ namespace FlexiScriptBuilder
 
                                 // GetPreferredSymbol returns an empty string when no barcode is
                                 // selected, which leaves a blank line in that place.
-                                var conditionLine = line;
-                                line = GetPreferredSymbol(token);
-                                sb += line + Environment.NewLine;
-                                line = conditionLine;
+                                sb += GetPreferredSymbol(token) + Environment.NewLine;
                             }
 
                             // Counts if/end-if nesting from the injected point onward. Only a bare
