@@ -3009,6 +3009,10 @@ namespace NGScannerCommunication
 
                 return false;
             }
+            finally
+            {
+                reader.Close();
+            }
 
             // Remove the header section of the read configuration.
             int index = attribValues.IndexOf(">");

@@ -208,8 +208,8 @@ namespace NGScannerCommunication
                 // Read attribute information for individual records
                 ParamSendValue psv;
                 string element = string.Empty;
-                // id and type are reset at each attribute start, but value is not, so an attribute
-                // without a value element reuses the previous attribute's value.
+                // id, type and value are reset at each attribute start, so an attribute without a
+                // value element is skipped.
                 int id = -1;
                 string type = string.Empty;
                 string value = string.Empty;
@@ -231,6 +231,7 @@ namespace NGScannerCommunication
                                     psv = null;
                                     id = -1;
                                     type = string.Empty;
+                                    value = string.Empty;
                                 }
                                 break;
                             case XmlNodeType.EndElement:
@@ -366,7 +367,7 @@ namespace NGScannerCommunication
                         // Array value will be string of number separated by spaces containing 
                         // either decimal or hexa decimal digits (prefix "0x")
                         //
-                        string[] list = paramValue.Split(new string[] { "0x", "0X" }, StringSplitOptions.None);
+                        string[] list = paramValue.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                         int count = list.Count();
                         List<byte> byteList = new List<byte>();
 
@@ -376,7 +377,15 @@ namespace NGScannerCommunication
                             {
                                 try
                                 {
-                                    byteList.Add(byte.Parse(list[i], System.Globalization.NumberStyles.HexNumber));
+                                    string item = list[i].Trim();
+                                    if (item.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                                    {
+                                        byteList.Add(byte.Parse(item.Substring(2), System.Globalization.NumberStyles.HexNumber));
+                                    }
+                                    else
+                                    {
+                                        byteList.Add(byte.Parse(item));
+                                    }
                                 }
                                 catch { }
                             }
@@ -500,6 +509,10 @@ namespace NGScannerCommunication
                 logger.Log(ex.StackTrace);
                 return false;
             }
+            finally
+            {
+                configReader.Close();
+            }
 
             // Replace the start tag of the configString with a plain one, so that it can be used later
             // to communicate this updated value with the reader
@@ -545,7 +558,11 @@ namespace NGScannerCommunication
                 if (configString != null)
                 {
                     List<ParamSendValue> paramSendValueList;
-                    instance.ConstructParamSendValueList(configString, out paramSendValueList);
+                    if (!instance.ConstructParamSendValueList(configString, out paramSendValueList))
+                    {
+                        // Nothing is sent when the configuration could not be parsed in full
+                        paramSendValueList.Clear();
+                    }
 
                     Dictionary<UInt16, ParamSendValue> paramValues;
                     int percentage = 0;
