@@ -289,18 +289,18 @@ namespace NGScannerCommunication
                     }
                 }
                 
-                // A failed file read leaves configString empty, not null, so this block still
-                // runs, and its result replaces the FailedToReadConfigFile or
-                // ConfigFilepathNotSpecified status.
-                if (configString != null)
+                // This block runs only when no FailedToReadConfigFile or
+                // ConfigFilepathNotSpecified status was set above.
+                if (retStatus == SPCIStatus.GenericFailure && configString != null)
                 {
                     List<ParamSendValue> paramSendValueList;
-                    // The parse result is ignored, so malformed XML still sends whatever
-                    // parameters were read before the error.
-                    ConstructParamSendValueList(configString, out paramSendValueList);
-
+                    // Malformed XML stops the write, so no partial parameter list is sent.
                     Dictionary<UInt16, ParamSendValue> paramValues;
-                    if (spciTrans.SetParameters(context, paramSendValueList, isPersistent, out paramValues))
+                    if (!ConstructParamSendValueList(configString, out paramSendValueList))
+                    {
+                        retStatus = SPCIStatus.FailedToConfigureScanner;
+                    }
+                    else if (spciTrans.SetParameters(context, paramSendValueList, isPersistent, out paramValues))
                     {
                         // On success the caller's ref string is replaced with the XML for the
                         // values the scanner returned.
