@@ -79,8 +79,8 @@ namespace NGSFDManager
         }
 
         /// <summary>
-        /// Throws on failure. The Overwrite flag is not read; existing files are always replaced
-        /// through FileMode.Create.
+        /// Throws on failure. Existing files are kept when Overwrite is false; otherwise they are
+        /// replaced through FileMode.Create.
         /// </summary>
         public static void UncompressPackage(string sourcePackagePath, string destinationPackagePath, bool Overwrite)
         {
@@ -116,6 +116,8 @@ namespace NGSFDManager
                     if (!Directory.Exists(directory))
                         Directory.CreateDirectory(directory);
 
+                    if (!Overwrite && File.Exists(partTargetPath))
+                        continue;
                     using (var fileStream = new FileStream(partTargetPath, FileMode.Create, FileAccess.ReadWrite))
                     {
                         CopyStream(packagePart.GetStream(), fileStream);

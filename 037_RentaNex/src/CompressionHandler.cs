@@ -112,8 +112,9 @@ namespace RentaNex
                             throw new IOException("Package part " + p.Uri.OriginalString + " resolves outside the destination folder.");
                         string fileName = Path.GetDirectoryName(destFileName);
                         if (!Directory.Exists(fileName)) Directory.CreateDirectory(fileName);
-                        // FileMode.Create always truncates existing files; the Overwrite flag is
-                        // not consulted.
+                        // Existing files are kept when Overwrite is false; otherwise FileMode.Create
+                        // truncates them.
+                        if (!Overwrite && File.Exists(destFileName)) continue;
                         using (FileStream stream = new FileStream(destFileName, FileMode.Create, FileAccess.ReadWrite))
                         {
                             CopyStream(p.GetStream(), stream);
