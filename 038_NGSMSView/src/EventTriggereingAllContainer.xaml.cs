@@ -41,6 +41,7 @@ namespace NGSMSView
 
             sms_all_rule = sms_package.AllDeviceRule;
             eventTriggeringLoad.DataContext = sms_package.AllDeviceRule;
+            Setup();
         }
 
         /// <summary>
