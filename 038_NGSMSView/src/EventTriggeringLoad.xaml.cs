@@ -54,9 +54,9 @@ namespace NGSMSView
 
         void timePicker_TimeChanged(TimeSpan ts)
         {
-            // DateTime is immutable and the result of Add is not stored, so the selected date does
-            // not change here.
-            datePicker1.SelectedDate.Value.Add(ts);
+            // DateTime is immutable, so the result of Add is stored back as the selected date with
+            // the chosen time of day.
+            datePicker1.SelectedDate = datePicker1.SelectedDate.Value.Date.Add(ts);
         }
 
         private void btnWhatIsThis_Click(object sender, RoutedEventArgs e)
