@@ -84,9 +84,9 @@ namespace NGSMSView
         void UpdateScreenState()
         {
             bool bEnableConfigureScanner = sms_rule.EnableConfigureScanner;
-            // The path box and Browse button are disabled while loading is checked and enabled
+            // The path box and Browse button are enabled while loading is checked and disabled
             // while it is unchecked.
-            txtParamFile.IsEnabled = (bool)(!chkLoadParam.IsChecked);
+            txtParamFile.IsEnabled = (bool)(chkLoadParam.IsChecked);
             btnBrowse.IsEnabled = txtParamFile.IsEnabled;
 
         }

@@ -56,7 +56,7 @@ namespace DorleRia
             set
             {
                 chkLoadParam.IsChecked = value;
-                // The text box and Browse button are enabled only while the box is unchecked.
+                // The text box and Browse button are enabled only while the box is checked.
                 UpdateScreenState();
             }
         }
@@ -76,7 +76,7 @@ namespace DorleRia
 
         private void UpdateScreenState()
         {
-            txtParamFile.IsEnabled = !(bool)chkLoadParam.IsChecked;
+            txtParamFile.IsEnabled = (bool)chkLoadParam.IsChecked;
             btnBrowse.IsEnabled = txtParamFile.IsEnabled;
         }
         private void btnBrowse_Click(object sender, RoutedEventArgs e)
