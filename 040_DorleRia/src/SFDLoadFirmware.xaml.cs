@@ -94,7 +94,7 @@ namespace DorleRia
 
             foreach (KeyValuePair<string, ScannerPlugInVersion> c_pair in this.current_plugin_obj.ScannerPlugInVersionList)
             {
-                if ((c_pair.Value == null) || (c_pair.Value.FilePaths.ContainsKey(ScannerPluginFileTypes.QcDiagnostics)))
+                if ((c_pair.Value != null) && (c_pair.Value.FilePaths.ContainsKey(ScannerPluginFileTypes.QcDiagnostics)))
                 {        
                     RadioButton pv_rad = new RadioButton ();
                     pv_rad.Margin = new Thickness () { Top = 5, Bottom = 5 };                    
