@@ -51,9 +51,9 @@ namespace NGSMSView
             // assigned once the XAML has been connected.
             this.InitializeComponent();
             this.sms_package_obj = sms_package;
-            // Setting this radio button here raises rdoButton_Checked, which turns logging on for
-            // every rule before SetupLogging reads the package state.
-            this.rdoLogAllDevices.IsChecked = true;
+            // This radio button is only checked here when every rule already logs, so the
+            // rdoButton_Checked it raises leaves per-rule choices as they are.
+            this.rdoLogAllDevices.IsChecked = this.sms_package_obj.IsLogAllDevices();
             // Group names are set after the check, so this first Checked event fires while the
             // buttons still carry their XAML group.
             this.UpdateGroupName();
