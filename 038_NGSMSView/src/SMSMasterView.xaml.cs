@@ -225,8 +225,7 @@ namespace NGSMSView
 
 		public void PrintSMS_Click()
 		{
-			// Any exception here is swallowed without a message, and the cursor reset further down
-			// is skipped.
+			// Any exception here restores the default cursor and is shown to the user in a message.
 			try
 			{
 				//Show Busy Cursor
@@ -249,8 +248,11 @@ namespace NGSMSView
 				configpopdlg.SetReportDialogDisplayType(GlobalEnumerations.LoadDialogType.SmsConfigSummaryReport, sms_scanner);
 				configpopdlg.ShowDialog();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				//Restore Default Cursor
+				Mouse.OverrideCursor = Cursors.Arrow;
+				MessageBox.Show(ex.Message);
 
 			}
 		}

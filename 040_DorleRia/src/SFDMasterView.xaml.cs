@@ -244,8 +244,10 @@ namespace DorleRia
                 msgDialog.SetReportDialogDisplayType(LoadDialogType.STAG_BINARY_REPORT, scanner_dom);
                 msgDialog.ShowDialog();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Mouse.OverrideCursor = Cursors.Arrow;
+                MessageBox.Show(ex.Message);
             }
         }
 
