@@ -17,8 +17,7 @@ namespace NGSMSView
     public partial class SMSSelectPlugin : UserControl
     {
         /// <summary>
-        /// Created only by the constructor that takes a panel; the parameterless constructor leaves
-        /// it null and GenerateEventHandlers then throws.
+        /// Created by both constructors before GenerateEventHandlers runs.
         /// </summary>
         private SMSPluginSelectContent ucSelectPluginContent = null;
         private SMSPanel sms_panel_ui_obj = null;
@@ -74,6 +73,10 @@ namespace NGSMSView
         public SMSSelectPlugin()
         {
             InitializeComponent();
+
+            this.ucSelectPluginContent = new SMSPluginSelectContent();
+
+            this.grdSMSPluginSelectContent.Children.Add(this.ucSelectPluginContent);
             //Generates the event handlers
             this.GenerateEventHandlers();
             this.Loaded += new RoutedEventHandler(SelectPlugin_Loaded);
