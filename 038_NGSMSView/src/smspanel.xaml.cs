@@ -191,10 +191,10 @@ namespace NGSMSView
                 BackNext(true);
             }
             
+            UpdateCategoryNumbers();
             // This is raised with link 0 for the new group's first step.
             if(RuleItemClick != null) 
                 RuleItemClick(null, new RuleDataArgs(panel.RuleIndex, 0));
-            UpdateCategoryNumbers();
             return panel;
         }
         public enum PluginActions { ADD, REMOVE };

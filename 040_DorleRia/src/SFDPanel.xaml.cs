@@ -325,15 +325,12 @@ namespace DorleRia
                 BackNext(true);
             }
 
+            UpdateCategoryNumbers();
             if (RuleItemClick != null)
             {
                 // The sender is null and link 0 is passed for the rule just added.
                 RuleItemClick(null, new RuleDataArgs(r.RuleIndex, 0));
             }
-            
-            // Renumbering comes last because the new panel's RuleIndex was used before it, when
-            // RuleItemClick was raised.
-            UpdateCategoryNumbers();
 
             return r;
         }
