@@ -490,8 +490,8 @@ namespace MeltaLor
                 if (ver.Major >= 2)
                 {
 
-                    // The rule built here is replaced at once by the clone, so the clone keeps the
-                    // source rule's global data and version.
+                    // The rule built here is replaced at once by the clone, which keeps the source
+                    // rule's version and is then pointed at this global data.
                     ruleTemp = new Adf2Rule(ref _GlobalData);
                     ruleTemp = ADFRuleIn.Rule.Clone();
 
@@ -501,6 +501,7 @@ namespace MeltaLor
                     ruleTemp = new ADFRule(ref _GlobalData);
                     ruleTemp = ADFRuleIn.Rule.Clone();
                 }
+                ruleTemp.GlobalData = _GlobalData;
             }
 
             RuleList.Add(new AdfRuleViewModel(ruleTemp));
