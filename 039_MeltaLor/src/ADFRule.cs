@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MeltaLor
 {
@@ -73,8 +74,8 @@ namespace MeltaLor
         }
 
         /// <summary>
-        /// Actions are cloned, but criteria objects and the criteria lists in the collection are
-        /// shared with the source, so changing them in one rule also changes the clone.
+        /// Actions and the criteria lists in the collection are copied, but criteria objects are
+        /// shared with the source.
         /// </summary>
         public IAdfRule Clone()
         {
@@ -107,7 +108,7 @@ namespace MeltaLor
 
             foreach (KeyValuePair<int, List<object>> pair in this.AdfCriteriaCollection)
             {
-                NewRuleSet.AdfCriteriaCollection.Add(pair.Key, pair.Value);
+                NewRuleSet.AdfCriteriaCollection.Add(pair.Key, pair.Value.Select(o => o is List<object> inner ? (object)new List<object>(inner) : o).ToList());
             }
 
             foreach (object o in this.CriteriaListBackUp)

@@ -338,9 +338,10 @@ namespace MeltaLor
 
             foreach (KeyValuePair<int, List<object>> criteria in AdfCriteriaCollection)
             {
-                // The same list instances are shared, so changes to a criteria list in one rule
-                // show in the other. Add throws if the new rule already has the key.
-                newRule.AdfCriteriaCollection.Add(criteria.Key, criteria.Value);
+                // Each criteria list, and any inner list it holds, is copied, so changes to a
+                // criteria list in one rule do not show in the other. Add throws if the new rule
+                // already has the key.
+                newRule.AdfCriteriaCollection.Add(criteria.Key, criteria.Value.Select(o => o is List<object> inner ? (object)new List<object>(inner) : o).ToList());
             }
 
             foreach (object obj in CriteriaListBackUp)

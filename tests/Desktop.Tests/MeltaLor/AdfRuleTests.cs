@@ -74,5 +74,19 @@ namespace Desktop.Tests.MeltaLorTests
             Assert.NotSame(first, ((List<object>)saved[0])[0]);
             Assert.True(rule.CheckForPossibleLossOfData());
         }
+
+        [Fact]
+        public void UndoingCriteriaInACloneLeavesTheSourceRule()
+        {
+            Adf2Rule rule = NewRule(Action(0xE1, "BSTR[]", "STRING"));
+            rule.CriteriaList.Add(new List<object> { new AdfCriteriaItem { GroupId = "200", CurrentValue = 12 } });
+            rule.CurrentCriteriaCollectionIndex = 1;
+            rule.SaveCriteriaToCriteriaCollection(false);
+
+            IAdfRule copy = rule.Clone();
+            copy.AdfCriteriaCollection[1].RemoveAt(0);
+
+            Assert.Single(rule.AdfCriteriaCollection[1]);
+        }
     }
 }
