@@ -156,10 +156,7 @@ namespace MeltaLor
                 {
                     CustomSettingsEnabledState = true;
                     // With 16 items already chosen, the add button stays disabled.
-                    if (SelectedCharacterItems.Count < 16)
-                    {
-                        AddButtonEnabledState = true;
-                    }
+                    AddButtonEnabledState = SelectedCharacterItems.Count < 16;
                     // Runs on every true assignment, including the one the constructor makes when
                     // the rule already has a set.
                     Rule.LastRuleOperation = GlobalEnumerations.LastRuleOperationType.AdvancedSettingsAdded;
