@@ -382,9 +382,9 @@ namespace MeltaLor
                                             int multiDigitCounter = 0;
                                             foreach (int value in adfCriteriaItem.CurrentValueList)
                                             {
-                                                if (multiDigitCounter == adfCriteriaItem.CurrentValueList.Count - 1)
+                                                if (multiDigitCounter > 0)
                                                 {
-                                                    multiDigitValue += " " + MeltaLor.Properties.MeltaLorRes.AndText + " ";
+                                                    multiDigitValue += multiDigitCounter == adfCriteriaItem.CurrentValueList.Count - 1 ? " " + MeltaLor.Properties.MeltaLorRes.AndText + " " : ", ";
                                                 }
                                                 multiDigitValue += value.ToString();
                                                 multiDigitCounter++;
@@ -669,16 +669,15 @@ namespace MeltaLor
 
         public void CancelCriteriaUpdates()
         {
-            // Only the reference is assigned. After BackUpCriteriaList, both properties point to
-            // the same list object.
-            CriteriaList = CriteriaListBackUp;
+            // A copy of the backup is assigned, so the backup stays intact for later use.
+            CriteriaList = new List<Object>(CriteriaListBackUp);
         }
 
         public void BackUpCriteriaList()
         {
-            // This is a reference, not a copy. In-place edits to CriteriaList also change the
+            // This is a copy of the list, so in-place edits to CriteriaList do not change the
             // backup.
-            CriteriaListBackUp = CriteriaList;
+            CriteriaListBackUp = new List<Object>(CriteriaList);
         }
 
         /// <summary>

@@ -818,9 +818,9 @@ namespace MeltaLor
                                         // list falls back to CurrentValue.
                                         foreach (int lengths in length.CurrentValueList)
                                         {
-                                            if (counter == length.CurrentValueList.Count - 1)
+                                            if (counter > 0)
                                             {
-                                                LengthTitle += " " + Properties.MeltaLorRes.AndText + " ";
+                                                LengthTitle += counter == length.CurrentValueList.Count - 1 ? " " + Properties.MeltaLorRes.AndText + " " : ", ";
                                             }                                            
                                             LengthTitle += lengths.ToString();
                                             counter++;
