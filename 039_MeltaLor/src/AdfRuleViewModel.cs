@@ -1517,14 +1517,14 @@ namespace MeltaLor
         }
 
         /// <summary>
-        /// Index is 1-based. A value from 0 to Count inserts at Index - 1, so Index 3 inserts at
+        /// Index is 1-based. A value from 1 to Count inserts at Index - 1, so Index 3 inserts at
         /// position 2; any other value appends. SelectedActions is not touched here.
         /// </summary>
         public GlobalEnumerations.ADFReturnCodes AddAdfAction(ADFAction actionToAdd)
         {
             GlobalEnumerations.ADFReturnCodes adfReturnCode = GlobalEnumerations.ADFReturnCodes.SUCCESS;
 
-            if (actionToAdd.Index >= 0 && actionToAdd.Index <= Rule.ADFActions.Count)
+            if (actionToAdd.Index > 0 && actionToAdd.Index <= Rule.ADFActions.Count)
             {
                 adfReturnCode = Rule.InsertAction(actionToAdd.Index - 1, actionToAdd);
             }
