@@ -265,7 +265,7 @@ namespace MeltaLor
             {
                 // With no prefix the path must already be absolute, or the Uri constructor throws
                 // UriFormatException.
-                uri = new Uri(path);
+                uri = new Uri(relativePath.Trim());
             }
             // File URIs come back as local paths with backslashes and unescaped characters; any
             // other scheme comes back as the full URI string.
