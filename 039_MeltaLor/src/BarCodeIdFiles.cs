@@ -200,6 +200,7 @@ namespace MeltaLor
             clonePSD._PriorotizationTime = this._PriorotizationTime;
             clonePSD._isMemoryAVailable = this._isMemoryAVailable;
             clonePSD._maxPrioritizationTime = this._maxPrioritizationTime;
+            clonePSD._minPrioritizationTime = this._minPrioritizationTime;
             clonePSD._incrementPrioritizationTime = this._incrementPrioritizationTime;
             clonePSD._maxAllowedCodeTypes = this._maxAllowedCodeTypes;
             clonePSD._defaultPrioritizationTime = this._defaultPrioritizationTime;
