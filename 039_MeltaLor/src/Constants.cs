@@ -98,13 +98,13 @@ namespace MeltaLor
                 string name = Name;
 
                 // Group names starting with the Move text put that text before the action name.
-                // Other group names are prefixed only when shorter than 10 characters. GroupName
-                // must be non-null here, and AddMDFAction assigns it only for a nonzero group id.
-                if (GroupName.StartsWith(Properties.MeltaLorRes.Move))
+                // Other group names are prefixed only when shorter than 10 characters. A null
+                // GroupName, left by AddMDFAction for group id 0, adds no prefix.
+                if (GroupName != null && GroupName.StartsWith(Properties.MeltaLorRes.Move))
                 {
                     name = Properties.MeltaLorRes.Move + name;
                 }
-                else if (GroupName.Length < 10)
+                else if (GroupName != null && GroupName.Length < 10)
                 {
                     name = GroupName + " " + Name;
                 }
