@@ -311,18 +311,19 @@ namespace MeltaLor
             {
                 return _ADFSetting;
             }
-            // ADFSettingChanged fires before the new value is stored, so handlers reading
-            // ADFSetting still see the old mode.
+            // ADFSettingChanged fires after the new value is stored, so handlers reading
+            // ADFSetting see the new mode.
             set
             {
-                if (_ADFSetting != value)
+                bool changed = _ADFSetting != value;
+                _ADFSetting = value;
+                if (changed)
                 {
                     if (ADFSettingChanged != null)
                     {
                         ADFSettingChanged(this, EventArgs.Empty);
                     }
                 }
-                _ADFSetting = value;
             }
         }
 

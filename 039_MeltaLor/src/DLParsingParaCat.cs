@@ -121,10 +121,11 @@ namespace MeltaLor
             get { return _DLSetting; }
             set
             {
-                // The event fires before the field is updated, so handlers reading DLSetting still
-                // see the old value.
-                if (_DLSetting != value && DLSettingChanged != null) DLSettingChanged(this, EventArgs.Empty);
+                // The event fires after the field is updated, so handlers reading DLSetting see
+                // the new value.
+                bool changed = _DLSetting != value;
                 _DLSetting = value;
+                if (changed && DLSettingChanged != null) DLSettingChanged(this, EventArgs.Empty);
             }
         }
 
