@@ -38,9 +38,9 @@ namespace MeltaLor
                 }
                 else
                 {
-                    // The counts of empty-string values must match. Equals throws on a null value.
-                    int xcount = x.Where(i => i.Value.Equals(String.Empty)).ToList().Count;
-                    int ycount = y.Where(i => i.Value.Equals(String.Empty)).ToList().Count;
+                    // The counts of empty-string values must match. A null value is not counted.
+                    int xcount = x.Where(i => object.Equals(i.Value, String.Empty)).ToList().Count;
+                    int ycount = y.Where(i => object.Equals(i.Value, String.Empty)).ToList().Count;
                     if (xcount != ycount)
                         return false;
                     foreach (var item in x)
