@@ -122,11 +122,11 @@ namespace MeltaLor{
                                 }
 
                                 // The middle folder name, relative to p1, is also registered as a
-                                // key; a duplicate ends the scan of this folder's pictures, not
-                                // just this one file.
+                                // key; a duplicate skips only this registration, and later files
+                                // in the folder are still scanned.
                                 var images2 = p.Substring(p1.Length + 1);
                                 if (_ImageLibrary[GlobalEnumerations.NGImageType.SCANNER].ContainsKey(images2)) {
-                                    break;
+                                    continue;
                                 }
                                 _ImageLibrary[GlobalEnumerations.NGImageType.SCANNER].Add(images2, file);
                             }
@@ -146,9 +146,9 @@ namespace MeltaLor{
                     var temp = p.Substring(index, 3).ToUpper();
 
                     if (_ImageLibrary[GlobalEnumerations.NGImageType.GROUP].ContainsKey(temp)) {
-                        // break, not continue: the first duplicate key stops the whole cable scan,
-                        // so later files in the folder are skipped.
-                        break;
+                        // A duplicate key skips only this file; later files in the folder are
+                        // still scanned.
+                        continue;
                     }
                     _ImageLibrary[GlobalEnumerations.NGImageType.GROUP].Add(temp, p);
 
@@ -163,8 +163,8 @@ namespace MeltaLor{
                     var temp = Path.GetFileNameWithoutExtension(tempP.Last()).ToUpper();
 
                     if (_ImageLibrary[GlobalEnumerations.NGImageType.BARCODE].ContainsKey(temp)) {
-                        // As with cables, a duplicate barcode name ends the scan of the folder.
-                        break;
+                        // As with cables, a duplicate barcode name skips only this file.
+                        continue;
                     }
                     _ImageLibrary[GlobalEnumerations.NGImageType.BARCODE].Add(temp, p);
 
@@ -204,10 +204,10 @@ namespace MeltaLor{
                                     do {
                                         ocontinue = xmlReader.Read();
 
-                                        if (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == "model") {
+                                        while (xmlReader.NodeType == XmlNodeType.Element && xmlReader.Name == "model") {
                                             // ReadElementString moves the reader past the element,
-                                            // so the following Read may skip a node; adjacent
-                                            // <model> elements can therefore be missed.
+                                            // so adjacent <model> elements are read in turn here
+                                            // before the next Read.
                                             string s = xmlReader.ReadElementString();
                                             l.Add(s);
 
