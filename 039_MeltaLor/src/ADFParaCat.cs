@@ -200,10 +200,10 @@ namespace MeltaLor
                         break;
                     }
 
-                // Any unlisted mode falls back to DEFAULT.
+                // Any other saved mode is restored as it was saved.
                 default:
                     {
-                        ADFSetting = GlobalEnumerations.DataFormattingSettings.DEFAULT;
+                        ADFSetting = _ADFSettingRestorePoint;
                         break;
                     }
             }

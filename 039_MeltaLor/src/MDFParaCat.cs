@@ -799,9 +799,9 @@ namespace MeltaLor
                    }                                  
                    RefreshMemory();
                    break;
-               // Any other saved setting is restored as DEFAULT.
+               // Any other saved setting is restored as it was saved.
                default:
-                   MDFSetting = GlobalEnumerations.DataFormattingSettings.DEFAULT;
+                   MDFSetting = _mdfSettingRestorePoint;
                    break;
            } 
         }
