@@ -338,8 +338,7 @@ namespace MeltaLor
         /// <summary>
         /// Actions are deep-copied and the barcode list is copied element by element, but
         /// BarcodeLength and StringToMatch lists are shared with the source, so editing those lists
-        /// in place affects both rules. PatternMatch, OutputIfMatch, OutputIfNotMatch and the
-        /// duplicate index are not copied and keep their defaults.
+        /// in place affects both rules. The duplicate index is not copied and keeps its default.
         /// </summary>
         public MDFRule Clone()
         {
@@ -359,6 +358,9 @@ namespace MeltaLor
             ruleCopy._stringToMatch = this._stringToMatch;
             ruleCopy.StringToMatchPosition = this.StringToMatchPosition;
             ruleCopy.StringToMatchSelection = this.StringToMatchSelection;
+            ruleCopy.PatternMatch = this.PatternMatch;
+            ruleCopy.OutputIfMatch = this.OutputIfMatch;
+            ruleCopy.OutputIfNotMatch = this.OutputIfNotMatch;
             ruleCopy.Version = this.Version;
             return ruleCopy;
         }
