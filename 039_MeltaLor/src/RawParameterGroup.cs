@@ -20,12 +20,12 @@ namespace MeltaLor
         {
             _CategoryName = Category;
             _Title = Title;
-            // The hash key is the plain concatenation, so ("AB","C") and ("A","BC") hash alike.
+            // The stored key is the plain concatenation of category and title.
             _Hashcode = Category + Title;
         }
 
         /// <summary>
-        /// Leaves the hash key null, so GetHashCode throws on an instance built this way.
+        /// Leaves the stored key null; GetHashCode relies on the category name instead.
         /// </summary>
         public RawParameterGroup()
         {
@@ -33,7 +33,7 @@ namespace MeltaLor
 
         public override int GetHashCode()
         {
-            return _Hashcode.GetHashCode();
+            return (_CategoryName ?? "").GetHashCode();
         }
 
         public override bool Equals(object obj)
@@ -44,8 +44,7 @@ namespace MeltaLor
             if (this.GetType() != obj.GetType())
                 return false;
             RawParameterGroup rpg = (RawParameterGroup)obj;
-            // Equality compares only CategoryName while the hash also uses Title; groups that are
-            // equal may still hash differently.
+            // Equality compares only CategoryName, and the hash uses only CategoryName as well.
             return rpg.CategoryName == this.CategoryName;
         }
 
