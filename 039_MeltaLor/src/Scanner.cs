@@ -63,6 +63,7 @@ namespace MeltaLor
             _family = family;
             _supportedModels.Add(model);
             _pluginRevision = pluginRevision;
+            _isValid = true;
 
             // Init runs last, so both cable tables are filled only for a valid scanner.
             Init();
