@@ -450,7 +450,7 @@ namespace MeltaLor
                         // ")".
                         if (Values.ContainsKey(currentValueString.Trim()))
                         {
-                            return Values[currentValueString];
+                            return Values[currentValueString.Trim()];
                         }
                         else
                         {
@@ -459,7 +459,7 @@ namespace MeltaLor
                     case StatDataTypes.WARNING:
                         if (Values.ContainsKey(currentValueString.Trim()))
                         {
-                            return Values[currentValueString];
+                            return Values[currentValueString.Trim()];
                         }
                         else
                         {
@@ -468,7 +468,7 @@ namespace MeltaLor
                     case StatDataTypes.WARNING_INVERTED:
                         if (Values.ContainsKey(currentValueString.Trim()))
                         {
-                            return Values[currentValueString];
+                            return Values[currentValueString.Trim()];
                         }
                         else
                         {
@@ -485,7 +485,7 @@ namespace MeltaLor
                         }
                         if (Values.ContainsKey(currentValueString.Trim()))
                         {
-                            return Values[currentValueString];
+                            return Values[currentValueString.Trim()];
                         }
                         else
                         {
@@ -494,7 +494,7 @@ namespace MeltaLor
                     case StatDataTypes.COUNTER_EX:
                         if (Values.ContainsKey(currentValueString.Trim()))
                         {
-                            return Values[currentValueString];
+                            return Values[currentValueString.Trim()];
                         }
                         else
                         {
@@ -522,7 +522,7 @@ namespace MeltaLor
                             {
                                 // From one day upward, the hours are the total hours. For example,
                                 // 1500 minutes is TotalHours 25, which shows as "25:00".
-                                QuotientHMS = string.Format("{0:D2}:{1:D2}", Convert.ToInt32(t.TotalHours), t.Minutes);
+                                QuotientHMS = string.Format("{0:D2}:{1:D2}", Convert.ToInt32(Math.Floor(t.TotalHours)), t.Minutes);
                             }
                             catch (Exception)
                             {
@@ -546,7 +546,7 @@ namespace MeltaLor
                             string QuotientHMS = "";
                             try
                             {
-                                QuotientHMS = string.Format("{0:D2}:{1:D2}:{2:D2}", Convert.ToInt32(t1.TotalHours), t1.Minutes, t1.Seconds); 
+                                QuotientHMS = string.Format("{0:D2}:{1:D2}:{2:D2}", Convert.ToInt32(Math.Floor(t1.TotalHours)), t1.Minutes, t1.Seconds); 
                             }
                             catch (Exception)
                             {
@@ -572,7 +572,7 @@ namespace MeltaLor
                                 dtThresholdDate = new DateTime();
                                 // Output is day-month-year with the abbreviated month name. For
                                 // example, "2015-03-07" shows as "07-Mar-2015".
-                                DateTime.TryParse(currentValueString, out dtThresholdDate);
+                                dtThresholdDate = DateTime.Parse(currentValueString);
                                 return dtThresholdDate.ToString("dd-MMM-yyyy");
                             }
                             catch (Exception)
