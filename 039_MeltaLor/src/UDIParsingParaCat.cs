@@ -1215,6 +1215,7 @@ namespace MeltaLor
             {
                 DiscardBarcodesOptions = new ObservableCollection<UDIOtherSettingsOption>(globalData.GlobalSettings.DiscardBarcodes.DiscardBarcodesOptions.Select(x => x.Clone()));
                 DiscardBarcodesNotMatchingWithUdiRuleValue = globalData.GlobalSettings.DiscardBarcodes.DiscardBarcodesDefaultValue;
+                DiscardGs1DigiLinkBarcodesNotMatchingWithUdiRuleValue = globalData.GlobalSettings.DiscardBarcodes.DiscardBarcodesGs1DigiLinkDefaultValue;
             }
             // Memory is refreshed only when a formatting setting other than 0 is active.
             if (UDISetting != 0)

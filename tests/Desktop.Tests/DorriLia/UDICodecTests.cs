@@ -71,5 +71,17 @@ namespace Desktop.Tests.DorriLia
                 Assert.False(UDICodec.IsUdiProgrammed(refused, broken));
             }
         }
+
+        [Fact]
+        public void ResetReturnsTheDigitalLinkDiscardOptionToItsDefault()
+        {
+            UDIParsingParaCat paraCat = NewParaCat();
+            paraCat.DiscardGs1DigiLinkBarcodesNotMatchingWithUdiRuleValue = 1;
+
+            paraCat.ResetUdiParsingParaCat();
+
+            // the codec's gs1DigitalLinkDefault, which UDIScriptBuilder writes to the scanner
+            Assert.Equal(2, paraCat.DiscardGs1DigiLinkBarcodesNotMatchingWithUdiRuleValue);
+        }
     }
 }
