@@ -121,7 +121,7 @@ namespace DorleRia
                             {
                                 String[] messageData = new[] 
                                 { 
-                                    sms_rule.Plugin.PluginName, 
+                                    sms_rule.Plugin != null ? sms_rule.Plugin.PluginName : DorleRiaRes.PlugInNotAvailable, 
                                     configScanner.Plugin.IsAvailable ? configScanner.Plugin.PluginName : DorleRiaRes.PlugInNotAvailable
                                 };
 
