@@ -558,9 +558,8 @@ namespace DorleRia
                     break;
                 case 5:
                     {
-                        // This case uses the master view's own gdParameterEditHolder, unlike the
-                        // other cases.
-                        staging_master_view.gdParameterEditHolder.Children.Add(add_device_group_ui);
+                        // This case uses the same edit holder as the other cases.
+                        staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Add(add_device_group_ui);
                         staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                         current_position = Positions.ADD_DEVICE_GROUP;
                         break;
