@@ -26,13 +26,10 @@ namespace DorleRia
         // This event handler is called when the selection of the item in the minutes combobox changes.
         private void cmbMinutes_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            String text;
             int minutes;
 
-            text = cmbMinutes.Text;
-
-            // Convert.ToInt32 throws if the text is not a number; an empty string also throws.
-            minutes = Convert.ToInt32(text);
+            // A null SelectedValue converts to 0, as in the hours handler.
+            minutes = Convert.ToInt32(cmbMinutes.SelectedValue);
 
             // Invoke the Time Changed delegate if it is not NULL
             if (TimeChanged != null)
