@@ -157,29 +157,14 @@ namespace BelveDex
         /// <returns>true if deleted</returns>
         internal bool Delete(Plugin plugin)
         {
-            // Built like the Insert key but then extended below, so this lookup matches a
-            // different folder name than Insert creates.
+            // Built like the Insert key, so the lookup finds the folder Insert created.
             string pluginFolderNameRel = plugin.Metadata.Family.ToUpper() + PluginManagerResource.Hyphen + plugin.Metadata.Name.ToUpper()
                    + PluginManagerResource.Hyphen + plugin.Metadata.ReleaseType.Substring(0, 1).ToUpper();
 
-
-            // The comparison with STANDARD is case-sensitive; any other value reads Models[0] and
-            // throws when the model list is empty.
-            if (plugin.Metadata.ReleaseType.Equals(PluginManagerResource.STANDARD))
-            {
-                //Make this Standard has-only-commonmodel strightaway derieved.
-                pluginFolderNameRel += PluginManagerResource.COMMONMODLESS;
-            }
-            else
-            {
-                //Consider this as very thin hint of the folder name, to prevent is slightly longer than expected.
-                pluginFolderNameRel += plugin.Metadata.Models[0];
-            }
-
             foreach (ModelReleaseTypeDirectory modelReleaseTypeDirectory in this.directoryList)
             {
-                // Unlike Insert, this comparison is case-sensitive.
-                if (modelReleaseTypeDirectory.Name.Equals(pluginFolderNameRel)) //Textual comparition is enough at this level (since truncation is accommodated).
+                // Like Insert, this comparison is case-insensitive.
+                if (modelReleaseTypeDirectory.Name.ToUpper() == pluginFolderNameRel) //Textual comparition is enough at this level (since truncation is accommodated).
                 {
                     if (modelReleaseTypeDirectory.Delete(plugin))
                     {

@@ -29,7 +29,7 @@ namespace BelveDex
         private string name = string.Empty;
         private string description = string.Empty;
         /// <summary>
-        /// Model names in document order; Delete in FamilyDirectory relies on the first entry.
+        /// Model names in document order.
         /// </summary>
         private ArrayList models = new ArrayList();
         private string firmware = string.Empty;
