@@ -288,15 +288,19 @@ namespace BelveDex
                 xmlFileHandler.StartProcessingXMLFile();
 
                 bool read;
+                bool consumed = false;
                 // Read is called before the node check, so the last node seen is handled once more
-                // after Read returns false.
+                // after Read returns false. A node reached by reading a simple element is taken as it
+                // stands.
                 do
                 {
-                    read = xmlFileHandler.XMLReader.Read();
+                    read = consumed || xmlFileHandler.XMLReader.Read();
+                    consumed = xmlFileHandler.XMLReader.NodeType == XmlNodeType.Element;
                     if (xmlFileHandler.XMLReader.NodeType == XmlNodeType.Element)
                     {
                         if (PluginManagerResource.combinedfirmware == xmlFileHandler.XMLReader.Name)
                         {
+                            consumed = false;
                             #region combinedfirmware
                             // GetAttribute returns null when the attribute is absent, so this
                             // field can become null.
@@ -304,6 +308,7 @@ namespace BelveDex
                                 xmlFileHandler.XMLReader.GetAttribute(PluginManagerResource.combinedfirmwarename);
                             //Read the component tags
                             bool readComponent;
+                            bool componentRead = false;
                             // ReadSubtree confines the inner loop to this element; the outer
                             // reader resumes after it.
                             XmlReader readSubTreeReader = xmlFileHandler.XMLReader.ReadSubtree();
@@ -311,14 +316,16 @@ namespace BelveDex
                             string componentVal = string.Empty;
                             do
                             {
-                                readComponent = readSubTreeReader.Read();
+                                readComponent = componentRead || readSubTreeReader.Read();
+                                componentRead = false;
                                 if (readSubTreeReader.NodeType == XmlNodeType.Element
                                    && PluginManagerResource.component == readSubTreeReader.Name)
                                 {
                                     componentkey = readSubTreeReader.GetAttribute(PluginManagerResource.componentname);
-                                    // ReadElementString moves past the element, so the next Read
-                                    // may skip a sibling placed directly after it.
+                                    // ReadElementString moves past the element, so the node it
+                                    // reaches is taken as it stands on the next pass.
                                     componentVal = readSubTreeReader.ReadElementString();
+                                    componentRead = true;
                                     // A null key here would make ContainsKey throw and fail the
                                     // whole read.
                                     if (!this.firmwareComponents.ContainsKey(componentkey))
@@ -387,16 +394,20 @@ namespace BelveDex
                         else if (PluginManagerResource.models == xmlFileHandler.XMLReader.Name)
                         {
                             #region models
+                            consumed = false;
                             bool readfiles;
+                            bool modelRead = false;
                             // Each model element adds one entry; duplicates are kept.
                             XmlReader readSubTreeReader = xmlFileHandler.XMLReader.ReadSubtree();
                             do
                             {
-                                readfiles = readSubTreeReader.Read();
+                                readfiles = modelRead || readSubTreeReader.Read();
+                                modelRead = false;
                                 if (readSubTreeReader.NodeType == XmlNodeType.Element
                                    && PluginManagerResource.model == readSubTreeReader.Name)
                                 {
                                     string modelname = readSubTreeReader.ReadElementString();
+                                    modelRead = true;
                                     this.models.Add(modelname);
                                 }
                             } while (readfiles);
@@ -405,31 +416,37 @@ namespace BelveDex
                         else if (PluginManagerResource.files == xmlFileHandler.XMLReader.Name)
                         {
                             #region files
+                            consumed = false;
                             // Hash attributes are read before ReadElementString, which moves the
                             // reader off the element.
                             XmlReader readfileSubTree = xmlFileHandler.XMLReader.ReadSubtree();
                             bool readList = false;
+                            bool fileRead = false;
                             do
                             {
-                                readList = readfileSubTree.Read();
+                                readList = fileRead || readfileSubTree.Read();
+                                fileRead = false;
                                 if (readfileSubTree.NodeType == XmlNodeType.Element && PluginManagerResource.files_firmware == readfileSubTree.Name)
                                 {
                                     // The hash is null when the attribute is missing, and the file
                                     // then never matches its computed hash.
                                     this.firmwareFileHash = readfileSubTree.GetAttribute(PluginManagerResource.hash);
                                     this.firmwareFileName = readfileSubTree.ReadElementString();
+                                    fileRead = true;
                                     this.isFirmwareFile = true;
                                 }
                                 else if (readfileSubTree.NodeType == XmlNodeType.Element && PluginManagerResource.files_picture == readfileSubTree.Name)
                                 {
                                     this.pictureFileHash = readfileSubTree.GetAttribute(PluginManagerResource.hash);
                                     this.pictureFileName = readfileSubTree.ReadElementString();
+                                    fileRead = true;
                                     this.isPictureFile = true;
                                 }
                                 else if (readfileSubTree.NodeType == XmlNodeType.Element && PluginManagerResource.files_release_note == readfileSubTree.Name)
                                 {
                                     this.releaseNoteFileHash = readfileSubTree.GetAttribute(PluginManagerResource.hash);
                                     this.releaseNotesFileName = readfileSubTree.ReadElementString();
+                                    fileRead = true;
                                     this.isReleaseNotesFile = true;
                                 }
                                 else if (readfileSubTree.NodeType == XmlNodeType.Element && PluginManagerResource.files_scanner_def == readfileSubTree.Name)
@@ -437,10 +454,15 @@ namespace BelveDex
                                     // No hash is read for this file; its check is done by
                                     // PluginHashVerifier instead.
                                     this.scannerDefFileName = readfileSubTree.ReadElementString();
+                                    fileRead = true;
                                     this.isScannerDefFile = true;
                                 }
                             } while (readList);
                             #endregion
+                        }
+                        else
+                        {
+                            consumed = false;
                         }
                     }
                 } while (read);
@@ -469,23 +491,28 @@ namespace BelveDex
             {
                 xmlFileHandler.StartProcessingXMLFile();
                 bool read;
+                bool consumed = false;
                 do
                 {
-                    read = xmlFileHandler.XMLReader.Read();
+                    read = consumed || xmlFileHandler.XMLReader.Read();
+                    consumed = false;
                     if (xmlFileHandler.XMLReader.NodeType == XmlNodeType.Element)
                     {
                         if (PluginManagerResource.firmware == xmlFileHandler.XMLReader.Name)
                         {
                             this.firmware = xmlFileHandler.XMLReader.ReadElementString();                            
+                            consumed = true;
                         }
                         else if (PluginManagerResource.firmwarenamingstyle == xmlFileHandler.XMLReader.Name)
                         {
                             this.firmwarenamingstyle = xmlFileHandler.XMLReader.ReadElementString();
+                            consumed = true;
                         }
                         //Firmware naming style to version naming style
                         else if (PluginManagerResource.firmwarenamingstyleversion == xmlFileHandler.XMLReader.Name)
                         {
                             this.firmwareNameStyleVersion = xmlFileHandler.XMLReader.ReadElementString();
+                            consumed = true;
                         }
                         else if (PluginManagerResource.files == xmlFileHandler.XMLReader.Name)
                         {

@@ -62,6 +62,24 @@ namespace Desktop.Tests.BelveDexTests
             Assert.Equal(2, corruptions);
         }
 
+        // A sealed metadata file may hold its elements with nothing between them: each one is read, not every second.
+        [Fact]
+        public void ReadsEveryElementOfAMetadataWrittenOnOneLine()
+        {
+            string dir = PluginStore.Package("ONE", "O1", "r1", "2", "PAAO1-1", "O100", null);
+            XmlDocument metadata = new XmlDocument();
+            metadata.Load(Path.Combine(dir, "metadata.xml"));
+            File.WriteAllText(Path.Combine(dir, "metadata.xml"), metadata.OuterXml);
+            try
+            {
+                Assert.Equal("O1", PluginStore.Manager().GetLocalPluginListByModel("O100").Single().Name);
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "ONE"), true);
+            }
+        }
+
         // The main tab offers a firmware update for a plug-in whose version may download its firmware (its ROYALTY_FREE /
         // ROYALTY_REQUIRED test): one whose scanner definition names the download and which holds a firmware file.
         [Fact]
