@@ -229,9 +229,10 @@ namespace BelveDex
         /// <returns>true if deleted</returns>
         internal bool Delete(Plugin plugin)
         {
-            // Removes the folder with all contents but leaves the entry in this list; the result
+            // Removes the folder with all contents and the entry in this list; the result
             // is always true.
             plugin.DirInfo.Delete(true);
+            this.directoryList.Remove(plugin);
             return true;
         }
 
