@@ -259,14 +259,18 @@ namespace BelveDex
                         return isSuccessful;
                     }
                 }
-                // A package file found after the metadata can replace the result, so order on disk
-                // affects the outcome.
+                // A package file found after the metadata can replace the result; a bad package
+                // file stops the search.
                 if (fileInfo.Extension.ToUpper() == PluginManagerResource.SCNPLG)
                 {
                     isSuccessful = this.CreateScannerPlugin(fileInfo);
                     // Stays false when no package file exists; Search in ModelReleaseTypeDirectory
                     // then deletes the folder.
                     this.IsHavingPluginFile = isSuccessful;
+                    if (!isSuccessful)
+                    {
+                        return isSuccessful;
+                    }
                 }
             }
             return isSuccessful;
