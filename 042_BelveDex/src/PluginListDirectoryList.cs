@@ -44,7 +44,7 @@ namespace BelveDex
         /// </summary>
         internal bool Insert(Metadata metadata, PluginDirectoryType type)
         {
-            string pluginDirectoryToInsert;
+            string pluginDirectoryToInsert = null;
 
             foreach (object o in this)
             {
@@ -69,17 +69,16 @@ namespace BelveDex
                     // Models[0] throws when the model list is empty.
                     pluginDirectoryToInsert = (string)metadata.Models[0];
                 }
+            }
 
-                // The directory is created only when this list's type matches the requested type,
-                // and relative to the current working directory. The Family branch only picks a
-                // name and always returns false.
-                if (directoryListType == type)
+            // The directory is created only when this list's type matches the requested type,
+            // and relative to the current working directory.
+            if (pluginDirectoryToInsert != null && directoryListType == type)
+            {
+                DirectoryInfo createdDirectory = Directory.CreateDirectory(pluginDirectoryToInsert);
+                if (createdDirectory != null)
                 {
-                    DirectoryInfo createdDirectory = Directory.CreateDirectory(pluginDirectoryToInsert);
-                    if (createdDirectory != null)
-                    {
-                        return true;
-                    }
+                    return true;
                 }
             }
 
