@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace MeltaLor
 {
@@ -108,7 +107,7 @@ namespace MeltaLor
 
             foreach (KeyValuePair<int, List<object>> pair in this.AdfCriteriaCollection)
             {
-                NewRuleSet.AdfCriteriaCollection.Add(pair.Key, pair.Value.Select(o => o is List<object> inner ? (object)new List<object>(inner) : o).ToList());
+                NewRuleSet.AdfCriteriaCollection.Add(pair.Key, CopyCriteriaList(pair.Value));
             }
 
             foreach (object o in this.CriteriaListBackUp)

@@ -341,7 +341,7 @@ namespace MeltaLor
                 // Each criteria list, and any inner list it holds, is copied, so changes to a
                 // criteria list in one rule do not show in the other. Add throws if the new rule
                 // already has the key.
-                newRule.AdfCriteriaCollection.Add(criteria.Key, criteria.Value.Select(o => o is List<object> inner ? (object)new List<object>(inner) : o).ToList());
+                newRule.AdfCriteriaCollection.Add(criteria.Key, CopyCriteriaList(criteria.Value));
             }
 
             foreach (object obj in CriteriaListBackUp)

@@ -681,6 +681,14 @@ namespace MeltaLor
         }
 
         /// <summary>
+        /// A copy of a criteria list for a cloned rule, with each inner list copied too.
+        /// </summary>
+        protected static List<object> CopyCriteriaList(List<object> criteria)
+        {
+            return criteria.Select(o => o is List<object> inner ? (object)new List<object>(inner) : o).ToList();
+        }
+
+        /// <summary>
         /// The per-rule limit is checked first, then the device-wide remainder. For example, 100
         /// used plus 20 of a 120 limit fails, because the test is strictly less than.
         /// </summary>
