@@ -13,20 +13,14 @@ namespace MeltaLor
         private List<Parameter> _Parameters = new List<Parameter>();
         private bool _ChangedByPS = false;
         private bool _ChangedByPLI = false;
-        private readonly string _Hashcode;
         private int _VariationFromDefault = 0;
 
         public RawParameterGroup(string Category, string Title)
         {
             _CategoryName = Category;
             _Title = Title;
-            // The stored key is the plain concatenation of category and title.
-            _Hashcode = Category + Title;
         }
 
-        /// <summary>
-        /// Leaves the stored key null; GetHashCode relies on the category name instead.
-        /// </summary>
         public RawParameterGroup()
         {
         }
