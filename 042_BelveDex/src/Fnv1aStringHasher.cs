@@ -1,14 +1,14 @@
 internal sealed class Fnv1aStringHasher {
     internal static uint ComputeStringHash(string s) {
-        uint num = 0;
+        uint hash = 0;
         if (s != null) {
-            num = 2166136261;
+            hash = 2166136261;
 
             // Each step XORs one UTF-16 char into the hash, then multiplies modulo 2^32, so null
             // and "" both give distinct results.
             for (int i = 0; i < s.Length; i++)
-                num = ((uint)s[i] ^ num) * 16777619;
+                hash = ((uint)s[i] ^ hash) * 16777619;
         }
-        return num;
+        return hash;
     }
 }

@@ -180,15 +180,15 @@ namespace BelveDex
         {
             XElement xmlDocument = LoadConfigXml(xmlpath);
             List<XElement> pluginlist = (from pl in xmlDocument.Descendants(PluginManagerResource.CONFIGXML_PLUGIN)
-                let x = pl.Descendants(PluginManagerResource.CONFIGXML_MODEL)
-                let x2 = new
+                let modelElements = pl.Descendants(PluginManagerResource.CONFIGXML_MODEL)
+                let modelMatch = new
                          {
-                             IsModel = (from m in x
-                                 let xx = m.Value
-                                         where xx.StartsWith(model, true, null)
+                             IsModel = (from m in modelElements
+                                 let modelText = m.Value
+                                         where modelText.StartsWith(model, true, null)
                                          select m).Count() > 0
                          }
-                         where x2.IsModel
+                         where modelMatch.IsModel
                          select pl).ToList();
 
             // The family search only runs when no model matched at all. If even one plugin matches
@@ -196,14 +196,14 @@ namespace BelveDex
             if (!(pluginlist.Any()))
             {
                 pluginlist = (from pl in xmlDocument.Descendants(PluginManagerResource.CONFIGXML_PLUGIN)
-                    let x = pl.Descendants(PluginManagerResource.CONFIGXML_FAMILY)
-                    let x2 = new {
-                                     IsFamily = (from f in x
-                                         let xx = f.Value
-                                                 where xx.StartsWith(model, true, null)
+                    let familyElements = pl.Descendants(PluginManagerResource.CONFIGXML_FAMILY)
+                    let familyMatch = new {
+                                     IsFamily = (from f in familyElements
+                                         let familyText = f.Value
+                                                 where familyText.StartsWith(model, true, null)
                                                  select f).Count() > 0
                                  }
-                              where x2.IsFamily
+                              where familyMatch.IsFamily
                               select pl).ToList();
             }
 
@@ -257,15 +257,15 @@ namespace BelveDex
             List<XElement> tmpplugins;
 
             _pluginlist = ((from c in _xmlDocument.Descendants(PluginManagerResource.CONFIGXML_PLUGIN).ToList()
-                           let x = c.Element(PluginManagerResource.CONFIGXML_MODELS).Elements(PluginManagerResource.CONFIGXML_MODEL)
-                           let x2 = new
+                           let modelElements = c.Element(PluginManagerResource.CONFIGXML_MODELS).Elements(PluginManagerResource.CONFIGXML_MODEL)
+                           let modelMatch = new
                            {
-                               IsModel = (from d in x
-                                          let xx = d.Value
-                                           where xx.StartsWith(model1)
+                               IsModel = (from d in modelElements
+                                          let modelText = d.Value
+                                           where modelText.StartsWith(model1)
                                            select d).Count() > 0
                            }
-                         where x2.IsModel
+                         where modelMatch.IsModel
                          select c).ToList()).FindAll(c => (c.Element(PluginManagerResource.CONFIGXML_MODELS).Elements(PluginManagerResource.CONFIGXML_MODEL)).Any(d => d.Value.StartsWith(model2)));
 
             foreach (XElement xe in _pluginlist)
@@ -314,14 +314,14 @@ namespace BelveDex
             List<XElement> tmpplugins = new List<XElement>();
 
             foreach (XElement xe in (from c in _xmlDocument.Descendants(PluginManagerResource.CONFIGXML_PLUGIN).ToList()
-                                                                               let x = c.Element(PluginManagerResource.CONFIGXML_MODELS).Elements(PluginManagerResource.CONFIGXML_MODEL)
-                                                                               let x2 = new
+                                                                               let modelElements = c.Element(PluginManagerResource.CONFIGXML_MODELS).Elements(PluginManagerResource.CONFIGXML_MODEL)
+                                                                               let modelMatch = new
                                                                                         {
-                                                                                            IsModel = (from d in x
+                                                                                            IsModel = (from d in modelElements
                                                                                                                 where d.Value.Equals(model)
                                                                                                                 select d).Count() > 0
                                                                                         }
-                                                                                     where x2.IsModel
+                                                                                     where modelMatch.IsModel
                                                                                      select c).ToList())
             {
                 bool doesExist = false;
@@ -747,18 +747,18 @@ namespace BelveDex
                         // sit in a nested model element one level down.
                         case models:
                             {
-                                XmlReader xmlreader2 = reader.ReadSubtree();
+                                XmlReader modelReader = reader.ReadSubtree();
                                 bool modelRead = false;
                                 do
                                 {
-                                    modelRead = xmlreader2.Read();
-                                    if (xmlreader2.NodeType == XmlNodeType.Element && PluginManagerResource.CONFIGXML_MODEL == xmlreader2.Name)
+                                    modelRead = modelReader.Read();
+                                    if (modelReader.NodeType == XmlNodeType.Element && PluginManagerResource.CONFIGXML_MODEL == modelReader.Name)
                                     {
                                         // The second Read moves onto the text; its result also
                                         // drives the loop, so reaching the subtree end here ends
                                         // the walk.
-                                        modelRead = xmlreader2.Read();
-                                        string str = xmlreader2.Value;
+                                        modelRead = modelReader.Read();
+                                        string str = modelReader.Value;
                                         pluginVersion.Models.Add(str);
                                     }
                                 } while (modelRead);
@@ -770,20 +770,20 @@ namespace BelveDex
                                 // GetAttribute return null, and Trim then throws.
                                 string str = reader.GetAttribute(combinedfirmwarename).Trim();
                                 pluginVersion.CombinedFirmware = str;
-                                XmlReader reader4 = reader.ReadSubtree();
+                                XmlReader componentReader = reader.ReadSubtree();
                                 bool firmwareRead = false;
                                 do
                                 {
-                                    firmwareRead = reader4.Read();
-                                    if (reader4.NodeType == XmlNodeType.Element && component == reader4.Name)
+                                    firmwareRead = componentReader.Read();
+                                    if (componentReader.NodeType == XmlNodeType.Element && component == componentReader.Name)
                                     {
-                                        string nm = reader4.GetAttribute(componentname);
-                                        firmwareRead = reader4.Read();
-                                        str = reader4.Value;
+                                        string componentKey = componentReader.GetAttribute(componentname);
+                                        firmwareRead = componentReader.Read();
+                                        str = componentReader.Value;
                                         // Components are keyed by their name attribute. A
                                         // duplicate name, or a missing one (null key), makes Add
                                         // throw.
-                                        pluginVersion.FirmwareComponents.Add(nm, str);
+                                        pluginVersion.FirmwareComponents.Add(componentKey, str);
                                     }
                                 } while (firmwareRead);
                                 break;

@@ -191,21 +191,21 @@ namespace BelveDex
 
             XmlAttribute att = doc.CreateAttribute("name");
             att.Value = plugin.Metadata.Family;
-            XmlElement e1 = doc.CreateElement("family");
-            e1.Attributes.Append(att);
-            doc.DocumentElement.AppendChild(e1);
+            XmlElement familyElement = doc.CreateElement("family");
+            familyElement.Attributes.Append(att);
+            doc.DocumentElement.AppendChild(familyElement);
 
-            XmlElement e2 = doc.CreateElement("plugin");
+            XmlElement pluginElement = doc.CreateElement("plugin");
             att = doc.CreateAttribute("name");
             att.Value = plugin.Metadata.Name;
-            e2.Attributes.Append(att);
+            pluginElement.Attributes.Append(att);
             att = doc.CreateAttribute("build");
             att.Value = plugin.Metadata.Build;
-            e2.Attributes.Append(att);
+            pluginElement.Attributes.Append(att);
             att = doc.CreateAttribute("revision");
             att.Value = plugin.Metadata.Revision;
-            e2.Attributes.Append(att);
-            doc.DocumentElement.LastChild.AppendChild(e2);
+            pluginElement.Attributes.Append(att);
+            doc.DocumentElement.LastChild.AppendChild(pluginElement);
 
             XmlElement elem;
             XmlText text;
