@@ -167,10 +167,10 @@ namespace MeltaLor
             // that is not such a list makes the cast in the loop throw.
             foreach (KeyValuePair<int, List<object>> kvp in AdfCriteriaCollection)
             {
-                List<object> List = kvp.Value;
-                foreach (List<object> obj in List)
+                List<object> criteriaGroups = kvp.Value;
+                foreach (List<object> oredCriteriaGroup in criteriaGroups)
                 {
-                    foreach (object item in obj)
+                    foreach (object item in oredCriteriaGroup)
                     {
                         if (item is AdfCriteriaItem)
                         {

@@ -603,17 +603,17 @@ namespace MeltaLor
                     oredCriteriaGroup = new List<object>();
 
                     //create a list containing cloned objects rather than a list with
-                    foreach (object item2 in currentOredCriteriaGroup)
+                    foreach (object criterion in currentOredCriteriaGroup)
                     {
-                        if (item2 is ADFBarcode)
+                        if (criterion is ADFBarcode)
                         {
-                            ADFBarcode newBarcodeItem = ((ADFBarcode)item2).Clone();
+                            ADFBarcode newBarcodeItem = ((ADFBarcode)criterion).Clone();
                             oredCriteriaGroup.Add(newBarcodeItem);
                             currentAdfCriteriaGroupId = 0;
                         }
                         else
                         {
-                            AdfCriteriaItem newCriteriaItem = ((AdfCriteriaItem)item2).Clone();
+                            AdfCriteriaItem newCriteriaItem = ((AdfCriteriaItem)criterion).Clone();
                             oredCriteriaGroup.Add(newCriteriaItem);
                             if (!string.IsNullOrEmpty(newCriteriaItem.GroupId))
                                 currentAdfCriteriaGroupId = Convert.ToInt32(newCriteriaItem.GroupId);
