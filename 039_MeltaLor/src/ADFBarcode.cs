@@ -127,8 +127,7 @@ namespace MeltaLor
         /// </summary>
         public ADFBarcode Clone()
         {
-            ADFBarcode barCode = (ADFBarcode)this.MemberwiseClone();
-            return barCode;
+            return (ADFBarcode)this.MemberwiseClone();
         }
 
 

@@ -136,8 +136,7 @@ namespace MeltaLor
         {
             get
             {
-                string strPath = Images.GetImage(GlobalEnumerations.NGImageType.SCANNER, _Name);
-                return strPath;
+                return Images.GetImage(GlobalEnumerations.NGImageType.SCANNER, _Name);
             }
         }
 

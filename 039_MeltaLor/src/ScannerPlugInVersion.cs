@@ -265,8 +265,7 @@ namespace MeltaLor {
                     sKey = Family;
 
                 if (Images.LocalImageRepository.ContainsKey(sKey)) {
-                    string sImagePath = Images.LocalImageRepository[sKey];
-                    return sImagePath;
+                    return Images.LocalImageRepository[sKey];
                 }
                 else {
                     //Try to get the image from the ImageXPs file

@@ -643,8 +643,7 @@ namespace MeltaLor
                 if (!String.IsNullOrEmpty(currentValueString) && currentValueString.Trim().Length == 7)
                 {
                     //Format DDMMMYY to Format DD-MMM-YY
-                    string strFormattedString = currentValueString.Substring(0, 2) + "-" + currentValueString.Substring(2, 3) + "-" + currentValueString.Substring(5, 2);
-                    return strFormattedString;
+                    return currentValueString.Substring(0, 2) + "-" + currentValueString.Substring(2, 3) + "-" + currentValueString.Substring(5, 2);
                 }
                 return "";
             }
