@@ -193,11 +193,11 @@ namespace PelveMex
                         foreach (List<object> items in ExistingCriteriaItems)
                         {
                             int col = 0;
-                            foreach (var item1 in items)
+                            foreach (var criterion in items)
                             {
-                                if (item1 is MeltaLor.ADFBarcode)
+                                if (criterion is MeltaLor.ADFBarcode)
                                 {
-                                    var barCodeExisting = item1 as MeltaLor.ADFBarcode;
+                                    var barCodeExisting = criterion as MeltaLor.ADFBarcode;
                                     var barCodeDefault = (DefaultcCriteriaItems[colclass] as List<object>)[col] as MeltaLor.ADFBarcode;
                                     if (!barCodeExisting.Name.Equals(barCodeDefault.Name))
                                     {
@@ -206,16 +206,16 @@ namespace PelveMex
                                 }
                                 else
                                 {
-                                    var json = item1 as MeltaLor.AdfCriteriaItem;
+                                    var criteriaItem = criterion as MeltaLor.AdfCriteriaItem;
                                     // An item with an empty GroupId is skipped only when the rule
                                     // has exactly one criteria group.
-                                    if (json.GroupId.Equals(string.Empty)&& existingRule.AdfCriteriaCollection.Count==1)
+                                    if (criteriaItem.GroupId.Equals(string.Empty)&& existingRule.AdfCriteriaCollection.Count==1)
                                     {
                                         continue;
                                     }
-                                    string s1 = Serialize(json);
-                                    string s2 = Serialize((DefaultcCriteriaItems[colclass] as List<object>)[col]);
-                                    if (!(s1.Equals(s2)))
+                                    string existingJson = Serialize(criteriaItem);
+                                    string defaultJson = Serialize((DefaultcCriteriaItems[colclass] as List<object>)[col]);
+                                    if (!(existingJson.Equals(defaultJson)))
                                     {
                                         IsDefaultRuleExist = false;
                                     }
@@ -392,14 +392,14 @@ namespace PelveMex
                                         {
                                             foreach (var item in tmpRule.AdfCriteriaCollection[int.Parse(ruleItem.Attributes["criteria-key"].Value)])
                                             {                                                
-                                                foreach (var items in (item as List<object>))
+                                                foreach (var criterion in (item as List<object>))
                                                 {                                                    
-                                                    if (!(items is MeltaLor.ADFBarcode))
+                                                    if (!(criterion is MeltaLor.ADFBarcode))
                                                     {
-                                                        var json = items as MeltaLor.AdfCriteriaItem;
-                                                        if (json.GroupId == "700" && json.Title.Equals("ADF Rule Set " + ruleItem.Attributes["rule-set"].Value))
+                                                        var criteriaItem = criterion as MeltaLor.AdfCriteriaItem;
+                                                        if (criteriaItem.GroupId == "700" && criteriaItem.Title.Equals("ADF Rule Set " + ruleItem.Attributes["rule-set"].Value))
                                                         {
-                                                            json.CustomRuleSetName = ruleItem.Attributes["rule-set-custom-name"].Value;
+                                                            criteriaItem.CustomRuleSetName = ruleItem.Attributes["rule-set-custom-name"].Value;
                                                             tmpRule.IsRuleSetProgrammed = true;
                                                         }
                                                     }
@@ -841,24 +841,24 @@ namespace PelveMex
                             {
                                 foreach (var items in item.AdfCriteriaCollection[key])
                                 {
-                                    foreach (var item1 in (items as List<object>))
+                                    foreach (var criterion in (items as List<object>))
                                     {
-                                        if (!(item1 is MeltaLor.ADFBarcode))
+                                        if (!(criterion is MeltaLor.ADFBarcode))
                                         {
-                                            var json = item1 as MeltaLor.AdfCriteriaItem;
+                                            var criteriaItem = criterion as MeltaLor.AdfCriteriaItem;
                                             // Only group-700 criteria whose title contains "ADF
                                             // Rule Set" and that have a custom name are exported.
                                             // The rule-set number is taken as the last
                                             // space-separated word of the title, which matches the
                                             // "ADF Rule Set " + number title that the loader
                                             // rebuilds.
-                                            if (json.GroupId == "700" && json.CustomRuleSetName != string.Empty && json.Title.Contains("ADF Rule Set"))
+                                            if (criteriaItem.GroupId == "700" && criteriaItem.CustomRuleSetName != string.Empty && criteriaItem.Title.Contains("ADF Rule Set"))
                                             {
                                                 var RuleSetdetails = new MeltaLor.AdfRuleSetsDetails();
                                                 RuleSetdetails.RuleName = item.Name;
-                                                RuleSetdetails.RuleSet = json.Title.Split(' ').Last();
+                                                RuleSetdetails.RuleSet = criteriaItem.Title.Split(' ').Last();
                                                 RuleSetdetails.CriteriaSectionNumber = key.ToString();
-                                                RuleSetdetails.CustomRuleName = json.CustomRuleSetName;
+                                                RuleSetdetails.CustomRuleName = criteriaItem.CustomRuleSetName;
                                                 adfRuleSetsCollectionList.Add(RuleSetdetails);
                                             }
                                         }
