@@ -265,9 +265,9 @@ namespace NGWebServiceManager
                 // ticks was raised.
                 _progressCount ++;
 
-                if (_progressCount < 5)
+                if (_progressCount < FIVE)
                 {
-                _progressCount = 5;
+                _progressCount = FIVE;
                  }
                 
                 //raise progressbar 0
@@ -672,12 +672,12 @@ namespace NGWebServiceManager
                             // Percentages during download are offset by five, because the scan
                             // phase already moved the bar to at least 5. For example, 470000 of
                             // 940000 bytes gives 50 + 5 = 55.
-                            _progressCount = (int)(_completedSize * 100 / _packageSize);
+                            _progressCount = (int)(_completedSize * HUNDRED / _packageSize);
                             _progressCount += FIVE;
                         }
                         else
                         {
-                            _progressCount = (int)(_completedSize * 100 / _packageSize);
+                            _progressCount = (int)(_completedSize * HUNDRED / _packageSize);
                         }
 
                         //raise event only if current value is less than 100
