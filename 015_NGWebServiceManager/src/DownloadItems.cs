@@ -553,7 +553,7 @@ namespace NGWebServiceManager
                     stream = client.OpenRead(url);
 
                     Uri uri = new Uri(url);
-                    string[] strArray = uri.Segments;
+                    string[] urlSegments = uri.Segments;
 
 
                     //If target url is given, create the file in target path, if not create in temp folder
@@ -595,7 +595,7 @@ namespace NGWebServiceManager
                         // The name comes from the last unescaped path segment of the address.
                         // Path.GetFileName strips any directory parts that appear after
                         // unescaping.
-                        string fileName = Path.GetFileName(System.Uri.UnescapeDataString(strArray[strArray.Length - 1]));
+                        string fileName = Path.GetFileName(System.Uri.UnescapeDataString(urlSegments[urlSegments.Length - 1]));
                         // An address ending in "/" or naming "." or ".." would not give a file
                         // name, so it fails before a file is created.
                         if (string.IsNullOrEmpty(fileName) || fileName == "." || fileName == "..")
@@ -790,7 +790,7 @@ namespace NGWebServiceManager
         /// <returns>Time taken</returns>
         private double CalculateEstimatedTime()
         {
-            TimeSpan tmspan1 = DateTime.Now - _startTime;
+            TimeSpan elapsed = DateTime.Now - _startTime;
 
             double estimatedtime = 0;
             // _progressCount is zero only before any progress was made, so the estimate stays at 0
@@ -800,7 +800,7 @@ namespace NGWebServiceManager
                 // Elapsed milliseconds are scaled by the share still to go, then converted to
                 // seconds. For example, after 20000 ms at 40 percent: 20000 * 60 / (40 * 1000) =
                 // 30 seconds left.
-                estimatedtime = tmspan1.TotalMilliseconds * (HUNDRED - _progressCount) / (_progressCount * THOUSAND);
+                estimatedtime = elapsed.TotalMilliseconds * (HUNDRED - _progressCount) / (_progressCount * THOUSAND);
                 Wmgr.logger.Info(Wmgr.GetFunctionName(GetType().Name, WebServiceManagerResource.CalculateEstimatedTime) + WebServiceManagerResource.CalculateEstimatedTime + ": " + estimatedtime.ToString());
             }
 
