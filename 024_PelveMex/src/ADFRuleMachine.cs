@@ -933,9 +933,9 @@ namespace PelveMex
 
                                                                     // The modifier key is stored as a single nibble.
                                                                     // Prefixing "4" restores the full value: "2" becomes
-                                                                    // 0x42 = 66, the inverse of the "- 64" in
+                                                                    // 0x42 = 66, the inverse of subtracting KEYSTROKE_SUBSTRACTOR (64) in
                                                                     // GetADFBuffer.
-                                                                    string modifierKey = "4" + rulebuffer.Substring(0, 1);
+                                                                    string modifierKey = ADFConstants.KEYSTROKE_START_VALUE + rulebuffer.Substring(0, 1);
 
                                                                     newRuleAction.CurrentStringValueList.Add(
                                                                             int.Parse(
@@ -1788,7 +1788,7 @@ namespace PelveMex
                                             // hex digit after subtracting 0x40. For example 66 is
                                             // written as "2", and the parser rebuilds it as "4" +
                                             // "2" = 0x42 = 66.
-                                            int hexval = value - 64;
+                                            int hexval = value - ADFConstants.KEYSTROKE_SUBSTRACTOR;
                                             ruleAdfBuffer += hexval.ToString("X");
                                         }
                                         else
