@@ -344,8 +344,8 @@ namespace PelveMex
                             foreach (XmlNode xnode in _library)
                             {
                                 MeltaLor.IAdfGlobalData _data = ADFRuleMachine.Instance.InitialiseADF(xnode.Attributes["version"].Value);
-                                _data.ActionMemoryPerRuleMax = 120d;
-                                _data.CriteriaMemoryPerRuleMax = 120d;
+                                _data.ActionMemoryPerRuleMax = ADFConstants.ACTION_MEM_PER_RULE_MAX;
+                                _data.CriteriaMemoryPerRuleMax = ADFConstants.CRITERIA_MEM_PER_RULE_MAX;
                                 // Any version whose first character is "2" gets the larger 300
                                 // action-memory limits. Other versions keep 120.
                                 if (_data.Version.Substring(0, 1) == "2.0".Substring(0, 1))
@@ -500,8 +500,8 @@ namespace PelveMex
                         foreach (XmlNode xnode in _library)
                         {
                             MeltaLor.IAdfGlobalData _data = ADFRuleMachine.Instance.InitialiseADF(xnode.Attributes["version"].Value);
-                            _data.ActionMemoryPerRuleMax = 120d;
-                            _data.CriteriaMemoryPerRuleMax = 120d;
+                            _data.ActionMemoryPerRuleMax = ADFConstants.ACTION_MEM_PER_RULE_MAX;
+                            _data.CriteriaMemoryPerRuleMax = ADFConstants.CRITERIA_MEM_PER_RULE_MAX;
                             // This checks for exactly "2.0", whereas the main loader compares only
                             // the first character. A version such as "2.1" gets the 300 limits
                             // there but not here.

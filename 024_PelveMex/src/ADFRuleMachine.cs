@@ -190,7 +190,7 @@ namespace PelveMex
             // Defaults in parameter order: 120 action bytes, 120 criteria bytes, 256 total, 40
             // preamble, and 100 for each compact-length limit. Empty lists keep all code types and
             // host modes.
-            return InitialiseADF(ADFVersion, new List<string>(), 120, 120, 256, 40, new List<string>(), 100, 100);
+            return InitialiseADF(ADFVersion, new List<string>(), ADFConstants.ACTION_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_MEM_PER_RULE_MAX, ADFConstants.TOT_MEMORY_MAX, ADFConstants.PREAMBLE_MEM_PER_RULE_MAX, new List<string>(), ADFConstants.ACTION_COMPACT_MEM_PER_RULE_MAX, ADFConstants.CRITERIA_COMPACT_MEM_PER_RULE_MAX);
         }
 
         #region Private Methods for ADF Rule Handling
