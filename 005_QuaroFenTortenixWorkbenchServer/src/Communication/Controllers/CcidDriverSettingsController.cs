@@ -299,12 +299,12 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
                 if (QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.RegistryManipulatorConstants.ReaderOperatingModeOptionName.Equals(item.Name, StringComparison.Ordinal))
                 {
                     var opMode = SetNullableValue(item);
-                    settings.OperatingMode = opMode == null ? (OperatingMode?)null : (OperatingMode)(byte)opMode;
+                    settings.OperatingMode = opMode == null ? null : (OperatingMode)(byte)opMode;
                 }
                 else if (QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.RegistryManipulatorConstants.ReaderExchangeLevelOptionName.Equals(item.Name, StringComparison.Ordinal))
                 {
                     var level = SetNullableValue(item);
-                    settings.ExchangeLevel = level == null ? (ExchangeLevel?)null : (ExchangeLevel)(byte)level;
+                    settings.ExchangeLevel = level == null ? null : (ExchangeLevel)(byte)level;
                 }
                 else if (QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.RegistryManipulatorConstants.StopTrackingTimeOptionName.Equals(item.Name, StringComparison.Ordinal))
                 {
@@ -355,6 +355,6 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
         private static int? SetNullableValue(ConfigurationResult value) =>
             value.Status != QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.StatusCode.Success
                 ? null
-                : (int?)value.Value;   
+                : value.Value;   
     }
 }
