@@ -91,9 +91,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Data
         /// </summary>
         public VoltageSequence(byte encodedSequence)
         {
-            First = (encodedSequence & 0x03) == 0x00 ? (SCardOperatingConditions?)null: ((SCardOperatingConditions) (encodedSequence & 0x03));
-            Second = (encodedSequence >> 2 & 0x03) == 0x00 ? (SCardOperatingConditions?)null : ((SCardOperatingConditions)(encodedSequence >> 2 & 0x03));
-            Third = (encodedSequence >> 4 & 0x03) == 0x00 ? (SCardOperatingConditions?)null : ((SCardOperatingConditions)(encodedSequence >> 4 & 0x03));
+            First = (encodedSequence & 0x03) == 0x00 ? null: ((SCardOperatingConditions) (encodedSequence & 0x03));
+            Second = (encodedSequence >> 2 & 0x03) == 0x00 ? null : ((SCardOperatingConditions)(encodedSequence >> 2 & 0x03));
+            Third = (encodedSequence >> 4 & 0x03) == 0x00 ? null : ((SCardOperatingConditions)(encodedSequence >> 4 & 0x03));
         }
 
         /// <summary>

@@ -28,9 +28,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.FeaturesProviders
 
 		public override void SetFeature(FelicaBaudRates baudRates)
 		{
-			// The enum goes through BaudRates before being narrowed to one byte, so its value must
-			// fit in a byte.
-			var request = ReaderApi.RequestsFactory.CreateFelicaRxTxBaudRatesSetRequest(new[] { (byte)(BaudRates)baudRates });
+			// BaudRates' conversion packs the Tx flags into the low nibble and the Rx flags into the
+			// high one.
+			var request = ReaderApi.RequestsFactory.CreateFelicaRxTxBaudRatesSetRequest(new[] { (byte)baudRates });
 
 			ReaderApi.SendRequest(request);
 

@@ -28,9 +28,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.FeaturesProviders
 
 		public override void SetFeature(Iso14443BaudRates baudRates)
 		{
-			// The enum goes through BaudRates before being narrowed to one byte, so its numeric
-			// value must fit in a byte.
-			var request = ReaderApi.RequestsFactory.CreateIso14443ARxTxBaudRatesSetRequest(new[] { (byte)(BaudRates)baudRates });
+			// BaudRates' conversion packs the Tx flags into the low nibble and the Rx flags into the
+			// high one.
+			var request = ReaderApi.RequestsFactory.CreateIso14443ARxTxBaudRatesSetRequest(new[] { (byte)baudRates });
 
 			ReaderApi.SendRequest(request);
 

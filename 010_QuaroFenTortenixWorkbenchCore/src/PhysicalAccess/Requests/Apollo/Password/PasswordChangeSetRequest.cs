@@ -46,7 +46,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Apollo.Passwo
             System.Buffer.BlockCopy(_oldPassword, 0, data, Header.Length + 1 + Oid.Length + 1, _oldPassword.Length);
             // The zero byte separates the old password from the new one, so neither password may
             // contain a zero byte.
-            data[Header.Length + 1 + Oid.Length + 1 + _oldPassword.Length] = (byte)0;
+            data[Header.Length + 1 + Oid.Length + 1 + _oldPassword.Length] = 0;
             System.Buffer.BlockCopy(_newPassword, 0, data, Header.Length + 1 + Oid.Length + 1 + _oldPassword.Length + 1, _newPassword.Length);
             // These set the new password's terminator and the final byte.
             data[data.Length - 2] = 0;
