@@ -36,8 +36,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models
             ValidateArguments(readerName, communicationProvider, readerApiFactory, capabilitiesFactory);
 
             //create an instance of Generic SC reader model
-            var reader = new GenericSCReaderModel(readerApiFactory.CreateAviatorReaderApi(readerName, communicationProvider), capabilitiesFactory, serialNumber);
-            return reader;
+            return new GenericSCReaderModel(readerApiFactory.CreateAviatorReaderApi(readerName, communicationProvider), capabilitiesFactory, serialNumber);
         }
 
         #endregion

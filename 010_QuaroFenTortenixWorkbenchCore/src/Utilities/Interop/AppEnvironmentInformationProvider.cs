@@ -72,8 +72,7 @@ public class AppEnvironmentInformationProvider : IAppEnvironmentInformationProvi
         // CodeBase gives a URI, so it is converted to a local path before taking the directory
         // name.
         var uri = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase);
-        var pathName = Path.GetDirectoryName(uri.LocalPath);
-        return pathName;
+        return Path.GetDirectoryName(uri.LocalPath);
     }
 
     private static bool IsWindowsAdmin(){

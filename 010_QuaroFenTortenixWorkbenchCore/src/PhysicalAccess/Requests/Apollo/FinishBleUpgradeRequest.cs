@@ -23,8 +23,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Apollo
         {
             // A fixed five-byte command is built anew on every call, so callers get their own
             // copy.
-            var apdu = new byte[] { 0xFF, 0x68, 0x0A, 0x0B, 0x00 };
-            return apdu;
+            return new byte[] { 0xFF, 0x68, 0x0A, 0x0B, 0x00 };
         }
 
         /// <summary>

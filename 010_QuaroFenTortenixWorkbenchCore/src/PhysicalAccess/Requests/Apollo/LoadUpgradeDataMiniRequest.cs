@@ -26,8 +26,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Apollo
         {
             // The length is written as one byte after the header and then the data follows, so 3
             // data bytes give 8 bytes in all.
-            var apdu = Header.Concat(new[] { (byte)_data.Length }).Concat(_data).ToArray();
-            return apdu;
+            return Header.Concat(new[] { (byte)_data.Length }).Concat(_data).ToArray();
         }
 
         /// <summary>

@@ -47,9 +47,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
         /// </summary>
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new OperatingModeGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new OperatingModeGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -123,9 +121,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new PollingSearchOrderGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new PollingSearchOrderGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -193,9 +189,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new ProductNameGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new ProductNameGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -235,9 +229,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new ProductPlatformGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new ProductPlatformGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -303,9 +295,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new SleepModeCardDetectionEnableGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new SleepModeCardDetectionEnableGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -367,9 +357,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new SleepModePollingFrequencyGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new SleepModePollingFrequencyGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -428,9 +416,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new TlvVersionGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new TlvVersionGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -469,9 +455,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new VendorNameGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new VendorNameGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()
@@ -507,9 +491,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.PhysicalAccess.Requests.Aviator
 
         public override IResponse CheckAndDecodeResponse()
         {
-            var response = new VoltageSequenceGetResponse(MessageBuilder, GetRawResponse());
-
-            return response;
+            return new VoltageSequenceGetResponse(MessageBuilder, GetRawResponse());
         }
 
         protected override ASN1.Request GenerateASN1Request()

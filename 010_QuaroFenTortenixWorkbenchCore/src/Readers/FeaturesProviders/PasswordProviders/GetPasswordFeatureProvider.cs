@@ -41,9 +41,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.FeaturesProviders.PasswordPro
             var dataLength = rawResponse[13];
             // For example, length 4 reads bytes 14 to 17. A length running past the end of the
             // reply throws.
-            var s = Encoding.ASCII.GetString(rawResponse, 14, dataLength);
-
-            return s;
+            return Encoding.ASCII.GetString(rawResponse, 14, dataLength);
         }
     }
 }

@@ -247,8 +247,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Update.UpdateManager.Implemen
 
             _logger.Info($"Awaiting SE Processor PC/SC interface slot.");
 
-            var seProcessorSlot = seProcessorSlotWaiter.Result;
-            return seProcessorSlot;
+            return seProcessorSlotWaiter.Result;
         }
 
         private void RestoreInitialReaderProtocolsConfiguration(BaseReaderModel model)
