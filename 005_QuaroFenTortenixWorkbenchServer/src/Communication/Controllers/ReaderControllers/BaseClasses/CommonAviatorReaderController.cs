@@ -105,7 +105,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                     // uppercase hex, so 2049 becomes "0x0801".
                     var productId = viewModel.ProductId != 0 ? $"0x{viewModel.ProductId:X4}" : "n/a";
                     var vendorId = viewModel.VendorId != 0 ? $"0x{viewModel.VendorId:X4}" : "n/a";
-                    var ret = new CommonAviatorReaderDiagnosticView
+                    return new CommonAviatorReaderDiagnosticView
                     {
                         FirmwareLabel = viewModel.FirmwareLabel,
                         VendorName = viewModel.VendorName,
@@ -119,8 +119,6 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                         ProductId = productId,
                         VendorId = vendorId,
                     };
-
-                    return ret;
                 }
             }
         }
