@@ -39,8 +39,7 @@ namespace Hid.Tortenix.Workbench.Wbo.Readers
                     new YamlMemberAttribute {Alias = "FileType"});
             }
             var deserializer = builder.Build();
-            ApolloSpecFileModel apolloSpecFileModel = deserializer.Deserialize<ApolloSpecFileModel>(specFileText);
-            return apolloSpecFileModel;
+            return deserializer.Deserialize<ApolloSpecFileModel>(specFileText);
         }
     }
 }

@@ -33,8 +33,7 @@ namespace Hid.Tortenix.Workbench.Wbo.Readers
             var deserializerBuilder = new DeserializerBuilder();
             var deserializer = deserializerBuilder.Build();
 
-            AuroraSpecFileModel auroraSpecFileModel = deserializer.Deserialize<AuroraSpecFileModel>(specFileText);
-            return auroraSpecFileModel;
+            return deserializer.Deserialize<AuroraSpecFileModel>(specFileText);
         }
     }
 }
