@@ -41,10 +41,8 @@ namespace QuaroFen.Tortenix.DbProvider.Repositories
             // every lookup. A pattern must match the whole ATR, which may carry the 0x marker the
             // server's ATRs start with. Sorting descending by pattern text makes the first result
             // deterministic when several patterns match.
-            var matchingCardInfos = defaultCardInfos.Where((a) => new Regex(@"\A(?:0x)?(?:" + a.ATRPattern + @")\z").IsMatch(atrValue))
+            return defaultCardInfos.Where((a) => new Regex(@"\A(?:0x)?(?:" + a.ATRPattern + @")\z").IsMatch(atrValue))
                 .OrderByDescending((a) => a.ATRPattern).ToList();
-
-            return matchingCardInfos;
         }
 
         /// <summary>

@@ -38,10 +38,8 @@ namespace QuaroFen.Tortenix.DbProvider.Repositories
 
             // Find the matching cardInfos whose ATRPattern can match the Atr of the connected card.
             // Sort the found cardInfos by ATR pattern and return the list.
-            var matchingCardInfos = userCardInfos.Where((a) => new Regex(a.ATRPattern).IsMatch(atrValue))
+            return userCardInfos.Where((a) => new Regex(a.ATRPattern).IsMatch(atrValue))
                 .OrderByDescending((a) => a.ATRPattern).ToList();
-
-            return matchingCardInfos;
         }
 
         /// <summary>
