@@ -42,7 +42,7 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
                     DisplayHelp(result);
                     // Parse errors, including explicit help or version requests, all exit with
                     // this fixed code after the help text is shown.
-                    return 3;
+                    return (int)StatusCode.InvalidArguments;
                 });
             }
         }
