@@ -321,12 +321,12 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             if (!driver.Name.Contains("HID", StringComparison.InvariantCultureIgnoreCase))
             {
                 Logger.LogError("Card technology detection is currently limited to be run under Windows OS and HID CCID driver installed.");
-                var stageError2 = new StageError()
+                var stageError = new StageError()
                 {
                     Id = stage.Id,
                     Message = "Card technology detection is currently limited to be run under Windows OS and HID CCID driver installed."
                 };
-                _hubContext.Clients.All.Error(stageError2);
+                _hubContext.Clients.All.Error(stageError);
                 return StatusCode(500);
             }
 
@@ -353,12 +353,12 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             catch (NotSupportedException ex)
             {
                 Logger.LogError(ex, "Card technology detection is currently limited to be run on a reader with firmware version 01.03.013D or newer.");
-                var stageError2 = new StageError()
+                var stageError = new StageError()
                 {
                     Id = stage.Id,
                     Message = "Card technology detection is currently limited to be run on a reader with firmware version 01.03.013D or newer."
                 };
-                _hubContext.Clients.All.Error(stageError2);
+                _hubContext.Clients.All.Error(stageError);
                 // Firmware too old for detection is reported as a stage error, but the HTTP result
                 // is still an empty list with status 200.
                 return Ok(Array.Empty<CardTechnologyView>());
