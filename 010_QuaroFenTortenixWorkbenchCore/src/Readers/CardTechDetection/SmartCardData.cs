@@ -27,8 +27,8 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.CardTechDetection
         /// </summary>
         public SmartCardData(IEnumerable<byte> data)
         {
-            var temp = data?.ToArray();
-            _data = (temp is not null && temp.Length > 0) ? temp : null;
+            var bytes = data?.ToArray();
+            _data = (bytes is not null && bytes.Length > 0) ? bytes : null;
         }
 
         /// <summary>
