@@ -20,10 +20,9 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models
             ValidateArguments(readerName, communicationProvider, readerApiFactory, capabilitiesFactory);
 
             //create an instance of generic aviator reader model
-            var reader = new GenericReaderModel(readerApiFactory.CreateAviatorReaderApi(readerName, communicationProvider), capabilitiesFactory, ReaderPlatform.Aviator, serialNumber);
             // The platform is passed explicitly so the shared generic model knows which family it
             // represents.
-            return reader;
+            return new GenericReaderModel(readerApiFactory.CreateAviatorReaderApi(readerName, communicationProvider), capabilitiesFactory, ReaderPlatform.Aviator, serialNumber);
         }
 
         #endregion
