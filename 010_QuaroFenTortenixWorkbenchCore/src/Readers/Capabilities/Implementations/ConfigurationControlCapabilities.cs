@@ -37,13 +37,13 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Capabilities.Implementations
         {
             if (reboot)
             {
-                var _applySettingsFeatureProvider = _featureProvidersFactory.CreateApplySettingsFeatureProvider(_readerApi);
-                _applySettingsFeatureProvider.SetFeature();
+                var applySettingsFeatureProvider = _featureProvidersFactory.CreateApplySettingsFeatureProvider(_readerApi);
+                applySettingsFeatureProvider.SetFeature();
             }
             else
             {
-                var _applySettingsFeatureProvider = _featureProvidersFactory.CreateApplySettingsNoRebootFeatureProvider(_readerApi);
-                _applySettingsFeatureProvider.SetFeature();
+                var applySettingsFeatureProvider = _featureProvidersFactory.CreateApplySettingsNoRebootFeatureProvider(_readerApi);
+                applySettingsFeatureProvider.SetFeature();
             }
         }
 
