@@ -26,8 +26,8 @@ namespace WorkbenchCore.Readers.Capabilities.Implementations.ApolloSpecific
         {
             // Both the old and the new password go to the provider as one tuple in a single
             // SetFeature call.
-            var changePasswordFact = _featureProvidersFactory.CreateChangePasswordFeatureProvider(_readerApi);
-            changePasswordFact.SetFeature((oldPassword, newPassword));
+            var changePasswordProvider = _featureProvidersFactory.CreateChangePasswordFeatureProvider(_readerApi);
+            changePasswordProvider.SetFeature((oldPassword, newPassword));
         }
 
         public void Login(string password)
@@ -44,57 +44,57 @@ namespace WorkbenchCore.Readers.Capabilities.Implementations.ApolloSpecific
         }
         public bool IsPasswordReadoutEnabled()
         {
-            var bPasswordLockProvider = _featureProvidersFactory.CreatePasswordLockFeatureProvider(_readerApi);
+            var passwordLockProvider = _featureProvidersFactory.CreatePasswordLockFeatureProvider(_readerApi);
             // The same password-lock provider serves both reading and disabling readout.
-            return !bPasswordLockProvider.GetFeature();
+            return !passwordLockProvider.GetFeature();
         }
 
         public void DisablePasswordReadout()
         {
-            var bPasswordLockProvider = _featureProvidersFactory.CreatePasswordLockFeatureProvider(_readerApi);
+            var passwordLockProvider = _featureProvidersFactory.CreatePasswordLockFeatureProvider(_readerApi);
             // Writing true through the password-lock provider is how readout gets disabled, which
             // makes the lock flag read inversely to the method names.
-            bPasswordLockProvider.SetFeature(true);
+            passwordLockProvider.SetFeature(true);
         }
 
         public void SetPasswordProtectedInterfaces(InterfaceLockSetting lockedInterfaces)
         {
-            var bInterfacePassword = _featureProvidersFactory.CreatePasswordProtectedInterfacesFeatureProvider(_readerApi);
+            var protectedInterfacesProvider = _featureProvidersFactory.CreatePasswordProtectedInterfacesFeatureProvider(_readerApi);
             // Takes the set of interfaces to protect as a single InterfaceLockSetting value.
-            bInterfacePassword.SetFeature(lockedInterfaces);
+            protectedInterfacesProvider.SetFeature(lockedInterfaces);
         }
         
         public InterfaceLockSetting GetPasswordProtectedInterfaces()
         {
-            var bInterfacePassword = _featureProvidersFactory.CreatePasswordProtectedInterfacesFeatureProvider(_readerApi);
-            return bInterfacePassword.GetFeature();
+            var protectedInterfacesProvider = _featureProvidersFactory.CreatePasswordProtectedInterfacesFeatureProvider(_readerApi);
+            return protectedInterfacesProvider.GetFeature();
         }
 
         public ushort GetPasswordTimeout()
         {
-            var getPasswordTimeout = _featureProvidersFactory.CreatePasswordTimeoutFeatureProvider(_readerApi);
+            var passwordTimeoutProvider = _featureProvidersFactory.CreatePasswordTimeoutFeatureProvider(_readerApi);
             // The timeout is a ushort, so values from 0 to 65535 can pass through.
-            return getPasswordTimeout.GetFeature();
+            return passwordTimeoutProvider.GetFeature();
         }
         public void SetPasswordTimeout(ushort timeout)
         {
-            var getPasswordTimeout = _featureProvidersFactory.CreatePasswordTimeoutFeatureProvider(_readerApi);
+            var passwordTimeoutProvider = _featureProvidersFactory.CreatePasswordTimeoutFeatureProvider(_readerApi);
             // The value goes to the provider without any range check here.
-            getPasswordTimeout.SetFeature(timeout);
+            passwordTimeoutProvider.SetFeature(timeout);
         }
 
         public uint GetPasswordMinLength()
         {
-            var getPasswordMinimalLengthProvider = _featureProvidersFactory.CreatePasswordLengthFeatureProvider(_readerApi);
+            var passwordMinLengthProvider = _featureProvidersFactory.CreatePasswordLengthFeatureProvider(_readerApi);
             // The minimum password length is a uint and comes straight from the reader.
-            return getPasswordMinimalLengthProvider.GetFeature();
+            return passwordMinLengthProvider.GetFeature();
         }
         public void SetPasswordMinLength(uint minLength)
         {
-            var getPasswordMinimalLengthProvider = _featureProvidersFactory.CreatePasswordLengthFeatureProvider(_readerApi);
+            var passwordMinLengthProvider = _featureProvidersFactory.CreatePasswordLengthFeatureProvider(_readerApi);
             // The value goes to the provider unchecked, so any limit on the length is applied
             // further down.
-            getPasswordMinimalLengthProvider.SetFeature(minLength);
+            passwordMinLengthProvider.SetFeature(minLength);
         }
 
         private IReaderApi _readerApi;
