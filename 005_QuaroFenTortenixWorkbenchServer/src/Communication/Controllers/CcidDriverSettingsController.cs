@@ -119,17 +119,17 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
             catch (System.IO.FileNotFoundException ex)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(GetConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanNotFoundTitle, RegmanNotFoundMessage, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanNotFoundTitle, RegmanNotFoundMessage, false, StatusCodes.Status500InternalServerError);
             }
             catch (RegistryManipulatorException ex) when (ex.Code == QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.StatusCode.AccessDenied)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(GetConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, SecurityConditionNotSatisfied, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, SecurityConditionNotSatisfied, false, StatusCodes.Status500InternalServerError);
             }
             catch (RegistryManipulatorException ex)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(GetConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, RetryOperation, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, RetryOperation, false, StatusCodes.Status500InternalServerError);
             }
             catch (Exception e)
             {
@@ -155,17 +155,17 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
             catch (System.IO.FileNotFoundException ex)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(RestoreConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanNotFoundTitle, RegmanNotFoundMessage, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanNotFoundTitle, RegmanNotFoundMessage, false, StatusCodes.Status500InternalServerError);
             }
             catch (RegistryManipulatorException ex) when (ex.Code == QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.StatusCode.AccessDenied)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(RestoreConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, SecurityConditionNotSatisfied, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, SecurityConditionNotSatisfied, false, StatusCodes.Status500InternalServerError);
             }
             catch (RegistryManipulatorException ex)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(RestoreConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, RetryOperation, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, RetryOperation, false, StatusCodes.Status500InternalServerError);
             }
             catch (Exception e)
             {
@@ -195,17 +195,17 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers
             catch (System.IO.FileNotFoundException ex)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(UpdateConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanNotFoundTitle, RegmanNotFoundMessage, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanNotFoundTitle, RegmanNotFoundMessage, false, StatusCodes.Status500InternalServerError);
             }
             catch (RegistryManipulatorException ex) when (ex.Code == QuaroFen.Tortenix.Tools.RegistryManipulator.Contract.StatusCode.AccessDenied)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(UpdateConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, SecurityConditionNotSatisfied, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, SecurityConditionNotSatisfied, false, StatusCodes.Status500InternalServerError);
             }
             catch (RegistryManipulatorException ex)
             {
                 _logger.LogError(ex, string.Format(System.Globalization.CultureInfo.InvariantCulture, GeneralErrorMessageFormat, nameof(UpdateConfigurationAsync)));
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, RetryOperation, false, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ActionRequired, RegmanFailureTitle, RetryOperation, false, StatusCodes.Status500InternalServerError);
             }
             catch (Exception e)
             {

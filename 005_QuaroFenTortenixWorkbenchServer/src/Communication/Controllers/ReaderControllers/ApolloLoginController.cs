@@ -65,7 +65,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                     {
                         Logger.LogError(e, "Security condition not satisfied");
                         return GetApplicationMessage(MessageType.Error, ErrorCode.InsufficientPrivileges, "Login",
-                            "Login failed.", true, 500);
+                            "Login failed.", true, StatusCodes.Status500InternalServerError);
                     }
             }
             // The serial number is read before the restart because it is the only key for finding
@@ -78,7 +78,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             // reappear after the restart.
             bool soughtReaderFound = _coreReadersService.WaitForReaderToAppear(serialNumber, (int)TimeSpan.FromSeconds(5).TotalMilliseconds, out IReaderModel updatedReader);
             // This failure is returned with status 200, unlike the 500 used for a rejected login.
-            if(!soughtReaderFound) return GetApplicationMessage(MessageType.Error, ErrorCode.ReaderCommunicationError, "Login", $"Failed to retrieve reader with serial number: {viewModel.SerialNumber}  ", true, 200);
+            if(!soughtReaderFound) return GetApplicationMessage(MessageType.Error, ErrorCode.ReaderCommunicationError, "Login", $"Failed to retrieve reader with serial number: {viewModel.SerialNumber}  ", true, StatusCodes.Status200OK);
 
             // The reader is looked up again by serial number because the view model taken before
             // the restart may no longer be current, and its Id may have changed.

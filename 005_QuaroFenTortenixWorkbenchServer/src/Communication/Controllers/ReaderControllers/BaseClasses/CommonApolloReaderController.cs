@@ -313,7 +313,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             catch (Exception ex)
             {
                 Logger.LogError(ex, "Failed to start up tracking via SignalR");
-                return StatusCode(500);
+                return StatusCode(StatusCodes.Status500InternalServerError);
             }
 
             // Detection is only attempted when the reader's driver name contains "HID", compared
@@ -327,7 +327,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                     Message = "Card technology detection is currently limited to be run under Windows OS and HID CCID driver installed."
                 };
                 _hubContext.Clients.All.Error(stageError);
-                return StatusCode(500);
+                return StatusCode(StatusCodes.Status500InternalServerError);
             }
 
             readerSerialNumber = viewModel.SerialNumber;

@@ -76,7 +76,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
                 _coreReadersService.Restart();
             }
 
-            return GetApplicationMessage(MessageType.Information, ErrorCode.Success, "Restore", "Factory defaults restored", true, 200);
+            return GetApplicationMessage(MessageType.Information, ErrorCode.Success, "Restore", "Factory defaults restored", true, StatusCodes.Status200OK);
         }
 
         [HttpGet]
@@ -98,7 +98,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             catch (Exception e)
             {
                 Logger.LogError(e, "Failed to get password settings");
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ReaderCommunicationError, "Communication issue", "Failed to read password settings", true, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ReaderCommunicationError, "Communication issue", "Failed to read password settings", true, StatusCodes.Status500InternalServerError);
             }
         }
 
@@ -122,7 +122,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             catch (Exception e)
             {
                 Logger.LogError(e, "Failed to get password settings");
-                return GetApplicationMessage(MessageType.Error, ErrorCode.ReaderCommunicationError, "Communication issue", "Failed to write new settings", true, 500);
+                return GetApplicationMessage(MessageType.Error, ErrorCode.ReaderCommunicationError, "Communication issue", "Failed to write new settings", true, StatusCodes.Status500InternalServerError);
             }
 
             // An unchanged request still reports Success as its error code, but with status 500
@@ -130,7 +130,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             return GetApplicationMessage(MessageType.Information, ErrorCode.Success, "Password settings",
                                                                                     isSettingsApplied ? "Password settings applied successfully"
                                                                                                       : "Password settings not changed.",
-                                                                                    true, isSettingsApplied ? 200 : 500);
+                                                                                    true, isSettingsApplied ? StatusCodes.Status200OK : StatusCodes.Status500InternalServerError);
         }
 
         /// <summary>
