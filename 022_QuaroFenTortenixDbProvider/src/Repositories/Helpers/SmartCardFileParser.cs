@@ -56,8 +56,8 @@ namespace QuaroFen.Tortenix.DbProvider.Repositories.Helpers
                         {
                             // Continuation lines are joined with "\n", so two tab lines "A" and
                             // "B" give "A\nB".
-                            var removeBackSlashes = cardDescription == string.Empty ? curLine.TrimStart('\t') : "\n" + curLine.TrimStart('\t');
-                            cardDescription = cardDescription + removeBackSlashes;
+                            var descriptionLine = cardDescription == string.Empty ? curLine.TrimStart('\t') : "\n" + curLine.TrimStart('\t');
+                            cardDescription = cardDescription + descriptionLine;
                         }
                         else
                         {
