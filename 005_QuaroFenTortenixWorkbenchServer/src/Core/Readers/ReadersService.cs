@@ -139,13 +139,13 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers
                 return;
             }
                 
-            var tempReaderVm = _readers.Find(r => r.Name == readerModel.Name);
-            if (tempReaderVm == null)
+            var readerViewModel = _readers.Find(r => r.Name == readerModel.Name);
+            if (readerViewModel == null)
             {
                 return;
             }
 
-            _readers.Remove(tempReaderVm);
+            _readers.Remove(readerViewModel);
         }
 
         void OnReaderRemoved(object? sender, QuaroFen.Tortenix.Workbench.Core.Readers.Models.IReaderModel? readerModel)
