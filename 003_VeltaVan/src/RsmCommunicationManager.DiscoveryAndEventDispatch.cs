@@ -1330,14 +1330,14 @@ namespace VeltaVan
                     startIpBytes[1] == EndIpBytes[1])
                 {
                     // Last two octets as a 16-bit value: x.y.1.10 becomes 266.
-                    uint val1 = (uint)startIpBytes[2];
-                    val1 = val1 << 8;
-                    val1 = val1 + startIpBytes[3];
-                    uint val2 = (uint)EndIpBytes[2];
-                    val2 = val2 << 8;
-                    val2 = val2 + EndIpBytes[3];
+                    uint startAddressValue = (uint)startIpBytes[2];
+                    startAddressValue = startAddressValue << 8;
+                    startAddressValue = startAddressValue + startIpBytes[3];
+                    uint endAddressValue = (uint)EndIpBytes[2];
+                    endAddressValue = endAddressValue << 8;
+                    endAddressValue = endAddressValue + EndIpBytes[3];
 
-                    if (val2 >= val1)
+                    if (endAddressValue >= startAddressValue)
                     {
                         retval = true;
                     }
@@ -1358,17 +1358,17 @@ namespace VeltaVan
                 {
                     // Last three octets as a 24-bit value, so the comparison can span the second
                     // and third octets.
-                    uint val1 = (uint)startIpBytes[1];
-                    val1 = val1 << 8;
-                    val1 = val1 + startIpBytes[2];
-                    val1 = val1 << 8;
-                    val1 = val1 + startIpBytes[3];
+                    uint startAddressValue = (uint)startIpBytes[1];
+                    startAddressValue = startAddressValue << 8;
+                    startAddressValue = startAddressValue + startIpBytes[2];
+                    startAddressValue = startAddressValue << 8;
+                    startAddressValue = startAddressValue + startIpBytes[3];
 
-                    uint val2 = (uint)EndIpBytes[1];
-                    val2 = (val2 << 8) + EndIpBytes[2];
-                    val2 = (val2 << 8) + EndIpBytes[3];
+                    uint endAddressValue = (uint)EndIpBytes[1];
+                    endAddressValue = (endAddressValue << 8) + EndIpBytes[2];
+                    endAddressValue = (endAddressValue << 8) + EndIpBytes[3];
 
-                    if (val2 >= val1)
+                    if (endAddressValue >= startAddressValue)
                     {
                         retval = true;
                     }
@@ -1395,14 +1395,14 @@ namespace VeltaVan
             byte[] startIpBytes = startIpAddress.GetAddressBytes();
             byte[] EndIpBytes = endIpAddress.GetAddressBytes();
 
-            uint val1 = (uint)startIpBytes[0];
-            val1 = val1 << 8;
-            val1 = val1 + startIpBytes[1];
-            val1 = val1 << 8;
-            val1 = val1 + startIpBytes[2];
-            val1 = val1 << 8;
-            val1 = val1 + startIpBytes[3];
-            return (((EndIpBytes[0] << 8) + EndIpBytes[1] << 8) + EndIpBytes[2] << 8) + EndIpBytes[3] - (int)val1 + 1;
+            uint startAddressValue = (uint)startIpBytes[0];
+            startAddressValue = startAddressValue << 8;
+            startAddressValue = startAddressValue + startIpBytes[1];
+            startAddressValue = startAddressValue << 8;
+            startAddressValue = startAddressValue + startIpBytes[2];
+            startAddressValue = startAddressValue << 8;
+            startAddressValue = startAddressValue + startIpBytes[3];
+            return (((EndIpBytes[0] << 8) + EndIpBytes[1] << 8) + EndIpBytes[2] << 8) + EndIpBytes[3] - (int)startAddressValue + 1;
         }
         #endregion
     }

@@ -267,12 +267,12 @@ namespace VeltaVan
         foreach (ManagementBaseObject resultObj in managementObjectSearcher.Get())
         {
           ManagementObject manageMentobj = (ManagementObject)resultObj;
-          object obj = manageMentobj[RSM_DRIVER_PROVIDER_VERSION];
+          object providerVersion = manageMentobj[RSM_DRIVER_PROVIDER_VERSION];
           // The first driver object that carries the property decides the version. If none has it,
           // or the property is an empty string, PropertyNotSupported is returned.
-          if (obj != null)
+          if (providerVersion != null)
           {
-            version = obj.ToString();
+            version = providerVersion.ToString();
             break;
           }
         }
@@ -599,7 +599,7 @@ namespace VeltaVan
     /// <returns>True indicating success and False for failure</returns>
     private static bool ConnectHost(AsyncCallState callState, bool fireProgressEvent)
     {
-      bool flag = false;
+      bool connected = false;
       Exception ex = null;
       if (!callState.Cancelled)
       {
@@ -628,17 +628,17 @@ namespace VeltaVan
           try
           {
             mgmtScope.Connect();
-            flag = true;
+            connected = true;
           }
           catch (Exception excep)
           {
             string excMsg = CONNECTION_FAILURE;
             ex = new Exception(excMsg, excep);
-            flag = false;
+            connected = false;
             instance.Log(excep.Message);
             instance.Log(excep.StackTrace);
           }
-          if (flag)
+          if (connected)
           {
             // When the local host is reached directly through CoreScanner, its events come from
             // CoreScanner, so no WMI event watchers are started here. That avoids duplicate
@@ -709,7 +709,7 @@ namespace VeltaVan
         }
         else
         {
-          flag = true;
+          connected = true;
         }
         // The tried count also increases for a failed connection, so that progress still reaches
         // 100.
@@ -728,7 +728,7 @@ namespace VeltaVan
           }
         }
       }
-      return flag;
+      return connected;
     }
     /// <summary>
     /// Connects to the host
@@ -736,7 +736,7 @@ namespace VeltaVan
     /// <param name="hostIPAddress">Host IP address</param>
     /// <returns>True indicating success and False for failure</returns>
     private static bool ConnectHost(IPAddress hostIPAddress) {
-      bool flag = false;
+      bool connected = false;
       ManagedNode node;
       bool isNodeRegistered =
         managedNodes.GetNode(hostIPAddress, out node);
@@ -757,16 +757,16 @@ namespace VeltaVan
         // validate the management scope
         try {
           mgmtScope.Connect();
-          flag = true;
+          connected = true;
         }
         catch (Exception excep) {
           string excMsg = CONNECTION_FAILURE;
-          flag = false;
+          connected = false;
           instance.Log(excMsg);
           instance.Log(excep.Message);
           instance.Log(excep.StackTrace);
         }
-				if (flag) {
+				if (connected) {
 					// As in the call-state overload, the local host with direct CoreScanner access
 					// gets no WMI watchers.
 					if (!(instance.DirectCoreScannerAccess == true &&
@@ -827,9 +827,9 @@ namespace VeltaVan
           }
         }
         else {
-          flag = true;
+          connected = true;
         }
-      return flag;
+      return connected;
     }
     /// <summary>
     /// Unregisters the hosts
@@ -904,7 +904,7 @@ namespace VeltaVan
     /// <returns>True indicating success and False for failure</returns>
     private static bool DisconnectHost(AsyncCallState callState)
     {
-      bool flag = false;
+      bool disconnected = false;
       Exception ex = null;
       if (!callState.Cancelled)
       {
@@ -937,7 +937,7 @@ namespace VeltaVan
         }
         // Unregistration is counted as successful even for an unknown host. The error goes only
         // into the progress event.
-        flag = true;
+        disconnected = true;
         callState.TriedCount++;
         int progressValue = (callState.TriedCount * 100) / callState.TotalCount;
         UnregisterHostsProgressChangedEventArgs pe =
@@ -949,7 +949,7 @@ namespace VeltaVan
           instance.UnregisterHostsProgressChanged(instance, pe);
         }
       }
-      return flag;
+      return disconnected;
     }
     private static void DiscoverScanners(object callStateObj)
     {

@@ -181,8 +181,8 @@ namespace VeltaVan
                 }
                 else
                 {
-                    string response2 = ExtractXmlDataContent(outXml, TAG_NAME_ATTRIBUTE_LIST, false);
-                    response.SetResponse(response2);
+                    string attributeList = ExtractXmlDataContent(outXml, TAG_NAME_ATTRIBUTE_LIST, false);
+                    response.SetResponse(attributeList);
                 }
             }
             else
