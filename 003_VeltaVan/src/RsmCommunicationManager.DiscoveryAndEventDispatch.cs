@@ -1324,7 +1324,7 @@ namespace VeltaVan
                 }
             }
             //// For B Class Address block
-            else if (startIpBytes[0] >= SWITCHING_TT)
+            else if (startIpBytes[0] >= 128)
             {
                 if (startIpBytes[0] == EndIpBytes[0] &&
                     startIpBytes[1] == EndIpBytes[1])
