@@ -226,7 +226,7 @@ namespace VeltaVan
         /// </summary>
         internal static void GetDiscoveredScannerDetails(IScanner scanner, out IScanner[] scannersDiscovered)
         {
-            Instance().Log(4, string.Format("GetScannerDetails for scanner model:{0}, serial: {1}", scanner.Model, scanner.SerialNumber));
+            Instance().Log((int)VerboseLevel.Debug, string.Format("GetScannerDetails for scanner model:{0}, serial: {1}", scanner.Model, scanner.SerialNumber));
 
             scannersDiscovered = null;
 
@@ -268,11 +268,11 @@ namespace VeltaVan
                                     scannerCollection.AddScanner(scnr);
                                     lstScanners.Add(scnr);
 
-                                    Instance().Log(3, string.Format("Added to node the discovered scanner[model:{0} serial:{1}", scnr.Model, scnr.SerialNumber));
+                                    Instance().Log((int)VerboseLevel.Detailed, string.Format("Added to node the discovered scanner[model:{0} serial:{1}", scnr.Model, scnr.SerialNumber));
                                 }
                                 else
                                 {
-                                    Instance().Log(3, string.Format("Discovered scanner[model:{0} serial:{1} already in the node", scnr.Model, scnr.SerialNumber));
+                                    Instance().Log((int)VerboseLevel.Detailed, string.Format("Discovered scanner[model:{0} serial:{1} already in the node", scnr.Model, scnr.SerialNumber));
                                 }
 
                                 // When the scanner was already known, this is an empty array
@@ -305,7 +305,7 @@ namespace VeltaVan
                     }
                     catch (Exception ex)
                     {
-                        Instance().Log(1, string.Format("Exception occurred in GetScannerDetails: {0}", ex.Message));
+                        Instance().Log((int)VerboseLevel.Error, string.Format("Exception occurred in GetScannerDetails: {0}", ex.Message));
 
                         //// in this condition, all scanner instances sent for addition into scanner array.
                         FindAllAttachedScanners(scanner, out scannersDiscovered);
@@ -496,7 +496,7 @@ namespace VeltaVan
                             }
                             else
                             {
-                                Instance().Log(4, string.Format("FindAllDetachedScanners: the scannerCollection does not contain the scanner, model {0} serial {1}", scanner.Model, scanner.SerialNumber));
+                                Instance().Log((int)VerboseLevel.Debug, string.Format("FindAllDetachedScanners: the scannerCollection does not contain the scanner, model {0} serial {1}", scanner.Model, scanner.SerialNumber));
 
                                 status = false;
                             }
@@ -504,14 +504,14 @@ namespace VeltaVan
                     }
                     else
                     {
-                        Instance().Log(4, string.Format("FindAllDetachedScanners: the node does not contain the scanner, model {0} serial {1}", scanner.Model, scanner.SerialNumber));
+                        Instance().Log((int)VerboseLevel.Debug, string.Format("FindAllDetachedScanners: the node does not contain the scanner, model {0} serial {1}", scanner.Model, scanner.SerialNumber));
                         status = false;
                     }
                 }
             }
             else
             {
-                Instance().Log(4, string.Format("FindAllDetachedScanners: the node does not represent a registered host, ( scanner model {0} serial {1})", scanner.Model, scanner.SerialNumber));
+                Instance().Log((int)VerboseLevel.Debug, string.Format("FindAllDetachedScanners: the node does not represent a registered host, ( scanner model {0} serial {1})", scanner.Model, scanner.SerialNumber));
                 status = false;
             }
 
@@ -632,7 +632,7 @@ namespace VeltaVan
         /// </summary>
         internal static void DispatchDiscoveryEvents()
         {
-            Instance().Log(4, string.Format("{0} entered thread proc", Thread.CurrentThread.Name));
+            Instance().Log((int)VerboseLevel.Debug, string.Format("{0} entered thread proc", Thread.CurrentThread.Name));
 
             int Timeout = OP_RSM_ALL_ATTR_GET;
 
@@ -656,7 +656,7 @@ namespace VeltaVan
 
                     // Only the first scanner of each queued argument is processed. The args are
                     // then refilled with the resolved scanners before being raised.
-                    Instance().Log(4, string.Format("Dequed discovery arg for scanner model:{0}, serial:{1}", discoveryArgs.Scanners[0].Model, discoveryArgs.Scanners[0].SerialNumber));
+                    Instance().Log((int)VerboseLevel.Debug, string.Format("Dequed discovery arg for scanner model:{0}, serial:{1}", discoveryArgs.Scanners[0].Model, discoveryArgs.Scanners[0].SerialNumber));
                 }
 
                 if (discoveryArgs.Status == DiscoveryStatusValues.DeviceFound)
@@ -724,7 +724,7 @@ namespace VeltaVan
                     {
                         discoveryArgs.SetScanners(scanners);
 
-                        Instance().Log(4, string.Format("Lost scanners : {0}", discoveryArgs.ToString()));
+                        Instance().Log((int)VerboseLevel.Debug, string.Format("Lost scanners : {0}", discoveryArgs.ToString()));
 
                         if (Instance().ScannerLost != null)
                         {
@@ -893,7 +893,7 @@ namespace VeltaVan
         /// </summary>
         internal static void DispatchBarcodeDataEvents()
         {
-            Instance().Log(4, string.Format("{0} entered thread proc", Thread.CurrentThread.Name));
+            Instance().Log((int)VerboseLevel.Debug, string.Format("{0} entered thread proc", Thread.CurrentThread.Name));
 
             int Timeout = 100;
 
@@ -915,7 +915,7 @@ namespace VeltaVan
 
                     dataArgs = barcodeDataEventQueue.Dequeue();
 
-                    Instance().Log(4, string.Format("Dequed barcode arg for scanner model:{0}, serial:{1}", dataArgs.Scanner.Model, dataArgs.Scanner.SerialNumber));
+                    Instance().Log((int)VerboseLevel.Debug, string.Format("Dequed barcode arg for scanner model:{0}, serial:{1}", dataArgs.Scanner.Model, dataArgs.Scanner.SerialNumber));
                 }
                 
                 if(dataArgs.Status == 1)
