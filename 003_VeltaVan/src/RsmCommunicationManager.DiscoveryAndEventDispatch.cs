@@ -613,9 +613,9 @@ namespace VeltaVan
             }
             else
             {
-                // The literal 20011 is the vendor-version attribute listed next to
+                // ATTRID_RSM_VERSION (20011) is the vendor-version attribute listed next to
                 // GetAttributeValue. Any non-empty value marks the scanner as RSM2.
-                strVal = GetAttributeValue(mo, "20011");
+                strVal = GetAttributeValue(mo, ATTRID_RSM_VERSION);
                 if ((strVal != null) && (strVal.Length > 0))
                 {
                     scnr.IsRSM2 = true;

@@ -404,7 +404,7 @@ namespace VeltaVan
 
                 // Any non-empty value for attribute 20011 marks the scanner as RSM2.
                 // TranslateAttributesToProperties also reports this same value as RSM_VERSION.
-                if (attrNameValueMapper.TryGetValue("20011", out desiredString))
+                if (attrNameValueMapper.TryGetValue(ATTRID_RSM_VERSION, out desiredString))
                 {
                     if (desiredString.Length > 0)
                     {
@@ -511,7 +511,7 @@ namespace VeltaVan
 
             propDic[MODEL_NUM] = desiredString;
 
-            if (!attrDic.TryGetValue("20011", out desiredString))
+            if (!attrDic.TryGetValue(ATTRID_RSM_VERSION, out desiredString))
             {
                 desiredString = "";
             }
