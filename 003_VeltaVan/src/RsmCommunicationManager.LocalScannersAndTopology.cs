@@ -552,7 +552,7 @@ namespace VeltaVan
                     }
                     propDic[SCALE_SERIAL_NUMBER] = desiredString;
 
-                    if (!attrDic.TryGetValue("993", out desiredString))
+                    if (!attrDic.TryGetValue(ATTRID_SCALE_FIRMWARE, out desiredString))
                     {
                         desiredString = "";
                     }
