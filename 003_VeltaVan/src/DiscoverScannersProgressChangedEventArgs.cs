@@ -48,13 +48,10 @@ namespace VeltaVan
             if (results != null)
                 foreach (IScanner scanner in results)
                 {
-                    string scannerInfo = String.Format("[{0}, {1}]", scanner.Model, scanner.SerialNumber);
-                    sb.Append(scannerInfo);
+                    sb.Append(String.Format("[{0}, {1}]", scanner.Model, scanner.SerialNumber));
                 }
-            string text = String.Format("DiscoverScannersProgressChangedEventArgs  host = {0}, progress = {1}, scanners = {2}",
+            return String.Format("DiscoverScannersProgressChangedEventArgs  host = {0}, progress = {1}, scanners = {2}",
                 hostIpAddress, ProgressPercentage, sb.ToString());
-
-            return text;
         }
         #endregion // Public Methods
     }

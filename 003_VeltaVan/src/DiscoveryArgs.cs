@@ -46,12 +46,9 @@ namespace VeltaVan
             if (scanners != null)
                 foreach (IScanner scanner in scanners)
                 {
-                    string scannerInfo = String.Format("[{0}, {1}]", scanner.Model, scanner.SerialNumber);
-                    sb.Append(scannerInfo);
+                    sb.Append(String.Format("[{0}, {1}]", scanner.Model, scanner.SerialNumber));
                 }
-            string text = String.Format("DiscoveryArgs  Status = {0} scanners = {1}", status, sb.ToString());
-
-            return text;
+            return String.Format("DiscoveryArgs  Status = {0} scanners = {1}", status, sb.ToString());
         }
         #endregion // Public Methods
 

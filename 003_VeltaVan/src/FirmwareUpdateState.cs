@@ -98,9 +98,8 @@ namespace VeltaVan
         {
             // The placeholders are out of order: {0} is the serial, {1} the model, {4} the state
             // and {5} the status. Needs a non-null scanner.
-            string retValue = string.Format("FirmwareUpdateState = State: {4}, Status: {5}, Scanner model:{1}, s/n:{0}, totalBlocks:{2}, downloadedBlocks:{3}",
+            return string.Format("FirmwareUpdateState = State: {4}, Status: {5}, Scanner model:{1}, s/n:{0}, totalBlocks:{2}, downloadedBlocks:{3}",
                                             scanner.SerialNumber, scanner.Model, totalBlocks, downloadedBlocks, state, status);
-            return retValue;
         }
         
     }

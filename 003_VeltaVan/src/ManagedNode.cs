@@ -291,8 +291,7 @@ namespace VeltaVan
             lock (syncObject)
             {
                 // True if any entry has the same Key, whether one entry or several.
-                int count = this.scannerList.Where(scnr => scnr.Key == scanner.Key).Count();
-                if (count != 0)
+                if (this.scannerList.Where(scnr => scnr.Key == scanner.Key).Count() != 0)
                 {
                     retval = true;
                 }

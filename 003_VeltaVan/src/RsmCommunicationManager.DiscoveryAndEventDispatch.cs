@@ -748,8 +748,7 @@ namespace VeltaVan
         {
             try
             {
-                ScannerAttributeValues attributeValues = new ScannerAttributeValues(scnr, PRIVILLIAGE_MODE_SET);
-                this.SetAttributes(attributeValues, false);
+                this.SetAttributes(new ScannerAttributeValues(scnr, PRIVILLIAGE_MODE_SET), false);
 
                 string attributeList = "<attrib_list>5005</attrib_list>";
 

@@ -125,8 +125,7 @@ namespace VeltaVan
                 }
                 else
                 {
-                    string strValue = ExtractXmlDataContent(strOutXml, TAG_NAME_ATTRIBUTE_LIST, false);
-                    response.SetResponse(strValue);
+                    response.SetResponse(ExtractXmlDataContent(strOutXml, TAG_NAME_ATTRIBUTE_LIST, false));
                 }
             }
             else
@@ -181,8 +180,7 @@ namespace VeltaVan
                 }
                 else
                 {
-                    string attributeList = ExtractXmlDataContent(outXml, TAG_NAME_ATTRIBUTE_LIST, false);
-                    response.SetResponse(attributeList);
+                    response.SetResponse(ExtractXmlDataContent(outXml, TAG_NAME_ATTRIBUTE_LIST, false));
                 }
             }
             else
@@ -508,8 +506,7 @@ namespace VeltaVan
 
             // State is registered before the command is sent because firmware events may arrive
             // during the call and are matched against this collection.
-            var firmwareUpdateState = new FirmwareUpdateState(scnr, callState);
-            FirmwareUpdateStateCollection.Instance().AddValue(scnr.Key, firmwareUpdateState);
+            FirmwareUpdateStateCollection.Instance().AddValue(scnr.Key, new FirmwareUpdateState(scnr, callState));
 
             // The file path is XML escaped because it is placed inside element text; characters
             // like & or < in a path would otherwise break the command.
