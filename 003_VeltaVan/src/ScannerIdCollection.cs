@@ -58,8 +58,8 @@ namespace VeltaVan
                 }
                 else
                 {
-                    int tid;
-                    if (dictionary.TryGetValue(scanner.Key, out tid))
+                    int existingId;
+                    if (dictionary.TryGetValue(scanner.Key, out existingId))
                     {
                         dictionary.Remove(scanner.Key);
                         dictionary.Add(scanner.Key, id);
