@@ -75,20 +75,20 @@ namespace COMPortReset
                     {
                         counter++;
 
-                        string devicetype = "";
+                        string deviceName = "";
                         if (props["Name"].Value != null)
                         {
-                            devicetype = Convert.ToString(props["Name"].Value);        // 例 USB シリアル デバイス (COM9)
+                            deviceName = Convert.ToString(props["Name"].Value);        // 例 USB シリアル デバイス (COM9)
                         }
-                        if (devicetype.ToUpper().Contains("COM"))
+                        if (deviceName.ToUpper().Contains("COM"))
                         {
                             // LastIndexOf takes the final bracket pair, e.g. "USB シリアル デバイス
                             // (COM9)" gives start 15, end 20, and "COM9".
-                            int start = devicetype.LastIndexOf("(");
-                            int end = devicetype.LastIndexOf(")");
+                            int start = deviceName.LastIndexOf("(");
+                            int end = deviceName.LastIndexOf(")");
                             if (end > start)
                             {
-                                COMname = devicetype.Substring(start + 1, end - start - 1);        // 例　COM9
+                                COMname = deviceName.Substring(start + 1, end - start - 1);        // 例　COM9
                             }
                         }
                     }
@@ -146,10 +146,10 @@ namespace COMPortReset
             //1. 現在のCOM以降で未使用のCOMを探す
             for ( int j =0; j <= CurrentCOMPorts.Length; j++) {
                 foreach (string port in CurrentCOMPorts) {
-                    string num = "";
-                    num= Regex.Replace(port, "[^0-9]", "");
+                    string portDigits = "";
+                    portDigits= Regex.Replace(port, "[^0-9]", "");
                     // int.Parse throws on a name without digits.
-                    comport = int.Parse(num);
+                    comport = int.Parse(portDigits);
                     if (port == myCOMport) {
                         comport++;
                         myCOMport = "COM" + comport;
@@ -161,7 +161,7 @@ namespace COMPortReset
 
         public void MovetoUnusedCOM( string myCOMport  )
         {
-            int comport = 0;
+            int portIndex = 0;
             foreach (string port in CurrentCOMPorts)
             {
                 if ( port == myCOMport )
@@ -177,9 +177,9 @@ namespace COMPortReset
                     changeCOMport(arg);
                     // Updates the snapshot so later searches and moves see the new number without
                     // asking the system again.
-                    CurrentCOMPorts[comport] = TargetCOM;
+                    CurrentCOMPorts[portIndex] = TargetCOM;
                 }
-                comport++;
+                portIndex++;
             }
         }
 
@@ -189,7 +189,7 @@ namespace COMPortReset
         /// </summary>
         public void MovetoTatgetCOM(string myCOMport, string targetCOMport)
         {
-            int comport = 0;
+            int portIndex = 0;
             foreach (string port in CurrentCOMPorts)
             {
                 if(port == myCOMport )
@@ -197,9 +197,9 @@ namespace COMPortReset
                     string arg = "";
                     arg = port + " " + targetCOMport;
                     changeCOMport(arg);
-                    CurrentCOMPorts[comport] = targetCOMport;
+                    CurrentCOMPorts[portIndex] = targetCOMport;
                 }
-                comport++;
+                portIndex++;
             }
         }
     }
