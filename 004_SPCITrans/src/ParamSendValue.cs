@@ -366,9 +366,9 @@ namespace SPCITrans
                 if (totalLength < MIN_SIZE)
                     return false;
 
-                int num = contentFields.Count;
+                int fieldCount = contentFields.Count;
                 int index = 0;
-                for (int i = 0; i < num; ++i)
+                for (int i = 0; i < fieldCount; ++i)
                 {
                     Array.Copy(contentFields[i], 0, dataContent, index, contentFields[i].Length);
                     index += contentFields[i].Length;
@@ -440,15 +440,15 @@ namespace SPCITrans
                             else
                             {
                                 List<byte[]> listMultiPacketContent = new List<byte[]>();
-                                // num full-size pieces are cut first. Piece 1 keeps the original
+                                // fullPieceCount full-size pieces are cut first. Piece 1 keeps the original
                                 // 6-byte header and carries limit - 6 values. Later pieces reuse
                                 // the first two header bytes and carry limit - 6 values at the
                                 // offset rbHead - 6. With a limit of 100 and a 256-byte record
                                 // (250 values): pieces cover values 0-93 and 94-187, then a
                                 // remainder of 62 values at offset 188.
-                                int num = 1 + (currentField.Length - TRUNCATED_MAX_DATAFIELD_SIZE) / (TRUNCATED_MAX_DATAFIELD_SIZE - 6);
+                                int fullPieceCount = 1 + (currentField.Length - TRUNCATED_MAX_DATAFIELD_SIZE) / (TRUNCATED_MAX_DATAFIELD_SIZE - 6);
                                 int rbHead = 0;
-                                for (int j = 1; j <= num; ++j)
+                                for (int j = 1; j <= fullPieceCount; ++j)
                                 {
                                     contentField = new byte[TRUNCATED_MAX_DATAFIELD_SIZE];
                                     if (j == 1)
