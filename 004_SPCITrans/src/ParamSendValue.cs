@@ -278,8 +278,7 @@ namespace SPCITrans
                     return false;
 
                 ParamRequest paramRequest;
-                bool success = ParamRequest.GetParamRequest(parameterId, out paramRequest);
-                if (!success)
+                if (!ParamRequest.GetParamRequest(parameterId, out paramRequest))
                     return false;
 
                 pageNumber = paramRequest.PageNumber;

@@ -551,8 +551,7 @@ namespace SPCITrans
                     }
                     else
                     {
-                        int bufferLen = paramValue.Length;
-                        if (!ParamSendValue.CreateParamSendValue(paramValue, 0, bufferLen, out paramSendValue))
+                        if (!ParamSendValue.CreateParamSendValue(paramValue, 0, paramValue.Length, out paramSendValue))
                         {
                             return false;
                         }
