@@ -1128,7 +1128,7 @@ namespace SPCITrans
                     {
                         // The frame is not complete yet. The loop stops and keeps the partial
                         // bytes so the next quiet period can try again with more data.
-                        if (context.GetReadBufferContentLength() < (msb + 2))
+                        if (context.GetReadBufferContentLength() < (msb + Packet.CRC_SIZE))
                         {
                             /*
                              * Enough data is not present in the buffer.
@@ -1154,7 +1154,7 @@ namespace SPCITrans
                             Packet packet;
                             // The frame length passed on is msb + 2, so the CRC bytes are
                             // included.
-                            if (Packet.CreatePacket(buffer, startIndex, msb + 2, out packet))
+                            if (Packet.CreatePacket(buffer, startIndex, msb + Packet.CRC_SIZE, out packet))
                             {
                                 /*
                                  * Save the response packet in the packet queue.
@@ -1163,7 +1163,7 @@ namespace SPCITrans
                                 /*
                                  * Shift the read buffer head to account for the bytes removed for processing the packet.
                                  */
-                                context.AdvanceBufferHeader(msb + 2);
+                                context.AdvanceBufferHeader(msb + Packet.CRC_SIZE);
                             }
                             else
                             {
