@@ -67,7 +67,7 @@ namespace VeltaVan
             int scStatus;
             // Opcode constant is cast to int; the CoreScanner result is translated to a response
             // status with no out XML read, so the caller sees success or failure only.
-            InvokeCoreScannerExecCommand((int)OP_SET_ACTION_SEQUENCE, ref strInXml, out strOutXml, out scStatus, true);
+            InvokeCoreScannerExecCommand(OP_SET_ACTION_SEQUENCE, ref strInXml, out strOutXml, out scStatus, true);
 			IScanner localScanner = null;
 			response.SetStatus(TranslateCoreScannerStatus(scStatus, ref localScanner));
 
@@ -109,7 +109,7 @@ namespace VeltaVan
             string strOutXml;
             int scStatus;
 
-            InvokeCoreScannerExecCommand((int)OP_RSM_ATTR_GET, ref strInXml, out strOutXml, out scStatus, true);
+            InvokeCoreScannerExecCommand(OP_RSM_ATTR_GET, ref strInXml, out strOutXml, out scStatus, true);
 
             // Zero is the only CoreScanner success status; every other value is mapped through
             // TranslateCoreScannerStatus.
@@ -166,7 +166,7 @@ namespace VeltaVan
             string outXml;
             int rsmResult;
 
-            InvokeCoreScannerExecCommand((int)OP_RSM_ALL_ATTR_GET, ref inXml, out outXml, out rsmResult, true);
+            InvokeCoreScannerExecCommand(OP_RSM_ALL_ATTR_GET, ref inXml, out outXml, out rsmResult, true);
 
             if (rsmResult == 0)
             {
@@ -447,7 +447,7 @@ namespace VeltaVan
             string inXml = "<inArgs><scannerID>" + scannerID.ToString() + "</scannerID></inArgs>";
             string outXml = string.Empty;
 
-            InvokeCoreScannerExecCommand((int)OP_RSM_ALL_ATTR_GET, ref inXml, out outXml, out status, true);
+            InvokeCoreScannerExecCommand(OP_RSM_ALL_ATTR_GET, ref inXml, out outXml, out status, true);
 
             string dummy = string.Empty;
 
@@ -458,12 +458,12 @@ namespace VeltaVan
                 {
                     inXml = "<inArgs><scannerID>" + scannerID.ToString() + "</scannerID><cmdArgs><arg-xml><attrib_list><attribute><id>" + pairingCode.ToString() + "</id><datatype>X</datatype><value>1</value></attribute></attrib_list></arg-xml></cmdArgs></inArgs>";
 
-                    InvokeCoreScannerExecCommand((int)OP_RSM_ATTR_SET, ref inXml, out dummy, out status, true);
+                    InvokeCoreScannerExecCommand(OP_RSM_ATTR_SET, ref inXml, out dummy, out status, true);
                 }
                 else
                 {
                     inXml = "<inArgs><scannerID>" + scannerID.ToString() + "</scannerID></inArgs>";
-                    InvokeCoreScannerExecCommand((int)DISCONNECT_BT_SCANNER, ref inXml, out dummy, out status, true);
+                    InvokeCoreScannerExecCommand(DISCONNECT_BT_SCANNER, ref inXml, out dummy, out status, true);
                 }
             }
             // Also reached when the initial attribute read fails, and after a failed set or
@@ -472,7 +472,7 @@ namespace VeltaVan
             {
                 // Device might not support CoreScanner attribute API, try forcing BT disconnect
                 inXml = "<inArgs><scannerID>" + scannerID.ToString() + "</scannerID></inArgs>";
-                InvokeCoreScannerExecCommand((int)DISCONNECT_BT_SCANNER, ref inXml, out dummy, out status, true);
+                InvokeCoreScannerExecCommand(DISCONNECT_BT_SCANNER, ref inXml, out dummy, out status, true);
             }
         }
         #endregion

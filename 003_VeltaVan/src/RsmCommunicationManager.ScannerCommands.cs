@@ -1060,7 +1060,7 @@ namespace VeltaVan
                         scanner.ScannerType = xNode.Attributes[ATTRIB_SCNR_TYPE].InnerText;
                         scanner.Id = scannerId;
                         scanner.IsRSM2 = true;
-                        scanners.Add((IScanner)scanner);
+                        scanners.Add(scanner);
                     }
                 }
             }
