@@ -729,7 +729,7 @@ namespace VeltaVan
             Log((int)VerboseLevel.Detailed, string.Format("pnp event received:\n{0}", pnpData));
             // Attach events are dropped while communication with scanners is disabled; other
             // events, such as detach, are still processed.
-            if (eventType == (short)ClientUtilityEventTypes.ScannerAttached)
+            if (eventType == ClientUtilityEventTypes.ScannerAttached)
             {
                 if (!EnableCommunicatonWithScanner)
                 {
