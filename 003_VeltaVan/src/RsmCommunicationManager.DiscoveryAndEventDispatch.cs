@@ -795,7 +795,7 @@ namespace VeltaVan
                     // OR-ing with 1 yields 1 only when the stored flags are 0 or 1, so the SNAPI
                     // attempt runs only when neither bit 2 nor bit 3 (values 4 and 8) has been set
                     // by an earlier attempt.
-                    if ((RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] | 1) == 1)
+                    if ((RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] | SWITCHING_HIDKB) == SWITCHING_HIDKB)
                     {
                         inXml = string.Format(SWITCH_TO_SNAPI, scnr.Id);
 
@@ -805,14 +805,14 @@ namespace VeltaVan
                         for (int i = 0; i < 3; i++)
                         {
                             InvokeCoreScannerExecCommand(6200, ref inXml, out outXml, out retStatus, true);
-                            if ((retStatus == 0))
+                            if ((retStatus == CSCNR_STATUS_SUCCESS))
                                 return;
-                            else if ((retStatus == 117))
+                            else if ((retStatus == (int)CoreScannerStatus.ErrorOperationFailed))
                             {
                                 // Status 117 records flags 4 and 8 for this scanner. The next HID
                                 // KB attempt then skips SNAPI, and the SNAPI case below switches
                                 // the scanner back to IBM HID.
-                                RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] = RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] | 4 | 8;
+                                RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] = RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] | SWITCHING_SNAPI | SWITCHING_SNAPI_ERROR;
                                 break;
                             }
                             Thread.Sleep(500);
@@ -824,9 +824,9 @@ namespace VeltaVan
                     for (int i = 0; i < 3; i++)
                     {
                         InvokeCoreScannerExecCommand(6200, ref inXml, out outXml, out retStatus, true);
-                        if ((retStatus == 0))
+                        if ((retStatus == CSCNR_STATUS_SUCCESS))
                             return;
-                        else if ((retStatus == 117))
+                        else if ((retStatus == (int)CoreScannerStatus.ErrorOperationFailed))
                             break;
                         Thread.Sleep(500);
                     }
@@ -840,9 +840,9 @@ namespace VeltaVan
                     for (int i = 0; i < 3; i++)
                     {
                         InvokeCoreScannerExecCommand(6200, ref inXml, out outXml, out retStatus, true);
-                        if ((retStatus == 0))
+                        if ((retStatus == CSCNR_STATUS_SUCCESS))
                             return;
-                        else if ((retStatus == 117))
+                        else if ((retStatus == (int)CoreScannerStatus.ErrorOperationFailed))
                             break;
                         Thread.Sleep(500);
                     }
@@ -850,16 +850,16 @@ namespace VeltaVan
                     break;
                 case SCANNER_SNAPI://secondary scanner connected in SNAPI Mode.
 
-                    if ((RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] & 8) == 8)
+                    if ((RsmCommunicationManager.switchingInProgressDictionary[scnr.Id] & SWITCHING_SNAPI_ERROR) == SWITCHING_SNAPI_ERROR)
                     {
                         inXml = string.Format(SWITCH_TO_IBMHID, scnr.Id);
 
                         for (int i = 0; i < 3; i++)
                         {
                             InvokeCoreScannerExecCommand(6200, ref inXml, out outXml, out retStatus, true);
-                            if ((retStatus == 0))
+                            if ((retStatus == CSCNR_STATUS_SUCCESS))
                                 return;
-                            else if ((retStatus == 117))
+                            else if ((retStatus == (int)CoreScannerStatus.ErrorOperationFailed))
                                 break;
                             Thread.Sleep(500);
                         }
@@ -875,7 +875,7 @@ namespace VeltaVan
                     for (int i = 0; i < 3; i++)
                     {
                         InvokeCoreScannerExecCommand(6200, ref inXml, out outXml, out retStatus, true);
-                        if ((retStatus == 0))
+                        if ((retStatus == CSCNR_STATUS_SUCCESS))
                             return;
                         Thread.Sleep(500);
                     }

@@ -67,7 +67,7 @@ namespace VeltaVan
                 scanner.ScannerType = SCANNER_HIDKB;
                 // Bit 1 marks a switch in progress from the HID keyboard interface. A scanner that
                 // shows up under several types builds up a combined mask, for example 1 | 2 = 3.
-                switchingInProgressDictionary[scannerID] |= 1;
+                switchingInProgressDictionary[scannerID] |= SWITCHING_HIDKB;
                 // Each scanner gets its own background thread so that a slow switch does not hold
                 // up the others, and a pending switch does not keep the process alive at exit. The
                 // caller's culture is copied so that any text the thread produces uses the same
@@ -128,7 +128,7 @@ namespace VeltaVan
                     // number is switched through SwitchHostMode on the current thread.
                     if (serialNumber.Equals(""))
                     {
-                      switchingInProgressDictionary[scannerID] |= 4 | 8;
+                      switchingInProgressDictionary[scannerID] |= SWITCHING_SNAPI | SWITCHING_SNAPI_ERROR;
                       Thread switchtoRsmThread = new Thread(switchToRSMAsync);
                       switchtoRsmThread.IsBackground = true;
                       switchtoRsmThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
@@ -162,7 +162,7 @@ namespace VeltaVan
                         (IPAddress.Loopback, "", "");
                 scanner.Id = scannerID;
                 scanner.ScannerType = SCANNER_UBS_OPOS;
-                // This type uses the SWITCHING_USB_OPOS constant in place of a literal bit.
+                // The USB OPOS interface sets its own SWITCHING_USB_OPOS bit.
                 switchingInProgressDictionary[scannerID] |= SWITCHING_USB_OPOS;
                 Thread switchtoRsmThread = new Thread(switchToRSMAsync);
                 switchtoRsmThread.IsBackground = true;
