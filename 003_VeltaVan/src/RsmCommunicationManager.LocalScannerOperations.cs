@@ -866,8 +866,8 @@ namespace VeltaVan
 								else if (!AutoSwitchExceptionScannerIDList.Contains(scnr.Id))
 								{
 									// Dictionary values are bit flags tracking switching progress
-									// for the device. Types seen here use 0x01, 0x02, 0x04, 0x08,
-									// SWITCHING_USB_OPOS and SWITCHING_REBOOT.
+									// for the device. The bits used here are SWITCHING_HIDKB, 0x02 (IBM HID),
+									// SWITCHING_SNAPI_ERROR, SWITCHING_USB_OPOS and SWITCHING_REBOOT.
 									if (!switchingInProgressDictionary.ContainsKey(scnr.Id))
 									{
 										switchingInProgressDictionary.Add(scnr.Id, 0);
@@ -875,7 +875,7 @@ namespace VeltaVan
 
 									if (scnr.ScannerType == SCANNER_HIDKB)
 									{
-										switchingInProgressDictionary[scnr.Id] = switchingInProgressDictionary[scnr.Id] | 0x01;
+										switchingInProgressDictionary[scnr.Id] = switchingInProgressDictionary[scnr.Id] | SWITCHING_HIDKB;
 										Thread t = new Thread(new ParameterizedThreadStart(switchToRSMAsync));
 										t.IsBackground = true;
 										t.CurrentCulture = Thread.CurrentThread.CurrentCulture;
@@ -910,7 +910,7 @@ namespace VeltaVan
 											t.Start(scnr);
 											continue; // autoswitch to RSM
 										}
-										else if ((switchingInProgressDictionary[scnr.Id] & 0x08) == 0x08 &&
+										else if ((switchingInProgressDictionary[scnr.Id] & SWITCHING_SNAPI_ERROR) == SWITCHING_SNAPI_ERROR &&
 											((switchingInProgressDictionary[scnr.Id] & SWITCHING_REBOOT) != SWITCHING_REBOOT))
 										{
 											RebootDevice(scnr);
@@ -937,7 +937,7 @@ namespace VeltaVan
 											t.Start(scnr);
 											continue; // autoswitch to RSM
 										}
-										else if ((switchingInProgressDictionary[scnr.Id] & 0x08) == 0x08 &&
+										else if ((switchingInProgressDictionary[scnr.Id] & SWITCHING_SNAPI_ERROR) == SWITCHING_SNAPI_ERROR &&
 											((switchingInProgressDictionary[scnr.Id] & SWITCHING_REBOOT) != SWITCHING_REBOOT))
 										{
 											RebootDevice(scnr);
