@@ -307,7 +307,7 @@ namespace VeltaVan
       // scanner ID is written into the XML as a plain integer.
       InvokeCoreScannerExecCommand(3000, ref inXML,
         out outXML, out status, true);
-      if (status == 0) return true;
+      if (status == CSCNR_STATUS_SUCCESS) return true;
       else return false;
     }
 
@@ -321,7 +321,7 @@ namespace VeltaVan
       // This reuses the topology in-argument XML as the input for the uninstall command.
       InvokeCoreScannerExecCommand(OP_UNINSTALL_SYMBOL_DEVICES, ref inXML,
         out outXML, out status, true);
-      if (status == 0) return true;
+      if (status == CSCNR_STATUS_SUCCESS) return true;
       else return false;
     }
     /// <summary>
@@ -339,7 +339,7 @@ namespace VeltaVan
 
       InvokeCoreScannerExecCommand(3500, ref inXML,
         out outXML, out status, true);
-      if (status == 0) return true;
+      if (status == CSCNR_STATUS_SUCCESS) return true;
       else return false;
     }
     /// <summary>

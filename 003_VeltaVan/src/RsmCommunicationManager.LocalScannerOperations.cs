@@ -113,7 +113,7 @@ namespace VeltaVan
 
             // Zero is the only CoreScanner success status; every other value is mapped through
             // TranslateCoreScannerStatus.
-            if (scStatus == 0)
+            if (scStatus == CSCNR_STATUS_SUCCESS)
             {
                 response.SetStatus(ResponseStatusValues.Success);
 
@@ -168,7 +168,7 @@ namespace VeltaVan
 
             InvokeCoreScannerExecCommand(OP_RSM_ALL_ATTR_GET, ref inXml, out outXml, out rsmResult, true);
 
-            if (rsmResult == 0)
+            if (rsmResult == CSCNR_STATUS_SUCCESS)
             {
                 response.SetStatus(ResponseStatusValues.Success);
 
@@ -516,7 +516,7 @@ namespace VeltaVan
 
             InvokeCoreScannerExecCommand(OP_UPDATE_FIRMWARE, ref inXml, out strOutXml, out scStatus, true);
             // One extra attempt after two seconds when the first call reports failure.
-            if (scStatus != 0)
+            if (scStatus != CSCNR_STATUS_SUCCESS)
             {
                 // Observed in VC2397 that first attempt always fails even though firmware update event is raised.
                 // Retry to correct.
@@ -524,7 +524,7 @@ namespace VeltaVan
                 InvokeCoreScannerExecCommand(OP_UPDATE_FIRMWARE, ref inXml, out strOutXml, out scStatus, true);
             }
 
-            if (scStatus != 0)
+            if (scStatus != CSCNR_STATUS_SUCCESS)
             {
                 IScanner snr = null;
                 var translatedStatus = TranslateCoreScannerStatus(scStatus, ref snr);
@@ -601,7 +601,7 @@ namespace VeltaVan
 
             InvokeCoreScannerExecCommand(OP_ABORT_FIRMWARE_UPDATE, ref strInXml, out strOutXml, out scStatus, true);
             // Only a zero status counts as aborted; an unknown scanner also gives false.
-            if (scStatus == 0)
+            if (scStatus == CSCNR_STATUS_SUCCESS)
             {
                 return true;
             }
@@ -642,7 +642,7 @@ namespace VeltaVan
                     Log((int)VerboseLevel.Informational, string.Format("Response of CoreScanner.ExecCommand status:{1} outXml:{0}",respXml, status ));
                     // A non-zero status also counts as an attempt, so a failed status is retried
                     // once.
-                    commandExecutionSuccess = (status == 0);
+                    commandExecutionSuccess = (status == CSCNR_STATUS_SUCCESS);
                     retryCount++;
                 }
                 catch (Exception e)

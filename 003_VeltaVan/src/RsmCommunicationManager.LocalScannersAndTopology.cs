@@ -623,7 +623,7 @@ namespace VeltaVan
                 int status = int.MaxValue;
                 int[] scannerIdList = new int[MAX_NUM_DEVICES];
                 InvokeCoreScannerGetScanners(out numScanners, scannerIdList, out returnXml, out status);
-                if (status != 0)
+                if (status != CSCNR_STATUS_SUCCESS)
                 {
                     return ResponseStatusValues.CoreScannerGetScannersFailure;
                 }
@@ -667,13 +667,13 @@ namespace VeltaVan
 
                     InvokeCoreScannerExecCommand(OP_RSM_ATTR_GET, ref localInstring, out outXMLCommand, out result, true);
 
-                    if (result != 0)
+                    if (result != CSCNR_STATUS_SUCCESS)
                     {
                         localInstring = String.Format(ATTRIB_LIST_INARG_WITHOUT_COMBINED_FW_TEMPL, scannerIdList[i]);
                         InvokeCoreScannerExecCommand(OP_RSM_ATTR_GET, ref localInstring, out outXMLCommand, out result, true);
                     }
 
-                    if (result == 0)
+                    if (result == CSCNR_STATUS_SUCCESS)
                     {
                         Scanner scnr;
                         if (CreateScannerUsingAttributeXml(ref outXMLCommand, out scnr))
@@ -772,7 +772,7 @@ namespace VeltaVan
             int status;
             InvokeCoreScannerExecCommand(OP_GET_DEVICE_TOPOLOGY, ref inXml, out outXml, out status, true);
 
-            if (status == 0)
+            if (status == CSCNR_STATUS_SUCCESS)
             {
                 XmlDocument topologyInfoDoc = new XmlDocument();
                 topologyInfoDoc.XmlResolver = null;
@@ -966,7 +966,7 @@ namespace VeltaVan
             string outXml;
             string inArgs = string.Format("<inArgs><scannerID>{0}</scannerID></inArgs>", scannerid);
             InvokeCoreScannerExecCommand(OP_GET_EX_ASSET_INFO, ref inArgs, out outXml, out status, true);
-            if (status == 0)
+            if (status == CSCNR_STATUS_SUCCESS)
             {
                 XmlDocument assetinfoDoc = new XmlDocument();
                 assetinfoDoc.XmlResolver = null;
@@ -992,7 +992,7 @@ namespace VeltaVan
             string inXml = "<inArgs><scannerID>" + scnr.Id.ToString() +
                             "</scannerID></inArgs>";
             InvokeCoreScannerExecCommand(2011, ref inXml, out outXml, out status, true);
-            if (status == 0)
+            if (status == CSCNR_STATUS_SUCCESS)
             {
                 return true;
             }
@@ -1019,7 +1019,7 @@ namespace VeltaVan
                              + "<arg-int>0</arg-int>"
                              + " </cmdArgs></inArgs>";
                 InvokeCoreScannerExecCommand(7000, ref inXml, out outXml, out status, false);
-                if (status == 0)
+                if (status == CSCNR_STATUS_SUCCESS)
                 {
                     XmlDocument weightDoc = new XmlDocument();
                     weightDoc.XmlResolver = null;
@@ -1098,7 +1098,7 @@ namespace VeltaVan
             for (int attempt = 0; attempt < noOfAttempts; attempt++)
             {
                 InvokeCoreScannerExecCommand(6200, ref inXml, out outXml, out status, true);
-                if (status == 0)
+                if (status == CSCNR_STATUS_SUCCESS)
                 {
                     return true;
                 }
