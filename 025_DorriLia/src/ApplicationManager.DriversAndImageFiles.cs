@@ -23,13 +23,13 @@ namespace DorriLia
                 logger.Error(GetFunctionName(this.GetType().Name, DorriLia.Properties.DorriLiaRes.checkDriverVersions) + DorriLia.Properties.DorriLiaRes.Exception + DorriLia.Properties.DorriLiaRes.Colon + MeltaLor.GlobalEnumerations.DriverStates.Error.ToString());
                 return MeltaLor.GlobalEnumerations.DriverStates.Error;
             }
-            string registry_location2 = "";
-            string registry_key2 = "";
-            registry_location2 = Resources.GetSettingNode("/appconfig/driver/registry-location");
-            registry_key2 = Resources.GetSettingNode("/appconfig/driver/registry-key");
+            string registryLocation = "";
+            string registryKey = "";
+            registryLocation = Resources.GetSettingNode("/appconfig/driver/registry-location");
+            registryKey = Resources.GetSettingNode("/appconfig/driver/registry-key");
             // The file-version check runs only when either registry setting is empty. If both
             // registry settings are present, the driver folder and the file lists are ignored.
-            if (registry_location2 == "" || registry_key2 == "")
+            if (registryLocation == "" || registryKey == "")
             {
                 try
                 {
@@ -91,8 +91,8 @@ namespace DorriLia
                             {
                                 FileVersionInfo driverFile = FileVersionInfo.GetVersionInfo(driverFolder + "\\" + node.Attributes["name"].Value);
 
-                                Version maxVesion = new Version(node.InnerText);
-                                if (new Version(driverFile.FileMajorPart, driverFile.FileMinorPart, driverFile.FileBuildPart, driverFile.FilePrivatePart) > maxVesion)
+                                Version maxVersion = new Version(node.InnerText);
+                                if (new Version(driverFile.FileMajorPart, driverFile.FileMinorPart, driverFile.FileBuildPart, driverFile.FilePrivatePart) > maxVersion)
                                 {
                                     logger.Error(GetFunctionName(this.GetType().Name, DorriLia.Properties.DorriLiaRes.checkDriverVersions) + DorriLia.Properties.DorriLiaRes.Exception + DorriLia.Properties.DorriLiaRes.Colon + MeltaLor.GlobalEnumerations.DriverStates.Newer.ToString());
                                     return MeltaLor.GlobalEnumerations.DriverStates.Newer;
@@ -113,9 +113,9 @@ namespace DorriLia
             }
             else
             {
-                if (Microsoft.Win32.Registry.GetValue(registry_location2, registry_key2, "0.0.0.0") != null)
+                if (Microsoft.Win32.Registry.GetValue(registryLocation, registryKey, "0.0.0.0") != null)
                 {
-                    Version curDriver = new Version((string)Microsoft.Win32.Registry.GetValue(registry_location2, registry_key2, "0.0.0.0"));
+                    Version curDriver = new Version((string)Microsoft.Win32.Registry.GetValue(registryLocation, registryKey, "0.0.0.0"));
                     if (curDriver != new Version("0.0.0.0"))
                     {
                         // Unlike the file branch, nothing here catches exceptions. A missing or
@@ -129,11 +129,11 @@ namespace DorriLia
                         }
                         else
                         {
-                            string maxVersionStr2 = Resources.GetSettingNode("/appconfig/driver/maximum-compatibility/registry-version");
+                            string maxVersionSetting = Resources.GetSettingNode("/appconfig/driver/maximum-compatibility/registry-version");
 
-                            if (maxVersionStr2 != "")
+                            if (maxVersionSetting != "")
                             {
-                                Version maxVersion = new Version(maxVersionStr2);
+                                Version maxVersion = new Version(maxVersionSetting);
                                 if (maxVersion > new Version("0.0.0.0"))
                                 {
                                     if (curDriver > maxVersion)
@@ -238,23 +238,23 @@ namespace DorriLia
                     switch (Path.GetExtension(filename).ToUpper())
                     {
                         case ".PNG":
-                            PngBitmapEncoder encoder1 = new PngBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
-                            encoder1.Save(stream);
+                            PngBitmapEncoder pngEncoder = new PngBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
+                            pngEncoder.Save(stream);
                             break;
 
                         case ".JPG":
-                            JpegBitmapEncoder encode2 = new JpegBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
-                            encode2.Save(stream);
+                            JpegBitmapEncoder jpegEncoder = new JpegBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
+                            jpegEncoder.Save(stream);
                             break;
 
                         case ".GIF":
-                            GifBitmapEncoder encode3 = new GifBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
-                            encode3.Save(stream);
+                            GifBitmapEncoder gifEncoder = new GifBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
+                            gifEncoder.Save(stream);
                             break;
 
                         default:
-                            BmpBitmapEncoder encode4 = new BmpBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
-                            encode4.Save(stream);
+                            BmpBitmapEncoder bmpEncoder = new BmpBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
+                            bmpEncoder.Save(stream);
                             break;
                     }
                 }
@@ -351,23 +351,23 @@ namespace DorriLia
                         switch (Path.GetExtension(filename).ToUpper())
                         {
                             case ".PNG":
-                                PngBitmapEncoder encoder1 = new PngBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
-                                encoder1.Save(stream);
+                                PngBitmapEncoder pngEncoder = new PngBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
+                                pngEncoder.Save(stream);
                                 break;
 
                             case ".JPG":
-                                JpegBitmapEncoder encode2 = new JpegBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
-                                encode2.Save(stream);
+                                JpegBitmapEncoder jpegEncoder = new JpegBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
+                                jpegEncoder.Save(stream);
                                 break;
 
                             case ".GIF":
-                                GifBitmapEncoder encode3 = new GifBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
-                                encode3.Save(stream);
+                                GifBitmapEncoder gifEncoder = new GifBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
+                                gifEncoder.Save(stream);
                                 break;
 
                             default:
-                                BmpBitmapEncoder encode4 = new BmpBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
-                                encode4.Save(stream);
+                                BmpBitmapEncoder bmpEncoder = new BmpBitmapEncoder { Frames = { BitmapFrame.Create(rawData) } };
+                                bmpEncoder.Save(stream);
                                 break;
                         }
                     }

@@ -278,7 +278,7 @@ namespace DorriLia
                 USBCommBarcodeReportObj.PaperSizeIndex = (int)PrintObject.PageSizeListIndex;
                 USBCommBarcodeReportObj.IncludeCaptions = PrintObject.BarcodeLayoutCaptions;
 
-                string barcodeData1 = GetManager()._AppResource.GetSettingNode("/appconfig/settings/reporter/single-barcode-report-USB/barcode-data");
+                string configuredBarcodeData = GetManager()._AppResource.GetSettingNode("/appconfig/settings/reporter/single-barcode-report-USB/barcode-data");
                 string barcodeCaption = USBCommBarcodeReportObj.GetReportResource("single-barcode-report-USB/barcode-caption");
 
                 // The passed argument is encoded, not the barcode-data node read just above.
@@ -397,7 +397,7 @@ namespace DorriLia
                 SPCIBarcodeReportObj.PaperSizeIndex = (int)PrintObject.PageSizeListIndex;
                 SPCIBarcodeReportObj.IncludeCaptions = PrintObject.BarcodeLayoutCaptions;
 
-                string barcodeData1 = GetManager()._AppResource.GetSettingNode("/appconfig/settings/reporter/single-barcode-report-SPCI/barcode-data");
+                string configuredBarcodeData = GetManager()._AppResource.GetSettingNode("/appconfig/settings/reporter/single-barcode-report-SPCI/barcode-data");
                 string barcodeCaption = SPCIBarcodeReportObj.GetReportResource("single-barcode-report-SPCI/barcode-caption");
 
                 // As with USB, the argument is what gets encoded, not the value read from

@@ -183,33 +183,33 @@ namespace DorriLia
 			devices.Name = "DEV";
 			devices.Title = "Devices";
 
-			ParameterItem item1 = new ParameterItem();
-			item1.ItemType = GlobalEnumerations.NGItemTypes.Group;
+			ParameterItem symbologyCategoryItem = new ParameterItem();
+			symbologyCategoryItem.ItemType = GlobalEnumerations.NGItemTypes.Group;
 
-			ParameterItem item2 = new ParameterItem();
-			item2.ItemType = GlobalEnumerations.NGItemTypes.Group;
+			ParameterItem levelItem = new ParameterItem();
+			levelItem.ItemType = GlobalEnumerations.NGItemTypes.Group;
 
-			ParameterItem item3 = new ParameterItem();
-			item3.ItemType = GlobalEnumerations.NGItemTypes.Group;
+			ParameterItem devicesItem = new ParameterItem();
+			devicesItem.ItemType = GlobalEnumerations.NGItemTypes.Group;
 
 			ParameterGroup symbologyCategory = new ParameterGroup();
 			symbologyCategory.Name = Categories.SYMBOLOGIES.ToString();
 			symbologyCategory.UIType = "CATEGORY";
 			symbologyCategory.Title = "CAT-SYMBOLOGIES";
             
-			symbologyCategory.Items.Add(item2);
+			symbologyCategory.Items.Add(levelItem);
 
 			// itemDummy holds the devices group below the symbology category.
 			ParameterGroup itemDummy = new ParameterGroup();
 			itemDummy.Name = Categories.SYMBOLOGIES.ToString();
 			itemDummy.UIType = "DEFAULT";
 			itemDummy.Title = "CAT-LEVEL-SYMBOLOGIES";
-			itemDummy.Items.Add(item3);
+			itemDummy.Items.Add(devicesItem);
 			
-			item1.Item = symbologyCategory;
-			item2.Item = itemDummy;
-			item3.Item = devices;
-			newScanner.ScannerParameters.Add(item1);
+			symbologyCategoryItem.Item = symbologyCategory;
+			levelItem.Item = itemDummy;
+			devicesItem.Item = devices;
+			newScanner.ScannerParameters.Add(symbologyCategoryItem);
 
 			Int32 counter = 1;
 			// The SYMBOLOGIES raw group must exist before GetNewSFDItem is called, because every
@@ -307,15 +307,15 @@ namespace DorriLia
 		public bool DecodeSynapseBuffer(Scanner ScannerObject, string SynapseBuffer)
 		{
 			ParameterGroup cableConfigParameterGroup = new ParameterGroup();
-			foreach (ParameterItem item1 in ScannerObject.ScannerParameters)
+			foreach (ParameterItem categoryItem in ScannerObject.ScannerParameters)
 			{
-				if (item1.ItemType == GlobalEnumerations.NGItemTypes.Group && ((ParameterGroup)item1.Item).Name == "CABLE")  // find the Cable Config group
+				if (categoryItem.ItemType == GlobalEnumerations.NGItemTypes.Group && ((ParameterGroup)categoryItem.Item).Name == "CABLE")  // find the Cable Config group
 				{
-					foreach (ParameterItem item2 in ((ParameterGroup)item1.Item).Items)
+					foreach (ParameterItem groupItem in ((ParameterGroup)categoryItem.Item).Items)
 					{
-						if (item2.ItemType == GlobalEnumerations.NGItemTypes.Group && ((ParameterGroup)item2.Item).UIType == "CABLE") // find the reprogrammable cable group
+						if (groupItem.ItemType == GlobalEnumerations.NGItemTypes.Group && ((ParameterGroup)groupItem.Item).UIType == "CABLE") // find the reprogrammable cable group
 						{
-							cableConfigParameterGroup = ((ParameterGroup)item2.Item);
+							cableConfigParameterGroup = ((ParameterGroup)groupItem.Item);
 							break;
 						}
 					}

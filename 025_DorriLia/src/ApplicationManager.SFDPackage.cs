@@ -148,15 +148,15 @@ namespace DorriLia
                     exceptionScanners = new string[] { unsupportedScanners.Trim() };
                 }
 
-                foreach (ScannerFamily obj in localPluginList)
+                foreach (ScannerFamily family in localPluginList)
                 {
                     // exceptionScanners is never null at this point. The result depends on the
                     // name match and the registry flag.
-                    if (exceptionScanners == null || !exceptionScanners.Contains(obj.Name) || isHiddenRegAvaiable)
+                    if (exceptionScanners == null || !exceptionScanners.Contains(family.Name) || isHiddenRegAvaiable)
                     {
-                        dictionary.Add(obj.Name, obj);
+                        dictionary.Add(family.Name, family);
 
-                        foreach (ScannerPlugIn plugIn in obj.ScannerPlugInList)
+                        foreach (ScannerPlugIn plugIn in family.ScannerPlugInList)
                         {
                             foreach (ScannerPlugInVersion version in plugIn.ScannerPlugInVersionList.Values)
                             {
@@ -511,15 +511,15 @@ namespace DorriLia
                         {
                             continue;
                         }
-                        ScannerFileItem item1 = Get123Scan2FileInfo(filename, GlobalEnumerations.FileTypes.Config);
-                        if (item1 == null)
+                        ScannerFileItem fileItem = Get123Scan2FileInfo(filename, GlobalEnumerations.FileTypes.Config);
+                        if (fileItem == null)
                         {
                             continue;
                         }
-                        RSMScanner subItem = new RSMScanner(item1.SerialNumber, item1.Model, IPAddress.Loopback);
-                        subItem.PlugIn = item1.Plugin;
+                        RSMScanner subItem = new RSMScanner(fileItem.SerialNumber, fileItem.Model, IPAddress.Loopback);
+                        subItem.PlugIn = fileItem.Plugin;
                         subItem.Id = Id++;
-                        subItem.ConfigName = item1.ConfigName;
+                        subItem.ConfigName = fileItem.ConfigName;
                         subItem.ParentScannerID = 1;
 
                         subItem.Activity = filename;
@@ -581,7 +581,7 @@ namespace DorriLia
         /// </summary>
         public SMSPackage GetSFDPackage(string Filepath, bool UpdateRecentFileList)
         {
-            string str;            
+            string md5CheckSum;            
             SMSPackage sDFPackage = sfdManager.GetSDFPackage(Filepath);
             if (sDFPackage.Status != GlobalEnumerations.SMSPackageStates.OpenSuccess)
             {                
@@ -600,7 +600,7 @@ namespace DorriLia
                         {
                             if (File.Exists(rule.PluginFilename))
                             {
-                                GlobalEnumerations.IOReturnCodes codes = ImportPlugin(rule.PluginFilename, out str);
+                                GlobalEnumerations.IOReturnCodes codes = ImportPlugin(rule.PluginFilename, out md5CheckSum);
                                 // The plugin is looked up again after import so that version and
                                 // state reflect the newly imported plugin.
                                 plugin = GetPlugin(rule.PluginFullname, out version);
@@ -663,11 +663,11 @@ namespace DorriLia
             // never opens with no rules.
             if (sDFPackage.Rules.Count == 0)
             {
-                SMSRule rule2;
-                sDFPackage.AddNewRule(out rule2);
-                if (rule2 != null)
+                SMSRule newRule;
+                sDFPackage.AddNewRule(out newRule);
+                if (newRule != null)
                 {
-                    rule2.EnableFirmwareDownload = true;
+                    newRule.EnableFirmwareDownload = true;
                 }
             }            
             sDFPackage.GlobalData.IsSaved = true;
@@ -711,15 +711,15 @@ namespace DorriLia
         /// </summary>
         public List<string> GetRemovableFlashDriveList()
         {
-            List<string> list = new List<string>();
+            List<string> removableDrives = new List<string>();
             foreach (DriveInfo info in DriveInfo.GetDrives())
             {
                 if (info.DriveType == DriveType.Removable)
                 {
-                    list.Add(info.Name);
+                    removableDrives.Add(info.Name);
                 }
             }
-            return list;
+            return removableDrives;
         }
 
         public GlobalEnumerations.IOReturnCodes IsSDFFolderExist(SMSPackage Package, string FolderPath)

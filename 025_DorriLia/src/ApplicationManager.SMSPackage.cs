@@ -562,7 +562,7 @@ namespace DorriLia
         activationGroup.Title = Properties.DorriLiaRes.ActivationAndTrigger_Message;
         // These three names must match the RawParameterGroups keys added below; index 0 carries
         // devices, 1 log files and 2 activation.
-        string[] strArray = new string[] { "SYMBOLOGIES", "IMAGING", "GENERAL" };
+        string[] categoryNames = new string[] { "SYMBOLOGIES", "IMAGING", "GENERAL" };
 
         // Each pass builds a category node (CATx) that wraps a level node (CAT-LEVELx); the level
         // node points at one of the three top groups.
@@ -570,162 +570,162 @@ namespace DorriLia
         {
             ParameterItem parameterItem = new ParameterItem();
             parameterItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
-            ParameterItem item2 = new ParameterItem();
-            item2.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
-            ParameterItem item3 = new ParameterItem();
-            item3.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
+            ParameterItem categoryItem = new ParameterItem();
+            categoryItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
+            ParameterItem levelItem = new ParameterItem();
+            levelItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
 
-            ParameterGroup group2 = new ParameterGroup();
-            group2.Name = strArray[i];
-            group2.UIType = "CATEGORY";
-            group2.Title = "CAT" + i.ToString();
-            group2.Items.Add(item2);
+            ParameterGroup categoryGroup = new ParameterGroup();
+            categoryGroup.Name = categoryNames[i];
+            categoryGroup.UIType = "CATEGORY";
+            categoryGroup.Title = "CAT" + i.ToString();
+            categoryGroup.Items.Add(categoryItem);
 
-            ParameterGroup group3 = new ParameterGroup();
-            group3.Name = strArray[i];
-            group3.UIType = "DEFAULT";
-            group3.Title = "CAT-LEVEL" + i.ToString();
-            group3.Items.Add(item3);
+            ParameterGroup levelGroup = new ParameterGroup();
+            levelGroup.Name = categoryNames[i];
+            levelGroup.UIType = "DEFAULT";
+            levelGroup.Title = "CAT-LEVEL" + i.ToString();
+            levelGroup.Items.Add(levelItem);
 
-            item2.Item = group3;
-            parameterItem.Item = group2;
+            categoryItem.Item = levelGroup;
+            parameterItem.Item = categoryGroup;
             scanner.ScannerParameters.Add(parameterItem);
 
             switch (i)
             {
                 case 0:
-                    item3.Item = deviceGroup;
+                    levelItem.Item = deviceGroup;
                     break;
                 case 1:
-                    item3.Item = logFileGroup;
+                    levelItem.Item = logFileGroup;
                     break;
                 case 2:
-                    item3.Item = activationGroup;
+                    levelItem.Item = activationGroup;
                     break;
             }
             parameterItem = null;
-            item2 = null;
-            group2 = null;
+            categoryItem = null;
+            categoryGroup = null;
         }
 
         // add groups:
-        int num3 = 1;
+        int deviceGroupNumber = 1;
         // Log files are filed under IMAGING and activation under GENERAL; GetNewSMSItem calls
         // below use the same category for each section.
         scanner.RawParameterGroups.Add("SYMBOLOGIES", new RawParameterGroup("SYMBOLOGY", Properties.DorriLiaRes.DeviceGroups));
         scanner.RawParameterGroups.Add("IMAGING", new RawParameterGroup("IMAGING", Properties.DorriLiaRes.LogFileSingle));
         scanner.RawParameterGroups.Add("GENERAL", new RawParameterGroup("GENERAL", Properties.DorriLiaRes.ActivationAndTrigger_Message));
 
-        List<string> list = new List<string>();
-        ParameterItem item4 = new ParameterItem();
-        item4.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
-        ParameterGroup group4 = new ParameterGroup();
-        group4.Title = Properties.DorriLiaRes.Activation;
-        group4.UIType = "DEFAULT";
-        group4.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.SmsOperationMode, Package.ExecutionMode.Caption, scanner, Categories.GENERAL, Properties.DorriLiaRes.Activation));
-        item4.Item = group4;
-        activationGroup.Items.Add(item4);
+        List<string> deviceGroupTitles = new List<string>();
+        ParameterItem operationModeItem = new ParameterItem();
+        operationModeItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
+        ParameterGroup operationModeGroup = new ParameterGroup();
+        operationModeGroup.Title = Properties.DorriLiaRes.Activation;
+        operationModeGroup.UIType = "DEFAULT";
+        operationModeGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.SmsOperationMode, Package.ExecutionMode.Caption, scanner, Categories.GENERAL, Properties.DorriLiaRes.Activation));
+        operationModeItem.Item = operationModeGroup;
+        activationGroup.Items.Add(operationModeItem);
 
         foreach (SMSRule smsrule in Package.Rules)
         {
-            ParameterItem item5 = new ParameterItem();
-            item5.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
-            ParameterGroup group5 = new ParameterGroup();
+            ParameterItem deviceRuleItem = new ParameterItem();
+            deviceRuleItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
+            ParameterGroup deviceRuleGroup = new ParameterGroup();
             // Device groups are numbered from 1 in rule order, so the device group and its trigger
             // group share the same number.
-            group5.Title = Properties.DorriLiaRes.DeviceGroup + " " + num3.ToString();
-            list.Add(group5.Title + Environment.NewLine);
-            group5.ShowTitle = true;
-            group5.UIType = "DEFAULT";
+            deviceRuleGroup.Title = Properties.DorriLiaRes.DeviceGroup + " " + deviceGroupNumber.ToString();
+            deviceGroupTitles.Add(deviceRuleGroup.Title + Environment.NewLine);
+            deviceRuleGroup.ShowTitle = true;
+            deviceRuleGroup.UIType = "DEFAULT";
 
-            ParameterItem item6 = new ParameterItem();
-            item6.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
-            ParameterGroup group6 = new ParameterGroup();
-            group6.Title = Properties.DorriLiaRes.DeviceGroup + " " + num3.ToString() + " " + Properties.DorriLiaRes.Triggers;
-            group6.ShowTitle = true;
-            group6.UIType = "DEFAULT";
+            ParameterItem triggerItem = new ParameterItem();
+            triggerItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
+            ParameterGroup triggerGroup = new ParameterGroup();
+            triggerGroup.Title = Properties.DorriLiaRes.DeviceGroup + " " + deviceGroupNumber.ToString() + " " + Properties.DorriLiaRes.Triggers;
+            triggerGroup.ShowTitle = true;
+            triggerGroup.UIType = "DEFAULT";
 
             // A rule whose plugin is missing or unavailable shows only "not selected", hiding its
             // model, protocol, configuration and firmware lines.
             if ((null == smsrule.Plugin) || !smsrule.Plugin.IsAvailable)
             {
-                group5.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.PlugIn, Properties.DorriLiaRes.NotSelected, scanner, Categories.SYMBOLOGIES, group5.Title));
+                deviceRuleGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.PlugIn, Properties.DorriLiaRes.NotSelected, scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
             }
             else
             {
-                group5.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.PlugIn, smsrule.Plugin.Family + "-" + smsrule.Plugin.Name, scanner, Categories.SYMBOLOGIES, group5.Title));
-                foreach (string str3 in smsrule.Plugin.Models)
+                deviceRuleGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.PlugIn, smsrule.Plugin.Family + "-" + smsrule.Plugin.Name, scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
+                foreach (string model in smsrule.Plugin.Models)
                 {
                     // Only the first model gets the "Supported models" label; the rest get a blank
                     // label so they line up beneath it.
-                    group5.Items.Add(GetNewSMSItem((smsrule.Plugin.Models[0] == str3) ? Properties.DorriLiaRes.SupportedModels : " ", str3, scanner, Categories.SYMBOLOGIES, group5.Title));
+                    deviceRuleGroup.Items.Add(GetNewSMSItem((smsrule.Plugin.Models[0] == model) ? Properties.DorriLiaRes.SupportedModels : " ", model, scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
                 }
 
                 // This relies on ManagementProtocol being non-null, which GetSMSPackage ensures
                 // for rules it processed.
-                group5.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.ManagementProtocol, smsrule.ManagementProtocol.Caption, scanner, Categories.SYMBOLOGIES, group5.Title));
+                deviceRuleGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.ManagementProtocol, smsrule.ManagementProtocol.Caption, scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
                 if (smsrule.EnableConfigureScanner)
                 {
-                    group5.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.ConfigurationFile, Path.GetFileName(smsrule.ConfigFileSource), scanner, Categories.SYMBOLOGIES, group5.Title));
+                    deviceRuleGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.ConfigurationFile, Path.GetFileName(smsrule.ConfigFileSource), scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
                 }
 
-                group5.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.DisableParameterBarc_Message,
+                deviceRuleGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.DisableParameterBarc_Message,
                     smsrule.DisableParameterBarcodeScanning ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable,
-                    scanner, Categories.SYMBOLOGIES, group5.Title));
+                    scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
                 if (smsrule.EnableFirmwareDownload)
                 {
-                    group5.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.UpdateFirmwareTo, smsrule.Plugin.FullName + " (" + smsrule.Plugin.Firmware + ")",
-                                   scanner, Categories.SYMBOLOGIES, group5.Title));
+                    deviceRuleGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.UpdateFirmwareTo, smsrule.Plugin.FullName + " (" + smsrule.Plugin.Firmware + ")",
+                                   scanner, Categories.SYMBOLOGIES, deviceRuleGroup.Title));
                 }
             }
-            group6.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.StartOfSmsService,
-                            smsrule.EventOnServiceStart ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, group6.Title));
-            group6.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.PowerUpCableConnect_Message,
-                            smsrule.EventOnScannerConnect ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, group6.Title));
-            group6.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.RunImmediately,
-                            smsrule.GlobalData.EventOnPackageDownload ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, group6.Title));
-            group6.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.DateAndTime,
-                            smsrule.EventOnDateTime ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, group6.Title));
+            triggerGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.StartOfSmsService,
+                            smsrule.EventOnServiceStart ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, triggerGroup.Title));
+            triggerGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.PowerUpCableConnect_Message,
+                            smsrule.EventOnScannerConnect ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, triggerGroup.Title));
+            triggerGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.RunImmediately,
+                            smsrule.GlobalData.EventOnPackageDownload ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, triggerGroup.Title));
+            triggerGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.DateAndTime,
+                            smsrule.EventOnDateTime ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.GENERAL, triggerGroup.Title));
             if (smsrule.EventOnDateTime)
             {
                 // The date is formatted as day, month name, year and 12-hour time, for example "5,
                 // March, 2024 02:30 PM".
-                group6.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.StartTime, smsrule.OnDateTimeComplete.ToString("d, MMMM, yyyy hh:mm tt"), scanner, Categories.GENERAL, group6.Title));
+                triggerGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.StartTime, smsrule.OnDateTimeComplete.ToString("d, MMMM, yyyy hh:mm tt"), scanner, Categories.GENERAL, triggerGroup.Title));
                 // The recurrence line is shown only when the pattern value, lower-cased, differs
                 // from the resource text for "no".
                 if (smsrule.RecurrentPattern.Value.ToLower() != Properties.DorriLiaRes.No)
                 {
-                    group6.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.ReoccurrenceInterval_Message, smsrule.RecurrentPattern.Caption, scanner, Categories.GENERAL, group6.Title));
+                    triggerGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.ReoccurrenceInterval_Message, smsrule.RecurrentPattern.Caption, scanner, Categories.GENERAL, triggerGroup.Title));
                 }
             }
 
-            item5.Item = group5;
-            item6.Item = group6;
-            deviceGroup.Items.Add(item5);
-            activationGroup.Items.Add(item6);
-            num3++;
+            deviceRuleItem.Item = deviceRuleGroup;
+            triggerItem.Item = triggerGroup;
+            deviceGroup.Items.Add(deviceRuleItem);
+            activationGroup.Items.Add(triggerItem);
+            deviceGroupNumber++;
         }
 
-        ParameterItem item7 = new ParameterItem();
-        item7.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
-        ParameterGroup group7 = new ParameterGroup();
-        group7.Title = " ";
-        group7.ShowTitle = true;
-        group7.UIType = "DEFAULT";
-        group7.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.GenerateLogFile, Package.EnableLogging ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.IMAGING, " "));
+        ParameterItem loggingItem = new ParameterItem();
+        loggingItem.ItemType = GlobalEnumerations.NGItemTypes.Parameters;
+        ParameterGroup loggingGroup = new ParameterGroup();
+        loggingGroup.Title = " ";
+        loggingGroup.ShowTitle = true;
+        loggingGroup.UIType = "DEFAULT";
+        loggingGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.GenerateLogFile, Package.EnableLogging ? Properties.DorriLiaRes.Enable : Properties.DorriLiaRes.Disable, scanner, Categories.IMAGING, " "));
         // Per-device logging, the log location and the log count are listed only when
         // package-level logging is enabled.
         if (Package.EnableLogging)
         {
             foreach (SMSRule smsrule in Package.Rules)
             {
-                group7.Items.Add(GetNewSMSItem(smsrule.DeviceName, smsrule.EnableLogging ? Properties.DorriLiaRes.LoggingEnabled : Properties.DorriLiaRes.LoggingDisabled, scanner, Categories.IMAGING, " "));
+                loggingGroup.Items.Add(GetNewSMSItem(smsrule.DeviceName, smsrule.EnableLogging ? Properties.DorriLiaRes.LoggingEnabled : Properties.DorriLiaRes.LoggingDisabled, scanner, Categories.IMAGING, " "));
             }
-            group7.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.LogFileLocation, Package.LogPath, scanner, Categories.IMAGING, " "));
-            group7.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.LogFileCount, Package.LogFileCount.ToString(), scanner, Categories.IMAGING, " "));
+            loggingGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.LogFileLocation, Package.LogPath, scanner, Categories.IMAGING, " "));
+            loggingGroup.Items.Add(GetNewSMSItem(Properties.DorriLiaRes.LogFileCount, Package.LogFileCount.ToString(), scanner, Categories.IMAGING, " "));
         }
-        item7.Item = group7;
-        logFileGroup.Items.Add(item7);
+        loggingItem.Item = loggingGroup;
+        logFileGroup.Items.Add(loggingItem);
 
         return scanner;
     }

@@ -38,17 +38,17 @@ namespace DorriLia
                 case WebUpdateFileTypes.PlugIn:
                 case WebUpdateFileTypes.PlugInUpdate:
                 case WebUpdateFileTypes.AllPlugIns:
-                    Thread thread = new Thread(new ParameterizedThreadStart(installPluginsAsync));
-                    thread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
-                    thread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
-                    thread.Start(updatesList);
+                    Thread pluginInstallThread = new Thread(new ParameterizedThreadStart(installPluginsAsync));
+                    pluginInstallThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
+                    pluginInstallThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
+                    pluginInstallThread.Start(updatesList);
                     break;
                 case WebUpdateFileTypes.ApplicationUpdate:
                 case WebUpdateFileTypes.ApplicationUpdateOnly:
-                    Thread thread2 = new Thread(new ParameterizedThreadStart(installAppUpdatesAsync));
-                    thread2.CurrentCulture = Thread.CurrentThread.CurrentCulture;
-                    thread2.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
-                    thread2.Start(updatesList);
+                    Thread appUpdateInstallThread = new Thread(new ParameterizedThreadStart(installAppUpdatesAsync));
+                    appUpdateInstallThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
+                    appUpdateInstallThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
+                    appUpdateInstallThread.Start(updatesList);
                     break;
                 default:
                     return false;

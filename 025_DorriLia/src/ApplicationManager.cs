@@ -127,19 +127,19 @@ namespace DorriLia
                     // First pass, over source groups. For groups both scanners share, parameters
                     // are split by ID into changed ones (sameData) and equal ones (removedParam).
                     // Groups only the source has go to DiffInSourceScanner.
-                    foreach (string str in sourceScanner.RawParameterGroups.Keys)
+                    foreach (string groupKey in sourceScanner.RawParameterGroups.Keys)
                     {
 
-                        if (scannerObject.RawParameterGroups.ContainsKey(str))
+                        if (scannerObject.RawParameterGroups.ContainsKey(groupKey))
                         {
-                            RawParameterGroup rowDataScanner = scannerObject.RawParameterGroups[str];
-                            RawParameterGroup group2 = sourceScanner.RawParameterGroups[str];
+                            RawParameterGroup rowDataScanner = scannerObject.RawParameterGroups[groupKey];
+                            RawParameterGroup sourceGroup = sourceScanner.RawParameterGroups[groupKey];
 
-                            RawParameterGroup diff1 = new RawParameterGroup();
+                            RawParameterGroup emptyDiff = new RawParameterGroup();
                             RawParameterGroup sameData = new RawParameterGroup();
                             RawParameterGroup removedParam = new RawParameterGroup();
 
-                            foreach (Parameter parameterS in group2.Parameters)
+                            foreach (Parameter parameterS in sourceGroup.Parameters)
                             {
                                 foreach (Parameter par in rowDataScanner.Parameters)
                                 {
@@ -152,21 +152,21 @@ namespace DorriLia
                                         {
                                             // FirstOrDefault cannot be null here, because par,
                                             // with this same ID, was just found in the same group.
-                                            scannerObject.RawParameterGroups[str].Parameters.Where((Parameter x) => x.ID.Equals(parameterS.ID)).FirstOrDefault().CurrentValue = parameterS.CurrentValue;
+                                            scannerObject.RawParameterGroups[groupKey].Parameters.Where((Parameter x) => x.ID.Equals(parameterS.ID)).FirstOrDefault().CurrentValue = parameterS.CurrentValue;
 
                                             // The group header is copied from the source group
                                             // once, when the first differing parameter is added.
                                             if (sameData.CategoryName == "")
                                             {
-                                                sameData.CategoryName = group2.CategoryName;
+                                                sameData.CategoryName = sourceGroup.CategoryName;
                                             }
                                             if (sameData.Title == "")
                                             {
-                                                sameData.Title = group2.Title;
+                                                sameData.Title = sourceGroup.Title;
                                             }
                                             if (sameData.SubTitle == "")
                                             {
-                                                sameData.SubTitle = group2.SubTitle;
+                                                sameData.SubTitle = sourceGroup.SubTitle;
                                             }
 
                                             sameData.Parameters.Add(parameterS);
@@ -175,15 +175,15 @@ namespace DorriLia
                                         {
                                             if (string.IsNullOrEmpty(removedParam.CategoryName))
                                             {
-                                                removedParam.CategoryName = group2.CategoryName;
+                                                removedParam.CategoryName = sourceGroup.CategoryName;
                                             }
                                             if (string.IsNullOrEmpty(removedParam.Title))
                                             {
-                                                removedParam.Title = group2.Title;
+                                                removedParam.Title = sourceGroup.Title;
                                             }
                                             if (string.IsNullOrEmpty(removedParam.SubTitle))
                                             {
-                                                removedParam.SubTitle = group2.SubTitle;
+                                                removedParam.SubTitle = sourceGroup.SubTitle;
                                             }
                                             removedParam.Parameters.Add(parameterS);
                                         }
@@ -194,12 +194,12 @@ namespace DorriLia
 
                             ResultantScannerFalse.Add(sameData);
                             ResultantScannerTrue.Add(removedParam);
-                            DiffInSourceScanner.Add(diff1);
+                            DiffInSourceScanner.Add(emptyDiff);
 
                         }
                         else
                         {
-                            DiffInSourceScanner.Add(sourceScanner.RawParameterGroups[str]);
+                            DiffInSourceScanner.Add(sourceScanner.RawParameterGroups[groupKey]);
                         }
                     }
 
@@ -210,30 +210,30 @@ namespace DorriLia
                     // Second pass, over destination groups. It collects destination parameters the
                     // source group does not contain, using List.Contains and so Parameter
                     // equality, plus whole groups only the destination has.
-                    foreach (string str2 in scannerObject.RawParameterGroups.Keys)
+                    foreach (string groupKey in scannerObject.RawParameterGroups.Keys)
                     {
-                        if (sourceScanner.RawParameterGroups.ContainsKey(str2))
+                        if (sourceScanner.RawParameterGroups.ContainsKey(groupKey))
                         {
-                            RawParameterGroup group3 = scannerObject.RawParameterGroups[str2];
-                            RawParameterGroup parameter = sourceScanner.RawParameterGroups[str2];
+                            RawParameterGroup destinationGroup = scannerObject.RawParameterGroups[groupKey];
+                            RawParameterGroup sourceGroup = sourceScanner.RawParameterGroups[groupKey];
 
                             RawParameterGroup diffData = new RawParameterGroup();
 
-                            foreach (Parameter temp in group3.Parameters)
+                            foreach (Parameter temp in destinationGroup.Parameters)
                             {
-                                if (!parameter.Parameters.Contains(temp))
+                                if (!sourceGroup.Parameters.Contains(temp))
                                 {
                                     if (diffData.CategoryName == null)
                                     {
-                                        diffData.CategoryName = group3.CategoryName;
+                                        diffData.CategoryName = destinationGroup.CategoryName;
                                     }
                                     if (diffData.Title == null)
                                     {
-                                        diffData.Title = group3.Title;
+                                        diffData.Title = destinationGroup.Title;
                                     }
                                     if (diffData.SubTitle == null)
                                     {
-                                        diffData.SubTitle = group3.SubTitle;
+                                        diffData.SubTitle = destinationGroup.SubTitle;
                                     }
                                     diffData.Parameters.Add(temp);
                                 }
@@ -243,7 +243,7 @@ namespace DorriLia
                         }
                         else
                         {
-                            DiffInDestinationScanner.Add(scannerObject.RawParameterGroups[str2]);
+                            DiffInDestinationScanner.Add(scannerObject.RawParameterGroups[groupKey]);
                         }
                     }
                     scanner = scannerObject;
@@ -725,16 +725,16 @@ namespace DorriLia
                         {
                             // Takes the text between the first value tags. A response with no
                             // value tags falls through to the 300 ms wait and another attempt.
-                            var str = response.Substring(response.IndexOf("<value>") + "<value>".Length, response.IndexOf("</value>") - response.IndexOf("<value>") - "<value>".Length);
-                            if (str != null)
+                            var versionDigits = response.Substring(response.IndexOf("<value>") + "<value>".Length, response.IndexOf("</value>") - response.IndexOf("<value>") - "<value>".Length);
+                            if (versionDigits != null)
                             {
                                 // The value is read as three digits with the middle one optional:
                                 // "105" gives "1.5" and "112" gives "1.12". Values shorter than 3
                                 // characters throw, which is logged, and null is returned.
-                                if (str.Substring(1, 1).Equals("0"))
-                                    return (str.Substring(0, 1) + "." + str.Substring(2, 1));
+                                if (versionDigits.Substring(1, 1).Equals("0"))
+                                    return (versionDigits.Substring(0, 1) + "." + versionDigits.Substring(2, 1));
                                 else
-                                    return (str.Substring(0, 1) + "." + str.Substring(1, 2));
+                                    return (versionDigits.Substring(0, 1) + "." + versionDigits.Substring(1, 2));
                             }
                         }
                     }

@@ -199,7 +199,7 @@ namespace DorriLia
 					// the firmware update, not only the selected targets.
 					var possibleSlavScanners = scannerDictionary.Values.Where(s => job.ScannerPlugInObject.Models.Contains(s.Model)).ToList();
 
-                    foreach (var list in scannerHierarchy.Values.ToList())
+                    foreach (var rootQueue in scannerHierarchy.Values.ToList())
 					{
 						foreach (ScannerEx sc in possibleSlavScanners)
 						{
@@ -208,7 +208,7 @@ namespace DorriLia
 							// A scanner is appended only when its root's queue is the current one
 							// and it is not already in that queue. This keeps members from being
 							// queued twice.
-							if (job.JobOrder.Keys.Contains(rootScanner) && job.JobOrder[rootScanner] == list && !list.Contains(sc))
+							if (job.JobOrder.Keys.Contains(rootScanner) && job.JobOrder[rootScanner] == rootQueue && !rootQueue.Contains(sc))
 							{
 								job.JobOrder[rootScanner].Add(sc);
 								sc.DSLJobID = job.TargetScannerList[0].DSLJobID;
@@ -220,17 +220,17 @@ namespace DorriLia
 
 						// One firmware update is started per root queue, each on its own thread
 						// through updateFW.
-						updateFW(list);
+						updateFW(rootQueue);
 					}
 
 				}
                 if (Activity == GlobalEnumerations.ScannerActivities.Configuring)
 				{
-                    foreach (var list in scannerHierarchy.Values.ToList())
+                    foreach (var rootQueue in scannerHierarchy.Values.ToList())
 					{
 						// Only the head of each queue is configured now. The other scanners of
 						// that tree are started later through the JobOrder queue.
-						loadConfig(list[0]);
+						loadConfig(rootQueue[0]);
 					}
 				}
 			}
@@ -295,17 +295,17 @@ namespace DorriLia
 		{
 			// The argument order is fixed by updateFW: user-state GUID, root RSMScanner, firmware
 			// file URI, then the scanners of the tree.
-			List<object> list = data as List<object>;
-			foreach (ScannerEx ex in list[3] as List<ScannerEx>)
+			List<object> updateArguments = data as List<object>;
+			foreach (ScannerEx ex in updateArguments[3] as List<ScannerEx>)
 			{
 				// Every scanner of the tree except the root is set to Indicate for 500
 				// synchronously. This happens before the root's firmware update is started.
-				if (ex.ID != (list[1] as RSMScanner).Id)
+				if (ex.ID != (updateArguments[1] as RSMScanner).Id)
 				{
 					ApplicationManager.GetManager().SetRSMScannerStateSync(ex.Scanner, GlobalEnumerations.RSMScannerStates.Indicate, 500);
 				}
 			}
-			this.rsmControl.UpdateScannerFirmwareAsync(list[0], list[1] as RSMScanner, list[2] as string);
+			this.rsmControl.UpdateScannerFirmwareAsync(updateArguments[0], updateArguments[1] as RSMScanner, updateArguments[2] as string);
 		}
 
         /// <summary>
