@@ -271,16 +271,14 @@ namespace DorriLia
             // the file path where it has one.
             if (File.Exists(filePath) == false)
             {
-                Scanner fileNotExist = new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.FileNotFound };
-                return fileNotExist;
+                return new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.FileNotFound };
             }
             else
             {
                 string ext = Path.GetExtension(filePath);
                 if (ext == null)
                 {
-                    Scanner fileNotFound = new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.NotAScannerConfigFile };
-                    return fileNotFound;
+                    return new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.NotAScannerConfigFile };
                 }
 
                 // The extension is compared without regard to case. Only .stgcfg files go through
@@ -295,8 +293,7 @@ namespace DorriLia
                         // been validated.
                         if (GetManager().CheckConfigurationCompatibility(filePath) == GlobalEnumerations.IOReturnCodes.IncompatibleConfigVersion)
                         {
-                            Scanner scanner = new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.ConfigVersionIncompatibleWithApplication };
-                            return scanner;
+                            return new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.ConfigVersionIncompatibleWithApplication };
                         }
                     }
 
@@ -307,8 +304,7 @@ namespace DorriLia
                 }
                 else
                 {
-                    Scanner fileNotFoundAsScanner = new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.NotAScannerConfigFile };
-                    return fileNotFoundAsScanner;
+                    return new Scanner("", "", "") { ConfigFileName = filePath, State = GlobalEnumerations.ScannerObjectStates.NotAScannerConfigFile };
                 }
             }
 

@@ -311,8 +311,7 @@ namespace DorriLia
         /// </summary>
         public MeltaLor.NGOptions GetOptionsSettings()
         {
-            MeltaLor.NGOptions optionsSettings = new MeltaLor.NGOptions();
-            return optionsSettings;
+            return new MeltaLor.NGOptions();
         }
         /// <summary>
         /// Always returns true. Nothing is written.

@@ -384,8 +384,8 @@ namespace DorriLia
 							// Unless the job loads custom defaults, parameter 100400 is forced to
 							// "0" on the scanner before loading. This is the same parameter id
 							// that IsCustomConfiguration reads as "1".
-							if (((Scanner)scanner).ConfigOptionsDictionary.ContainsKey("100400"))
-								((Scanner)scanner).ConfigOptionsDictionary["100400"].CurrentValue.Value = "0";
+							if (scanner.ConfigOptionsDictionary.ContainsKey("100400"))
+								scanner.ConfigOptionsDictionary["100400"].CurrentValue.Value = "0";
 						}
 
 						// Setting the status of scanner
@@ -449,8 +449,8 @@ namespace DorriLia
 				{
 					if (!job.ConfigSetAsCustomDefaults)
 					{
-						if (((Scanner)scanner).ConfigOptionsDictionary.ContainsKey("100400"))
-							((Scanner)scanner).ConfigOptionsDictionary["100400"].CurrentValue.Value = "0";
+						if (scanner.ConfigOptionsDictionary.ContainsKey("100400"))
+							scanner.ConfigOptionsDictionary["100400"].CurrentValue.Value = "0";
 					}
 
 
@@ -472,8 +472,8 @@ namespace DorriLia
 			{
 				if (!job.ConfigSetAsCustomDefaults)
 				{
-					if (((Scanner)scanner).ConfigOptionsDictionary.ContainsKey("100400"))
-						((Scanner)scanner).ConfigOptionsDictionary["100400"].CurrentValue.Value = "0";
+					if (scanner.ConfigOptionsDictionary.ContainsKey("100400"))
+						scanner.ConfigOptionsDictionary["100400"].CurrentValue.Value = "0";
 				}
 
 				// Setting the status of scanner

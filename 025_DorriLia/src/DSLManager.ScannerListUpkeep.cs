@@ -99,7 +99,7 @@ namespace DorriLia
                             // JobOrder is keyed by root scanner ID, so the timed-out scanner is
                             // removed from its root's queue. The root entry is dropped once that
                             // queue is empty.
-                            int rootID = ((Scanner)GetRootScanner(timeOutScanner)).ID;
+                            int rootID = GetRootScanner(timeOutScanner).ID;
                             lock (lockObj)
                             {
                                 DSLScannerJob dslScannerjob = jobList[timeOutScanner.DSLJobID];
@@ -280,7 +280,7 @@ namespace DorriLia
                     unlockScannerTreeForScanner(scanner.Scanner);
                     return;
                 }
-                int rootID = ((Scanner)GetRootScanner(scanner)).ID;
+                int rootID = GetRootScanner(scanner).ID;
                 if (job.JobOrder != null && job.JobOrder.ContainsKey(rootID))
                 {
                     if (scanner.Scanner.BluetoothState == (uint)BTStates.BTechOn)
@@ -670,8 +670,7 @@ namespace DorriLia
         }
         private CascadedModel getCascadedScannerObjectByID(int id)
         {
-            CascadedModel returnModel = getCascadedScannerObjectByID(onlineScannerTree, id);
-            return returnModel;
+            return getCascadedScannerObjectByID(onlineScannerTree, id);
         }
 
         /// <summary>
@@ -697,8 +696,7 @@ namespace DorriLia
 
         private CascadedModel getCascadedScannerObjectByID(int id, int parentId)
         {
-            CascadedModel returnModel = getCascadedScannerObjectByID(onlineScannerTree, id, parentId);
-            return returnModel;
+            return getCascadedScannerObjectByID(onlineScannerTree, id, parentId);
         }
 
         private CascadedModel getCascadedScannerObjectByID(ObservableCollection<CascadedModel> scannerTree, int id, int parentId)
