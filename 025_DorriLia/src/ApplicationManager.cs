@@ -668,7 +668,7 @@ namespace DorriLia
         {
             foreach (RSMScanner scanner in scannerList)
             {
-                if (scanner.BluetoothState == 1 && IsMultipoint(scanner))
+                if (scanner.BluetoothState == BluetoothTypes.Primary && IsMultipoint(scanner))
                 {
                     return false;
                 }
@@ -827,7 +827,7 @@ namespace DorriLia
                 {
                     /*Get Secondary Scanner information and update scanner list.*/
                     rsmControl.RefreshScanner(ref TempScanner);   
-                    if (TempScanner.BluetoothState == 1 && string.IsNullOrEmpty(TempScanner.SecondaryModel))
+                    if (TempScanner.BluetoothState == BluetoothTypes.Primary && string.IsNullOrEmpty(TempScanner.SecondaryModel))
                     {
                         if (!TempScanner.LatestPlugIn.IsAvailable)
                         {

@@ -371,7 +371,7 @@ namespace DorriLia
             // BluetoothState 2 is handled as a scanner held in a cradle. The parent is looked up
             // and attached as SecondaryScanner, but only when all scanners that share that parent
             // are similar.
-            if (Scanner.BluetoothState == 2)
+            if (Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLChildConnected)
             {
                 List<ScannerEx> selectedCradles = (from s in this.scannerDictionary.Values
                                                    where s.ParentScannerID == Scanner.ParentScannerID
@@ -397,7 +397,7 @@ namespace DorriLia
                     return job;
                 }
             }
-            else if (Scanner.BluetoothState == 1)
+            else if (Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLParentConnected)
             {
                 if (this.scannerDictionary.Count(s => s.Value.ParentScannerID == Scanner.Id) == 0)
                 {
@@ -601,8 +601,8 @@ namespace DorriLia
 
             // The cradle lists use the same BluetoothState values as GetConfiguration: 1 for
             // cradles and 2 for scanners in a cradle.
-            List<ScannerEx> selectedCradles = job.TargetScannerList.Where(s => s.Scanner.BluetoothState == 1).ToList();
-            List<ScannerEx> wholeCradles = job.TargetScannerList.Where(s => s.Scanner.BluetoothState == 2).ToList();
+            List<ScannerEx> selectedCradles = job.TargetScannerList.Where(s => s.Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLParentConnected).ToList();
+            List<ScannerEx> wholeCradles = job.TargetScannerList.Where(s => s.Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLChildConnected).ToList();
 
             if (!hotswapMode)
             {

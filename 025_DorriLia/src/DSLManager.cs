@@ -31,7 +31,7 @@ namespace DorriLia
                     // A BluetoothState of 1 marks a scanner that can carry cascaded child
                     // scanners. Only then is the tree given time to settle and the children
                     // collected.
-                    if (scanner.Scanner.BluetoothState == 1)
+                    if (scanner.Scanner.BluetoothState == (int)GlobalEnumerations.BluetoothStates.DSLParentConnected)
                     {
                         // On DXL , we need to wait for the scanner status to be updated in the cascaded tree.
                         Thread.Sleep(2000);
