@@ -13,9 +13,8 @@ using static MeltaLor.GlobalEnumerations;
 
 namespace DorriLia
 {
-    // Members the screens call and no file held: the ADF rule library (over PelveMex's rule
-    // machine) and the scanner family lists of the configuration, SMS and SFD wizards (over the
-    // plug-in store and the application settings).
+    // The ADF rule library (over PelveMex's rule machine) and the scanner family lists of the
+    // configuration, SMS and SFD wizards (over the plug-in store and the application settings).
     public partial class ApplicationManager : ISFDApplicationManagerHelper, IScannerDataProvider
     {
         #region ADF rule library

@@ -20,9 +20,8 @@ using static MeltaLor.GlobalEnumerations;
 
 namespace DorriLia
 {
-    // Members the other ApplicationManager files call and no file held: plug-in lookup for the
-    // scanner data provider, configuration file writing, the 2D barcode report dialog and the
-    // helpers of GetScanner.
+    // Plug-in lookup for the scanner data provider, configuration file writing, the 2D barcode
+    // report dialog and the helpers of GetScanner.
     public partial class ApplicationManager : ISFDApplicationManagerHelper, IScannerDataProvider
     {
         /// <summary>ADF version the connected scanner's firmware reports, read in GetScanner(RSMScanner).</summary>

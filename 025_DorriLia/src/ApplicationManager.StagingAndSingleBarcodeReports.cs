@@ -16,9 +16,8 @@ using static MeltaLor.GlobalEnumerations;
 
 namespace DorriLia
 {
-    // Members the upper parts call and no file held: the single barcode, trigger barcode and
-    // staging (activity / scanner list) report dialogs, the statistics view bookkeeping and a few
-    // configuration checks.
+    // The single barcode, trigger barcode and staging (activity / scanner list) report dialogs,
+    // the statistics view bookkeeping and a few configuration checks.
     public partial class ApplicationManager : ISFDApplicationManagerHelper, IScannerDataProvider
     {
         /// <summary>The barcode the trigger/selection dialog was opened with; its refresh encodes it.</summary>
