@@ -72,10 +72,10 @@ namespace DorriLia
     /// <summary>
     /// This function update's the Alive status. 
     /// </summary>
-    /// <param name="Flag">it accepts a boolean value</param>
-    public void SetApplicationAliveStatus(bool Flag)
+    /// <param name="isAlive">it accepts a boolean value</param>
+    public void SetApplicationAliveStatus(bool isAlive)
     {
-        this.rsmControl.ApplicationAliveState = Flag;
+        this.rsmControl.ApplicationAliveState = isAlive;
     }
 
     #endregion Alive Status
