@@ -1163,7 +1163,7 @@ namespace ZalvoFen
                         break;
                         #endregion
 
-                    #region The first commit's report dialogs, each with the report type that prints it
+                    #region Report dialogs, each with the report type that prints it
                     case GlobalEnumerations.LoadDialogType.DL_PRINTREPORT:
                         ShowReport(new BarCodePrintoutContent(DataObject as Scanner, GlobalEnumerations.ReportTypes.DL_PARSING_REPORT));
                         break;
