@@ -587,7 +587,7 @@ namespace ZalvoFen
                     break;
 
                 // MDF_CODE_SELECT (MDFCodeSelection) and MODIFY_DATA_MDF_CODE_SELECT both name this
-                // dialog; both are first-commit values, so neither can alias the other.
+                // dialog; they are separate members with values of their own, so each has its label.
                 case GlobalEnumerations.LoadDialogType.MDFCodeSelection:
                 case GlobalEnumerations.LoadDialogType.MDF_ModifyCodeSelect:
                     NGHelpProvider.SetTabScreenState(NGHelpProvider.CurrentTab, NGHelp.HelpScreenState.CreateModifyRules_ModifyRuleContents);
