@@ -96,10 +96,10 @@ namespace ZalvoFen
                     run.FontWeight = FontWeights.Bold;
                     this.txtCriteriaTextView.Inlines.Add(run);
                 }
-                int num = 0;
+                int writtenCount = 0;
                 foreach (string str in item.CriteriaListComponents)
                 {
-                    num++;
+                    writtenCount++;
                     // The opening parenthesis depends on the value, not the position: a later
                     // string equal to the first also gets " (". For components ["A","B"], the text
                     // reads " (A OR B)" with OR styled blue and bold.
@@ -111,9 +111,9 @@ namespace ZalvoFen
                     {
                         this.txtCriteriaTextView.Inlines.Add(str);
                     }
-                    // num counts the strings written so far. The last one closes the group with
+                    // writtenCount counts the strings written so far. The last one closes the group with
                     // ")", and every other one is followed by the OrText separator.
-                    if (item.CriteriaListComponents.Count != num)
+                    if (item.CriteriaListComponents.Count != writtenCount)
                     {
                         Run run2 = new Run(" " + ZalvoFenRes.OrText);
                         run2.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4076CE"));
@@ -136,20 +136,20 @@ namespace ZalvoFen
                 if (component != null)
                 {
                     int hashCode = component.GetHashCode();
-                    int num2 = 0;
+                    int rowIndex = 0;
                     foreach (FrameworkElement element in this.spCriteriaList.Children)
                     {
                         // Components are matched by reference-based hash code, so the loop index
-                        // num2 is also the row's position in CriteriaListViewItemSource; the panel
-                        // and the list must stay in the same order for RemoveAt(num2) to drop the
+                        // rowIndex is also the row's position in CriteriaListViewItemSource; the panel
+                        // and the list must stay in the same order for RemoveAt(rowIndex) to drop the
                         // matching item.
                         if (hashCode.Equals((element as AdfCriteriaListComponent).GetHashCode()))
                         {
                             // Removing from Children while enumerating it is safe here only
                             // because every branch below exits the loop with break right after.
                             this.spCriteriaList.Children.Remove(element);
-                            this.CurrentRule.CriteriaListViewItemSource.RemoveAt(num2);
-                            bool flag = false;
+                            this.CurrentRule.CriteriaListViewItemSource.RemoveAt(rowIndex);
+                            bool groupStillUsed = false;
                             // The tab is re-enabled only when no remaining row shares the removed
                             // row's group id. With two length rows, deleting one keeps the length
                             // tab locked.
@@ -157,18 +157,18 @@ namespace ZalvoFen
                             {
                                 if (item.CriteriaComponentGroupId.Equals(((element as AdfCriteriaListComponent).DataContext as CriteriaListViewItem).CriteriaComponentGroupId))
                                 {
-                                    flag = true;
+                                    groupStillUsed = true;
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (groupStillUsed)
                             {
                                 break;
                             }
                             this.EnableCriteriaTab(((element as AdfCriteriaListComponent).DataContext as CriteriaListViewItem).CriteriaComponentGroupId);
                             break;
                         }
-                        num2++;
+                        rowIndex++;
                     }
                     // These run after the removal so the view model rebuilds its components and
                     // current criteria list from the shortened source.
@@ -285,25 +285,25 @@ namespace ZalvoFen
             if (component != null)
             {
                 int hashCode = component.GetHashCode();
-                int num2 = 0;
+                int rowIndex = 0;
                 foreach (FrameworkElement element in this.spCriteriaList.Children)
                 {
                     if (hashCode.Equals((element as AdfCriteriaListComponent).GetHashCode()))
                     {
                         AdfCriteriaListComponent item = element as AdfCriteriaListComponent;
-                        // Down moves the row to index num2 + 1. For the last row that index is
+                        // Down moves the row to index rowIndex + 1. For the last row that index is
                         // past the end, and Insert throws. Nothing here catches it, so the caller
                         // must only raise DownArrowClicked when a row exists below.
-                        int index = num2 + 1;
+                        int index = rowIndex + 1;
                         this.spCriteriaList.Children.Remove(element);
-                        // Insert after Remove: once the row is removed, index num2 + 1 is the slot
+                        // Insert after Remove: once the row is removed, index rowIndex + 1 is the slot
                         // after the former next row, so the two rows swap.
                         this.spCriteriaList.Children.Insert(index, item);
-                        this.CurrentRule.CriteriaListViewItemSource.RemoveAt(num2);
+                        this.CurrentRule.CriteriaListViewItemSource.RemoveAt(rowIndex);
                         this.CurrentRule.CriteriaListViewItemSource.Insert(index, item.DataContext as CriteriaListViewItem);
                         break;
                     }
-                    num2++;
+                    rowIndex++;
                 }
                 this.CurrentRule.UpdateCriteriaListComponents();
                 this.CurrentRule.UpdateCurrentCriteriaList();
@@ -317,17 +317,17 @@ namespace ZalvoFen
             if (component != null)
             {
                 int hashCode = component.GetHashCode();
-                int num2 = 0;
+                int rowIndex = 0;
                 foreach (FrameworkElement element in this.spCriteriaList.Children)
                 {
                     if (hashCode.Equals((element as AdfCriteriaListComponent).GetHashCode()))
                     {
                         AdfCriteriaListComponent item = element as AdfCriteriaListComponent;
-                        // Up moves the row to index num2 - 1. For the first row this is -1 and
+                        // Up moves the row to index rowIndex - 1. For the first row this is -1 and
                         // Insert throws, so UpArrowClicked must only be raised for rows after the
                         // first.
-                        int index = num2 - 1;
-                        this.CurrentRule.CriteriaListViewItemSource.RemoveAt(num2);
+                        int index = rowIndex - 1;
+                        this.CurrentRule.CriteriaListViewItemSource.RemoveAt(rowIndex);
                         this.CurrentRule.CriteriaListViewItemSource.Insert(index, item.DataContext as CriteriaListViewItem);
                         this.spCriteriaList.Children.Remove(element);
                         this.spCriteriaList.Children.Insert(index, item);
@@ -336,7 +336,7 @@ namespace ZalvoFen
                         item.DataContext = this.CurrentRule.CriteriaListViewItemSource[index];
                         break;
                     }
-                    num2++;
+                    rowIndex++;
                 }
                 this.CurrentRule.UpdateCriteriaListComponents();
                 this.CurrentRule.UpdateCurrentCriteriaList();
@@ -462,14 +462,14 @@ namespace ZalvoFen
 
         private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            bool flag = false;
+            bool isAdf2Rule = false;
             // Version.Parse throws on a null or badly formed version string, so GlobalData.Version
             // must be set before any tab is selected. The same applies to IsAdf2.
             Version version = Version.Parse(CurrentRule.Rule.GlobalData.Version);
-            // flag is true for major version 2 and above, for example "2.0". It is passed to every
+            // isAdf2Rule is true for major version 2 and above, for example "2.0". It is passed to every
             // criteria view model and controls the word-format setting below.
             if (version != null && version.Major >= 2)
-                flag = true;
+                isAdf2Rule = true;
             // SelectionChanged also bubbles up from selectors inside the tabs. Only the
             // TabControl's own changes rebuild a tab's view model.
             if (e.Source is TabControl)
@@ -481,36 +481,36 @@ namespace ZalvoFen
                         // The barcode type tab gets the rule itself as its DataContext, with a
                         // view model built for group 0. The other tabs are bound to a fresh view
                         // model for their group id.
-                        this.ucAdf2CriteriaGroupBarcodeType.SetAdfCriteriaViewMode(new ADFCriteriaViewModel(this.CurrentRule,0,true, flag, Visibility.Visible));
+                        this.ucAdf2CriteriaGroupBarcodeType.SetAdfCriteriaViewMode(new ADFCriteriaViewModel(this.CurrentRule,0,true, isAdf2Rule, Visibility.Visible));
                         break;
 
                     case 1:
-                        this.ucAdfCriteriaGroupBarcodeLength.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 200, true, flag, Visibility.Visible);
+                        this.ucAdfCriteriaGroupBarcodeLength.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 200, true, isAdf2Rule, Visibility.Visible);
                         // Word-format mode applies only when the version is 2 or more and
                         // RulelengthConfiguration equals "FB01".
-                        this.ucAdfCriteriaGroupBarcodeLength.IsWordFormatRule = flag ? (this.CurrentRule.Rule.RulelengthConfiguration == "FB01" ? true : false ): false;
+                        this.ucAdfCriteriaGroupBarcodeLength.IsWordFormatRule = isAdf2Rule ? (this.CurrentRule.Rule.RulelengthConfiguration == "FB01" ? true : false ): false;
                         break;
 
                     case 2:
-                        this.ucAdfCriteriaGroupHostMode.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 300, true, flag, Visibility.Visible);
+                        this.ucAdfCriteriaGroupHostMode.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 300, true, isAdf2Rule, Visibility.Visible);
                         break;
 
                     case 3:
-                        this.ucAdfCriteriaGroupMatchString.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 400, false, flag, Visibility.Visible);
+                        this.ucAdfCriteriaGroupMatchString.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 400, false, isAdf2Rule, Visibility.Visible);
                         this.ucAdfCriteriaGroupMatchString.SetTriggerBarcodeLinkStatus();
-                        this.ucAdfCriteriaGroupMatchString.IsWordFormatRule = flag ? (this.CurrentRule.Rule.RulelengthConfiguration == "FB01" ? true : false) : false;
+                        this.ucAdfCriteriaGroupMatchString.IsWordFormatRule = isAdf2Rule ? (this.CurrentRule.Rule.RulelengthConfiguration == "FB01" ? true : false) : false;
                        break;
 
                     case 4:
-                        this.ucAdfCriteriaGroupTriggerMode.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 600, true, flag, Visibility.Visible);
+                        this.ucAdfCriteriaGroupTriggerMode.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 600, true, isAdf2Rule, Visibility.Visible);
                         break;
 
                     case 5:
-                        this.ucAdfCriteriaGroupCharacterSet.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 500, false, flag, Visibility.Visible);
+                        this.ucAdfCriteriaGroupCharacterSet.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 500, false, isAdf2Rule, Visibility.Visible);
                         break;
 
                     case 6:
-                        this.ucAdfCriteriaGroupRuleSet.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 700, true, flag, Visibility.Visible);
+                        this.ucAdfCriteriaGroupRuleSet.DataContext = new ADFCriteriaViewModel(this.CurrentRule, 700, true, isAdf2Rule, Visibility.Visible);
                         break;
                 }
                 // These handlers are added again on every tab change, so each selection adds
@@ -524,13 +524,13 @@ namespace ZalvoFen
 
         private bool IsAdf2()
         {
-            bool flag = false;
+            bool isAdf2 = false;
             Version version = Version.Parse(this.CurrentRule.Rule.GlobalData.Version);
             if ((version != null) && (version.Major >= 2))
             {
-                flag = true;
+                isAdf2 = true;
             }
-            return flag;
+            return isAdf2;
         }
 
         public void UnregisterFromTabDisableEvent(AdfRuleViewModel CurrentRule)
