@@ -115,10 +115,10 @@ namespace ZalvoFen
                     // ")", and every other one is followed by the OrText separator.
                     if (item.CriteriaListComponents.Count != writtenCount)
                     {
-                        Run run2 = new Run(" " + ZalvoFenRes.OrText);
-                        run2.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4076CE"));
-                        run2.FontWeight = FontWeights.Bold;
-                        this.txtCriteriaTextView.Inlines.Add(run2);
+                        Run orRun = new Run(" " + ZalvoFenRes.OrText);
+                        orRun.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4076CE"));
+                        orRun.FontWeight = FontWeights.Bold;
+                        this.txtCriteriaTextView.Inlines.Add(orRun);
                     }
                     else
                     {
@@ -381,16 +381,16 @@ namespace ZalvoFen
             }
             else
             {
-                MessageDialog dialog2 = new MessageDialog();
-                dialog2.SetMessageDialogType(GlobalEnumerations.MessageDialogType.DeleteCriteriaList, null);
+                MessageDialog confirmDialog = new MessageDialog();
+                confirmDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.DeleteCriteriaList, null);
                 if ((ApplicationManager.GetManager().MainWindowObject != null) && (ApplicationManager.GetManager().MainWindowObject is Window))
                 {
-                    dialog2.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    confirmDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 }
-                dialog2.ShowDialog();
+                confirmDialog.ShowDialog();
                 // The criteria list is removed only when the user confirms with Yes and the click
                 // came from a Button.
-                if ((dialog2.ActionType == GlobalEnumerations.MessageActionType.YesOption) && (sender is Button))
+                if ((confirmDialog.ActionType == GlobalEnumerations.MessageActionType.YesOption) && (sender is Button))
                 {
                     this.CurrentRule.criteriaTabDisabled -= new AdfRuleViewModel.CriteriaTabDisabledDelegate(this.CurrentRule_criteriaTabDisabled);
                     this.CurrentRule.RemoveCriteriaListClicked();

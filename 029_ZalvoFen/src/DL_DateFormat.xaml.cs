@@ -107,22 +107,22 @@ namespace ZalvoFen
             // The first six formats fill DateFields1 and the rest go to DateFields2, so ten
             // formats split into six and four.
             int j = 0;
-            ObservableCollection<DLParsingField> d1 = new ObservableCollection<DLParsingField>();
-            ObservableCollection<DLParsingField> d2 = new ObservableCollection<DLParsingField>();
+            ObservableCollection<DLParsingField> dateFields1Source = new ObservableCollection<DLParsingField>();
+            ObservableCollection<DLParsingField> dateFields2Source = new ObservableCollection<DLParsingField>();
             foreach (DLParsingField item in DList)
             {
                 j++;
                 if (j < 7)
                 {
-                    d1.Add(item);
+                    dateFields1Source.Add(item);
                 }
                 else
                 {
-                    d2.Add(item);
+                    dateFields2Source.Add(item);
                 }
             }
-            DateFields1.ItemsSource = d1;
-            DateFields2.ItemsSource = d2;
+            DateFields1.ItemsSource = dateFields1Source;
+            DateFields2.ItemsSource = dateFields2Source;
         }
 
         /// <summary>

@@ -464,7 +464,7 @@ namespace ZalvoFen
             }
                                     
             System.Windows.Data.Binding bind = new System.Windows.Data.Binding();
-            System.Windows.Data.Binding bind2 = new System.Windows.Data.Binding();
+            System.Windows.Data.Binding secondaryBind = new System.Windows.Data.Binding();
                         
             // The pair needs exactly two lists: index 0 feeds the first combo and index 1 the
             // second. Any other count leaves both combos unbound.
@@ -490,18 +490,18 @@ namespace ZalvoFen
                 {
                     bind.Source = _CurrentAction.ComboListCollection[0];
                 }
-                bind2.Source = _CurrentAction.ComboListCollection[1];
+                secondaryBind.Source = _CurrentAction.ComboListCollection[1];
             }
             else
             {
                 bind.Source = null;
-                bind2.Source = null;
+                secondaryBind.Source = null;
             }
 
             bind.Mode = System.Windows.Data.BindingMode.OneWay;
-            bind2.Mode = System.Windows.Data.BindingMode.OneWay;
+            secondaryBind.Mode = System.Windows.Data.BindingMode.OneWay;
             cbmMDComboListValue.SetBinding(ComboBox.ItemsSourceProperty, bind);
-            cbmMDComboListSecondaryValue.SetBinding(ComboBox.ItemsSourceProperty, bind2);
+            cbmMDComboListSecondaryValue.SetBinding(ComboBox.ItemsSourceProperty, secondaryBind);
 
             // The current values are matched by SelectedItem, so they must be items from the bound
             // lists for the combos to show them as selected.
@@ -981,13 +981,13 @@ namespace ZalvoFen
 
         private void cbComboKeycodePair_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ComboBox cb1 = sender as ComboBox;
-            if (cb1 != null)
+            ComboBox comboBox = sender as ComboBox;
+            if (comboBox != null)
             {
                 // Only a change in the category combo (whose items are ADFKeyCodeGroup) rebinds
                 // the key code list. The first key code of the new group is then selected, and
                 // First() throws if that group has no key codes.
-                if (cb1.SelectedItem is ADFKeyCodeGroup)
+                if (comboBox.SelectedItem is ADFKeyCodeGroup)
                 {
                     System.Windows.Data.Binding bindingKeyCodeReplaceKeycodeValue = new System.Windows.Data.Binding();
                     bindingKeyCodeReplaceKeycodeValue.Source = (cbComboKeyCodeReplaceCategories.SelectedItem as ADFKeyCodeGroup).KeyCodes.Values;

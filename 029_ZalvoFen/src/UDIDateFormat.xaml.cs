@@ -399,8 +399,8 @@ namespace ZalvoFen
 
             if (!string.IsNullOrEmpty(selectedCustomDate))
             {
-                StringBuilder sb = new StringBuilder();
-                StringBuilder sb2 = new StringBuilder();
+                StringBuilder previewText = new StringBuilder();
+                StringBuilder exampleText = new StringBuilder();
                 // "Use format in barcode" builds no preview, so both preview blocks are cleared,
                 // and the default date separator item is taken.
                 if (UseFormateInBarcode == selectedCustomDate)
@@ -445,21 +445,21 @@ namespace ZalvoFen
 
                     for (int i = 0; i < selectedCustomDate.Length; i++)
                     {
-                        sb.Append(selectedCustomDate[i]);
-                        sb2.Append(dFormat[i]);
+                        previewText.Append(selectedCustomDate[i]);
+                        exampleText.Append(dFormat[i]);
                         i++;
-                        sb.Append(selectedCustomDate[i]);
-                        sb2.Append(dFormat[i]);
+                        previewText.Append(selectedCustomDate[i]);
+                        exampleText.Append(dFormat[i]);
                         if (i < selectedCustomDate.Length - 2 && selectedCustomDate[i] != 'C')
                         {
-                            sb.Append(selectedDateSeparator);
-                            sb2.Append(selectedDateSeparator);
+                            previewText.Append(selectedDateSeparator);
+                            exampleText.Append(selectedDateSeparator);
                         }
                     }
                 }
 
-                PreviewDate.Text = sb.ToString();
-                ExampleDate.Text = sb2.ToString();
+                PreviewDate.Text = previewText.ToString();
+                ExampleDate.Text = exampleText.ToString();
 
 
             }
