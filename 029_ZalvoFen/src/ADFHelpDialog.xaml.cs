@@ -122,8 +122,8 @@ namespace ZalvoFen
                         #region Debit/Credit
 
                         // For debit/Credit criteria, copy tool tip content to a new class to display in content table
-                        characterSetCol1Header.Header = (object)currentCriteria.CriteriaGroup.HelpDialogTableContent[0][0];
-                        characterSetCol2Header.Header = (object)currentCriteria.CriteriaGroup.HelpDialogTableContent[1][0];
+                        characterSetCol1Header.Header = currentCriteria.CriteriaGroup.HelpDialogTableContent[0][0];
+                        characterSetCol2Header.Header = currentCriteria.CriteriaGroup.HelpDialogTableContent[1][0];
 
                         List<HelpTableItem> lstHelpItem = new List<HelpTableItem>();
                         // Rows start at 1 because index 0 is the header. For example, a column
@@ -149,8 +149,8 @@ namespace ZalvoFen
                     case (int)(GlobalEnumerations.ADFPlugInCriteriaGroup.FourGroups):
                         #region Character Set Selected
                         // For character set criteria, copy tool tip content to a new class to display in content table
-                        lblCharacterTableCol1.Header = (object)currentCriteria.CriteriaGroup.HelpDialogTableContent[0][0];
-                        lblCharacterTableCol2.Header = (object)currentCriteria.CriteriaGroup.HelpDialogTableContent[1][0];
+                        lblCharacterTableCol1.Header = currentCriteria.CriteriaGroup.HelpDialogTableContent[0][0];
+                        lblCharacterTableCol2.Header = currentCriteria.CriteriaGroup.HelpDialogTableContent[1][0];
                         List<CharacterSetHelpTableItem> lstCharacterHelpItem = new List<CharacterSetHelpTableItem>();
                         // The row count comes from column [0], but column [2] has no header, so
                         // row i reads [2][i - 1]. Column [2] needs at least Count - 1 entries.
@@ -227,8 +227,8 @@ namespace ZalvoFen
                     // Check action has any table values to display
                     if (currentAction.HasHelpTableContent)
                     {
-                        characterSetCol1Header.Header = (object)currentAction.HelpDialogTableContent[0][0];
-                        characterSetCol2Header.Header = (object)currentAction.HelpDialogTableContent[1][0];
+                        characterSetCol1Header.Header = currentAction.HelpDialogTableContent[0][0];
+                        characterSetCol2Header.Header = currentAction.HelpDialogTableContent[1][0];
                         List<HelpTableItem> lstHelpItem = new List<HelpTableItem>();
                         for (int i = 1; i < currentAction.HelpDialogTableContent[0].Count; i++)
                         {
@@ -255,8 +255,8 @@ namespace ZalvoFen
                     ErrorRecoveryHeading.Visibility = Visibility.Visible;
                     if (currentAction.HasErrorTableContent)
                     {
-                        errorTableCol1Header.Header = (object)currentAction.ErrorRecoveryTableContent[0][0];
-                        errorTableCol2Header.Header = (object)currentAction.ErrorRecoveryTableContent[1][0];
+                        errorTableCol1Header.Header = currentAction.ErrorRecoveryTableContent[0][0];
+                        errorTableCol2Header.Header = currentAction.ErrorRecoveryTableContent[1][0];
                         List<ErrorRecoveryTableItem> lstTablEntries = new List<ErrorRecoveryTableItem>();
                         // Dialog needs two content rows per each error recovery table entry from resource file
 

@@ -1678,7 +1678,7 @@ namespace ZalvoFen
                 case GlobalEnumerations.LoadDialogType.Multicode_Criteria:
                     // Edits are rolled back on close, so only a confirm path inside the child
                     // keeps them.
-                    if (((object)gdChildContainer.Children[0] is MulticodeCriteriaSelect))
+                    if (gdChildContainer.Children[0] is MulticodeCriteriaSelect)
                     {
                         ((MulticodeCriteriaSelect)gdChildContainer.Children[0]).RevertChanges();
                     }
