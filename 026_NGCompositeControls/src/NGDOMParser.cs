@@ -343,10 +343,10 @@ namespace NGCompositeControls
                         {
                             // The combo selection is taken from the full-list box. When this ID is
                             // the second of a pair, the box is found through the first ID instead.
-                            int index1 = 0;
+                            int selectedComboOption = 0;
                             if (_UIElementsDictionary_FullList.ContainsKey(item.ElementID))
                             {
-                                index1 = (_UIElementsDictionary_FullList[item.ElementID] as NGCodeLengthBox).GetSelectedComboOption();
+                                selectedComboOption = (_UIElementsDictionary_FullList[item.ElementID] as NGCodeLengthBox).GetSelectedComboOption();
                             }
                             else if (CodeLengthBoxItems.ContainsValue(item.ElementID))
                             {
@@ -355,10 +355,10 @@ namespace NGCompositeControls
                                 string key = CodeLengthBoxItems.FirstOrDefault(x => x.Value == item.ElementID).Key;
                                 if (_UIElementsDictionary_FullList.ContainsKey(key))
                                 {
-                                    index1 = (_UIElementsDictionary_FullList[key] as NGCodeLengthBox).GetSelectedComboOption();
+                                    selectedComboOption = (_UIElementsDictionary_FullList[key] as NGCodeLengthBox).GetSelectedComboOption();
                                 }
                             }
-                            (_uiElement as NGCodeLengthBox).UpdateDisplayValue(DOMScannerObj.RawParameterDictionary[item.ElementID].CurrentValue.Value, null, index1);
+                            (_uiElement as NGCodeLengthBox).UpdateDisplayValue(DOMScannerObj.RawParameterDictionary[item.ElementID].CurrentValue.Value, null, selectedComboOption);
                         }
               
 

@@ -470,29 +470,29 @@ namespace NGCompositeControls
 
         private static void OnCut(object sender, ExecutedRoutedEventArgs e)
         {
-          NGSpecialTextBox  e1 = sender as NGSpecialTextBox;
+          NGSpecialTextBox  textBox = sender as NGSpecialTextBox;
           // Cut is refused on a read-only box, while copy is still allowed.
-          if (e1 == null || e1.IsReadOnly)
+          if (textBox == null || textBox.IsReadOnly)
           {
               return;
           }
           // An empty selection empties both the local copy and the system clipboard.
-          _NGSpecialClipboard = (e1.Selection.Text.Length == 0) ? string.Empty : GetSelectedInlines(e1);
+          _NGSpecialClipboard = (textBox.Selection.Text.Length == 0) ? string.Empty : GetSelectedInlines(textBox);
           Clipboard.SetData(DataFormats.Text, _NGSpecialClipboard);
-          e1.Selection.Text = string.Empty;
+          textBox.Selection.Text = string.Empty;
           e.Handled = false;
         }
 
         private static void OnCopy(object sender, ExecutedRoutedEventArgs e)
         {
 
-           NGSpecialTextBox e1 = sender as NGSpecialTextBox;
-            if (e1 == null)
+           NGSpecialTextBox textBox = sender as NGSpecialTextBox;
+            if (textBox == null)
             {
                 return;
             }
 
-            _NGSpecialClipboard = (e1.Selection.Text.Length == 0) ? string.Empty : GetSelectedInlines(e1);
+            _NGSpecialClipboard = (textBox.Selection.Text.Length == 0) ? string.Empty : GetSelectedInlines(textBox);
             Clipboard.SetData(DataFormats.Text,_NGSpecialClipboard);
             e.Handled = false;
 
@@ -501,8 +501,8 @@ namespace NGCompositeControls
 
         private void OnPaste(object sender, ExecutedRoutedEventArgs e)
         {
-            NGSpecialTextBox e1 = sender as NGSpecialTextBox;
-            if (e1 == null || e1.IsReadOnly)
+            NGSpecialTextBox textBox = sender as NGSpecialTextBox;
+            if (textBox == null || textBox.IsReadOnly)
             {
                 return;
             }
@@ -516,11 +516,11 @@ namespace NGCompositeControls
                 return;
             }
             // The deletion of the selection and every insert below form a single undo unit.
-            e1.BeginChange();
+            textBox.BeginChange();
             // The selection is removed first so that the room left is measured without it.
-            if (e1.Selection.Text != string.Empty)
+            if (textBox.Selection.Text != string.Empty)
             {
-                e1.Selection.Text = string.Empty;
+                textBox.Selection.Text = string.Empty;
             }
 
             Object objectFromSystemClipboard = iDataObjectFromSystem.GetData(DataFormats.Text);
@@ -555,9 +555,9 @@ namespace NGCompositeControls
                 // An empty box that receives a plain copy takes the local copy as its data, cut to
                 // MaxLength. With MaxLength 10 and a 14-character copy, the first 10 characters
                 // are kept.
-                if (e1.RawData.Length == 0 && !bool_IsSpecialString && !bool_IsCroppedByNullTerminator)
+                if (textBox.RawData.Length == 0 && !bool_IsSpecialString && !bool_IsCroppedByNullTerminator)
                 {
-                    e1.RawData = (NGSpecialTextBox._NGSpecialClipboard.Length > (int)(e1.MaxLength - e1.RawData.Length)) ? NGSpecialTextBox._NGSpecialClipboard.Substring(0, (int)(e1.MaxLength - e1.RawData.Length)) : NGSpecialTextBox._NGSpecialClipboard;
+                    textBox.RawData = (NGSpecialTextBox._NGSpecialClipboard.Length > (int)(textBox.MaxLength - textBox.RawData.Length)) ? NGSpecialTextBox._NGSpecialClipboard.Substring(0, (int)(textBox.MaxLength - textBox.RawData.Length)) : NGSpecialTextBox._NGSpecialClipboard;
                 }
                 else
                 {
@@ -572,44 +572,44 @@ namespace NGCompositeControls
                     {
                         // RawData is read from the document on every pass, so the count includes
                         // characters already pasted.
-                        if ((int)(e1.MaxLength - e1.RawData.Length) < 1)
+                        if ((int)(textBox.MaxLength - textBox.RawData.Length) < 1)
                         {
                             break;
                         }
 
                         // The pointer is taken before inserting. Forward gravity keeps it after
                         // what is inserted at its spot, so the caret ends past the new character.
-                        InsertPosition = e1.CaretPosition.GetPositionAtOffset((!NGSpecialTextBox.AdjustCaretForInlineTags(e1)) ? 0 : 1, LogicalDirection.Forward);
+                        InsertPosition = textBox.CaretPosition.GetPositionAtOffset((!NGSpecialTextBox.AdjustCaretForInlineTags(textBox)) ? 0 : 1, LogicalDirection.Forward);
 
                         // Only 0–31 become tags here. Spaces and characters from 127 up go in as
                         // text, whereas UpdateDisplay tags 0–32 and, with FormatHigherASCII,
                         // 127–255.
                         if (c >= (char)0 && c < (char)32)
                         {
-                            e1.InsertSpecialChracter(c);
+                            textBox.InsertSpecialChracter(c);
                         }
                         else
                         {
-                            e1.CaretPosition.InsertTextInRun(c.ToString());
+                            textBox.CaretPosition.InsertTextInRun(c.ToString());
                         }
-                        e1.CaretPosition = InsertPosition;
+                        textBox.CaretPosition = InsertPosition;
 
                     }
                 }
             }
             else
             {
-                InsertPosition = e1.CaretPosition.GetPositionAtOffset(0, LogicalDirection.Forward);
+                InsertPosition = textBox.CaretPosition.GetPositionAtOffset(0, LogicalDirection.Forward);
 
                 // Only the room that is left is inserted. With MaxLength 20, 15 characters present
                 // and 8 on the clipboard, the first 5 go in.
-                e1.CaretPosition.InsertTextInRun((stringFromSystemClipboard.Length < (int)(e1.MaxLength - e1.RawData.Length)) ? stringFromSystemClipboard : stringFromSystemClipboard.Substring(0, Math.Max(0, (int)(e1.MaxLength - e1.RawData.Length))));
+                textBox.CaretPosition.InsertTextInRun((stringFromSystemClipboard.Length < (int)(textBox.MaxLength - textBox.RawData.Length)) ? stringFromSystemClipboard : stringFromSystemClipboard.Substring(0, Math.Max(0, (int)(textBox.MaxLength - textBox.RawData.Length))));
 
-                e1.CaretPosition = InsertPosition;
+                textBox.CaretPosition = InsertPosition;
                 
 
             }
-            e1.EndChange();
+            textBox.EndChange();
             // Marking the command handled stops the RichTextBox's own paste from running as well.
             e.Handled = true;
         }
@@ -674,15 +674,15 @@ namespace NGCompositeControls
                     e.Handled = true;
                     return;
                 }
-                string str1;
-                string str2;
+                string caption;
+                string tip;
                 char c = this.GetKeyCharValue(e);
                
                
-                this.GetKeyData(c, out str1, out str2);
+                this.GetKeyData(c, out caption, out tip);
                 // Handled is true only when a tag was inserted; otherwise the key goes on to the
                 // RichTextBox.
-                e.Handled = this.InsertSpecialChracter(c, str1, str2);
+                e.Handled = this.InsertSpecialChracter(c, caption, tip);
             }
 
         }

@@ -563,8 +563,8 @@ namespace NGCompositeControls
 
                         // Range boxes must also pass IsPSDefault, so a group can be flagged
                         // non-default even when CurrentValue matches DefaultValue.
-                        NGRangeBox rb1 = container.Children[i] as NGRangeBox;
-                        if (rb1!= null && !rb1.IsPSDefault())
+                        NGRangeBox rangeBox = container.Children[i] as NGRangeBox;
+                        if (rangeBox!= null && !rangeBox.IsPSDefault())
                         {
                             return false;
                         }
