@@ -316,8 +316,7 @@ namespace NGCompositeControls
             // An indeterminate checkbox counts as unchecked.
             if (this.chkDisplayValue.IsChecked != null)
             {
-                bool bRtVal = (bool)this.chkDisplayValue.IsChecked;
-                return bRtVal;
+                return (bool)this.chkDisplayValue.IsChecked;
             }
 
             return false;
