@@ -56,16 +56,16 @@ namespace PrireNex
         //
         public static List<CascadedModel> CreateCascadedModel(ObservableCollection<ScannerEx> List, ObservableCollection<RSMScale> ScaleList)
         {
-            // list holds only top-level nodes and is what the caller binds. list2 holds every
-            // scanner node, so a cascaded scanner can find a parent that is itself cascaded.
-            List<CascadedModel> list = new List<CascadedModel>();
-            List<CascadedModel> list2 = new List<CascadedModel>();
+            // topLevelNodes is what the caller binds. scannerNodes holds every scanner node, so a
+            // cascaded scanner can find a parent that is itself cascaded.
+            List<CascadedModel> topLevelNodes = new List<CascadedModel>();
+            List<CascadedModel> scannerNodes = new List<CascadedModel>();
             new ObservableCollection<RSMScale>();
             CreateLocalScaleList(ScaleList);
             for (int i = 0; i < List.Count; i++)
             {
                 // A ParentScannerID of zero or less marks a top-level scanner. Any other value is
-                // matched against the Id of a scanner already in list2.
+                // matched against the Id of a scanner already in scannerNodes.
                 if (List[i].Scanner.ParentScannerID <= 0)
                 {
                     CascadedModel CM = new CascadedModel();
@@ -85,10 +85,10 @@ namespace PrireNex
                     }
                     catch (Exception)
                     { }
-                    list.Add(CM);
-                    list2.Add(CM);
+                    topLevelNodes.Add(CM);
+                    scannerNodes.Add(CM);
 
-                    // Scale nodes go only under the node but never into list2, so no scanner can
+                    // Scale nodes go only under the node but never into scannerNodes, so no scanner can
                     // be nested under a scale.
                     if (List[i].Scanner.Scale != null)
                     {
@@ -119,14 +119,14 @@ namespace PrireNex
                 {
                     // A parent is found only if it came earlier in the input list. A cascaded
                     // scanner whose parent comes later, or is missing, is dropped from the tree.
-                    for (int j = 0; j < list2.Count; j++)
+                    for (int j = 0; j < scannerNodes.Count; j++)
                     {
                         // The cast holds because only scanner nodes, whose DataContext is a
-                        // ScannerEx, are ever added to list2.
-                        if (((ScannerEx)list2[j].DataViewScannerItem.DataContext).Scanner.Id == List[i].ParentScannerID)
+                        // ScannerEx, are ever added to scannerNodes.
+                        if (((ScannerEx)scannerNodes[j].DataViewScannerItem.DataContext).Scanner.Id == List[i].ParentScannerID)
                         {
 
-                            CascadedModel s = list2[j];
+                            CascadedModel s = scannerNodes[j];
                             CascadedModel CM = new CascadedModel();
                             CM.Name = List[i].Model;
                             CM.ScannerSerialNumber = List[i].SerialNumber;
@@ -135,7 +135,7 @@ namespace PrireNex
                             CM.DataViewScannerItem.DataContext = List[i];
                             CM.DataViewScannerItem.ucDataViewScannerHeader.ToolTip = PrireNexRes.DoubleClickToSelectT_Message;
                             s.Children.Add(CM);
-                            list2.Add(CM);
+                            scannerNodes.Add(CM);
                             // Stops at the first match, so a scanner is attached to one parent
                             // even if two share the Id.
                             break;
@@ -143,7 +143,7 @@ namespace PrireNex
                     }
                 }
             }
-            return list;
+            return topLevelNodes;
         }
 
         private static ObservableCollection<RSMScale> CreateLocalScaleList(ObservableCollection<RSMScale> ScaleList)
