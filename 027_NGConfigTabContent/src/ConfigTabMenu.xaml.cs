@@ -95,54 +95,54 @@ namespace NGConfigTabContent
         /// </summary>
         private static void CurrentViewPropertyChanged(DependencyObject depObj, DependencyPropertyChangedEventArgs e) {
 
-            var obj = depObj as ConfigTabMenu;
-            if (obj == null) return;
+            var menu = depObj as ConfigTabMenu;
+            if (menu == null) return;
 
-            switch (obj.CurrentView) {
+            switch (menu.CurrentView) {
                 case ViewState.CONFIG_DEF:
-                    obj.gdBackMenu.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.gdConfigMenu.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniConfigSaveToPC.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniConfigGenerateBC.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniPrintExportParameterReport.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniConfigLoad2Scanner.Visibility = obj.loadToScannerDisabled ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
-                    obj.mniEmailBarcode.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniNewRule.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniImportRules.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniExportLibrary.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniRefreshLibrary.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdBackMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdConfigMenu.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniConfigSaveToPC.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniConfigGenerateBC.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniPrintExportParameterReport.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniConfigLoad2Scanner.Visibility = menu.loadToScannerDisabled ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
+                    menu.mniEmailBarcode.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniNewRule.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniImportRules.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniExportLibrary.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniRefreshLibrary.Visibility = System.Windows.Visibility.Collapsed;
                     break;
                 case ViewState.LEADING_SCREENS:
-                    obj.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
-                    obj.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
+                    menu.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
                     break;
                 case ViewState.LEADING_SCREENS_NO_PLUGINS:
-                    obj.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
-                    obj.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
+                    menu.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
                     break;
                 // Besides showing the actions menu, this state hides the configuration items and
                 // shows the four rule-library items. The CONFIG_DEF case sets these items back.
                 case ViewState.ADF_FORMATTING_LIBRARY:
-                    obj.gdConfigMenu.Visibility = System.Windows.Visibility.Visible;
-                    obj.gdBackMenu.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniConfigSaveToPC.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniConfigGenerateBC.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniPrintExportParameterReport.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniConfigLoad2Scanner.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniEmailBarcode.Visibility = System.Windows.Visibility.Collapsed;
-                    obj.mniNewRule.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniImportRules.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniExportLibrary.Visibility = System.Windows.Visibility.Visible;
-                    obj.mniRefreshLibrary.Visibility = System.Windows.Visibility.Visible;
+                    menu.gdConfigMenu.Visibility = System.Windows.Visibility.Visible;
+                    menu.gdBackMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdRefreshMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniConfigSaveToPC.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniConfigGenerateBC.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniPrintExportParameterReport.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniConfigLoad2Scanner.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniEmailBarcode.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.mniNewRule.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniImportRules.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniExportLibrary.Visibility = System.Windows.Visibility.Visible;
+                    menu.mniRefreshLibrary.Visibility = System.Windows.Visibility.Visible;
                     break;
                 default:
-                    obj.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
-                    obj.gdRefreshMenu.Visibility = System.Windows.Visibility.Visible;
-                    obj.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
+                    menu.gdBackMenu.Visibility = System.Windows.Visibility.Visible;
+                    menu.gdRefreshMenu.Visibility = System.Windows.Visibility.Visible;
+                    menu.gdConfigMenu.Visibility = System.Windows.Visibility.Collapsed;
                     break;
             }
         }

@@ -208,10 +208,10 @@ namespace NGConfigTabContent
             this.ConfigView = InitialiserScreen;
         }
 
-        private void showParameterDescription(Parameter obj)
+        private void showParameterDescription(Parameter parameter)
         {
             var _paramDescriptionLauncherDialog = new MessageDialog();
-            _paramDescriptionLauncherDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.ParamDetailWindow, obj);
+            _paramDescriptionLauncherDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.ParamDetailWindow, parameter);
             _paramDescriptionLauncherDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
             _paramDescriptionLauncherDialog.ShowDialog();
         }
@@ -323,17 +323,17 @@ namespace NGConfigTabContent
         /// </summary>
         private static void CurrentWizardModePropertyChanged(DependencyObject depObj, DependencyPropertyChangedEventArgs e)
         {
-            Configuration obj = depObj as Configuration;
+            Configuration configuration = depObj as Configuration;
 
-            if (obj != null)
+            if (configuration != null)
             {
-                if ((GlobalEnumerations.ConfigWizardMode)obj.CurrentWizardMode == GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD)
+                if ((GlobalEnumerations.ConfigWizardMode)configuration.CurrentWizardMode == GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD)
                 {
-                    obj.ucConfigButtons.CurrentWizardMode = GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD;
+                    configuration.ucConfigButtons.CurrentWizardMode = GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD;
                 }
                 else
                 {
-                    obj.ucConfigButtons.CurrentWizardMode = GlobalEnumerations.ConfigWizardMode.FULL;
+                    configuration.ucConfigButtons.CurrentWizardMode = GlobalEnumerations.ConfigWizardMode.FULL;
                 }
             }
         }

@@ -168,13 +168,13 @@ namespace NGConfigTabContent
                             // rest; the rest is not split again, so one line can still be long.
                             if (temp.Length > 35)
                             {
-                                var temp1 = temp.Substring(0, 35);
+                                var head = temp.Substring(0, 35);
 
-                                var temp2 = temp.Substring(35);
+                                var rest = temp.Substring(35);
 
 
-                                Liste.Add(temp1);
-                                Liste.Add(temp2);
+                                Liste.Add(head);
+                                Liste.Add(rest);
 
 
                             }

@@ -193,41 +193,41 @@ namespace NGConfigTabContent
         /// </summary>
         void spBarCodes_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            String item1 = this.spnSymbologiesNo.Text;
-            String item2 = this.spnSymbologiesIn.Text;
+            String firstRunText = this.spnSymbologiesNo.Text;
+            String secondRunText = this.spnSymbologiesIn.Text;
             // The target screen is picked by searching the combined text of both runs for each
             // localized category name. The first match wins, so the order of these checks matters:
             // a label containing both the Symbologies and General strings routes to
             // Symbologies_Branding. Text that matches no name falls through to
             // BarCodeParameterView.
-            if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.Symbologies))
+            if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.Symbologies))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.Symbologies_Branding);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.ModifyData))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.ModifyData))
                 RaiseChangeItemEventMD(GlobalEnumerations.ConfigurationGenericActions.ModifyData_Display);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.General))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.General))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.GeneralSettings_RF);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.PrintingOptions))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.PrintingOptions))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.ParameterPrinting_FastAndRapid);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.LoadAndPrint))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.LoadAndPrint))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.InstallOptions);
             else
                 RaiseChangeItemEventDynamic(GlobalEnumerations.ConfigurationGenericActions.BarCodeParameterView, this.GetHashCode());
         }
         private void btnChangeBarcode_Click(object sender, RoutedEventArgs e)
         {
-            String item1 = this.spnSymbologiesNo.Text;
-            String item2 = this.spnSymbologiesIn.Text;
+            String firstRunText = this.spnSymbologiesNo.Text;
+            String secondRunText = this.spnSymbologiesIn.Text;
             // Same matching order and fallback as the preview handler. A change to one list must
             // be made in the other as well.
-            if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.Symbologies))
+            if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.Symbologies))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.Symbologies_Branding);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.ModifyData))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.ModifyData))
                 RaiseChangeItemEventMD(GlobalEnumerations.ConfigurationGenericActions.ModifyData_Display);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.General))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.General))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.GeneralSettings_RF);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.PrintingOptions))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.PrintingOptions))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.ParameterPrinting_FastAndRapid);
-            else if ((item1 + item2).Contains(Properties.NGConfigTabContentRes.LoadAndPrint))
+            else if ((firstRunText + secondRunText).Contains(Properties.NGConfigTabContentRes.LoadAndPrint))
                 RaiseChangeItemEvent(GlobalEnumerations.ConfigurationGenericActions.InstallOptions);
             else
                 RaiseChangeItemEventDynamic(GlobalEnumerations.ConfigurationGenericActions.BarCodeParameterView, this.GetHashCode());
@@ -235,13 +235,13 @@ namespace NGConfigTabContent
 
         public String GetItemName()
         {
-            String item1 = this.spnSymbologiesNo.Text;
-            String item2 = this.spnSymbologiesIn.Text;
+            String firstRunText = this.spnSymbologiesNo.Text;
+            String secondRunText = this.spnSymbologiesIn.Text;
             // A first run longer than four characters is taken as the item name. Otherwise the
             // second run is used, so "12" in the first run returns the second run's text.
-            if (item1.Length > 4)
-                return item1;
-            return item2;
+            if (firstRunText.Length > 4)
+                return firstRunText;
+            return secondRunText;
         }
     }
 }
