@@ -327,7 +327,7 @@ namespace NGConfigTabContent
 
             if (configuration != null)
             {
-                if ((GlobalEnumerations.ConfigWizardMode)configuration.CurrentWizardMode == GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD)
+                if (configuration.CurrentWizardMode == GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD)
                 {
                     configuration.ucConfigButtons.CurrentWizardMode = GlobalEnumerations.ConfigWizardMode.NAME_AND_NOTES_WIZARD;
                 }
