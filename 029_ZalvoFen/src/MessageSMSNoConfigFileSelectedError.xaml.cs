@@ -7,7 +7,7 @@ using static MeltaLor.GlobalEnumerations;
 
 namespace ZalvoFen
 {
-    #region MessageSMSPackageOpenFileNotFoundError−
+    #region MessageSMSNoConfigFileSelectedError
 
     public partial class MessageSMSNoConfigFileSelectedError : UserControl
     {
