@@ -85,7 +85,7 @@ namespace NGMasterPresenation
         /// </summary>
         private string config_filename;
 
-        // TabCount is declared in MainTabController.6.xaml.cs over _TotalTabCount.
+        // TabCount is declared in MainTabController.TabMenuStagingAndUpdates.cs over _TotalTabCount.
 
         /// <summary>
         /// The migrate screen type
