@@ -15,7 +15,7 @@ namespace NGHelp
     public class NGHelpProvider
     {
         // Set up the help form. 
-        private static Form form1 = new Form();
+        private static Form helpParentForm = new Form();
 
 
         /// <summary>
@@ -190,19 +190,19 @@ namespace NGHelp
             try
             {
                 // Load help file 
-                string str = System.Windows.Forms.Application.StartupPath + "\\" + HELP_LOCATION + "\\" + System.Windows.Forms.Application.CurrentCulture.ToString() + "\\" + HELP_FILENAME;
+                string helpFilePath = System.Windows.Forms.Application.StartupPath + "\\" + HELP_LOCATION + "\\" + System.Windows.Forms.Application.CurrentCulture.ToString() + "\\" + HELP_FILENAME;
 
-                if (System.IO.File.Exists(str))
+                if (System.IO.File.Exists(helpFilePath))
                 {
-                    helpNamespace = str;
+                    helpNamespace = helpFilePath;
                 }
                 else
                 {
-                    str = System.Windows.Forms.Application.StartupPath + "\\" + HELP_LOCATION + "\\" + HELP_DEFAULT_CULTURE + "\\" + HELP_FILENAME;
+                    helpFilePath = System.Windows.Forms.Application.StartupPath + "\\" + HELP_LOCATION + "\\" + HELP_DEFAULT_CULTURE + "\\" + HELP_FILENAME;
 
-                    if (System.IO.File.Exists(str))
+                    if (System.IO.File.Exists(helpFilePath))
                     {
-                        helpNamespace = str;
+                        helpNamespace = helpFilePath;
                     }
                     else
                     {
@@ -530,8 +530,8 @@ namespace NGHelp
         {
             try
             {
-                // Opens the help file at its default page with form1 as the parent.
-                Help.ShowHelp(form1, helpNamespace);
+                // Opens the help file at its default page with helpParentForm as the parent.
+                Help.ShowHelp(helpParentForm, helpNamespace);
             }
             catch (Exception)
             {
