@@ -1477,14 +1477,14 @@ namespace NGCheckForUpdates
             int KbSize = 0;
             // The unit has no space before it for MB and KB, but has one for bytes. "N1" follows
             // the current culture, so group and decimal separators vary by locale.
-            if (dlSize >= 1048576)
+            if (dlSize >= MB_LIMIT)
             {
-                MbSize = (dlSize / 1048576);
+                MbSize = (dlSize / MB_LIMIT);
                 s = MbSize.ToString("N1") + "MB";
             }
-            else if (dlSize >= 1024)
+            else if (dlSize >= KB_LIMIT)
             {
-                KbSize = (int)(dlSize / 1024);
+                KbSize = (int)(dlSize / KB_LIMIT);
                 s = KbSize.ToString() + "KB";
             }
             else if (dlSize >= 2)
