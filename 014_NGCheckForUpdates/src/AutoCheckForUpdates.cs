@@ -812,14 +812,14 @@ namespace NGCheckForUpdates
             int min = (int)e.SecondsRemaining / 60;
             int secs = (int)e.SecondsRemaining % 60;
 
-            String retString = string.Format(NGCheckForUpdatesRes.MinRemaining,
+            String timeRemaining = string.Format(NGCheckForUpdatesRes.MinRemaining,
                 min.ToString("D2"), secs.ToString("D2"));
 
             // Produces "<downloaded size> Of <total size> >> <time text>" from the resource
             // strings.
             String downloadProgress =
                 CheckForUpdatesData.GetDownloadSize(e.DownloadedSize) + " " + NGCheckForUpdatesRes.Of + " " +
-                CheckForUpdatesData.GetDownloadSize(e.TotalSize) + " >> " + retString;
+                CheckForUpdatesData.GetDownloadSize(e.TotalSize) + " >> " + timeRemaining;
 
             // Progress goes to the plugin fields or the utility fields according to CurrentType.
             // During the utility phase the plugin status is held at the pending message.

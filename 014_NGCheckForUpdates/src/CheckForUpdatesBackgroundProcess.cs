@@ -1310,19 +1310,19 @@ namespace NGCheckForUpdates
         public static string GetDownloadSize(decimal dlSize)
         {
             string dlSizeToPrint = "";
-            decimal kbLimit, mbLimit;
-            kbLimit = mbLimit = 0;
-            int dlSizeQuotient = 0;
+            decimal kbLimit, dlSizeInMB;
+            kbLimit = dlSizeInMB = 0;
+            int dlSizeInKB = 0;
 
             if (dlSize >= MB_LIMIT)
             {
-                mbLimit = dlSize / MB_LIMIT;
-                dlSizeToPrint = mbLimit.ToString("N1") + "MB";
+                dlSizeInMB = dlSize / MB_LIMIT;
+                dlSizeToPrint = dlSizeInMB.ToString("N1") + "MB";
             }
             else if (dlSize >= KB_LIMIT)
             {
-                dlSizeQuotient = (int)(dlSize / KB_LIMIT);
-                dlSizeToPrint = dlSizeQuotient.ToString() + "KB";
+                dlSizeInKB = (int)(dlSize / KB_LIMIT);
+                dlSizeToPrint = dlSizeInKB.ToString() + "KB";
             }
             else
             {
