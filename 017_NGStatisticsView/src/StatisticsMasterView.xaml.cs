@@ -923,14 +923,14 @@ namespace NGStatisticsView
                     foreach (StatItem item in StatSC.StatisticsUnknown.Values)
                     {
                         {
-                            TextBlock v1 = new TextBlock();
-                            v1.TextWrapping = TextWrapping.Wrap;
-                            v1.Margin = new Thickness(0, 10, 0, 0);
-                            v1.Text = item.DisplayValue;
+                            TextBlock valueTextBlock = new TextBlock();
+                            valueTextBlock.TextWrapping = TextWrapping.Wrap;
+                            valueTextBlock.Margin = new Thickness(0, 10, 0, 0);
+                            valueTextBlock.Text = item.DisplayValue;
                             int length = item.DisplayValue.Length;
-                            TextBlock v2 = new TextBlock();
-                            v2.TextWrapping = TextWrapping.Wrap;
-                            v2.Margin = new Thickness(0, 10, 0, 0);
+                            TextBlock idTextBlock = new TextBlock();
+                            idTextBlock.TextWrapping = TextWrapping.Wrap;
+                            idTextBlock.Margin = new Thickness(0, 10, 0, 0);
                             if (length > item.ID.Length)
                             {
                                 try
@@ -940,20 +940,20 @@ namespace NGStatisticsView
                                     // take Substring(3, 6), six characters starting at index 3.
                                     // Any range error falls back to the plain ID.
                                     string hiddenpart = item.DisplayValue.Substring(item.ID.Length - 1, (item.DisplayValue.Length - item.ID.Length));
-                                    v2.Inlines.Add(new Run(restofitem));
+                                    idTextBlock.Inlines.Add(new Run(restofitem));
                                     // The transparent run still takes up layout space. The ID line
                                     // in lst1 then wraps over about as many lines as the value
                                     // beside it in lst2, and the two stacks stay row-aligned.
-                                    var hiddenpart1 = new Run(hiddenpart) { Foreground = Brushes.Transparent };
-                                    v2.Inlines.Add(hiddenpart1);
+                                    var hiddenRun = new Run(hiddenpart) { Foreground = Brushes.Transparent };
+                                    idTextBlock.Inlines.Add(hiddenRun);
                                 }
-                                catch { v2.Text = item.ID; }
+                                catch { idTextBlock.Text = item.ID; }
                             }
                             else
-                                v2.Text = item.ID;
+                                idTextBlock.Text = item.ID;
 
-                            lst1.Children.Add(v2);
-                            lst2.Children.Add(v1);
+                            lst1.Children.Add(idTextBlock);
+                            lst2.Children.Add(valueTextBlock);
                         }
                     }
                 }
@@ -2178,7 +2178,7 @@ namespace NGStatisticsView
             #region ucStatistics_PrintStatReport
 
             StatisticsReportData statReportData = new StatisticsReportData();
-            bool ExpNotesEmpty_tempvar = false;
+            bool notesWatermarkCleared = false;
             // This array is sized from ExpList before the loop and indexed in the same order as
             // the loop.
             bool[] eXpList_IsExpanded_Local = new bool[ExpList.Count];
@@ -2209,7 +2209,7 @@ namespace NGStatisticsView
             // report. It is put back after the dialog closes.
             if (NotesBox.Text == Properties.NGStatisticsViewRes.TypeHere)
             {
-                ExpNotesEmpty_tempvar = true;
+                notesWatermarkCleared = true;
                 NotesBox.Text = "";
             }
 
@@ -2220,7 +2220,7 @@ namespace NGStatisticsView
 
             counter = 0;
 
-            if (ExpNotesEmpty_tempvar == true)
+            if (notesWatermarkCleared == true)
             {
                 NotesBox.Text = Properties.NGStatisticsViewRes.TypeHere;
             }
@@ -2434,10 +2434,10 @@ namespace NGStatisticsView
         /// <param name="e"></param>
         private void StatisticsMainGrid_OnSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            var sen = sender as Grid;
-            if (sen != null)
+            var grid = sender as Grid;
+            if (grid != null)
             {
-                var width = sen.ActualWidth;
+                var width = grid.ActualWidth;
                 // Above 1250 pixels of grid width UpdateControls gets true, otherwise false. The
                 // reset paths apply the same rule after rebuilding StatSC.
                 StatSC.UpdateControls((width > 1250) ? true : false);
