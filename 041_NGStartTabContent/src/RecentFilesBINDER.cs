@@ -57,13 +57,13 @@ namespace NGStartTabContent
                 //	Always fill up the list with empty rows to the max size
                 if (Collection.Count < 10)
                 {
-                    int max = 10 - Collection.Count;
-                    for (int i = 0; i < max; i++)
+                    int paddingRowCount = 10 - Collection.Count;
+                    for (int i = 0; i < paddingRowCount; i++)
                     {
                         // A padding row is an UnSaved item with empty strings and
                         // DateTime.MinValue, so the list always shows at least ten rows.
-                        FileItem f = new FileItem(GlobalEnumerations.FileTypes.UnSaved, "", "", "", "", DateTime.MinValue);
-                        base.Add(f);
+                        FileItem paddingRow = new FileItem(GlobalEnumerations.FileTypes.UnSaved, "", "", "", "", DateTime.MinValue);
+                        base.Add(paddingRow);
                     }
                 }
 
@@ -99,11 +99,11 @@ namespace NGStartTabContent
                 // ten rows.
                 if (this.Count < 10)
                 {
-                    int max = 10 - this.Count;
-                    for (int i = 0; i < max; i++)
+                    int paddingRowCount = 10 - this.Count;
+                    for (int i = 0; i < paddingRowCount; i++)
                     {
-                        FileItem f = new FileItem(GlobalEnumerations.FileTypes.UnSaved, "", "", "", "", DateTime.MinValue);
-                        base.Add(f);
+                        FileItem paddingRow = new FileItem(GlobalEnumerations.FileTypes.UnSaved, "", "", "", "", DateTime.MinValue);
+                        base.Add(paddingRow);
                     }
                 }
             }
