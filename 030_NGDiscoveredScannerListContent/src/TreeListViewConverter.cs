@@ -19,19 +19,19 @@ namespace NGDiscoveredScannerListContent
                 DependencyObject item = value as DependencyObject;
                 // Starts at -1 so the item holding the value is depth 0; with no TreeViewItem
                 // above it, the result is -24.
-                int index = -1;
+                int depth = -1;
                 while (item != null)
                 {
                     if (typeof(TreeViewItem).IsAssignableFrom(item.GetType()))
                     {
-                        index++;
+                        depth++;
                     }
                     item = VisualTreeHelper.GetParent(item);
                 }
 
                 // An item two levels below a root has three TreeViewItem ancestors, giving 2 * 24
                 // = 48.
-                return Indentation * index;
+                return Indentation * depth;
             }
 
             throw new NotSupportedException(String.Format("Conversion Failed"));
