@@ -51,8 +51,7 @@ namespace NGDiscoveredScannerListContent
                 NGCompositeControls.NGTextBlock ngTxBlk = headerClicked.Column.Header as NGCompositeControls.NGTextBlock;
                 if (ngTxBlk != null)
                 {
-                    string header = ngTxBlk.Tag.ToString();
-                    Sort(header, direction);
+                    Sort(ngTxBlk.Tag.ToString(), direction);
                 }
 
                 // Removes the old header's template (for example a direction glyph) when a
@@ -72,8 +71,7 @@ namespace NGDiscoveredScannerListContent
             dataView.SortDescriptions.Clear();
             // Rows are wrappers, so the path goes through Item; for example Tag "Serial" sorts on
             // "Item.Serial".
-            SortDescription sd = new SortDescription("Item." + sortBy, direction);
-            dataView.SortDescriptions.Add(sd);
+            dataView.SortDescriptions.Add(new SortDescription("Item." + sortBy, direction));
         }
 
         private void Border_MouseDown(object sender, MouseButtonEventArgs e)
