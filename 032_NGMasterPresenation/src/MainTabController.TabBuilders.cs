@@ -35,23 +35,23 @@ namespace NGMasterPresenation
 
             _ConfigurationName = NGMasterPresentationRes.StatisticsView;
             ngStatisticsView.StatTabNameChanged += new StatisticsViewScannerList.UpdateStatTabHeaderDelegate(SC_StatTabNameChanged);
-            NGCustomCloseTabPage NewConfigTabItem = new NGCustomCloseTabPage(_ConfigurationName);
+            NGCustomCloseTabPage NewTabItem = new NGCustomCloseTabPage(_ConfigurationName);
 
-            NewConfigTabItem.TabGUID = ngNewTagGUID;
-            NewConfigTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
+            NewTabItem.TabGUID = ngNewTagGUID;
+            NewTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
             
             ngStatisticsView.TabGUID = ngNewTagGUID;
             ngStatisticsView.RefreshRecentFiles += new StatisticsViewScannerList.RefreshRecentFileDelegate(this.NewConfigTab_RefreshRecentFiles);
-            NewConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent = NewConfigTabItem.Content as Grid;
+            NewTabItem.Content = BuildDefaultGrid();
+            var tabContentGrid = NewTabItem.Content as Grid;
 
-            if (temp_tabcontent != null) temp_tabcontent.Children.Add(ngStatisticsView);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(ngStatisticsView);
 
-            ucNGCustomTabControl.Items.Add(NewConfigTabItem);
+            ucNGCustomTabControl.Items.Add(NewTabItem);
 
             CreateSelectionMenu(_ConfigurationName);
            
-            Dispatcher.Invoke(DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewConfigTabItem);
+            Dispatcher.Invoke(DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewTabItem);
 
             // Now set the focus on new tab
             ucNGCustomTabControl.SelectedIndex = ucNGCustomTabControl.Items.Count - 1;
@@ -115,13 +115,13 @@ namespace NGMasterPresenation
             ngNewSMSView.SMSPackageNameChanged += new SMSMasterView.UpdateTabHeaderDelegate(NewConfigTab_UpdateConfigurationName);
             ngNewSMSView.TabGUID = ngNewTagGUID;
 
-            NGCustomCloseTabPage NewConfigTabItem = new NGCustomCloseTabPage(_PackageName, NGMasterPresentationRes.Sms);
-            NewConfigTabItem.TabGUID = ngNewTagGUID;
-            NewConfigTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
-            NewConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent1 = NewConfigTabItem.Content as Grid;
+            NGCustomCloseTabPage NewTabItem = new NGCustomCloseTabPage(_PackageName, NGMasterPresentationRes.Sms);
+            NewTabItem.TabGUID = ngNewTagGUID;
+            NewTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
+            NewTabItem.Content = BuildDefaultGrid();
+            var tabContentGrid = NewTabItem.Content as Grid;
 
-            if (temp_tabcontent1 != null) temp_tabcontent1.Children.Add(ngNewSMSView);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(ngNewSMSView);
 
             ngNewSMSView.PackageFileName = _PackageName;
             ngNewSMSView.RefreshRecentFiles += new SMSMasterView.RefreshRecentFileDelegate(this.NewConfigTab_RefreshRecentFiles);
@@ -131,22 +131,22 @@ namespace NGMasterPresenation
             // with at least two children.
             if (ucNGCustomTabControl.Items.Count > 1)
             {
-                var temp_headercontent = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
-                if (temp_headercontent != null)
+                var lastTabHeader = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
+                if (lastTabHeader != null)
                 {
-                    temp_headercontent.Children[0].Visibility = Visibility.Visible;
-                    var temp_heaedrtextblock = temp_headercontent.Children[1] as TextBlock;
-                    if (temp_heaedrtextblock != null) temp_heaedrtextblock.Style = FindResource("TabHeaderStyleDisabled") as Style;
+                    lastTabHeader.Children[0].Visibility = Visibility.Visible;
+                    var lastTabHeaderText = lastTabHeader.Children[1] as TextBlock;
+                    if (lastTabHeaderText != null) lastTabHeaderText.Style = FindResource("TabHeaderStyleDisabled") as Style;
                 }
             }
 
-            ucNGCustomTabControl.Items.Add(NewConfigTabItem);
+            ucNGCustomTabControl.Items.Add(NewTabItem);
 
             CreateSelectionMenu(_PackageName, NGMasterPresentationRes.Sms);
             // The SMS, flash-drive and migration tabs queue AdjustTab asynchronously, so it runs
             // after the new tab is selected and laid out. The other builders block on
             // Dispatcher.Invoke until the dispatcher reaches idle.
-            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewConfigTabItem);
+            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewTabItem);
 
             // Now set the focus on new tab
             ucNGCustomTabControl.SelectedIndex = ucNGCustomTabControl.Items.Count - 1;
@@ -172,26 +172,26 @@ namespace NGMasterPresenation
 
             NewMigrateTab.TabGUID = ngNewTagGUID;
             NewMigrateTab.RSMScannerList = MigrationRSMScannerList;
-            NewMigrateTab.CreateNewConfig += new NGConfigTabContent.MigrateTabView.CreateNewConfigDelegate(temp_CreateNewConfig);
+            NewMigrateTab.CreateNewConfig += new NGConfigTabContent.MigrateTabView.CreateNewConfigDelegate(MigrateTabView_CreateNewConfig);
             NewMigrateTab.CloseMigrateTab += new MigrateTabView.CloseMigrateTabDelegate(MigrateTabView_CloseMigrateTab);
             _MigrateTabName = NGMasterPresentationRes.Untitled + MigrateTabCounter++;
             NewMigrateTab.migrationTabName = _MigrateTabName;
 
             NewMigrateTab.CurrentView = migrateScreenType;
 
-            NGCustomCloseTabPage NewConfigTabItem = new NGCustomCloseTabPage(_MigrateTabName, NGMasterPresentationRes.Migrate);
-            NewConfigTabItem.TabGUID = ngNewTagGUID;
-            NewConfigTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
+            NGCustomCloseTabPage NewTabItem = new NGCustomCloseTabPage(_MigrateTabName, NGMasterPresentationRes.Migrate);
+            NewTabItem.TabGUID = ngNewTagGUID;
+            NewTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
 
-            NewConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent = NewConfigTabItem.Content as Grid;
+            NewTabItem.Content = BuildDefaultGrid();
+            var tabContentGrid = NewTabItem.Content as Grid;
 
-            if (temp_tabcontent != null) temp_tabcontent.Children.Add(NewMigrateTab);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(NewMigrateTab);
 
-            ucNGCustomTabControl.Items.Add(NewConfigTabItem);
+            ucNGCustomTabControl.Items.Add(NewTabItem);
 
             CreateSelectionMenu(_MigrateTabName, NGMasterPresentationRes.Migrate);
-            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewConfigTabItem);
+            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewTabItem);
 
             // Now set the focus on new tab
             ucNGCustomTabControl.SelectedIndex = ucNGCustomTabControl.Items.Count - 1;
@@ -235,7 +235,7 @@ namespace NGMasterPresenation
             }
 
         }
-        void temp_CreateNewConfig(string fileName)
+        void MigrateTabView_CreateNewConfig(string fileName)
         {
             BuildNewConfigTab(fileName);
         }
@@ -262,19 +262,19 @@ namespace NGMasterPresenation
             NewConfigTabView.RefreshRecentFiles += new TabConfig.RefreshRecentFileDelegate(NewConfigTab_RefreshRecentFiles);
 
             newConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent2 = newConfigTabItem.Content as Grid;
+            var tabContentGrid = newConfigTabItem.Content as Grid;
 
-            if (temp_tabcontent2 != null) temp_tabcontent2.Children.Add(NewConfigTabView);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(NewConfigTabView);
 
 
             if (ucNGCustomTabControl.Items.Count > 1)
             {
-                var temp_headercontent = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
-                if (temp_headercontent != null)
+                var lastTabHeader = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
+                if (lastTabHeader != null)
                 {
-                    temp_headercontent.Children[0].Visibility = Visibility.Visible;
-                    var temp_heaedrtextblock = temp_headercontent.Children[1] as TextBlock;
-                    if (temp_heaedrtextblock != null) temp_heaedrtextblock.Style = FindResource("TabHeaderStyleDisabled") as Style;
+                    lastTabHeader.Children[0].Visibility = Visibility.Visible;
+                    var lastTabHeaderText = lastTabHeader.Children[1] as TextBlock;
+                    if (lastTabHeaderText != null) lastTabHeaderText.Style = FindResource("TabHeaderStyleDisabled") as Style;
                 }
             }
             ucNGCustomTabControl.Items.Add(newConfigTabItem);
@@ -384,12 +384,12 @@ namespace NGMasterPresenation
             }
             if (ucNGCustomTabControl.Items.Count > 1)
             {
-                var temp_headercontent = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
-                if (temp_headercontent != null)
+                var lastTabHeader = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
+                if (lastTabHeader != null)
                 {
-                    temp_headercontent.Children[0].Visibility = Visibility.Visible;
-                    var temp_heaedrtextblock = temp_headercontent.Children[1] as TextBlock;
-                    if (temp_heaedrtextblock != null) temp_heaedrtextblock.Style = FindResource("TabHeaderStyleDisabled") as Style;
+                    lastTabHeader.Children[0].Visibility = Visibility.Visible;
+                    var lastTabHeaderText = lastTabHeader.Children[1] as TextBlock;
+                    if (lastTabHeaderText != null) lastTabHeaderText.Style = FindResource("TabHeaderStyleDisabled") as Style;
                 }
             }
             ucNGCustomTabControl.Items.Add(NewConfigTabItem);
@@ -408,7 +408,7 @@ namespace NGMasterPresenation
         private void BuildNewStagingFlashDrivePackageTab(string packagename)
         {
             System.Windows.Input.Mouse.OverrideCursor = Cursors.Wait;
-            DorleRia.SFDMasterView ngNewSMSView;
+            DorleRia.SFDMasterView ngNewStagingView;
             Guid ngNewTagGUID = System.Guid.NewGuid();
             if (!string.IsNullOrEmpty(packagename))
             {
@@ -418,53 +418,53 @@ namespace NGMasterPresenation
                     System.Windows.Input.Mouse.OverrideCursor = Cursors.Arrow;
                     return;
                 }
-                ngNewSMSView = new SFDMasterView(DorriLia.ApplicationManager.GetManager().GetSFDPackage(packagename, true));
+                ngNewStagingView = new SFDMasterView(DorriLia.ApplicationManager.GetManager().GetSFDPackage(packagename, true));
                 ucTabStart.RefreshRecentFiles();
 
-                ngNewSMSView.IsSaved = true;
+                ngNewStagingView.IsSaved = true;
             }
             else
             {
                 _PackageName = NGMasterPresentationRes.Untitled + StagingTabCounter++;
-                ngNewSMSView = new SFDMasterView();
-                ngNewSMSView.Staging_Package.Name = _PackageName;
+                ngNewStagingView = new SFDMasterView();
+                ngNewStagingView.Staging_Package.Name = _PackageName;
 
-                ngNewSMSView.Staging_Package.GlobalData.IsSaved = true;
-                ngNewSMSView.IsSaved = false;
+                ngNewStagingView.Staging_Package.GlobalData.IsSaved = true;
+                ngNewStagingView.IsSaved = false;
             }
-            ngNewSMSView.StagPackageNameChanged += new SFDMasterView.UpdateTabHeaderDelegate(NewConfigTab_UpdateConfigurationName);
-            ngNewSMSView.TabGUID = ngNewTagGUID;
+            ngNewStagingView.StagPackageNameChanged += new SFDMasterView.UpdateTabHeaderDelegate(NewConfigTab_UpdateConfigurationName);
+            ngNewStagingView.TabGUID = ngNewTagGUID;
 
-            NGCustomCloseTabPage NewConfigTabItem = new NGCustomCloseTabPage(_PackageName, NGMasterPresentationRes.FlashDrive);
-            NewConfigTabItem.TabGUID = ngNewTagGUID;
-            NewConfigTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
-            NewConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent1 = NewConfigTabItem.Content as Grid;
+            NGCustomCloseTabPage NewTabItem = new NGCustomCloseTabPage(_PackageName, NGMasterPresentationRes.FlashDrive);
+            NewTabItem.TabGUID = ngNewTagGUID;
+            NewTabItem.Template = FindResource("TopRoundTab") as ControlTemplate;
+            NewTabItem.Content = BuildDefaultGrid();
+            var tabContentGrid = NewTabItem.Content as Grid;
 
-            if (temp_tabcontent1 != null) temp_tabcontent1.Children.Add(ngNewSMSView);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(ngNewStagingView);
 
-            ngNewSMSView.PackageFileName = _PackageName;
-            ngNewSMSView.RefreshRecentFiles += new SFDMasterView.RefreshRecentFileDelegate(this.NewConfigTab_RefreshRecentFiles);
+            ngNewStagingView.PackageFileName = _PackageName;
+            ngNewStagingView.RefreshRecentFiles += new SFDMasterView.RefreshRecentFileDelegate(this.NewConfigTab_RefreshRecentFiles);
             if (ucNGCustomTabControl.Items.Count > 1)
             {
-                var temp_headercontent = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
-                if (temp_headercontent != null)
+                var lastTabHeader = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
+                if (lastTabHeader != null)
                 {
 
-                    temp_headercontent.Children[0].Visibility = Visibility.Visible;
-                    var temp_heaedrtextblock = temp_headercontent.Children[1] as TextBlock;
-                    if (temp_heaedrtextblock != null) temp_heaedrtextblock.Style = FindResource("TabHeaderStyleDisabled") as Style;
+                    lastTabHeader.Children[0].Visibility = Visibility.Visible;
+                    var lastTabHeaderText = lastTabHeader.Children[1] as TextBlock;
+                    if (lastTabHeaderText != null) lastTabHeaderText.Style = FindResource("TabHeaderStyleDisabled") as Style;
                 }
             }
-            ucNGCustomTabControl.Items.Add(NewConfigTabItem);
+            ucNGCustomTabControl.Items.Add(NewTabItem);
 
             CreateSelectionMenu(_PackageName, NGMasterPresentationRes.FlashDrive);
-            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewConfigTabItem);
+            Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.SystemIdle, new OnLoadTabDelegate(AdjustTab), NewTabItem);
             // Now set the focus on new tab
             ucNGCustomTabControl.SelectedIndex = ucNGCustomTabControl.Items.Count - 1;
 
-            if (ngNewSMSView.Staging_Package.Rules.Count <= 0)
-                ngNewSMSView.AddRule_Click();
+            if (ngNewStagingView.Staging_Package.Rules.Count <= 0)
+                ngNewStagingView.AddRule_Click();
 
             System.Windows.Input.Mouse.OverrideCursor = Cursors.Arrow;
         }
@@ -490,9 +490,9 @@ namespace NGMasterPresenation
             NewConfigTabView.RefreshRecentFiles += new TabConfig.RefreshRecentFileDelegate(NewConfigTab_RefreshRecentFiles);
 
             NewConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent = NewConfigTabItem.Content as Grid;
+            var tabContentGrid = NewConfigTabItem.Content as Grid;
 
-            if (temp_tabcontent != null) temp_tabcontent.Children.Add(NewConfigTabView);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(NewConfigTabView);
 
             if (scanner != null)
             {
@@ -505,12 +505,12 @@ namespace NGMasterPresenation
                     NewConfigTabItem.DisplayValue = NewConfigTabView.ConfigFileName;
                     if (ucNGCustomTabControl.Items.Count > 1)
                     {
-                        var temp_headercontent = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
-                        if (temp_headercontent != null)
+                        var lastTabHeader = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
+                        if (lastTabHeader != null)
                         {
-                            temp_headercontent.Children[0].Visibility = Visibility.Visible;
-                            var temp_heaedrtextblock = temp_headercontent.Children[1] as TextBlock;
-                            if (temp_heaedrtextblock != null) temp_heaedrtextblock.Style = FindResource("TabHeaderStyleDisabled") as Style;
+                            lastTabHeader.Children[0].Visibility = Visibility.Visible;
+                            var lastTabHeaderText = lastTabHeader.Children[1] as TextBlock;
+                            if (lastTabHeaderText != null) lastTabHeaderText.Style = FindResource("TabHeaderStyleDisabled") as Style;
                         }
                     }
                     ucNGCustomTabControl.Items.Add(NewConfigTabItem);
@@ -545,9 +545,9 @@ namespace NGMasterPresenation
             NewConfigTabView.RefreshRecentFiles += new TabConfig.RefreshRecentFileDelegate(NewConfigTab_RefreshRecentFiles);
 
             NewConfigTabItem.Content = BuildDefaultGrid();
-            var temp_tabcontent = NewConfigTabItem.Content as Grid;
+            var tabContentGrid = NewConfigTabItem.Content as Grid;
 
-            if (temp_tabcontent != null) temp_tabcontent.Children.Add(NewConfigTabView);
+            if (tabContentGrid != null) tabContentGrid.Children.Add(NewConfigTabView);
 
             if (scanner != null)
             {
@@ -555,12 +555,12 @@ namespace NGMasterPresenation
                 {
                     if (ucNGCustomTabControl.Items.Count > 1)
                     {
-                        var temp_headercontent = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
-                        if (temp_headercontent != null)
+                        var lastTabHeader = ((ucNGCustomTabControl.Items[ucNGCustomTabControl.Items.Count - 1] as NGCustomCloseTabPage).Header as StackPanel);
+                        if (lastTabHeader != null)
                         {
-                            temp_headercontent.Children[0].Visibility = Visibility.Visible;
-                            var temp_heaedrtextblock = temp_headercontent.Children[1] as TextBlock;
-                            if (temp_heaedrtextblock != null) temp_heaedrtextblock.Style = FindResource("TabHeaderStyleDisabled") as Style;
+                            lastTabHeader.Children[0].Visibility = Visibility.Visible;
+                            var lastTabHeaderText = lastTabHeader.Children[1] as TextBlock;
+                            if (lastTabHeaderText != null) lastTabHeaderText.Style = FindResource("TabHeaderStyleDisabled") as Style;
                         }
                     }
                     ucNGCustomTabControl.Items.Add(NewConfigTabItem);
