@@ -71,8 +71,7 @@ namespace NGMasterPresenation
 
         private void MainTabController_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            Visual vis = e.OriginalSource as Visual;
-            this.CloseSearchExpander(vis);
+            this.CloseSearchExpander(e.OriginalSource as Visual);
         }
 
         public void CloseSearchExpander(Visual vis)

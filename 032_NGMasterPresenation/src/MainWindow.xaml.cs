@@ -168,8 +168,7 @@ namespace NGMasterPresenation
         {
             // Any click in the window goes to the search expander with the clicked visual, so a
             // click outside it can close it.
-            Visual vis = e.OriginalSource as Visual;
-            CloseSearch(vis);
+            CloseSearch(e.OriginalSource as Visual);
         }
 
         private void ucGlobalToolsNav_CreateStagingFlashDrive()
@@ -905,8 +904,7 @@ namespace NGMasterPresenation
         {
             // The hook is added once the native handle exists, which is the earliest point an
             // HwndSource is available.
-            IntPtr handle = (new WindowInteropHelper(this)).Handle;
-            this.currentHwndSource = HwndSource.FromHwnd(handle);
+            this.currentHwndSource = HwndSource.FromHwnd((new WindowInteropHelper(this)).Handle);
             currentHwndSource.AddHook(new HwndSourceHook(this.WinProc));
 
             base.OnSourceInitialized(e);
@@ -983,8 +981,7 @@ namespace NGMasterPresenation
         // This includes logo control, window controls, and global tools menu.
         private void gdWindowButtons_PreviewMouseDown(Object sender, MouseButtonEventArgs e)
         {
-            Visual vis = e.OriginalSource as Visual;
-            CloseSearch(vis);
+            CloseSearch(e.OriginalSource as Visual);
         }
 
 
@@ -1000,8 +997,7 @@ namespace NGMasterPresenation
         // Preview click event catcher for left part of the main window (the menu items)
         private void ucGlobalToolsNav_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            Visual vis = e.OriginalSource as Visual;
-            CloseSearch(vis);
+            CloseSearch(e.OriginalSource as Visual);
         }
 
 
