@@ -805,7 +805,7 @@ namespace NGMasterPresenation
         {
           // Only Bluetooth-capable scanners are unpaired; any other state makes this call do
           // nothing.
-          if (scanner.BluetoothState == 3) //BluetoothState.BLUETOOTH_CAPABLE
+          if (scanner.BluetoothState == RSMScannerBluetoothStates.RSMScannerStateBTPPaired) //BluetoothState.BLUETOOTH_CAPABLE
           {
               if (isScannerCloned)
               {
@@ -867,7 +867,7 @@ namespace NGMasterPresenation
                     // of them is Bluetooth capable.
                     if (scannerList.Count == 1)
                     {
-                        if (scannerList[0].BluetoothState != 3/*BluetoothState.BLUETOOTH_CAPABLE*/)
+                        if (scannerList[0].BluetoothState != RSMScannerBluetoothStates.RSMScannerStateBTPPaired/*BluetoothState.BLUETOOTH_CAPABLE*/)
                         {
                             return false;
                         }
