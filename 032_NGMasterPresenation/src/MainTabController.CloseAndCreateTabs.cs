@@ -37,7 +37,7 @@ namespace NGMasterPresenation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void TabConfig_Closing(Object sender, RoutedEventArgs e)
+        private void TabPage_CloseRequested(Object sender, RoutedEventArgs e)
         {          
             // The tab page reports its GUID as the routed event's OriginalSource. This parse
             // throws FormatException if the source's text is not a GUID.

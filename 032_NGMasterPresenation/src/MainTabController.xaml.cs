@@ -240,11 +240,11 @@ namespace NGMasterPresenation
             // raised without a null check.
             CloseApplicationCalled += () => { };
             AddStartToMenu();
-            // TabConfig_Closing is an incorrrect naming convention as it is for when
-            // a ConfigTab is closed.
+            // The close request of every tab page, whatever it holds, comes here, not only that
+            // of configuration tabs.
             this.AddHandler(TabConfig.
                 TabCloseRequestedEvent, new
-            RoutedEventHandler(TabConfig_Closing));
+            RoutedEventHandler(TabPage_CloseRequested));
         }
 
         /// <summary>
