@@ -718,13 +718,11 @@ namespace NGMasterPresenation
             switch (returnCode)
             {
                 case GlobalEnumerations.IOReturnCodes.FirmwareBelowMinimum:
-                    string[] s1 = new string[] { fileName, firmware };
-                    myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Warning_PLUGINFirmwareBelowMinimum, s1);
+                    myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Warning_PLUGINFirmwareBelowMinimum, new string[] { fileName, firmware });
                     break;
 
                 case GlobalEnumerations.IOReturnCodes.FirmwareAboveMaximum:
-                    string[] s2 = new string[] { fileName, firmware };
-                    myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Warning_PLUGINFirmwareAboveMaximum, s2);
+                    myMessageDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.Warning_PLUGINFirmwareAboveMaximum, new string[] { fileName, firmware });
                     break;
 
                 case GlobalEnumerations.IOReturnCodes.DeviceSerialNumberMismatch:
