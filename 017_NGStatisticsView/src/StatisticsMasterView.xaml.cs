@@ -1133,11 +1133,11 @@ namespace NGStatisticsView
                 foreach (TextBlock tb in LeftMenuItems)
                 {
                     string header = oExp.Header as string;
-                    char[] charSpace = { '*' };
+                    char[] asterisk = { '*' };
                     // The header is trimmed of '*' before matching. A left-menu heading is bolded
                     // when its text contains the header, so a short header can match more than one
                     // heading.
-                    if (header != null && tb.Text.Contains(header.Trim(charSpace[0])))
+                    if (header != null && tb.Text.Contains(header.Trim(asterisk[0])))
                     {
                         tb.FontWeight = FontWeights.Bold;
                     }
@@ -1169,8 +1169,8 @@ namespace NGStatisticsView
                 foreach (TextBlock tb in LeftMenuItems)
                 {
                     string header = oExp.Header as string;
-                    char[] charSpace = { '*' };
-                    if (header != null && tb.Text.Contains(header.Trim(charSpace[0])))
+                    char[] asterisk = { '*' };
+                    if (header != null && tb.Text.Contains(header.Trim(asterisk[0])))
                     {
                         tb.FontWeight = FontWeights.Normal;
                     }   
