@@ -1515,11 +1515,11 @@ namespace NGScannerCommunication
                 overallStatus = FindRSMStatusFromError(error);
             }
 
-            RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(overallStatus, error, cancelled, callData.UserState);
-            logger.Log(e2);
+            RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(overallStatus, error, cancelled, callData.UserState);
+            logger.Log(completedArgs);
             if (instance.ActivateNewFirmwareCompleted != null)
             {
-                instance.ActivateNewFirmwareCompleted(instance, e2);
+                instance.ActivateNewFirmwareCompleted(instance, completedArgs);
             }
 
             callData.ClearProgEventArgs();
@@ -1560,10 +1560,10 @@ namespace NGScannerCommunication
                 error = new Exception("Scanner cannot be configured while firmware is being updated in the scanner");
 
 
-                RSMAsyncCompletedEventArgs e1 = new RSMAsyncCompletedEventArgs(overallStatus, error, false, callData.UserState);
+                RSMAsyncCompletedEventArgs blockedArgs = new RSMAsyncCompletedEventArgs(overallStatus, error, false, callData.UserState);
                 if (instance.ConfigureScannersCompleted != null)
                 {
-                    instance.ConfigureScannersCompleted(instance, e1);
+                    instance.ConfigureScannersCompleted(instance, blockedArgs);
 
                 }
 
@@ -1747,11 +1747,11 @@ namespace NGScannerCommunication
             else
                 scannerDataProvider.SetRSMScannerStateSync(curScanner, GlobalEnumerations.RSMScannerStates.STOPPED, 500);
 
-            RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(overallStatus, error, cancelled, callData.UserState);
-            logger.Log(e2);
+            RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(overallStatus, error, cancelled, callData.UserState);
+            logger.Log(completedArgs);
             if (instance.ConfigureScannersCompleted != null)
             {
-                instance.ConfigureScannersCompleted(instance, e2);
+                instance.ConfigureScannersCompleted(instance, completedArgs);
             }
 
             callData.ClearProgEventArgs();
@@ -2289,11 +2289,11 @@ namespace NGScannerCommunication
             // and discovery both succeed.
             if (instance.GetLocalScannerModels(out scannerModels, userState))
             {
-                GetScannerModelsProgressChangedEventArgs e1 = new GetScannerModelsProgressChangedEventArgs(scannerModels, LOCALHOST, COMPLETED_PERCENTAGE, userState);
-                logger.Log(e1);
+                GetScannerModelsProgressChangedEventArgs progressArgs = new GetScannerModelsProgressChangedEventArgs(scannerModels, LOCALHOST, COMPLETED_PERCENTAGE, userState);
+                logger.Log(progressArgs);
                 if (instance.GetLocalScannerModelsProgressChanged != null)
                 {
-                    instance.GetLocalScannerModelsProgressChanged(instance, e1);
+                    instance.GetLocalScannerModelsProgressChanged(instance, progressArgs);
                 }
             }
 
@@ -2310,11 +2310,11 @@ namespace NGScannerCommunication
                 cancelled = callData.Cancelled;
             }
 
-            RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
-            logger.Log(e2);
+            RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
+            logger.Log(completedArgs);
             if (instance.GetLocalScannerModelsCompleted != null)
             {
-                instance.GetLocalScannerModelsCompleted(instance, e2);
+                instance.GetLocalScannerModelsCompleted(instance, completedArgs);
             }
 
             if (callData != null)
@@ -2335,12 +2335,12 @@ namespace NGScannerCommunication
             status = instance.GetLocalScanners(out scanners, userState);
             if (status == RSMStatus.Succeeded)
             {
-                GetScannersProgressChangedEventArgs e1 = new GetScannersProgressChangedEventArgs(scanners, COMPLETED_PERCENTAGE, userState);
-                logger.Log(e1);
+                GetScannersProgressChangedEventArgs progressArgs = new GetScannersProgressChangedEventArgs(scanners, COMPLETED_PERCENTAGE, userState);
+                logger.Log(progressArgs);
 
                 if (instance.GetLocalScannersProgressChanged != null)
                 {
-                    instance.GetLocalScannersProgressChanged(instance, e1);
+                    instance.GetLocalScannersProgressChanged(instance, progressArgs);
                 }
 
                 instance.LogAllScanners(scanners, operationAssetInfo);
@@ -2360,11 +2360,11 @@ namespace NGScannerCommunication
                 cancelled = callData.Cancelled;
             }
 
-            RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
-            logger.Log(e2);
+            RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
+            logger.Log(completedArgs);
             if (instance.GetLocalScannersCompleted != null)
             {
-                instance.GetLocalScannersCompleted(instance, e2);
+                instance.GetLocalScannersCompleted(instance, completedArgs);
             }
 
             if (callData != null)
@@ -2386,7 +2386,7 @@ namespace NGScannerCommunication
             string strNetworkEndIP = null;
             IPAddress networkStartIP = null;
             IPAddress networkEndIP = null;
-            RSMAsyncCompletedEventArgs ev = null;
+            RSMAsyncCompletedEventArgs completedArgs = null;
 
             // When the provider sets the flag here, the range is taken as two explicit addresses.
             // Otherwise the range is worked out from the start text alone.
@@ -2412,11 +2412,11 @@ namespace NGScannerCommunication
                 if (status != RSMStatus.Succeeded)
                 {
                     error = new Exception(status.ToString());
-                    ev = new RSMAsyncCompletedEventArgs(status, error, false, userState);
-                    logger.Log(ev);
+                    completedArgs = new RSMAsyncCompletedEventArgs(status, error, false, userState);
+                    logger.Log(completedArgs);
                     if (instance.GetNetworkScannerModelsCompleted != null)
                     {
-                        instance.GetNetworkScannerModelsCompleted(instance, ev);
+                        instance.GetNetworkScannerModelsCompleted(instance, completedArgs);
                     }
 
                     return;
@@ -2425,11 +2425,11 @@ namespace NGScannerCommunication
             else
             {
                 error = new Exception("Invalid IP Address range");
-                ev = new RSMAsyncCompletedEventArgs(status, error, false, userState);
-                logger.Log(ev);
+                completedArgs = new RSMAsyncCompletedEventArgs(status, error, false, userState);
+                logger.Log(completedArgs);
                 if (instance.GetNetworkScannerModelsCompleted != null)
                 {
-                    instance.GetNetworkScannerModelsCompleted(instance, ev);
+                    instance.GetNetworkScannerModelsCompleted(instance, completedArgs);
                 }
 
                 return;
@@ -2505,14 +2505,14 @@ namespace NGScannerCommunication
                     List<ScannerModel> scannerModels;
                     if (ConvertToScannerModels(eventArg.Results, out scannerModels))
                     {
-                        GetScannerModelsProgressChangedEventArgs e1 = new GetScannerModelsProgressChangedEventArgs(scannerModels,
-                                                                                                                         eventArg.HostIpAddress,
-                                                                                                                         percentCompleted,
-                                                                                                                         userState);
-                        logger.Log(e1);
+                        GetScannerModelsProgressChangedEventArgs progressArgs = new GetScannerModelsProgressChangedEventArgs(scannerModels,
+                                                                                                                                   eventArg.HostIpAddress,
+                                                                                                                                   percentCompleted,
+                                                                                                                                   userState);
+                        logger.Log(progressArgs);
                         if (instance.GetNetworkScannerModelsProgressChanged != null)
                         {
-                            instance.GetNetworkScannerModelsProgressChanged(instance, e1);
+                            instance.GetNetworkScannerModelsProgressChanged(instance, progressArgs);
                         }
                     }
 
@@ -2540,11 +2540,11 @@ namespace NGScannerCommunication
                 status = FindRSMStatusFromError(error);
             }
 
-            ev = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
-            logger.Log(ev);
+            completedArgs = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
+            logger.Log(completedArgs);
             if (instance.GetNetworkScannerModelsCompleted != null)
             {
-                instance.GetNetworkScannerModelsCompleted(instance, ev);
+                instance.GetNetworkScannerModelsCompleted(instance, completedArgs);
             }
 
             callData.ClearProgEventArgs();
@@ -2564,7 +2564,7 @@ namespace NGScannerCommunication
             string endIPString = null;
             IPAddress startIP = null;
             IPAddress endIP = null;
-            RSMAsyncCompletedEventArgs ev = null;
+            RSMAsyncCompletedEventArgs completedArgs = null;
 
             scannerDataProvider.GetNetworkPreferences(out cancelled, out startIPString, out endIPString);
             if (cancelled)
@@ -2588,11 +2588,11 @@ namespace NGScannerCommunication
                 if (status != RSMStatus.Succeeded)
                 {
                     error = new Exception(status.ToString());
-                    ev = new RSMAsyncCompletedEventArgs(status, error, false, userState);
-                    logger.Log(ev);
+                    completedArgs = new RSMAsyncCompletedEventArgs(status, error, false, userState);
+                    logger.Log(completedArgs);
                     if (instance.GetNetworkScannersCompleted != null)
                     {
-                        instance.GetNetworkScannersCompleted(instance, ev);
+                        instance.GetNetworkScannersCompleted(instance, completedArgs);
                     }
 
                     return;
@@ -2601,11 +2601,11 @@ namespace NGScannerCommunication
             else
             {
                 error = new Exception("Invalid IP Address range");
-                ev = new RSMAsyncCompletedEventArgs(status, error, false, userState);
-                logger.Log(ev);
+                completedArgs = new RSMAsyncCompletedEventArgs(status, error, false, userState);
+                logger.Log(completedArgs);
                 if (instance.GetNetworkScannersCompleted != null)
                 {
-                    instance.GetNetworkScannersCompleted(instance, ev);
+                    instance.GetNetworkScannersCompleted(instance, completedArgs);
                 }
 
                 return;
@@ -2681,12 +2681,12 @@ namespace NGScannerCommunication
                     List<RSMScanner> scanners;
                     if (ConvertToRSMScanners(eventArg.Results, out scanners))
                     {
-                        GetScannersProgressChangedEventArgs e1 = new GetScannersProgressChangedEventArgs(scanners,
-                                                                                                               percentCompleted,
-                                                                                                               userState);
+                        GetScannersProgressChangedEventArgs progressArgs = new GetScannersProgressChangedEventArgs(scanners,
+                                                                                                                         percentCompleted,
+                                                                                                                         userState);
                         if (instance.GetNetworkScannersProgressChanged != null)
                         {
-                            instance.GetNetworkScannersProgressChanged(instance, e1);
+                            instance.GetNetworkScannersProgressChanged(instance, progressArgs);
                         }
 
                         instance.LogAllScanners(scanners, operationAssetInfo);
@@ -2717,11 +2717,11 @@ namespace NGScannerCommunication
                 status = FindRSMStatusFromError(error);
             }
 
-            ev = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
-            logger.Log(ev);
+            completedArgs = new RSMAsyncCompletedEventArgs(status, error, cancelled, userState);
+            logger.Log(completedArgs);
             if (instance.GetNetworkScannersCompleted != null)
             {
-                instance.GetNetworkScannersCompleted(instance, ev);
+                instance.GetNetworkScannersCompleted(instance, completedArgs);
             }
 
             callData.ClearProgEventArgs();
@@ -2848,11 +2848,11 @@ namespace NGScannerCommunication
                 overallStatus = FindRSMStatusFromError(error);
             }
 
-            RSMAsyncCompletedEventArgs e1 = new RSMAsyncCompletedEventArgs(overallStatus, error, cancelled, callData.UserState);
-            logger.Log(e1);
+            RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(overallStatus, error, cancelled, callData.UserState);
+            logger.Log(completedArgs);
             if (instance.GetScannerConfigurationsCompleted != null)
             {
-                instance.GetScannerConfigurationsCompleted(instance, e1);
+                instance.GetScannerConfigurationsCompleted(instance, completedArgs);
             }
 
             callData.ClearProgEventArgs();
@@ -2940,17 +2940,17 @@ namespace NGScannerCommunication
                 // ConfigureScannersCompleted.
                 reader = XmlReader.Create(callData.Filepath, readerSettings);
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                logger.Log(e1.Message);
-                logger.Log(e1.StackTrace);
+                logger.Log(ex.Message);
+                logger.Log(ex.StackTrace);
                 RSMStatus status = RSMStatus.ScannerConfigurationFileReadError;
-                Exception error = e1;
-                RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(status, error, false, callData.UserState);
-                logger.Log(e2);
+                Exception error = ex;
+                RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(status, error, false, callData.UserState);
+                logger.Log(completedArgs);
                 if (instance.ConfigureScannersCompleted != null)
                 {
-                    instance.ConfigureScannersCompleted(instance, e2);
+                    instance.ConfigureScannersCompleted(instance, completedArgs);
                 }
 
                 return false;
@@ -3000,11 +3000,11 @@ namespace NGScannerCommunication
                 logger.Log(xmlException.StackTrace);
                 RSMStatus status = RSMStatus.XmlConfigurationFileReadError;
                 Exception error = xmlException;
-                RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(status, error, false, callData.UserState);
-                logger.Log(e2);
+                RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(status, error, false, callData.UserState);
+                logger.Log(completedArgs);
                 if (instance.ConfigureScannersCompleted != null)
                 {
-                    instance.ConfigureScannersCompleted(instance, e2);
+                    instance.ConfigureScannersCompleted(instance, completedArgs);
                 }
 
                 return false;
@@ -3375,11 +3375,11 @@ namespace NGScannerCommunication
 
                     // Scanners that were already announced above, or handled above, are marked
                     // "processed" and left out of the batch event.
-                    RSMScannerDiscoveryArgs e1 = new RSMScannerDiscoveryArgs(scanners.FindAll(s => { return s.Activity != "processed"; }).ToArray(), true);
-                    logger.Log(e1);
+                    RSMScannerDiscoveryArgs discoveryArgs = new RSMScannerDiscoveryArgs(scanners.FindAll(s => { return s.Activity != "processed"; }).ToArray(), true);
+                    logger.Log(discoveryArgs);
                     if (instance.ScannersFound != null)
                     {
-                        instance.ScannersFound(instance, e1);
+                        instance.ScannersFound(instance, discoveryArgs);
                     }
                 }
             }
@@ -3438,11 +3438,11 @@ namespace NGScannerCommunication
                         }
                     }
 
-                    RSMScannerDiscoveryArgs ev = new RSMScannerDiscoveryArgs(scanners.ToArray(), false);
-                    logger.Log(ev);
+                    RSMScannerDiscoveryArgs discoveryArgs = new RSMScannerDiscoveryArgs(scanners.ToArray(), false);
+                    logger.Log(discoveryArgs);
                     if (instance.ScannersLost != null)
                     {
-                        instance.ScannersLost(instance, ev);
+                        instance.ScannersLost(instance, discoveryArgs);
                     }
 
                     instance.LogAllScanners(scanners, operationNon);
@@ -3611,14 +3611,14 @@ namespace NGScannerCommunication
                 {
                     logger.Log(e.Message);
                     logger.Log(e.StackTrace);
-                    RSMAsyncCompletedEventArgs ev = new RSMAsyncCompletedEventArgs(RSMStatus.FirmwareUpdateFailure,
-                                                                                      new Exception("Failed to copy firmware file to remote host", e),
-                                                                                      false,
-                                                                                      callData.UserState);
-                    logger.Log(ev);
+                    RSMAsyncCompletedEventArgs copyFailedArgs = new RSMAsyncCompletedEventArgs(RSMStatus.FirmwareUpdateFailure,
+                                                                                                  new Exception("Failed to copy firmware file to remote host", e),
+                                                                                                  false,
+                                                                                                  callData.UserState);
+                    logger.Log(copyFailedArgs);
                     if (instance.UpdateFirmwareCompleted != null)
                     {
-                        instance.UpdateFirmwareCompleted(instance, ev);
+                        instance.UpdateFirmwareCompleted(instance, copyFailedArgs);
                     }
 
                     callDataCollection.RemoveValue(callData.UserState);
@@ -3766,7 +3766,7 @@ namespace NGScannerCommunication
                 status = FindRSMStatus(responseStatus);
             }
 
-            RSMAsyncCompletedEventArgs e2 = new RSMAsyncCompletedEventArgs(status, error, cancelled, callData.UserState);
+            RSMAsyncCompletedEventArgs completedArgs = new RSMAsyncCompletedEventArgs(status, error, cancelled, callData.UserState);
 
             // The completed argument is cleared, so the activation step below waits for a fresh
             // completion on the same call data.
@@ -3785,11 +3785,11 @@ namespace NGScannerCommunication
                     rsmCommMgr.ActivateNewFirmwareCompleted -= instance.methodCompletedEventDelegate;
                 }
             }
-            logger.Log(e2);
+            logger.Log(completedArgs);
             fwupScnrList.Remove(scnrId);
             if (instance.UpdateFirmwareCompleted != null)
             {
-                instance.UpdateFirmwareCompleted(instance, e2);
+                instance.UpdateFirmwareCompleted(instance, completedArgs);
             }
 
             if (curScanner.HostIPAddress.ToString() != LOCALHOST)
