@@ -53,19 +53,19 @@ namespace NGScannerCommunication
         internal bool SetLogingParams(out int level, out StreamWriter writer, out bool enableLoging)
         {
             level = 0;
-            string fp = string.Empty;
+            string logFilePath = string.Empty;
             writer = null;
             enableLoging = false;
 
             //By default the logs should not appear.
-            object obj = Registry.GetValue(LOGING_REGISTRY_KEY, LOGING_REGISTRY_VALUE, null);
+            object registryValue = Registry.GetValue(LOGING_REGISTRY_KEY, LOGING_REGISTRY_VALUE, null);
             // A missing key or value leaves logging disabled, which is the default.
-            if (obj == null)
+            if (registryValue == null)
                 return false;
 
             // The value must be stored as a string. A numeric registry value leaves logging
             // disabled.
-            if (false == Int32.TryParse(obj as string, out level))
+            if (false == Int32.TryParse(registryValue as string, out level))
                 return false;
 
             // Only a level above zero enables logging. For example, "3" enables it, and Log(level,
@@ -77,15 +77,15 @@ namespace NGScannerCommunication
 
             if (enableLoging == true)
             {
-                obj = Registry.GetValue(LOGING_REGISTRY_KEY, LOGING_REGISTRY_FILEPATH, null);
-                if (obj != null)
-                    fp = ((string)obj).Trim();
+                registryValue = Registry.GetValue(LOGING_REGISTRY_KEY, LOGING_REGISTRY_FILEPATH, null);
+                if (registryValue != null)
+                    logFilePath = ((string)registryValue).Trim();
 
                 // A missing or all-blank filepath falls back to ScnrComm.log in Paths.LogPath,
                 // creating the folder if needed.
-                if (fp == string.Empty)
+                if (logFilePath == string.Empty)
                 {
-                    fp = Paths.LogPath + "\\ScnrComm.log";
+                    logFilePath = Paths.LogPath + "\\ScnrComm.log";
 
                     //create directory if none exists at the above folder path
 
@@ -94,22 +94,22 @@ namespace NGScannerCommunication
                         di.Create();
                 }
                 //If there is already a .log file created, then that should be backed up as a .bak file.
-                if (File.Exists(fp) == true)
+                if (File.Exists(logFilePath) == true)
                 {
-                    String bakFilePath = fp + ".bak";
+                    String bakFilePath = logFilePath + ".bak";
                     if (File.Exists(bakFilePath) == true)
                     {
                         File.Delete(bakFilePath);
                     }
 
-                    File.Copy(fp, bakFilePath);
+                    File.Copy(logFilePath, bakFilePath);
                 }
 
                 try
                 {
                     // CreateText overwrites the file. If it cannot be opened, writer stays null
                     // and every Log call writes nothing.
-                    writer = File.CreateText(fp);
+                    writer = File.CreateText(logFilePath);
                 }
                 catch (Exception)
                 {

@@ -2127,21 +2127,21 @@ namespace NGScannerCommunication
         /// <returns></returns>
         private static string ExtractFamily(string model)
         {
-            string fam;
+            string family;
             // The family is the part of the model before the first hyphen. For example,
             // "LS2208-SR20007" gives "LS2208". A model without a hyphen that is shorter than 6
             // characters throws.
             int sepIndex = model.IndexOf('-');
             if (sepIndex != -1)
             {
-                fam = model.Substring(0, sepIndex);
+                family = model.Substring(0, sepIndex);
             }
             else
             {
-                fam = model.Substring(0, 6);
+                family = model.Substring(0, 6);
             }
 
-            return fam;
+            return family;
         }
 
         /// <summary>
