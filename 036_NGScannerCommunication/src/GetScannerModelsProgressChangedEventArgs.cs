@@ -54,9 +54,7 @@ namespace NGScannerCommunication
                 }
             }
 
-            string msg = string.Format("GetScannerModelsProgressChangedEventArgs  models = {2}, host={1}, userState = {0}", UserState, hostIPAddress, sb.ToString());
-
-            return msg;
+            return string.Format("GetScannerModelsProgressChangedEventArgs  models = {2}, host={1}, userState = {0}", UserState, hostIPAddress, sb.ToString());
         }
     }
 }

@@ -48,9 +48,7 @@ namespace NGScannerCommunication
             }
 
             // {1} is the scanner list and {0} is UserState.
-            string msg = string.Format("GetScannersProgressChangedEventArgs  scanners = {1},  userState = {0}", UserState, sb.ToString());
-
-            return msg;
+            return string.Format("GetScannersProgressChangedEventArgs  scanners = {1},  userState = {0}", UserState, sb.ToString());
         }
     }
 }

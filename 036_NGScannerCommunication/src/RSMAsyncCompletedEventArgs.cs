@@ -47,8 +47,7 @@ namespace NGScannerCommunication
         public override string ToString()
         {
             // Shows only Status and UserState. Error and Cancelled are not included.
-            string msg = string.Format("RSMAsyncCompletedEventArgs  Status = {0} UserState = {1}", status, UserState);
-            return msg;
+            return string.Format("RSMAsyncCompletedEventArgs  Status = {0} UserState = {1}", status, UserState);
         }
     }
 }

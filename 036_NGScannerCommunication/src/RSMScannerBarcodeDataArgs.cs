@@ -281,8 +281,7 @@ namespace NGScannerCommunication
         public override string ToString()
         {
             // Requires a non-null scanner.
-            string msg = string.Format("RSMScannerBarcodeDataArgs = {0}, {1}", scanner.Model, scanner.SerialNumber);
-            return msg;
+            return string.Format("RSMScannerBarcodeDataArgs = {0}, {1}", scanner.Model, scanner.SerialNumber);
         }
     }
 }
