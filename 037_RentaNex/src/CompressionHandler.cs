@@ -88,7 +88,7 @@ namespace RentaNex
             {
                 using (Package package = Package.Open(sourcePackagePath, FileMode.Open, FileAccess.Read))
                 {
-                    PackagePartCollection pc = package.GetParts();
+                    PackagePartCollection parts = package.GetParts();
 
                     // The folder must exist before GetFullPath and the prefix test rely on it.
                     if (!Directory.Exists(destinationPackagePath)) Directory.CreateDirectory(destinationPackagePath);
@@ -99,7 +99,7 @@ namespace RentaNex
                     if (!destinationRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         destinationRoot += Path.DirectorySeparatorChar;
 
-                    foreach (PackagePart p in pc)
+                    foreach (PackagePart p in parts)
                     {
                         // Part URIs start with "/", so plain concatenation yields destination plus
                         // a rooted relative path.
@@ -110,8 +110,8 @@ namespace RentaNex
                         // of the folder is caught here and aborts the extraction before any write.
                         if (!destFileName.StartsWith(destinationRoot, StringComparison.OrdinalIgnoreCase))
                             throw new IOException("Package part " + p.Uri.OriginalString + " resolves outside the destination folder.");
-                        string fileName = Path.GetDirectoryName(destFileName);
-                        if (!Directory.Exists(fileName)) Directory.CreateDirectory(fileName);
+                        string destDirectory = Path.GetDirectoryName(destFileName);
+                        if (!Directory.Exists(destDirectory)) Directory.CreateDirectory(destDirectory);
                         // Existing files are kept when Overwrite is false; otherwise FileMode.Create
                         // truncates them.
                         if (!Overwrite && File.Exists(destFileName)) continue;

@@ -540,11 +540,11 @@ namespace RentaNex
                     package.Status = GlobalEnumerations.SMSPackageStates.Valide;
                     myDocument.Load(Filepath + "\\sms.ldf");
 
-                    XmlNode file = myDocument.SelectSingleNode("//metadata");
-                    package.Name = GetValue(file, "Name", GlobalData);
-                    package.Notes = GetValue(file, "Notes", GlobalData);
-                    package.Version = GetValue(file, "Version", GlobalData);
-                    package.LogPath = GetValue(file, "LogPath", GlobalData);
+                    XmlNode metadataNode = myDocument.SelectSingleNode("//metadata");
+                    package.Name = GetValue(metadataNode, "Name", GlobalData);
+                    package.Notes = GetValue(metadataNode, "Notes", GlobalData);
+                    package.Version = GetValue(metadataNode, "Version", GlobalData);
+                    package.LogPath = GetValue(metadataNode, "LogPath", GlobalData);
                     if (package.LogPath.ToUpper() == VendorInfo.GetString(VendorInfo.StringKey.defaultLogPath).ToUpper())
                     {
                         package.LogPath = package.GlobalData.DefaultLogPath;
@@ -552,32 +552,32 @@ namespace RentaNex
 
                     string tempValue = "";
                     int tempInt = 0;
-                    tempValue = GetValue(file, "skip_config_name_check", GlobalData);
+                    tempValue = GetValue(metadataNode, "skip_config_name_check", GlobalData);
                     if (!string.IsNullOrEmpty(tempValue))
                     {
                         package.ReloadSettings = tempValue == "yes" ? true : false;
                     }
 
-                    tempValue = GetValue(file, "skip_firmware_check", GlobalData);
+                    tempValue = GetValue(metadataNode, "skip_firmware_check", GlobalData);
                     if (!string.IsNullOrEmpty(tempValue))
                     {
                         package.ReloadFirmware = tempValue == "yes" ? true : false;
                     }
-                    tempValue = GetValue(file, "one_time_package", GlobalData);
+                    tempValue = GetValue(metadataNode, "one_time_package", GlobalData);
                     if (!string.IsNullOrEmpty(tempValue))
                     {
                         package.DeleteSmsPackage = tempValue == "yes" ? true : false;
                     }
 
-                    tempValue = GetValue(file, "BestManagementModeOrder", GlobalData);
+                    tempValue = GetValue(metadataNode, "BestManagementModeOrder", GlobalData);
                     package.BestManagementModeOrder = GlobalData.BestManagementModeOrders.FirstOrDefault(item => item.Value == tempValue);
 
                     
-                    tempValue = GetValue(file, "ExecutionMode", GlobalData);
+                    tempValue = GetValue(metadataNode, "ExecutionMode", GlobalData);
                     package.ExecutionMode = GlobalData.ExecutionModes.FirstOrDefault(item => item.Value == tempValue);
 
-                    package.EnableLogging = GetValue(file, "EnableLogging", GlobalData).ToLower() == "yes" ? true : false;
-                    int.TryParse(GetValue(file, "LogFileCount", GlobalData), out tempInt);
+                    package.EnableLogging = GetValue(metadataNode, "EnableLogging", GlobalData).ToLower() == "yes" ? true : false;
+                    int.TryParse(GetValue(metadataNode, "LogFileCount", GlobalData), out tempInt);
                     if (tempInt == 0)
                     {
                         tempInt = package.GlobalData.DefaultLogCount;
@@ -704,14 +704,14 @@ namespace RentaNex
             myDocument.XmlResolver = null;
             myDocument.Load(Filepath + "\\hashing.xml");
 
-            XmlNode file = myDocument.SelectSingleNode("//hash[@file='sms.ldf']/@value");
+            XmlNode hashValueNode = myDocument.SelectSingleNode("//hash[@file='sms.ldf']/@value");
 
-            return file.InnerText;
+            return hashValueNode.InnerText;
         }
         private string GetFileHash(string Filename)
         {
 
-            IntPtr buffer0 = Marshal.StringToHGlobalUni(Filename);
+            IntPtr fileNamePtr = Marshal.StringToHGlobalUni(Filename);
 
             byte[] key = Encoding.ASCII.GetBytes("HASH_KEY_PLACEHOLDER");
 
@@ -722,7 +722,7 @@ namespace RentaNex
             IntPtr pKey = Marshal.AllocHGlobal(size);
             Marshal.Copy(key, 0, pKey, key.Length);
 
-            pHash = NativeMethods.KeyHashFile_MD5(buffer0, pKey, (UInt32)key.Length, ref length);
+            pHash = NativeMethods.KeyHashFile_MD5(fileNamePtr, pKey, (UInt32)key.Length, ref length);
 
             if (length <= 0)
             {
