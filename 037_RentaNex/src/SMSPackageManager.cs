@@ -463,8 +463,7 @@ namespace RentaNex
 
             SMSGlobalData GlobalData = new SMSGlobalData();
             GlobalData.Populate(dataDictionary);
-            SMSPackage NewPackage = new SMSPackage(GlobalData);
-            return NewPackage;
+            return new SMSPackage(GlobalData);
         }
         public SMSPackage GetSMSPackage(string Filepath)
         {
