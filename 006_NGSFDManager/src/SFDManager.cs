@@ -252,8 +252,7 @@ namespace NGSFDManager
         /// </summary>
         public SMSPackage GetSDFPackage()
         {
-            var newPackage = new SMSPackage(SFDManager.globalPackage.GlobalData);
-            return newPackage;
+            return new SMSPackage(SFDManager.globalPackage.GlobalData);
         }
 
         /// <summary>
