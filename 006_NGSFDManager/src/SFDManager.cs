@@ -454,14 +454,14 @@ namespace NGSFDManager
                                 // it takes the text between the first character and the first "-".
                                 // Rules that share a prefix share output files, and the first rule
                                 // to write one wins.
-                                var eG = Rule.Plugin.Firmware.Length == 8 ? "M" + Rule.Plugin.Firmware.Substring(0, 5) : "M" + Rule.Plugin.Firmware.Substring(1, Rule.Plugin.Firmware.IndexOf("-", StringComparison.CurrentCulture) - 1);
+                                var stagingBaseName = Rule.Plugin.Firmware.Length == 8 ? "M" + Rule.Plugin.Firmware.Substring(0, 5) : "M" + Rule.Plugin.Firmware.Substring(1, Rule.Plugin.Firmware.IndexOf("-", StringComparison.CurrentCulture) - 1);
                                 //extract firmwares from plugin file and if plugin file has no firmware, skip
-                                if (System.IO.File.Exists(Rule.Plugin.FilePaths[GlobalEnumerations.ScannerPluginFileTypes.DAT]) && !System.IO.File.Exists(FolderPath + "\\" + eG + ".STGDAT"))
+                                if (System.IO.File.Exists(Rule.Plugin.FilePaths[GlobalEnumerations.ScannerPluginFileTypes.DAT]) && !System.IO.File.Exists(FolderPath + "\\" + stagingBaseName + ".STGDAT"))
                                 {
                                     var extractFirmwareStatus = ExtractFirmware(Rule);
                                     if (extractFirmwareStatus.Status.Equals(GlobalEnumerations.IOReturnCodes.SUCCESS))
                                     {
-                                        System.IO.File.Copy(extractFirmwareStatus.Data, FolderPath + "\\" + eG + ".STGDAT", true);
+                                        System.IO.File.Copy(extractFirmwareStatus.Data, FolderPath + "\\" + stagingBaseName + ".STGDAT", true);
                                         // tempDir is the static folder that CleanTempDirectory set
                                         // during ExtractFirmware.
                                         DeleteDirectory(tempDir.FullName, true);
@@ -475,10 +475,10 @@ namespace NGSFDManager
                                 // rule ID is used only when there is no existing explicit config.
                                 if (Rule.EnableConfigureScanner && System.IO.File.Exists(Rule.ConfigFileSource))
                                 {
-                                    if (!System.IO.File.Exists(FolderPath + "\\" + eG + ".STGCFG"))
+                                    if (!System.IO.File.Exists(FolderPath + "\\" + stagingBaseName + ".STGCFG"))
                                     {
                                         var SourceConfigFilepath = Rule.ConfigFileSource;
-                                        var DestinationConfigFilepath = FolderPath + "\\" + eG + ".STGCFG";
+                                        var DestinationConfigFilepath = FolderPath + "\\" + stagingBaseName + ".STGCFG";
                                         // A failed conversion returns at once, skipping the
                                         // old-path copy. An exception from the conversion becomes
                                         // WRITE_FAILED instead.
@@ -488,10 +488,10 @@ namespace NGSFDManager
                                 }
                                 else if (DefaultRuleDictionary.ContainsKey(Rule.Id))
                                 {
-                                    if ((File.Exists(DefaultRuleDictionary[Rule.Id])) && !System.IO.File.Exists(FolderPath + "\\" + eG + ".STGCFG"))
+                                    if ((File.Exists(DefaultRuleDictionary[Rule.Id])) && !System.IO.File.Exists(FolderPath + "\\" + stagingBaseName + ".STGCFG"))
                                     {
                                         var SourceConfigFilepath = DefaultRuleDictionary[Rule.Id];
-                                        var DestinationConfigFilepath = FolderPath + "\\" + eG + ".STGCFG";
+                                        var DestinationConfigFilepath = FolderPath + "\\" + stagingBaseName + ".STGCFG";
                                         if (ConvertConfigToStaginConfig(SourceConfigFilepath, DestinationConfigFilepath, Rule.Plugin) != GlobalEnumerations.IOReturnCodes.SUCCESS)
                                             return GlobalEnumerations.IOReturnCodes.IO_EXCEPTION;
                                     }
@@ -549,16 +549,16 @@ namespace NGSFDManager
             var sourceFile = new FileInfo(sourceZipFile);
             string sourceFileName = sourceFile.Name;
             var tempZipFile = SFDConstants.PluginDownloadTempFolder + SFDConstants.ForwardSlash + sourceFile.Name;
-            var arrayTrim = new[] { SFDConstants.ForwardSlash, SFDConstants.FullStop };
+            var separators = new[] { SFDConstants.ForwardSlash, SFDConstants.FullStop };
             File.Copy(sourceFile.FullName, tempZipFile);
 
             string tempUncompressFolder;
             // The split only has to yield at least two entries to be overwritten below. A name
-            // with no "." or "\" gives one entry, and size[1] then throws.
-            var size = sourceFileName.Split(arrayTrim, 100, StringSplitOptions.None);
-            size[0] = sourceFile.Name.Replace(sourceFile.Extension, string.Empty);
-            size[1] = sourceFile.Extension.Replace(SFDConstants.FullStop, string.Empty);
-            tempUncompressFolder = SFDConstants.PluginDownloadTempFolder + SFDConstants.ForwardSlash + size[0];
+            // with no "." or "\" gives one entry, and nameParts[1] then throws.
+            var nameParts = sourceFileName.Split(separators, 100, StringSplitOptions.None);
+            nameParts[0] = sourceFile.Name.Replace(sourceFile.Extension, string.Empty);
+            nameParts[1] = sourceFile.Extension.Replace(SFDConstants.FullStop, string.Empty);
+            tempUncompressFolder = SFDConstants.PluginDownloadTempFolder + SFDConstants.ForwardSlash + nameParts[0];
 
             CompressionHandler.UncompressPackage(tempZipFile, tempUncompressFolder, true);
             return tempUncompressFolder;
@@ -594,11 +594,11 @@ namespace NGSFDManager
 
                     if (IsFirmwareFileValid(firmwareDatFile, metaData.FirmwareFileHash))
                     {
-                        foreach (var file1 in directory.GetFiles())
+                        foreach (var candidateFile in directory.GetFiles())
                         {
-                            if (file1.Extension.ToLower() == SFDConstants.DatFileExtention)
+                            if (candidateFile.Extension.ToLower() == SFDConstants.DatFileExtention)
                             {
-                                status.Data = file1.FullName;
+                                status.Data = candidateFile.FullName;
                                 // Clears the read-only flag so the temp folder can be deleted
                                 // later.
                                 var uncompressFile = new FileInfo(status.Data) { IsReadOnly = false };
