@@ -16,10 +16,7 @@ namespace NGSFDManager
             string.Concat(Path.GetTempPath(), @"\", VendorInfo.GetString(VendorInfo.StringKey.COMPANY_SHORT_NO_SPACE), @"\Plug-in");
 
         internal static readonly string DatFileExtention = ".dat";
-        /// <summary>
-        /// Despite its name, this holds a backslash.
-        /// </summary>
-        internal static readonly string ForwardSlash = @"\";
+        internal static readonly string Backslash = @"\";
         internal static readonly string FullStop = ".";
         internal static readonly string MetaFileExtention = ".xml";
     }

@@ -548,8 +548,8 @@ namespace NGSFDManager
         {
             var sourceFile = new FileInfo(sourceZipFile);
             string sourceFileName = sourceFile.Name;
-            var tempZipFile = SFDConstants.PluginDownloadTempFolder + SFDConstants.ForwardSlash + sourceFile.Name;
-            var separators = new[] { SFDConstants.ForwardSlash, SFDConstants.FullStop };
+            var tempZipFile = SFDConstants.PluginDownloadTempFolder + SFDConstants.Backslash + sourceFile.Name;
+            var separators = new[] { SFDConstants.Backslash, SFDConstants.FullStop };
             File.Copy(sourceFile.FullName, tempZipFile);
 
             string tempUncompressFolder;
@@ -558,7 +558,7 @@ namespace NGSFDManager
             var nameParts = sourceFileName.Split(separators, 100, StringSplitOptions.None);
             nameParts[0] = sourceFile.Name.Replace(sourceFile.Extension, string.Empty);
             nameParts[1] = sourceFile.Extension.Replace(SFDConstants.FullStop, string.Empty);
-            tempUncompressFolder = SFDConstants.PluginDownloadTempFolder + SFDConstants.ForwardSlash + nameParts[0];
+            tempUncompressFolder = SFDConstants.PluginDownloadTempFolder + SFDConstants.Backslash + nameParts[0];
 
             CompressionHandler.UncompressPackage(tempZipFile, tempUncompressFolder, true);
             return tempUncompressFolder;
@@ -584,7 +584,7 @@ namespace NGSFDManager
                     if (!metaData.IsFirmwareFile)
                         break;
 
-                    var firmwareDatFile = new FileInfo(file.DirectoryName + SFDConstants.ForwardSlash + metaData.FirmwareFileName);
+                    var firmwareDatFile = new FileInfo(file.DirectoryName + SFDConstants.Backslash + metaData.FirmwareFileName);
 
                     if (!firmwareDatFile.Exists)
                     {
