@@ -280,9 +280,9 @@ namespace NGStatistics
             #region get attribute list
 
             string attrib;
-            RSMStatus stat = rsmControl.GetAllScannerAttributes(statScanner.Scanner, out attrib);
+            RSMStatus status = rsmControl.GetAllScannerAttributes(statScanner.Scanner, out attrib);
 
-            if (stat == RSMStatus.Success)
+            if (status == RSMStatus.Success)
             {
                 // Attribute 965 is read only when the scanner lists it. A value containing ">1<"
                 // marks the scanner as having a scale, which decides below whether scale groups
@@ -353,9 +353,9 @@ namespace NGStatistics
             // the scanner did not report one.
             if (attribList == "")//no attributes or scanner down
             {
-                foreach (string i in AttributeDataDictionary.Keys)
+                foreach (string id in AttributeDataDictionary.Keys)
                 {
-                    attribList += i + ",";
+                    attribList += id + ",";
                 }
 
                 if (attribList.Length > 1)
@@ -446,12 +446,12 @@ namespace NGStatistics
 
                             if (attribute.DataType == GlobalEnumerations.StatDataTypes.DWordArray && HistogramAttributeList.Contains(attribute.ID))
                             {
-                                var DWordArray = statScanner.Statistics[id].GetHistogramDataArray(statScanner.Statistics[id].DisplayValue);
+                                var bucketValues = statScanner.Statistics[id].GetHistogramDataArray(statScanner.Statistics[id].DisplayValue);
 
-                                if (DWordArray != null)
+                                if (bucketValues != null)
                                 {
-                                    statScanner.Statistics[id].BucketValues = DWordArray;
-                                    statScanner.Statistics[id].ScaledBucketValues = statScanner.Statistics[id].GetScaledBucketValues(DWordArray, HistogramScaleFactor);
+                                    statScanner.Statistics[id].BucketValues = bucketValues;
+                                    statScanner.Statistics[id].ScaledBucketValues = statScanner.Statistics[id].GetScaledBucketValues(bucketValues, HistogramScaleFactor);
                                 }
                             }
                             if (attribute.DataType == GlobalEnumerations.StatDataTypes.ByteArray)
@@ -601,9 +601,9 @@ namespace NGStatistics
 
             try
             {
-                RSMStatus stat = rsmControl.SetAttributes(statScanner.Scanner, statAttribStr,false);
+                RSMStatus status = rsmControl.SetAttributes(statScanner.Scanner, statAttribStr,false);
 
-                return (stat == RSMStatus.Success);
+                return (status == RSMStatus.Success);
             }
             catch (Exception)
             {
@@ -618,9 +618,9 @@ namespace NGStatistics
             // A single write of 0 to attribute 6013 resets every statistic on the scanner.
             string statAttribStr = "<attrib_list><attribute><id>6013</id><datatype>X</datatype><value>0</value></attribute></attrib_list>";
 
-            RSMStatus stat = rsmControl.SetAttributes(statScanner.Scanner, statAttribStr, false);
+            RSMStatus status = rsmControl.SetAttributes(statScanner.Scanner, statAttribStr, false);
 
-            return (stat == RSMStatus.Success);
+            return (status == RSMStatus.Success);
         }
 
         /// <summary>
@@ -751,11 +751,11 @@ namespace NGStatistics
 
             string statString = "";
 
-            var stat = rsmControl.GetScannerAttributes(statScanner.Scanner, statScanner.AttribString, out statString);
+            var status = rsmControl.GetScannerAttributes(statScanner.Scanner, statScanner.AttribString, out statString);
 
             // TimeStamp is set only after a successful read, so a failed read keeps the previous
             // time.
-            if (stat != RSMStatus.Success) return RSMStatus.ScannerCommunicationError;
+            if (status != RSMStatus.Success) return RSMStatus.ScannerCommunicationError;
 
             statScanner.TimeStamp = DateTime.Now;
 
@@ -819,23 +819,23 @@ namespace NGStatistics
                     {
                         if (AttributeDataDictionary.ContainsKey(id))
                         {
-                            var atrib = AttributeDataDictionary[id];
+                            var attribute = AttributeDataDictionary[id];
 
                             if (!statScanner.Statistics.ContainsKey(id))
                             {
-                                var statItem = new StatItem(id, atrib.Name, atrib.DataType, atrib.Unit, atrib.Description, atrib.GroupID,atrib.IsResettable,atrib.HGHeading,atrib.IDHex,SuperCapAttribList);
+                                var statItem = new StatItem(id, attribute.Name, attribute.DataType, attribute.Unit, attribute.Description, attribute.GroupID,attribute.IsResettable,attribute.HGHeading,attribute.IDHex,SuperCapAttribList);
 
-                                if (atrib.Values.Count > 0)
+                                if (attribute.Values.Count > 0)
                                 {
-                                    statItem.Values = atrib.Values;
+                                    statItem.Values = attribute.Values;
                                 }
 
                                 statScanner.Statistics.Add(id, statItem);
 
-                                if (!statScanner.StatisticsGroups.ContainsKey(atrib.GroupID))
+                                if (!statScanner.StatisticsGroups.ContainsKey(attribute.GroupID))
                                 {
-                                    var group = new StatGroup(atrib.GroupID, "", null);
-                                    statScanner.StatisticsGroups.Add(atrib.GroupID, group);
+                                    var group = new StatGroup(attribute.GroupID, "", null);
+                                    statScanner.StatisticsGroups.Add(attribute.GroupID, group);
                                 }
                             }
 
@@ -843,22 +843,22 @@ namespace NGStatistics
                             // SetCurrentValue can track changes between readings.
                             statScanner.Statistics[id].SetCurrentValue(node["value"].InnerText.Trim(),trackChange);
 
-                            if (atrib.IsResettable)
+                            if (attribute.IsResettable)
                             {
-                                statScanner.StatisticsGroups[atrib.GroupID].IsResettable = Visibility.Visible;
+                                statScanner.StatisticsGroups[attribute.GroupID].IsResettable = Visibility.Visible;
                             }
 
-                            if (atrib.DataType == GlobalEnumerations.StatDataTypes.DWordArray && HistogramAttributeList.Contains(atrib.ID))
+                            if (attribute.DataType == GlobalEnumerations.StatDataTypes.DWordArray && HistogramAttributeList.Contains(attribute.ID))
                             {
-                                List<int> DWordArray=statScanner.Statistics[id].GetHistogramDataArray(statScanner.Statistics[id].DisplayValue);
+                                List<int> bucketValues=statScanner.Statistics[id].GetHistogramDataArray(statScanner.Statistics[id].DisplayValue);
 
-                                if (DWordArray != null)
+                                if (bucketValues != null)
                                 {
-                                    statScanner.Statistics[id].BucketValues = DWordArray;
-                                    statScanner.Statistics[id].ScaledBucketValues = statScanner.Statistics[id].GetScaledBucketValues(DWordArray, HistogramScaleFactor);
+                                    statScanner.Statistics[id].BucketValues = bucketValues;
+                                    statScanner.Statistics[id].ScaledBucketValues = statScanner.Statistics[id].GetScaledBucketValues(bucketValues, HistogramScaleFactor);
                                 }
                             }
-                            if (atrib.DataType == GlobalEnumerations.StatDataTypes.ByteArray)
+                            if (attribute.DataType == GlobalEnumerations.StatDataTypes.ByteArray)
                             {
                                 string slowestTotalDecodeTimeArray = statScanner.Statistics[id].GetslowestDecodeDataArray(statScanner.Statistics[id].DisplayValue);
                                 if (slowestTotalDecodeTimeArray != null)
@@ -873,7 +873,7 @@ namespace NGStatistics
                             // Only statistics found through attribute 1755 are marked Unloaded,
                             // meaning an image can be fetched with GetSlowestDecodeImage. All
                             // others are marked Unknown.
-                            statScanner.Statistics[id].ImageState = this.SlowestImageStatIDs.ContainsKey(atrib.ID) ? GlobalEnumerations.StatSlowestDecodeImageStates.Unloaded : GlobalEnumerations.StatSlowestDecodeImageStates.Unknown;
+                            statScanner.Statistics[id].ImageState = this.SlowestImageStatIDs.ContainsKey(attribute.ID) ? GlobalEnumerations.StatSlowestDecodeImageStates.Unloaded : GlobalEnumerations.StatSlowestDecodeImageStates.Unknown;
                         }
                         else
                         {
@@ -992,9 +992,9 @@ namespace NGStatistics
 
             string data = "<attrib_list><attribute><id>6036</id><datatype>W</datatype><value>" + statid + "</value></attribute></attrib_list>";
 
-            var stat = rsmControl.SetAttributes(statScanner.Scanner, data,false);
+            var status = rsmControl.SetAttributes(statScanner.Scanner, data,false);
 
-            if (stat != RSMStatus.Success)
+            if (status != RSMStatus.Success)
             {
                 isImageData = false;
             }
@@ -1018,7 +1018,7 @@ namespace NGStatistics
                 slowestDecodeImage = null;
             }
 
-            if (stat != RSMStatus.Success || image == null)
+            if (status != RSMStatus.Success || image == null)
             {
                 Trace.WriteLine("123Scan : StatisticsManager > GetSlowestDecodeImage. Failed to get image.");
                 return;
