@@ -345,12 +345,12 @@ namespace NGSMSView
             Button btn = sender as Button;
             if (btn != null)
             {
-                int iIndex = Convert.ToInt32(btn.Tag);
-                ShowUI(iIndex);
+                int position = Convert.ToInt32(btn.Tag);
+                ShowUI(position);
             }
         }
 
-        public void ShowUI(int iIndex)
+        public void ShowUI(int position)
         {
             //check if currently selected pluginsettings is invalid or not
             if (selected_rulePanel == null)
@@ -365,12 +365,12 @@ namespace NGSMSView
             ShrinkRules();
             // Devices (tag 1) has no arrow of its own. The selected group's pointer marks the
             // step, so the panel arrows keep their current state.
-            if(iIndex != 1)
-            PointerArrow = iIndex;
+            if(position != 1)
+            PointerArrow = position;
             // The edit area holds exactly one view at a time. Case 1 adds nothing because the
             // selected group supplies its own view.
             sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Clear();
-            switch (iIndex)
+            switch (position)
             {
                 case 0:
                     sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Add(names_notes_ui);
@@ -410,7 +410,7 @@ namespace NGSMSView
                     break;
             }
             if(MainLinkClick !=null)
-            MainLinkClick (new object (),new RuleCategoryArgs (iIndex, null));
+            MainLinkClick (new object (),new RuleCategoryArgs (position, null));
         }
         /// <summary>
         /// Passing true steps forward and false steps back. The result is the position after the
