@@ -489,17 +489,17 @@ namespace DorleRia
             Button sendBtn = sender as Button;
             if (sendBtn != null)
             {
-                int num = Convert.ToInt32(sendBtn.Tag);
-                ShowUI(num);
+                int position = Convert.ToInt32(sendBtn.Tag);
+                ShowUI(position);
             }
 
         }
 
         /// <summary>
-        /// Switches the editor to item num. Does nothing when no rule is selected or the selected
+        /// Switches the editor to the given position. Does nothing when no rule is selected or the selected
         /// rule's config check returns false.
         /// </summary>
-        public void ShowUI(int num)
+        public void ShowUI(int position)
         {
             if (selected_rulePanel == null)
                 return;
@@ -511,13 +511,13 @@ namespace DorleRia
             staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
             ShrinkRules();
             // For Devices (1) the pointer is left alone, because the active rule panel shows it.
-            if (num != 1)
+            if (position != 1)
             {
-                PointerArrow = (int)num;
+                PointerArrow = (int)position;
             }
-            // The holder is cleared for every num; for 1 and 2 nothing is added back.
+            // The holder is cleared for every position; for 1 and 2 nothing is added back.
             staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Clear();
-            switch (num)
+            switch (position)
             {
                 case 0:
                     {
@@ -570,8 +570,8 @@ namespace DorleRia
             }
             if (MainLinkClick != null)
             {
-                // Raised for every num that gets past the checks, with a new object as sender.
-                MainLinkClick(new object(), new RuleCategoryArgs(num, null));
+                // Raised for every position that gets past the checks, with a new object as sender.
+                MainLinkClick(new object(), new RuleCategoryArgs(position, null));
             }
         }
 
