@@ -447,13 +447,13 @@ namespace DorleRia
             {
 
                 // Each sub-link's Tag in the XAML holds its page number (1 to 4).
-                int OP = Convert.ToInt32(rclick.Tag);
-                ShowUI(OP);
+                int tabIndex = Convert.ToInt32(rclick.Tag);
+                ShowUI(tabIndex);
             }       
 
         }
 
-        public void ShowUI(int OP)
+        public void ShowUI(int tabIndex)
         {
             // Leaving the parameters page with a missing configuration file is blocked, and the
             // pointer and page stay as they were.
@@ -463,13 +463,13 @@ namespace DorleRia
             }
 
 
-            PointerArrow = OP;
+            PointerArrow = tabIndex;
 
             if (CategoryClick != null)
             {
                 if (CategoryClick != null)
                 {
-                    CategoryClick(new Object(), new RuleCategoryArgs(OP, this));
+                    CategoryClick(new Object(), new RuleCategoryArgs(tabIndex, this));
                 }
             }
 
