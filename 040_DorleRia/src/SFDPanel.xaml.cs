@@ -513,7 +513,7 @@ namespace DorleRia
             // For Devices (1) the pointer is left alone, because the active rule panel shows it.
             if (position != 1)
             {
-                PointerArrow = (int)position;
+                PointerArrow = position;
             }
             // The holder is cleared for every position; for 1 and 2 nothing is added back.
             staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Clear();
