@@ -365,14 +365,14 @@ namespace NGSMSView
             ShrinkRules();
             // Devices (tag 1) has no arrow of its own. The selected group's pointer marks the
             // step, so the panel arrows keep their current state.
-            if(position != 1)
+            if(position != (int)Positions.DEVICES)
             PointerArrow = position;
             // The edit area holds exactly one view at a time. Case 1 adds nothing because the
             // selected group supplies its own view.
             sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Clear();
             switch (position)
             {
-                case 0:
+                case (int)Positions.NAMES_NOTES:
                     sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Add(names_notes_ui);
                     sms_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                     current_position = Positions.NAMES_NOTES;
@@ -380,7 +380,7 @@ namespace NGSMSView
                     // target for the next Next. This indexes child 0 and needs at least one group.
                     selected_rulePanel = pnlRuleContainer.Children[0] as RulePanel;
                     break;
-                case 2:
+                case (int)Positions.LOGS:
                     sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Add(log_file);
                     sms_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                     current_position = Positions.LOGS;
@@ -388,21 +388,21 @@ namespace NGSMSView
                     // Back. This needs at least one group.
                     selected_rulePanel = pnlRuleContainer.Children[pnlRuleContainer.Children.Count -1] as RulePanel;
                     break;
-                case 3:
+                case (int)Positions.ACTIVATION_TRIGGER:
                     sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Add(activation_trigger_ui);
                     sms_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                     current_position = Positions.ACTIVATION_TRIGGER;
                     break;
-                case 4:
+                case (int)Positions.LOAD_PRINT:
                     sms_master_view.ucSMSMasterView.gdParameterEditHolder.Children.Add(load_print_ui);
                		sms_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                     current_position = Positions.LOAD_PRINT;
                     break;
-                case 1:
+                case (int)Positions.DEVICES:
                     current_position = Positions.DEVICES;
                     BackNext(false);
                     break;
-                case 5:
+                case (int)Positions.ADD_DEVICE_GROUP:
                     
                     sms_master_view.gdParameterEditHolder.Children.Add(add_device_group_ui);
                		sms_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
@@ -425,7 +425,7 @@ namespace NGSMSView
                 switch (current_position)
                 {
                     case SMSPanel.Positions.NAMES_NOTES:
-                        ShowUI(1);
+                        ShowUI((int)Positions.DEVICES);
                         if(pnlRuleContainer.Children.Count > 0)
                             selected_rulePanel = pnlRuleContainer.Children[0] as RulePanel;
                         break;
@@ -442,7 +442,7 @@ namespace NGSMSView
                                     selected_rulePanel.BackNext(backNext);
                                 }
                                 else
-                                    ShowUI(5);
+                                    ShowUI((int)Positions.ADD_DEVICE_GROUP);
                             }
                             else
                             {
@@ -456,19 +456,19 @@ namespace NGSMSView
                         }
                         else
                         {
-                            ShowUI(5);
+                            ShowUI((int)Positions.ADD_DEVICE_GROUP);
                         }
   
                         break;
                     case SMSPanel.Positions.LOGS:
-                        ShowUI(3);
+                        ShowUI((int)Positions.ACTIVATION_TRIGGER);
                         break;
                     case SMSPanel.Positions.ACTIVATION_TRIGGER:
-                        ShowUI(4);
+                        ShowUI((int)Positions.LOAD_PRINT);
                         break;
 
                         case SMSPanel.Positions.ADD_DEVICE_GROUP:
-                        ShowUI(2);
+                        ShowUI((int)Positions.LOGS);
                         break;
                 }
             }
@@ -490,7 +490,7 @@ namespace NGSMSView
                                     selected_rulePanel.BackNext(backNext);
                                 }
                                 else
-                                    ShowUI(0);
+                                    ShowUI((int)Positions.NAMES_NOTES);
                             }
                             else
                             {
@@ -503,23 +503,23 @@ namespace NGSMSView
                             }
                         }
                         else
-                            ShowUI(0);
+                            ShowUI((int)Positions.NAMES_NOTES);
                         break;
                     case Positions.LOGS:
                         // Back from Log returns to Add Device Group with the last group selected,
                         // so a further Back enters that group.
-                        ShowUI(5);
+                        ShowUI((int)Positions.ADD_DEVICE_GROUP);
                         if(pnlRuleContainer.Children.Count > 0)
                             selected_rulePanel = pnlRuleContainer.Children[pnlRuleContainer.Children.Count - 1] as RulePanel;
                         break;
                     case Positions.ACTIVATION_TRIGGER:
-                        ShowUI(2);
+                        ShowUI((int)Positions.LOGS);
                         break;
                     case Positions.LOAD_PRINT:
-                        ShowUI(3);
+                        ShowUI((int)Positions.ACTIVATION_TRIGGER);
                         break;
                         case Positions.ADD_DEVICE_GROUP:
-                        ShowUI(1);
+                        ShowUI((int)Positions.DEVICES);
                         if(pnlRuleContainer.Children.Count > 0)
                             selected_rulePanel = pnlRuleContainer.Children[pnlRuleContainer.Children.Count - 1] as RulePanel;
                         break;
