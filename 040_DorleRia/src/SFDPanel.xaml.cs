@@ -511,7 +511,7 @@ namespace DorleRia
             staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
             ShrinkRules();
             // For Devices (1) the pointer is left alone, because the active rule panel shows it.
-            if (position != 1)
+            if (position != (int)Positions.DEVICES)
             {
                 PointerArrow = position;
             }
@@ -519,7 +519,7 @@ namespace DorleRia
             staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Clear();
             switch (position)
             {
-                case 0:
+                case (int)Positions.NAMES_NOTES:
                     {
                         staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Add(names_notes_ui);
                         staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
@@ -529,34 +529,34 @@ namespace DorleRia
                         selected_rulePanel = pnlRuleContainer.Children[0] as RulePanel; ;
                         break;
                     }
-                case 2:
+                case (int)Positions.LOGS:
                     {
                         staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                         current_position = Positions.LOGS;
                         selected_rulePanel = pnlRuleContainer.Children[pnlRuleContainer.Children.Count - 1] as RulePanel;
                         break;
                     }
-                case 3:
+                case (int)Positions.ACTIVATION_TRIGGER:
                     {
                         staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Add(activation_trigger_ui);
                         staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                         current_position = Positions.ACTIVATION_TRIGGER;
                         break;
                     }
-                case 4:
+                case (int)Positions.LOAD_PRINT:
                     {
                         staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Add(load_print_ui);
                         staging_master_view.barMainMenu.mnuDropRule.IsEnabled = false;
                         current_position = Positions.LOAD_PRINT;
                         break;
                     }
-                case 1:
+                case (int)Positions.DEVICES:
                     {
                         current_position = Positions.DEVICES;
                         BackNext(false);
                     }
                     break;
-                case 5:
+                case (int)Positions.ADD_DEVICE_GROUP:
                     {
                         // This case uses the same edit holder as the other cases.
                         staging_master_view.ucStagingFlashDriveMasterView.gdParameterEditHolder.Children.Add(add_device_group_ui);
@@ -588,7 +588,7 @@ namespace DorleRia
                 {
 
                     case Positions.NAMES_NOTES:
-                        ShowUI(1);
+                        ShowUI((int)Positions.DEVICES);
                         if (pnlRuleContainer.Children.Count > 0)
                             selected_rulePanel = pnlRuleContainer.Children[0] as RulePanel;
 
@@ -609,7 +609,7 @@ namespace DorleRia
                                 }
                                 else
                                 {
-                                    ShowUI(5);
+                                    ShowUI((int)Positions.ADD_DEVICE_GROUP);
                                 }
                             }
                             else
@@ -624,7 +624,7 @@ namespace DorleRia
                         }
                         else
                         {
-                            ShowUI(5);
+                            ShowUI((int)Positions.ADD_DEVICE_GROUP);
                         }
                         break;
 
@@ -635,7 +635,7 @@ namespace DorleRia
                             break;
                         }
                     case Positions.ADD_DEVICE_GROUP:
-                        ShowUI(4);
+                        ShowUI((int)Positions.LOAD_PRINT);
                         break;
                     default:
                         break;
@@ -650,12 +650,12 @@ namespace DorleRia
 
 
                     case Positions.LOAD_PRINT:
-                        ShowUI(5);
+                        ShowUI((int)Positions.ADD_DEVICE_GROUP);
                         if (pnlRuleContainer.Children.Count > 0)
                             selected_rulePanel = pnlRuleContainer.Children[pnlRuleContainer.Children.Count - 1] as RulePanel;
                         break;
                     case Positions.ADD_DEVICE_GROUP:
-                        ShowUI(1);
+                        ShowUI((int)Positions.DEVICES);
                         if (pnlRuleContainer.Children.Count > 0)
                             selected_rulePanel = pnlRuleContainer.Children[pnlRuleContainer.Children.Count - 1] as RulePanel;
                         break;
@@ -676,7 +676,7 @@ namespace DorleRia
                                 }
                                 else
                                 {
-                                    ShowUI(0);
+                                    ShowUI((int)Positions.NAMES_NOTES);
                                 }
                             }
                             else
@@ -690,7 +690,7 @@ namespace DorleRia
                         }
                         else
                         {
-                            ShowUI(0);
+                            ShowUI((int)Positions.NAMES_NOTES);
                         }
                         break;
 
