@@ -565,9 +565,9 @@ namespace NGSMSView
 
         private void LoadScannerFamilies()
         {
-            foreach (var variable in ApplicationManager.GetManager().GetOfflineSMSScannerList().Values)
+            foreach (var family in ApplicationManager.GetManager().GetOfflineSMSScannerList().Values)
             {
-                base.Add(variable);
+                base.Add(family);
             }
         }
     }

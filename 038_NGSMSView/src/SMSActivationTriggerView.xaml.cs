@@ -21,7 +21,7 @@ namespace NGSMSView
     {
         #region class members
 
-        private SMSPackage sms_pacjage_obj;
+        private SMSPackage sms_package_obj;
 
         private EventTriggereingAllContainer etac;
         private EventTiggeringTabControl ettc;
@@ -46,7 +46,7 @@ namespace NGSMSView
         /// </summary>
         public SMSActivationTriggerView(SMSPackage sms_package): this()
         {
-            this.sms_pacjage_obj = sms_package;
+            this.sms_package_obj = sms_package;
             Setup();                    
         }
 
@@ -58,25 +58,25 @@ namespace NGSMSView
         {
             // Both trigger containers are built up front and stacked in the same grid cell; which
             // one shows is decided only by Visibility in the radio handlers.
-            this.etac = new EventTriggereingAllContainer(this.sms_pacjage_obj);
-            this.ettc = new EventTiggeringTabControl(this.sms_pacjage_obj);
+            this.etac = new EventTriggereingAllContainer(this.sms_package_obj);
+            this.ettc = new EventTiggeringTabControl(this.sms_package_obj);
             grdTriggeringLoadHolder.Children.Add(this.ettc);
             
            
             grdTriggeringLoadHolder.Children.Add(this.etac);
             //for setting datacontext 
-            (this.FindResource("activeTriggerDataProvider") as ObjectDataProvider).ObjectInstance = this.sms_pacjage_obj;
+            (this.FindResource("activeTriggerDataProvider") as ObjectDataProvider).ObjectInstance = this.sms_package_obj;
            
             //setting the selected radio button
-            if (this.sms_pacjage_obj.IsGlobalTriggers())
+            if (this.sms_package_obj.IsGlobalTriggers())
             {
                 this.radioAllDevice.IsChecked = true;
-                this.sms_pacjage_obj.IsGlobalTriggersSelected = true;
+                this.sms_package_obj.IsGlobalTriggersSelected = true;
             }
             else
             {
                 this.radioEachDevice.IsChecked = true;
-                this.sms_pacjage_obj.IsGlobalTriggersSelected = false;
+                this.sms_package_obj.IsGlobalTriggersSelected = false;
             }
         
         }
@@ -100,7 +100,7 @@ namespace NGSMSView
         {
             this.ettc.Visibility = Visibility.Collapsed;
             this.etac.Visibility = Visibility.Visible;
-            this.sms_pacjage_obj.IsGlobalTriggersSelected = true;
+            this.sms_package_obj.IsGlobalTriggersSelected = true;
             etac.RefreshFromPackage();
         }
 
@@ -112,7 +112,7 @@ namespace NGSMSView
         {
             this.ettc.Visibility = Visibility.Visible;
             this.etac.Visibility = Visibility.Collapsed;
-            this.sms_pacjage_obj.IsGlobalTriggersSelected = false;
+            this.sms_package_obj.IsGlobalTriggersSelected = false;
             
             this.ettc.RefreshFromPackage();
         }

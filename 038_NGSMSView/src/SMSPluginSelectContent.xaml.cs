@@ -51,7 +51,7 @@ namespace NGSMSView
             try
             {
                 this.sms_package_obj = sms_package;
-                bool is_already_selectd = false;
+                bool is_already_selected = false;
 
                 // The loop does not stop at the first match, so duplicate rules give the same
                 // result.
@@ -59,11 +59,11 @@ namespace NGSMSView
                 {
                     if (rule.Plugin != null && rule.Plugin.PluginName.Equals(NewPlugin.LatestPlugIn.PluginName))
                     {
-                        is_already_selectd = true;
+                        is_already_selected = true;
                     }
                 }
 
-                SMSPluginItem tempItem = new SMSPluginItem(NewPlugin, is_already_selectd, sms_panel_ui_obj);
+                SMSPluginItem tempItem = new SMSPluginItem(NewPlugin, is_already_selected, sms_panel_ui_obj);
                 tempItem.PluginSelected += new SMSPluginItem.PluginSelectedDelegate(this.TempItem_PluginSelected);
                 this.stkScannerPlugins.Children.Add(tempItem);
             }
