@@ -393,36 +393,36 @@ namespace DorleRia
             // On any error the saved flag is cleared so later checks treat the package as unsaved.
             staging_package.GlobalData.IsSaved = false;
 
-            MessageDialog md1 = new MessageDialog();
+            MessageDialog errorDialog = new MessageDialog();
 
             switch (ret_code)
             {
                 case IOReturnCodes.FILE_READ_ONLY_ERROR:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_READ_ONLY, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_READ_ONLY, IOCategory.STAGING);
                     break;
                 case IOReturnCodes.FILE_NOT_FOUND_IN_PATH:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_NOT_FOUND, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_NOT_FOUND, IOCategory.STAGING);
                     break;
                 case IOReturnCodes.FILE_PATH_NOT_FOUND:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_PATH_ERROR, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_PATH_ERROR, IOCategory.STAGING);
                     break;
                 case IOReturnCodes.SAVE_TO_READONLY_DIR:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_DIR_READ_ONLY, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_DIR_READ_ONLY, IOCategory.STAGING);
                     break;
                 case IOReturnCodes.EMPTY_FILE_NAME:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
                     break;
                 case IOReturnCodes.FOLDER_ALREADY_EXISTS:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_OR_DIR_CRTE_INVLD_NAME, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_OR_DIR_CRTE_INVLD_NAME, IOCategory.STAGING);
                     break;
                 default:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
                     break;
             }
 
-            md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-            md1.ShowDialog();
-            md1 = null;
+            errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+            errorDialog.ShowDialog();
+            errorDialog = null;
 
             return false;
         }
@@ -516,50 +516,50 @@ namespace DorleRia
         {
             bool ret_flag = false;
 
-            MessageDialog md1 = new MessageDialog();
+            MessageDialog errorDialog = new MessageDialog();
             switch (code)
             {
                 case IOReturnCodes.FILE_READ_ONLY_ERROR:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_READ_ONLY, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_READ_ONLY, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
                 case IOReturnCodes.FILE_NOT_FOUND_IN_PATH:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_NOT_FOUND, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_NOT_FOUND, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
                 case IOReturnCodes.FILE_PATH_NOT_FOUND:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_PATH_ERROR, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_PATH_ERROR, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
                 case IOReturnCodes.SAVE_TO_READONLY_DIR:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_DIR_READ_ONLY, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_DIR_READ_ONLY, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
                 case IOReturnCodes.EMPTY_FILE_NAME:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
                 case IOReturnCodes.FOLDER_ALREADY_EXISTS:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_OR_DIR_CRTE_INVLD_NAME, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_OR_DIR_CRTE_INVLD_NAME, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
                 case IOReturnCodes.FILE_FOLDER_ALREADY_EXIST:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_FOLDER_EXIST, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
-                    if (md1.ActionType == MessageActionType.OK)
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_FOLDER_EXIST, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
+                    if (errorDialog.ActionType == MessageActionType.OK)
                     {
                         ret_flag = true;
                     }
@@ -569,13 +569,13 @@ namespace DorleRia
                     }
                     break;
                 default:
-                    md1.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
-                    md1.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
-                    md1.ShowDialog();
+                    errorDialog.SetMessageDialogType(MessageDialogType.FILE_SAVE_ERROR, IOCategory.STAGING);
+                    errorDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
+                    errorDialog.ShowDialog();
                     ret_flag = false;
                     break;
             }
-            md1 = null;
+            errorDialog = null;
 
             return ret_flag;
         }
