@@ -112,7 +112,7 @@ namespace NGSMSView
                 if (appmgr.IsValidFile(SuggestedFiles[0],GlobalEnumerations.FileTypes.CFG_FILE) == GlobalEnumerations.IOReturnCodes.IOAck)
                 {
 
-                  // Bug#15 - Check to ensure user doesn't select a file whose IoWriteRequired state is true
+                  // Check to ensure user doesn't select a file whose IoWriteRequired state is true
                     Scanner scn = appmgr.GetScanner(SuggestedFiles[0], false);
                     // A configuration whose scanner still has pending writes is refused outright.
                     if (scn != null && scn.State == GlobalEnumerations.ScannerObjectStates.IoWriteRequired)

@@ -264,7 +264,7 @@ namespace NGSMSView
                 UpdatePluginState();
                 IsOnceLeaved = true;
             }
-            else if (sms_master_view.Sms_Package.Rules.Count > 1) //bug fix for 58
+            else if (sms_master_view.Sms_Package.Rules.Count > 1)
             {
                 UpdatePluginState();
             }
