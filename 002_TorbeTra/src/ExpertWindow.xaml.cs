@@ -130,10 +130,10 @@ namespace TorbeTra
             }
 
             //重要：根据实际配置获取坐标并且转换
-            int[] abc = ThermalSDK.GetDefaultCalibration();
+            int[] defaultCalibration = ThermalSDK.GetDefaultCalibration();
             // The first two values of the default calibration become the converter's offset, and
             // every RGB frame passes through that converter before it is drawn.
-            ObsalinUVCCameraConverter.setOffset(abc[0], abc[1]);
+            ObsalinUVCCameraConverter.setOffset(defaultCalibration[0], defaultCalibration[1]);
         }
         /** callback for RGB camera*/
 		public void onUVCCameraCallback(IntPtr ptr, int imageWidth, int imageHeight, int channel)

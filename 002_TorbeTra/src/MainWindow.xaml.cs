@@ -676,7 +676,7 @@ namespace TorbeTra
       if (Thread.CurrentThread.ManagedThreadId != s_nMainThreadID)
       {
 
-        s_SC.Post(oo =>
+        s_SC.Post(state =>
         {
 
           label.Content = strText;
@@ -706,7 +706,7 @@ namespace TorbeTra
       if (Thread.CurrentThread.ManagedThreadId != s_nMainThreadID)
       {
 
-        s_SC.Post(oo =>
+        s_SC.Post(state =>
         {
 
           tb.Text = strText;

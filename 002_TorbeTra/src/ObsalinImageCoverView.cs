@@ -127,15 +127,15 @@ namespace TorbeTra
             var top = rect.Y * ActualHeight;
             var bottom = (rect.Y + rect.Height) * ActualHeight;
 
-            var p1 = new System.Windows.Point(left, top);
-            var p2 = new System.Windows.Point(right, top);
-            var p3 = new System.Windows.Point(left, bottom);
-            var p4 = new System.Windows.Point(right, bottom);
+            var topLeft = new System.Windows.Point(left, top);
+            var topRight = new System.Windows.Point(right, top);
+            var bottomLeft = new System.Windows.Point(left, bottom);
+            var bottomRight = new System.Windows.Point(right, bottom);
 
-            dc.DrawLine(mPen, p1, p2);
-            dc.DrawLine(mPen, p3, p4);
-            dc.DrawLine(mPen, p1, p3);
-            dc.DrawLine(mPen, p2, p4);
+            dc.DrawLine(mPen, topLeft, topRight);
+            dc.DrawLine(mPen, bottomLeft, bottomRight);
+            dc.DrawLine(mPen, topLeft, bottomLeft);
+            dc.DrawLine(mPen, topRight, bottomRight);
         }
     }
 }

@@ -151,10 +151,10 @@ namespace TorbeTra
             }
 
 			//获取initIR的偏移坐标值
-			int[] abc = ThermalSDK.GetDefaultCalibration();
+			int[] defaultCalibration = ThermalSDK.GetDefaultCalibration();
             // The first two values of the default calibration become the converter's offset, and
             // both the detection copy and the displayed RGB frame pass through that converter.
-            ObsalinUVCCameraConverter.setOffset(abc[0], abc[1]);
+            ObsalinUVCCameraConverter.setOffset(defaultCalibration[0], defaultCalibration[1]);
         }
 
         /// <summary>
@@ -185,11 +185,11 @@ namespace TorbeTra
 					faceTrackingThread.bitmap = tempBitmap;
 				}
 			}
-            System.Drawing.Bitmap tempBitmap1 = ObsalinUVCCameraConverter.UVCBitmapWithIRSize(bitmap);
+            System.Drawing.Bitmap irSizedBitmap = ObsalinUVCCameraConverter.UVCBitmapWithIRSize(bitmap);
             bitmap.Dispose();
 
             //绘制输出
-            ViewDrawer.DrawImage(this, tempBitmap1, uvcWriteableBitmap, uvcBitmapBufferPtr, VIEW_WIDTH, VIEW_HEIGHT);
+            ViewDrawer.DrawImage(this, irSizedBitmap, uvcWriteableBitmap, uvcBitmapBufferPtr, VIEW_WIDTH, VIEW_HEIGHT);
 
 		}
 
@@ -493,38 +493,38 @@ namespace TorbeTra
 			public volatile bool isActive = true;
 			public volatile bool isProcessing = false;
 			public volatile Bitmap bitmap = null;
-			private SmartWindow thiz;
+			private SmartWindow owner;
 			public FaceTrackingThread(SmartWindow window)
 			{
-				thiz = window;
+				owner = window;
 				bitmap = null;
 				isActive = true;
 				isProcessing = false;
 			}
 			public void run() {
-				Bitmap temp = null;
+				Bitmap frame = null;
 				while (isActive)
 				{
 					// The pending frame is taken and the slot cleared under the same lock the
 					// camera callback writes under, so each frame reaches detection once.
 					lock (lock_image)
 					{
-						temp = bitmap;
+						frame = bitmap;
 						bitmap = null;
 						isProcessing = true;
 					}
-					if (temp != null)
+					if (frame != null)
 					{
 						int startTime = Environment.TickCount;
                         try
 						{
-							int imageWidth = temp.Width;
-							int imageHeight = temp.Height;
+							int imageWidth = frame.Width;
+							int imageHeight = frame.Height;
 
 							//数据的锁
 
 							Rectangle rect = new Rectangle(0, 0, imageWidth, imageHeight);
-							BitmapData data = temp.LockBits(rect, ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+							BitmapData data = frame.LockBits(rect, ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 							IntPtr ptr = data.Scan0;
 							float[] faces = FaceTrackingSDK.DetectFaces(ptr, imageWidth, imageHeight,3,30);
 
@@ -533,24 +533,24 @@ namespace TorbeTra
 							{
 								lock (lock_faces)
 								{
-									thiz.lastValidFaces = rects;
+									owner.lastValidFaces = rects;
 								}
 								// This records the start of the last detection that found faces,
 								// and the one-second expiry below counts from it.
-								thiz.lastValidUVCTime = startTime;
+								owner.lastValidUVCTime = startTime;
 								//计算下一次的动作orientation
 								//重要：计算结果和数据
-								if(startTime > thiz.nextRotateTime)
+								if(startTime > owner.nextRotateTime)
 								{
-									double temp1 = 0;
+									double centerYSum = 0;
 									//计算图像中所有检测点所在_的Y坐标的平均值
 									for(int i = 0 ; i<rects.Count; i++)
 									{
-										temp1 += rects[i].CenterY();
+										centerYSum += rects[i].CenterY();
 									}
 									//计算画面中最近的y方向坐标轴
 									//平均位置
-									double goal = temp1 / rects.Count;
+									double goal = centerYSum / rects.Count;
 
 									//我们预期画面中心是goal位置，且旋转的角度pitch转化为y方向位置平均为-0.2 * 图像尺寸
 									int pitchTemp = (int)((goal - 0.5) * -0.2 * ObsalinUVCCameraConverter.IR_HEIGHT);
@@ -572,7 +572,7 @@ namespace TorbeTra
 										// The wait before the next rotation grows with the step,
 										// at 10 ms per unit plus 80 ms, so a step of 6 blocks
 										// rotation for 140 ms.
-										thiz.nextRotateTime = startTime + Math.Abs(pitchTemp) * 10 + 1 * 80;
+										owner.nextRotateTime = startTime + Math.Abs(pitchTemp) * 10 + 1 * 80;
 									}
 
 								}
@@ -581,16 +581,16 @@ namespace TorbeTra
 
 
 							//2021/8/13修改：100——>1000
-							if ((startTime - thiz.lastValidUVCTime) >= 1000)
+							if ((startTime - owner.lastValidUVCTime) >= 1000)
 							{
 								lock (lock_faces)
 								{
-									thiz.lastValidFaces = null;
+									owner.lastValidFaces = null;
 								}
 							}
 
-							temp.UnlockBits(data);
-							temp.Dispose();
+							frame.UnlockBits(data);
+							frame.Dispose();
 
 						}
 						catch (Exception e)
@@ -600,7 +600,7 @@ namespace TorbeTra
 					}
 					lock (lock_image)
 					{
-						temp = null;
+						frame = null;
 						isProcessing = false;
 					}
 					// The 200 ms pause caps detection at about five runs per second, on top of the
