@@ -542,19 +542,19 @@ namespace TorbeTra
     private void btnFirmUpdate_Click(object sender, RoutedEventArgs e)
     {
 
-      System.Windows.Forms.OpenFileDialog openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+      System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
 
-      openFileDialog1.Title = "Select file";
-      openFileDialog1.Filter = "Firm binary|*.bin";
-      openFileDialog1.FileName = string.Empty;
-      openFileDialog1.FilterIndex = 1;
-      openFileDialog1.Multiselect = false;
-      openFileDialog1.RestoreDirectory = true;
-      openFileDialog1.DefaultExt = "bin";
+      openFileDialog.Title = "Select file";
+      openFileDialog.Filter = "Firm binary|*.bin";
+      openFileDialog.FileName = string.Empty;
+      openFileDialog.FilterIndex = 1;
+      openFileDialog.Multiselect = false;
+      openFileDialog.RestoreDirectory = true;
+      openFileDialog.DefaultExt = "bin";
 
-      if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+      if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
       {
-        string fileFullName = openFileDialog1.FileName;
+        string fileFullName = openFileDialog.FileName;
 
         try
         {
