@@ -84,7 +84,7 @@ namespace NGSMSView
                 // Removes the dashed keyboard-focus rectangle from each tile.
                 tempItem.FocusVisualStyle = null;
 
-                this.wrpScannerFamily.Children.Add((SMSSelectFamilyItem)tempItem);
+                this.wrpScannerFamily.Children.Add(tempItem);
                 tempItem = null;
             }
         }
