@@ -658,7 +658,7 @@ namespace DorriLia
                 }
 
 
-                #region // Defect: 871, Reading DL Parameter Rule Name from xml file //
+                #region // Reading DL Parameter Rule Name from xml file //
 
                 try
                 {
@@ -694,7 +694,7 @@ namespace DorriLia
                     Trace.WriteLine("123Scan: " + x);
                 }
 
-                #endregion // Defect: 871, Reading DL Parameter Rule Name from xml file //
+                #endregion // Reading DL Parameter Rule Name from xml file //
 
                 try
                 {

@@ -80,7 +80,7 @@ namespace NGConfigTabContent
             if (!_IsInitialized)
             {
                 _IsInitialized = true;
-                // Bug#56926[SCIF]: Send MDF04 after complete download to fix, firmware does not accept partial ruleset upload.
+                // Send MDF04 after the complete download, as the firmware does not accept partial ruleset upload.
                 // On boot, only when in clone state, set the ruleSet to the one in focus to send the current ruleset.
                 if (GlobalScanner.MDFParameterCat.MDFSetting == DataFormattingSettings.Clone)
                 {

@@ -1117,7 +1117,7 @@ namespace NGConfigTabContent
         {
             LeftOuterGrid.IsEnabled = true;
             RightOuterGrid.IsEnabled = true;
-            //for the fix SCR #1686 - Disable the parsing fields irrepective of selected field is enabled or not
+            // Disable the parsing fields irrepective of selected field is enabled or not
             if (DOMScannerObj.UdiParameterCat.SelectedDigitalLinkMode == (int)GS1DigitalLinkMode.SingleLineParsingModeOn && DOMScannerObj.UdiParameterCat.SelectedParsingStandardIndex == (int)UDIStandardType.GS1Disabled)
             {
                 DOMScannerObj.UdiParameterCat.ParsingStandardDataFields.ToList().ForEach(u => u.IsFieldEnabled = false);
