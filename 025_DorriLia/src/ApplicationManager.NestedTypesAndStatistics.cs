@@ -256,7 +256,7 @@ namespace DorriLia
             // The manufacture-date line is written only when a date string exists. The rest of the
             // header is always written.
             if (!string.IsNullOrEmpty(Scanner.DateOfManu))
-                sb.AppendLine(Properties.DorriLiaRes.DateOfManufactureSc_Message + Scanner.DateOfManu); // CR 451743, need to add Date of Manufacture in statistics reports
+                sb.AppendLine(Properties.DorriLiaRes.DateOfManufactureSc_Message + Scanner.DateOfManu); // Date of Manufacture in statistics reports
             
             // In a custom format string, ":" is replaced by the current culture's time separator,
             // while the "." separators are printed as written.

@@ -1192,7 +1192,7 @@ namespace NGConfigTabContent
         }
 
         /// <summary>
-        /// CR #1016415 New Method for Send All AIs
+        /// Method for Send All AIs
         /// </summary>
         private void DataLossWarning()
         {
@@ -1374,7 +1374,7 @@ namespace NGConfigTabContent
         }
 
         /// <summary>
-        ///CR#5019934 - Method for showing UDI Help file.
+        ///Method for showing UDI Help file.
         /// </summary>
         public bool ShowUdiHelpPopup()
         {
