@@ -401,7 +401,7 @@ namespace EvraLin
                     // Oval Column Rendering new layout - Vary left and right column
                     // Note: Diagonal Layout is NOT offically supported.
 
-                    if (diagonalLayout == true || PageOrientation == 1) // Landscape
+                    if (diagonalLayout == true || PageOrientation == PAGE_LANDSCAPE) // Landscape
                     {
                         // In landscape, odd rows go to the right column (1) and even rows to the
                         // left column (0). For example, currRow 1 gives col 1 and currRow 2 gives
@@ -555,7 +555,7 @@ namespace EvraLin
                             // Parameter 607 in the left landscape column is placed at a fixed
                             // offset near the margin and sized by pixels, not by
                             // device-independent size.
-                            if (paramData1.paramCode == "607" && PageOrientation == 1 && col == 0) // Landscape - Special Case Display Char String
+                            if (paramData1.paramCode == "607" && PageOrientation == PAGE_LANDSCAPE && col == 0) // Landscape - Special Case Display Char String
                             {
                                 barcodePosition =
                                     new System.Windows.Rect(LeftMargin - 15, yPos1, barcodeImage.PixelWidth, barcodeImage.PixelHeight);
@@ -586,7 +586,7 @@ namespace EvraLin
                                 System.Windows.Media.Stretch.UniformToFill);
                             Dump1DConcatParamInfo(barcodeImage);
 
-                            if (PageOrientation == 1)
+                            if (PageOrientation == PAGE_LANDSCAPE)
                             {
                                 // Landscape rows are packed 40 units tighter than portrait rows.
                                 yPos1 = yPos1 + BarcodeImgHeight + BarcodeGap - 40;

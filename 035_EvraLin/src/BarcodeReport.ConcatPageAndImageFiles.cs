@@ -608,7 +608,7 @@ namespace EvraLin
                                 ReportText.DrawReportPageTextBlock(captionString, LeftMargin + PageColumn[col], yPos1, 12, ref ReportPage, maxCaptionWidth);
                                 // Orientation 1 leaves more space under a caption than other
                                 // orientations: 40 versus 25, and 30 versus 16 for text items.
-                                if (PageOrientation == 1)
+                                if (PageOrientation == PAGE_LANDSCAPE)
                                     yPos1 += 40;
                                 else
                                     yPos1 += 25;
@@ -618,7 +618,7 @@ namespace EvraLin
                         {
                             yPos1 += 2;
                             ReportText.DrawReportPageTextBlock(captionString, LeftMargin + PageColumn[col], yPos1, 12, ref ReportPage, maxCaptionWidth);
-                            if (PageOrientation == 1)
+                            if (PageOrientation == PAGE_LANDSCAPE)
                                 yPos1 += 30;
                             else
                                 yPos1 += 16;
@@ -663,7 +663,7 @@ namespace EvraLin
                                 ReportText.DrawBarcodePictureFillGridCell1D(dc, outputImage, rectangle, flowRowNum, col, barcodeNumStr, includeCaptions,
                                     captionString, ReportDef.scaleFactor1DConcat, ReportDef.scaleFactor1DConcat);
                                 ReportText.DrawFlowTextLine(" ", 8, FontWeights.Normal, flowRowNum, col);
-                                if (PageOrientation == 1)
+                                if (PageOrientation == PAGE_LANDSCAPE)
                                 {
                                     ReportText.DrawFlowTextLine(" ", 8, FontWeights.Normal, flowRowNum, col);
                                     ReportText.DrawFlowTextLine(" ", 8, FontWeights.Normal, flowRowNum, col);

@@ -61,7 +61,7 @@ namespace EvraLin
             flowTable.Columns.Add(col1);
             flowTable.RowGroups[curPage].Rows[0].Cells.Add(new TableCell());
             // The second column is widened from 280 to 420 when PageOrientation is 1.
-            int col2Size = (PageOrientation == 1) ? 420 : 280;
+            int col2Size = (PageOrientation == PAGE_LANDSCAPE) ? 420 : 280;
             TableColumn col2 = new TableColumn();
             col2.Width = new GridLength(col2Size);//280, 420
             flowTable.Columns.Add(col2);

@@ -34,7 +34,7 @@ namespace EvraLin
             // below.
             if ((!string.IsNullOrEmpty(BarcodeStr)) || (pdfBarcodeData.DataBuff.Length > 0))
             {
-                if (PageOrientation == 1)
+                if (PageOrientation == PAGE_LANDSCAPE)
                 {
                     topIndent2D = 0;
                 }
@@ -202,7 +202,7 @@ namespace EvraLin
                 }
                 
                 int barLeft = (int)((ReportPage.Width - (barcodeBitmap.Width * ReportDef.scaleFactor + RightMargin))) / 2;
-                if (PageOrientation == 1)
+                if (PageOrientation == PAGE_LANDSCAPE)
                 {
                     topIndent2D = 0;
                 }
@@ -312,7 +312,7 @@ namespace EvraLin
                     flowRowNum = 0;
                     ReportText.FlowTable = flowTable;
                 }
-                else if (PageOrientation == 1)
+                else if (PageOrientation == PAGE_LANDSCAPE)
                 {
                     System.Windows.Documents.TableColumn tcImageColumn = new System.Windows.Documents.TableColumn();
                     tcImageColumn.Width = new GridLength(450);
@@ -419,7 +419,7 @@ namespace EvraLin
                         {
                             if (FlowDocType)
                             {
-                                if (PageOrientation == 1)
+                                if (PageOrientation == PAGE_LANDSCAPE)
                                     MorePages = Create1DConcatFlowReportPageLandscape(ref vis, ref ReportPage);
                                 else
                                     MorePages = Create1DConcatFlowReportPage(ref vis, ref ReportPage);
@@ -434,7 +434,7 @@ namespace EvraLin
                         {
                             if (FlowDocType)
                             {
-                                if (PageOrientation == 1)
+                                if (PageOrientation == PAGE_LANDSCAPE)
                                     MorePages = Create1DFlowReportPageLandscape(ref vis, ref ReportPage);
                                 else
                                     MorePages = Create1DFlowReportPage(ref vis, ref ReportPage);

@@ -123,7 +123,7 @@ namespace EvraLin
                 while (count <= barcodeCnt && barcodesDisp <= barcodesPerPage && !barcodeGenComplete) 
                 {
                     // Make reporting orientation configurable via Excel spreadsheet.
-                    if(diagonalLayout || PageOrientation == 1) { // if orientation is diagonal or printer orientation is landscape
+                    if(diagonalLayout || PageOrientation == PAGE_LANDSCAPE) { // if orientation is diagonal or printer orientation is landscape
                         // In two-column mode odd counts go to column 0 and even counts to column
                         // 1. For example, count 3 gives col 0 and count 4 gives col 1.
                         this.col = 1 - count % 2;
@@ -136,7 +136,7 @@ namespace EvraLin
                     Load1DReportParaminfo();
 
                     // Parameter 616 is held in the first column except in landscape.
-                    if (paramData1.paramCode == 616.ToString() && PageOrientation != 1)
+                    if (paramData1.paramCode == 616.ToString() && PageOrientation != PAGE_LANDSCAPE)
                     {
                         col = 0;
                     }
@@ -192,7 +192,7 @@ namespace EvraLin
                     {
                         Rect r;
                         // if param 607 then leave no gap on left margin
-                        if(paramData1.paramCode == 607.ToString() && PageOrientation == 1 && col == 0)
+                        if(paramData1.paramCode == 607.ToString() && PageOrientation == PAGE_LANDSCAPE && col == 0)
                         {
                             r = new Rect((LeftMargin-20), yPos1, barcodeBitmap.PixelWidth, barcodeBitmap.PixelHeight);
                         }
@@ -205,7 +205,7 @@ namespace EvraLin
                         DispDump1DBarcodes();
                     }
 					ReportText.DrawReportPageText(count.ToString() + "/" + TotalNumBarcodes.ToString() + ".", (dispCountLocX), dispCountLocY, 10, ref ReportPage);
-                    if(PageOrientation == 1)
+                    if(PageOrientation == PAGE_LANDSCAPE)
                     {
                         // In landscape each barcode takes 40 fewer units of vertical step so more
                         // rows fit on the shorter page.
@@ -276,7 +276,7 @@ namespace EvraLin
 						else
                             col = 0;
                     }
-                    else if (diagonalLayout || PageOrientation == 1)
+                    else if (diagonalLayout || PageOrientation == PAGE_LANDSCAPE)
                     {
                         this.col = 1 - count % 2;
                     }
@@ -285,7 +285,7 @@ namespace EvraLin
                         this.col = 0;
                     }
 
-                    if (paramData1.paramCode == 616.ToString() && PageOrientation != 1)
+                    if (paramData1.paramCode == 616.ToString() && PageOrientation != PAGE_LANDSCAPE)
                     {
                         col = 0;
                     }
@@ -352,7 +352,7 @@ namespace EvraLin
 					ReportText.DrawReportPageText("   " + count.ToString() + "/" + TotalNumBarcodes.ToString() + ".", dispCountLocX, dispCountLocY - 10, 12, ref ReportPage);
                     if (vertialLayout)
                     {
-                        if (PageOrientation == 1)
+                        if (PageOrientation == PAGE_LANDSCAPE)
                         {
                             // In vertical layout each item advances two barcode steps. This leaves
                             // room for the matching item in the other column.
@@ -365,7 +365,7 @@ namespace EvraLin
                     }
                     else
                     {
-                        if (PageOrientation == 1)
+                        if (PageOrientation == PAGE_LANDSCAPE)
                         {
                             yPos1 = yPos1 + BarcodeImgHeight + BarcodeGap - 40;
                         }
@@ -433,7 +433,7 @@ namespace EvraLin
 						// in portrait. This keeps the right cell's content lower than the left
 						// one.
 						ReportText.DrawFlowTextLine(" ", 12, FontWeights.Bold, flowRowNum, col);
-                        if (PageOrientation != 1)
+                        if (PageOrientation != PAGE_LANDSCAPE)
                         {
 							ReportText.DrawFlowTextLine(" ", 12, FontWeights.Bold, flowRowNum, col);
 							ReportText.DrawFlowTextLine(" ", 12, FontWeights.Bold, flowRowNum, col);
@@ -531,7 +531,7 @@ namespace EvraLin
 						ReportText.DrawBarcodePictureFillGridCellLandscape(dc, barcodeBitmap, r, flowRowNum, col, prefixText, includeCaptions, paramBarcodeDesc, ReportDef.scaleFactor1D, ReportDef.scaleFactor1D);
                         DispDump1DBarcodes();
                     }
-                    if (PageOrientation == 1)
+                    if (PageOrientation == PAGE_LANDSCAPE)
                     {
                         yPos1 = yPos1 + BarcodeImgHeight + BarcodeGap - 30;
                     }
@@ -546,7 +546,7 @@ namespace EvraLin
 					ReportText.DrawTextLineGridCell(dc, flowRowNum, col, prefixText, includeCaptions, " ");
                     // After a right-cell item in portrait, the left cell is padded with three
                     // lines so the two cells stay level.
-                    if (col == 1 && PageOrientation != 1)
+                    if (col == 1 && PageOrientation != PAGE_LANDSCAPE)
                     {
 						ReportText.DrawFlowTextLine(" ", 12, FontWeights.Bold, flowRowNum, 0);
 						ReportText.DrawFlowTextLine(" ", 12, FontWeights.Bold, flowRowNum, 0);
@@ -693,7 +693,7 @@ namespace EvraLin
                         DispDump1DBarcodes();
                     }
 
-                    if (PageOrientation == 1)
+                    if (PageOrientation == PAGE_LANDSCAPE)
                     {
                         yPos1 = yPos1 + BarcodeImgHeight + BarcodeGap - 30;
                     }

@@ -510,7 +510,7 @@ namespace EvraLin
 
                 // Orientation 1 gets fewer parameters per page (15 against 27), two text columns
                 // at 30 and 480, and a shorter data area (650 against 850).
-                if (PageOrientation == 1)
+                if (PageOrientation == PAGE_LANDSCAPE)
                 {
                     paramsPerPage = 15;
                     PageColumn[0] = 30;
@@ -560,7 +560,7 @@ namespace EvraLin
                             BarcodeGap = 150;
                         }
 
-                        if (PageOrientation == 1)
+                        if (PageOrientation == PAGE_LANDSCAPE)
                         {
                             PageColCount = 2;
                             // Each barcode row is given 40 units. For example, with 4 per page and
@@ -620,7 +620,7 @@ namespace EvraLin
                     count = 1;
                     // Type 1 keeps the caption width at 400 but narrows the second column to 200
                     // in the other orientation, overriding the 350 set above.
-                    if (PageOrientation == 1)
+                    if (PageOrientation == PAGE_LANDSCAPE)
                     {
                         maxCaptionWidth = 400;
                         PageColumn[0] = 30;

@@ -157,8 +157,8 @@ namespace EvraLin
             try
             {
                 PaperType paper = GetPaperType();
-                double w = PageOrientation == 1 ? paper.Height : paper.Width;
-                double h = PageOrientation == 1 ? paper.Width : paper.Height;
+                double w = PageOrientation == PAGE_SIZE_ORIENT_LANDSCAPE ? paper.Height : paper.Width;
+                double h = PageOrientation == PAGE_SIZE_ORIENT_LANDSCAPE ? paper.Width : paper.Height;
                 doc.DocumentPaginator.PageSize = new Size(w, h);
 
                 flowDocument = new FlowDocument();
