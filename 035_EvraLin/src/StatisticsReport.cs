@@ -288,7 +288,7 @@ namespace EvraLin
                     // StatData is expected to be a Grid root that holds a grid named
                     // gdStatsExpandersLayout. If it is missing, the following line throws, and the
                     // catch below handles it.
-                    gridStatList = LogicalTreeHelper.FindLogicalNode((Grid)(object)statisticsRptInfo.StatData, "gdStatsExpandersLayout") as Grid;
+                    gridStatList = LogicalTreeHelper.FindLogicalNode((Grid)statisticsRptInfo.StatData, "gdStatsExpandersLayout") as Grid;
                     // blockID is a field, so it survives across CreatePage calls. Each later page
                     // resumes at the first group not yet placed, and DocInitPage resets it to 0
                     // for a new document.
@@ -398,7 +398,7 @@ namespace EvraLin
                     }
                     // The summary panel is also copied through XAML rather than added directly, so
                     // the on-screen WrapPanel stays in its window.
-                    WrapPanel shortPanel = XamlReader.Parse(XamlWriter.Save((WrapPanel)(object)statisticsRptInfo.StatData)) as WrapPanel;
+                    WrapPanel shortPanel = XamlReader.Parse(XamlWriter.Save((WrapPanel)statisticsRptInfo.StatData)) as WrapPanel;
                     if (shortPanel != null)
                     {
                         List<TextBlock> expCopy = FindLogicalChildren<TextBlock>(shortPanel).ToList();
