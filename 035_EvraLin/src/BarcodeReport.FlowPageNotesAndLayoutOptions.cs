@@ -995,21 +995,15 @@ namespace EvraLin
 
         private double GetMilSizeScale(int milSize)
         {
-            double ScaleMilSize;
-
             // Converts mils to pixels at 0.096 per mil, e.g. 10 mil gives 0.96.
-            ScaleMilSize = 0.096 * milSize;  //0.096 = 1/10.417
-            return ScaleMilSize;
+            return 0.096 * milSize;  //0.096 = 1/10.417
         }
 
         private int GetMilScaleHeight(int HeightPix)
         {
-            int NewHeightPix;
-
             // Inverse of the conversion above, e.g. 96 pixels gives 1000. The cast truncates, not
             // rounds.
-            NewHeightPix = (int)(HeightPix / 0.096);
-            return NewHeightPix;
+            return (int)(HeightPix / 0.096);
         }
 
 

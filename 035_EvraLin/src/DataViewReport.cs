@@ -120,8 +120,7 @@ namespace EvraLin
         public FixedDocument GenerateFixedDocumentReport(Scanner ScannerObj)
         {
             scannerObj = ScannerObj;
-            FixedDocument fixdoc = GenerateFixedDocumentReport();
-            return fixdoc;
+            return GenerateFixedDocumentReport();
         }
 
         /// <summary>
