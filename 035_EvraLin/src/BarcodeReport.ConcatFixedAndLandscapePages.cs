@@ -6,7 +6,7 @@ namespace EvraLin
     public partial class BarcodeReport : Report
     {
         /// <summary>
-        /// Appends the current parameter (paramData1) to the barcode being built and to its
+        /// Appends the current parameter (currentParamInfo) to the barcode being built and to its
         /// caption. It must run after CheckNextParam has loaded the next parameter. It relies on
         /// the caller resetting firstParam, firstSynapseParam, firstADFParam and the partial
         /// strings before the first parameter of each barcode. A set hasMoreParams tells the caller
@@ -21,76 +21,76 @@ namespace EvraLin
             // last parameter added is the one that sets it.
             CustomDefaultBarcodeString = "";
 
-            if (paramData1.ParameterGroup == ParamGroup.Symbologies)
+            if (currentParamInfo.ParameterGroup == ParamGroup.Symbologies)
             {
                 // Preferred-symbol title rows add nothing to the caption, and they also skip N6
                 // encoding further down.
-                if (paramData1.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
+                if (currentParamInfo.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
                 {
                     // V6 - 07Feb2011 added for updated Symbology sub-groupping
-                    if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.ComboBox)
+                    if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.ComboBox)
                     {
                         // Combo-box items put the description first, so the caption reads as the
                         // selected choice of the item.
-                        paramBarcodeDesc = paramData1.Description + "  " + paramData1.ItemName;
+                        paramBarcodeDesc = currentParamInfo.Description + "  " + currentParamInfo.ItemName;
                     }
                     else
                     {
-                        paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
+                        paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
                     }
-                    paramGroupDesc = paramData1.ParamCategory;
+                    paramGroupDesc = currentParamInfo.ParamCategory;
                     // Every caption piece starts with ",". The leading comma on the first piece is
                     // stripped later, before display.
                     barcodeDesc = barcodeDesc + "," + paramBarcodeDesc;
                 }
             }
-            else if (paramData1.ParameterGroup == ParamGroup.NameNotes ||
-                paramData1.ParameterGroup == ParamGroup.FirmwareList ||
-                paramData1.ParameterGroup == ParamGroup.SupportedScannerModels ||
-                paramData1.ParameterGroup == ParamGroup.ScanToneDetails)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.NameNotes ||
+                currentParamInfo.ParameterGroup == ParamGroup.FirmwareList ||
+                currentParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels ||
+                currentParamInfo.ParameterGroup == ParamGroup.ScanToneDetails)
             {
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 paramCatDesc = "";
                 textParam = true;
                 // Text-only groups (names, firmware, models, tones) end barcode generation. The
                 // caller sees barcodeGenComplete and stops paging.
                 barcodeGenComplete = true;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData1.ParameterSubCategory == ParamSubCategory.Synapse50)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting && currentParamInfo.ParameterSubCategory == ParamSubCategory.Synapse50)
             {
-                if (paramData1.ItemCode == "235")
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                if (currentParamInfo.ItemCode == "235")
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 else
-                    paramBarcodeDesc = paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.ItemName;
 
-                paramGroupDesc = paramData1.ParamCategory;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 barcodeDesc = barcodeDesc + "," + paramBarcodeDesc;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings)
             {
-                paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
-                paramGroupDesc = paramData1.ParamCategory;
-                paramCatDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
+                paramGroupDesc = currentParamInfo.ParamCategory;
+                paramCatDesc = currentParamInfo.ParamCategory;
                 barcodeDesc = barcodeDesc + "," + paramBarcodeDesc;
             }
             else
             {
                 // V6 - 07Feb2011 added for updated Symbology sub-groupping
-                if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.ComboBox)
+                if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.ComboBox)
                 {
-                    paramBarcodeDesc = paramData1.Description + " " + paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.Description + " " + currentParamInfo.ItemName;
                 }
                 else
                 {
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 }
-                paramGroupDesc = paramData1.ParamCategory;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 barcodeDesc = barcodeDesc + "," + paramBarcodeDesc;
             }
             
             // Change Config Barcode to Default Barcode
-            if (paramData1.paramCode == 1000001.ToString() || paramData1.paramCode == 1000004.ToString())
+            if (currentParamInfo.paramCode == 1000001.ToString() || currentParamInfo.paramCode == 1000004.ToString())
             {
                 // Default-config codes pick the default barcode by scanner type. When factory
                 // reset was requested, N591 is forced regardless of type.
@@ -98,7 +98,7 @@ namespace EvraLin
                 if (DefaultType == GlobalEnumerations.BarcodeProgrammingDefaultTypes.ResetFactoryDefaults)
                     DefaultBarcodeString = "N591";
             }
-            else if (paramData1.paramCode == 1000005.ToString())
+            else if (currentParamInfo.paramCode == 1000005.ToString())
             {
                 CustomDefaultBarcodeString = "N593";
                 // The custom default code must stand alone, so the barcode closes after it.
@@ -106,27 +106,27 @@ namespace EvraLin
             }
             else
             {
-                if ((paramData1.ParameterGroup == ParamGroup.Symbologies ||
-                    paramData1.ParameterGroup == ParamGroup.OtherSettings ||
-                    paramData1.ParameterGroup == ParamGroup.General ||
-                    paramData1.ParameterGroup == ParamGroup.ImageSettings) &&
-                    paramData1.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
+                if ((currentParamInfo.ParameterGroup == ParamGroup.Symbologies ||
+                    currentParamInfo.ParameterGroup == ParamGroup.OtherSettings ||
+                    currentParamInfo.ParameterGroup == ParamGroup.General ||
+                    currentParamInfo.ParameterGroup == ParamGroup.ImageSettings) &&
+                    currentParamInfo.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
                 {
                     if (firstParam)
                     {
                         // The first parameter in a barcode starts a new N6 rule string. Later ones
                         // pass the running N6BarcodeString so their codes are appended to it.
-                        N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, true, "", false);
+                        N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, true, "", false);
                         firstParam = false;
                     }
                     else
                     {
-                        N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, false, N6BarcodeString, false);
+                        N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, false, N6BarcodeString, false);
                     }
                 }
-                else if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings)
+                else if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings)
                 {
-                    string section = ParamBarcodes.GetParamDataSection(paramData1.ParamEncoding);
+                    string section = ParamBarcodes.GetParamDataSection(currentParamInfo.ParamEncoding);
 
                     // Sections beginning with "N0", "1" or "2" are encoded as N6 parameters. All
                     // other communication sections go into the separate N5 communication-settings
@@ -135,12 +135,12 @@ namespace EvraLin
                     {
                         if (firstParam)
                         {
-                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, true, "", false);
+                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, true, "", false);
                             firstParam = false;
                         }
                         else
                         {
-                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, false, N6BarcodeString, false);
+                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, false, N6BarcodeString, false);
                         }
                     }
                     else
@@ -157,7 +157,7 @@ namespace EvraLin
                     }
 
                     // Generate Host Number String - for host codes and host number one param.
-                    if ((paramData1.paramCode == "45051" || paramData1.paramCode == "45083") && (cableConnMIAHostEncoding != "" && spHostNum != null))
+                    if ((currentParamInfo.paramCode == "45051" || currentParamInfo.paramCode == "45083") && (cableConnMIAHostEncoding != "" && spHostNum != null))
                     {
                         if (firstParam)
                         {
@@ -170,9 +170,9 @@ namespace EvraLin
                         }
                     }
                 }
-                else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData1.ParameterSubCategory == ParamSubCategory.Synapse50)
+                else if (currentParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting && currentParamInfo.ParameterSubCategory == ParamSubCategory.Synapse50)
                 {
-                    string section = ParamBarcodes.GetParamDataSection(paramData1.ParamEncoding);
+                    string section = ParamBarcodes.GetParamDataSection(currentParamInfo.ParamEncoding);
                     //V3.91
                     if (section.StartsWith("6A6237") || section.StartsWith("6A6239") | section.StartsWith("6A4236"))
                         section = section.Substring(0, section.Length - 2);
@@ -230,10 +230,10 @@ namespace EvraLin
                         }
                     }
                 }
-                else if (paramData1.ParameterGroup == ParamGroup.NameNotes ||
-                         paramData1.ParameterGroup == ParamGroup.SupportedScannerModels ||
-                         paramData1.ParameterGroup == ParamGroup.FirmwareList ||
-                         paramData1.ParameterGroup == ParamGroup.ScanToneDetails)
+                else if (currentParamInfo.ParameterGroup == ParamGroup.NameNotes ||
+                         currentParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels ||
+                         currentParamInfo.ParameterGroup == ParamGroup.FirmwareList ||
+                         currentParamInfo.ParameterGroup == ParamGroup.ScanToneDetails)
                 {
                     // Setting textParams makes the caller's while loop and the page loop stop, and
                     // the page is finished with no barcode for this parameter.
@@ -244,20 +244,20 @@ namespace EvraLin
                 else
                 {
                     // V5 - 06Dec2010 - Changed to allow for updated Symbology sub-groupping
-                    if (paramData1.ItemCode.StartsWith("45") && paramData1.ItemCode.Length == 5)
+                    if (currentParamInfo.ItemCode.StartsWith("45") && currentParamInfo.ItemCode.Length == 5)
                     {
-                        string section = ParamBarcodes.GetParamDataSection(paramData1.ParamEncoding);
+                        string section = ParamBarcodes.GetParamDataSection(currentParamInfo.ParamEncoding);
 
                         if (section.StartsWith("N0") || section.StartsWith("1") || section.StartsWith("2"))
                         {
                             if (firstParam)
                             {
-                                N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, true, "", false);
+                                N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, true, "", false);
                                 firstParam = false;
                             }
                             else
                             {
-                                N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, false, N6BarcodeString, false);
+                                N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, false, N6BarcodeString, false);
                             }
                         }
                         else
@@ -277,16 +277,16 @@ namespace EvraLin
                     {
                         if (firstParam)
                         {
-                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, true, "", false);
+                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, true, "", false);
                             firstParam = false;
                         }
                         else
                         {
-                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(paramData1.paramCode), ParamBarcodes.toHexStr(paramData1.paramValue), paramData1.paramValue, paramData1.ItemDataType, false, N6BarcodeString, false);
+                            N6BarcodeString = ParamBarcodes.GenericN6Rule(ParamBarcodes.toHexStr(currentParamInfo.paramCode), ParamBarcodes.toHexStr(currentParamInfo.paramValue), currentParamInfo.paramValue, currentParamInfo.ItemDataType, false, N6BarcodeString, false);
                         }
                     }
 
-                    if (paramData1.paramCode == "236")
+                    if (currentParamInfo.paramCode == "236")
                     {
                         // Parameter 236 always ends the current barcode after being added.
                         hasMoreParams = true;
@@ -318,11 +318,11 @@ namespace EvraLin
                     hasMoreParams = true;
                 }
                 // Special Case for Flexible Mixed Mode Toggle is 4 characters and requires a following N410 number. (100-999m/sec) which requires special decoding and only 3 digits.
-                if (!string.IsNullOrEmpty(paramData1.ItemCode))
+                if (!string.IsNullOrEmpty(currentParamInfo.ItemCode))
                 {
                     // These two items always close the current barcode right after being added, so
                     // whatever value entry follows them is encoded in a barcode of its own.
-                    if (string.Equals(paramData1.ItemCode, "45050") || string.Equals(paramData1.ItemCode, "45138"))
+                    if (string.Equals(currentParamInfo.ItemCode, "45050") || string.Equals(currentParamInfo.ItemCode, "45138"))
                     {
                         hasMoreParams = true;
                     }
@@ -415,13 +415,13 @@ namespace EvraLin
 
                     // A heading is printed when the group changes. Inside OtherSettings, a new
                     // category also counts as a change, so each category gets its own heading.
-                    if ((paramData1.ParameterGroup != CurParamGroup) || (paramData1.ParameterGroup == ParamGroup.OtherSettings && paramData1.ParamCategory != CurParamCategory))
+                    if ((currentParamInfo.ParameterGroup != CurParamGroup) || (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings && currentParamInfo.ParamCategory != CurParamCategory))
                     {
-                        CurParamGroup = paramData1.ParameterGroup;
-                        if (paramData1.ParameterGroup == ParamGroup.OtherSettings)
+                        CurParamGroup = currentParamInfo.ParameterGroup;
+                        if (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings)
                         {
-                            CurParamCategory = paramData1.ParamCategory;
-                            paramGroupDesc = paramData1.ParamCategory;
+                            CurParamCategory = currentParamInfo.ParamCategory;
+                            paramGroupDesc = currentParamInfo.ParamCategory;
                         }
 
                         // Print GroupTitle Heading
@@ -446,9 +446,9 @@ namespace EvraLin
                         yPos1 = yPos1 + 5;
                     }
 
-                    if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings && paramData1.ParamSubGroup != CurParamSubGroup)
+                    if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings && currentParamInfo.ParamSubGroup != CurParamSubGroup)
                     {
-                        CurParamSubGroup = paramData1.ParamSubGroup;
+                        CurParamSubGroup = currentParamInfo.ParamSubGroup;
 
                         // Print SubGroup Heading
                         groupSubTitle = true;
@@ -509,19 +509,19 @@ namespace EvraLin
                         // Bar code display width is too close to paper width for A5 portrait.
                         // Reduce display, encoding, and printer image resolution from 300 to 200
                         // Special Test Case - No Para - No Code String
-                        if (paramData1.paramCode == "1000003")
+                        if (currentParamInfo.paramCode == "1000003")
                         {
                             // Test changing Group Heading - Based on Field Request
                             paramBarcodeStr = "^{STARTCODE B}^{FNC3}1040600";
                             barcodeImage = barcodeGenerator.GenerateBarcodeImageSource("^{STARTCODE B}^{FNC3}1040600");
                         }
-                        else if (paramData1.paramCode == "1000002")
+                        else if (currentParamInfo.paramCode == "1000002")
                         {
                             paramBarcodeStr = "^{STARTCODE B}^{FNC3}1040601";
                             barcodeImage = barcodeGenerator.GenerateBarcodeImageSource("^{STARTCODE B}^{FNC3}1040601");
                         }
                         // DR Scan Package Code Only - Modify 200-Display Code Only
-                        else if (paramData1.paramCode == "616" && summaryRptInfo.ScannerName == DS3407_SCANNER_DESC)
+                        else if (currentParamInfo.paramCode == "616" && summaryRptInfo.ScannerName == DS3407_SCANNER_DESC)
                         {
                             int saveResolution = barcodeGenerator.Resolution;
                             // The generator's resolution is shared state. It is changed for this
@@ -555,7 +555,7 @@ namespace EvraLin
                             // Parameter 607 in the left landscape column is placed at a fixed
                             // offset near the margin and sized by pixels, not by
                             // device-independent size.
-                            if (paramData1.paramCode == "607" && PageOrientation == PAGE_LANDSCAPE && col == 0) // Landscape - Special Case Display Char String
+                            if (currentParamInfo.paramCode == "607" && PageOrientation == PAGE_LANDSCAPE && col == 0) // Landscape - Special Case Display Char String
                             {
                                 barcodePosition =
                                     new System.Windows.Rect(LeftMargin - 15, yPos1, barcodeImage.PixelWidth, barcodeImage.PixelHeight);
@@ -571,7 +571,7 @@ namespace EvraLin
                             ContentHeight += (int)barcodePosition.Height;
                             // The count text is skipped on flow documents and text parameters,
                             // except for parameter 616, which always shows it.
-                            if (!FlowDocType && !textParam || paramData1.paramCode == "616")
+                            if (!FlowDocType && !textParam || currentParamInfo.paramCode == "616")
                                 ReportText.DrawReportPageText(barcodeCountStr, 
 									dispCountLocX, 
 									dispCountLocY, 
@@ -712,13 +712,13 @@ namespace EvraLin
                                 }
                             }
 
-                    if ((paramData1.ParameterGroup != CurParamGroup) || (paramData1.ParameterGroup == ParamGroup.OtherSettings && paramData1.ParamCategory != CurParamCategory))
+                    if ((currentParamInfo.ParameterGroup != CurParamGroup) || (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings && currentParamInfo.ParamCategory != CurParamCategory))
                     {
-                        CurParamGroup = paramData1.ParameterGroup;
-                        if (paramData1.ParameterGroup == ParamGroup.OtherSettings)
+                        CurParamGroup = currentParamInfo.ParameterGroup;
+                        if (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings)
                         {
-                            CurParamCategory = paramData1.ParamCategory;
-                            paramGroupDesc = paramData1.ParamCategory;
+                            CurParamCategory = currentParamInfo.ParamCategory;
+                            paramGroupDesc = currentParamInfo.ParamCategory;
                         }
 
                         // Print GroupTitle Heading
@@ -740,9 +740,9 @@ namespace EvraLin
                         yPos1 = yPos1 + 5;
                     }
 
-                    if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings && paramData1.ParamSubGroup != CurParamSubGroup)
+                    if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings && currentParamInfo.ParamSubGroup != CurParamSubGroup)
                     {
-                        CurParamSubGroup = paramData1.ParamSubGroup;
+                        CurParamSubGroup = currentParamInfo.ParamSubGroup;
                         groupSubTitle = true;
                         if (CurParamSubGroup != "")
                         {
@@ -759,7 +759,7 @@ namespace EvraLin
                         // Extra blank lines separate consecutive barcodes in the same group. They
                         // are skipped under a new heading, and for the firmware, model and tone
                         // groups.
-                        if (groupTitle == false && groupSubTitle == false && paramData1.ParameterGroup != ParamGroup.FirmwareList && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels && paramData1.ParameterGroup != ParamGroup.ScanToneDetails)
+                        if (groupTitle == false && groupSubTitle == false && currentParamInfo.ParameterGroup != ParamGroup.FirmwareList && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails)
                         {
                             // Adjust Symbologies spacing - Reduce space between paragraphs to allow for more output in a flow doc page
                             ReportText.DrawFlowTextLine(" ", 10, System.Windows.FontWeights.Normal, flowRowNum, col);
@@ -784,7 +784,7 @@ namespace EvraLin
                         // Reduce display, encoding, and printer image resolution from 300 to 200
 
                         // DR Scan Package Code Only - Modify 200-Display Code Only
-                        if (paramData1.paramCode == "616" && summaryRptInfo.ScannerName == DS3407_SCANNER_DESC)
+                        if (currentParamInfo.paramCode == "616" && summaryRptInfo.ScannerName == DS3407_SCANNER_DESC)
                         {
                             int saveResolution = barcodeGenerator.Resolution;
                             barcodeGenerator.Resolution = HEADING_COLUMN2_LOCATION;

@@ -115,14 +115,14 @@ namespace EvraLin
 
                 // A new heading is drawn when the group changes; inside OtherSettings a category
                 // change also counts as a new group, and the category text becomes the heading.
-                if (paramData1.ParameterGroup != CurParamGroup
-                    || (paramData1.ParameterGroup == ParamGroup.OtherSettings && paramData1.ParamCategory != CurParamCategory))
+                if (currentParamInfo.ParameterGroup != CurParamGroup
+                    || (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings && currentParamInfo.ParamCategory != CurParamCategory))
                 {
-                    CurParamGroup = paramData1.ParameterGroup;
-                    if (paramData1.ParameterGroup == ParamGroup.OtherSettings)
+                    CurParamGroup = currentParamInfo.ParameterGroup;
+                    if (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings)
                     {
-                        CurParamCategory = paramData1.ParamCategory;
-                        paramGroupDesc = paramData1.ParamCategory;
+                        CurParamCategory = currentParamInfo.ParamCategory;
+                        paramGroupDesc = currentParamInfo.ParamCategory;
                     }
                     groupTitle = true;
                     // Start and End are marker groups that get no heading text, but groupTitle is
@@ -140,11 +140,11 @@ namespace EvraLin
                 // Subgroup headings appear only for communication settings in this layout; an
                 // empty subgroup name updates the tracker without drawing anything or adding
                 // height.
-                if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings)
+                if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings)
                 {
-                    if (paramData1.ParamSubGroup != CurParamSubGroup)
+                    if (currentParamInfo.ParamSubGroup != CurParamSubGroup)
                     {
-                        CurParamSubGroup = paramData1.ParamSubGroup;
+                        CurParamSubGroup = currentParamInfo.ParamSubGroup;
                         groupSubTitle = true;
                         if (CurParamSubGroup != "")
                         {
@@ -182,19 +182,19 @@ namespace EvraLin
 
                     //  1/3 size barcodes are too small to decode with newer readers. Print them like the original 2X size.
                     //
-                    if (paramData1.paramCode == 1000003.ToString())
+                    if (currentParamInfo.paramCode == 1000003.ToString())
                     {
                         // CodeR 2001; size=1/3
                         barcodeBitmapSource = barcodeGenerator.GenerateBarcodeImageSource("^{STARTCODE B}^{FNC3}"
                             + "1040600");
                     }
-                    else if (paramData1.paramCode == 1000002.ToString())
+                    else if (currentParamInfo.paramCode == 1000002.ToString())
                     {
                         // CodeR 2000; size=1/3
                         barcodeBitmapSource = barcodeGenerator.GenerateBarcodeImageSource("^{STARTCODE B}^{FNC3}"
                             + "1040601");
                     }
-                    else if (paramData1.paramCode == "616" && summaryRptInfo.ScannerName == DS3407_SCANNER_DESC)
+                    else if (currentParamInfo.paramCode == "616" && summaryRptInfo.ScannerName == DS3407_SCANNER_DESC)
                     {
                         //  ping sync.
                         //  Use a different resolution for the DS3407 ping sync barcode, then restore it.
@@ -312,10 +312,10 @@ namespace EvraLin
 			
 			        // FirmwareList always counts as a new group, so each of its entries gets its
 			        // own heading line.
-			        if (paramData1.ParameterGroup != CurParamGroup
-					        || paramData1.ParameterGroup == ParamGroup.FirmwareList)
+			        if (currentParamInfo.ParameterGroup != CurParamGroup
+					        || currentParamInfo.ParameterGroup == ParamGroup.FirmwareList)
 			        {
-				        CurParamGroup = paramData1.ParameterGroup;
+				        CurParamGroup = currentParamInfo.ParameterGroup;
 				        groupTitle = true;
                         if (CurParamGroup != ParamGroup.Start
 								        && CurParamGroup != ParamGroup.End)
@@ -330,18 +330,18 @@ namespace EvraLin
 
 			        // Subgroup tracking is skipped for ADF, names and notes, list-type groups and
 			        // the Start and End markers; these only get the 5-unit gap.
-			        if(paramData1.paramCode != ADF_TITLE_RULESET_CODE &&
-					        paramData1.ParameterGroup != ParamGroup.AdvancedDataFormatting
-				            && paramData1.ParameterGroup != ParamGroup.NameNotes
-				            && paramData1.ParameterGroup != ParamGroup.FirmwareList
-				            && paramData1.ParameterGroup != ParamGroup.ScanToneDetails
-				            && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels
-				            && paramData1.ParameterGroup != ParamGroup.Start
-				            && paramData1.ParameterGroup != ParamGroup.End)
+			        if(currentParamInfo.paramCode != ADF_TITLE_RULESET_CODE &&
+					        currentParamInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting
+				            && currentParamInfo.ParameterGroup != ParamGroup.NameNotes
+				            && currentParamInfo.ParameterGroup != ParamGroup.FirmwareList
+				            && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails
+				            && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels
+				            && currentParamInfo.ParameterGroup != ParamGroup.Start
+				            && currentParamInfo.ParameterGroup != ParamGroup.End)
 			        {
-					    if (paramData1.ParamSubGroup != CurParamSubGroup)
+					    if (currentParamInfo.ParamSubGroup != CurParamSubGroup)
 					    {
-						    CurParamSubGroup = paramData1.ParamSubGroup;
+						    CurParamSubGroup = currentParamInfo.ParamSubGroup;
 						    groupSubTitle = true;
 						    if (CurParamSubGroup != "")
 						    {
@@ -356,7 +356,7 @@ namespace EvraLin
 			        else
 				        yPos1 += 5;
 
-                    if (paramData1.ParameterGroup == ParamGroup.NameNotes)
+                    if (currentParamInfo.ParameterGroup == ParamGroup.NameNotes)
                     {
                         ReportText.DrawReportPageNotesTextBlock(NotesStr, LeftMargin + PageColumn[col] + titleIndent,
                                         yPos1, FONT_SIZE_ITEM_LABEL, ref ReportPage);
@@ -451,9 +451,9 @@ namespace EvraLin
 
                     // Unlike the fixed-page version, FirmwareList entries do not force a new
                     // heading here; only a group change does.
-                    if (paramData1.ParameterGroup != CurParamGroup)
+                    if (currentParamInfo.ParameterGroup != CurParamGroup)
                     {
-                        CurParamGroup = paramData1.ParameterGroup;
+                        CurParamGroup = currentParamInfo.ParameterGroup;
                         groupTitle = true;
                         if (CurParamGroup != ParamGroup.Start
                                         && CurParamGroup != ParamGroup.End)
@@ -466,18 +466,18 @@ namespace EvraLin
                     else
                         yPos1 += 5;
 
-                    if (paramData1.paramCode != ADF_TITLE_RULESET_CODE &&
-                            paramData1.ParameterGroup != ParamGroup.AdvancedDataFormatting
-                            && paramData1.ParameterGroup != ParamGroup.NameNotes
-                            && paramData1.ParameterGroup != ParamGroup.FirmwareList
-                            && paramData1.ParameterGroup != ParamGroup.ScanToneDetails
-                            && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels
-                            && paramData1.ParameterGroup != ParamGroup.Start
-                            && paramData1.ParameterGroup != ParamGroup.End)
+                    if (currentParamInfo.paramCode != ADF_TITLE_RULESET_CODE &&
+                            currentParamInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting
+                            && currentParamInfo.ParameterGroup != ParamGroup.NameNotes
+                            && currentParamInfo.ParameterGroup != ParamGroup.FirmwareList
+                            && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails
+                            && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels
+                            && currentParamInfo.ParameterGroup != ParamGroup.Start
+                            && currentParamInfo.ParameterGroup != ParamGroup.End)
                     {
-                        if (paramData1.ParamSubGroup != CurParamSubGroup)
+                        if (currentParamInfo.ParamSubGroup != CurParamSubGroup)
                         {
-                            CurParamSubGroup = paramData1.ParamSubGroup;
+                            CurParamSubGroup = currentParamInfo.ParamSubGroup;
                             groupSubTitle = true;
                             if (CurParamSubGroup != "")
                             {

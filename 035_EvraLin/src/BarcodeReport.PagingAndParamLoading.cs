@@ -489,36 +489,36 @@ namespace EvraLin
 
         private void LoadParaminfo()
         {
-            // Keys are 1-based decimal strings; a missing key leaves paramData1 null and the next
+            // Keys are 1-based decimal strings; a missing key leaves currentParamInfo null and the next
             // line throws.
-            paramData1 = (ParamInfo)ConfigParamBarcodes[barcodeNum.ToString()];
+            currentParamInfo = (ParamInfo)ConfigParamBarcodes[barcodeNum.ToString()];
 
-            paramCatDesc = paramData1.ParamCategory;
-            paramGroupDesc = paramData1.ParameterGroup.ToString();
+            paramCatDesc = currentParamInfo.ParamCategory;
+            paramGroupDesc = currentParamInfo.ParameterGroup.ToString();
 
             textParam = false;
             groupTitle = false;
             groupSubTitle = false;
 
-            if (paramData1.ParameterGroup == ParamGroup.Symbologies)
+            if (currentParamInfo.ParameterGroup == ParamGroup.Symbologies)
             {
-                if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
+                if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
                 {
-                    paramBarcodeDesc = paramData1.Description + "  " + paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.Description + "  " + currentParamInfo.ItemName;
                 }
                 else
                 {
-                    paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
+                    paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
                 }
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramGroupDesc = paramData1.ParamCategory;
-                barcodeBitmap = paramData1.ParamEncodingImage;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramGroupDesc = currentParamInfo.ParamCategory;
+                barcodeBitmap = currentParamInfo.ParamEncodingImage;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.NameNotes)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.NameNotes)
             {
                 paramBarcodeStr = "";
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 // The category is blanked so the summary prints no category for a note.
                 paramCatDesc = ""; //Notes are printed in flowdoc and since there is no param surounded by rectangle we should not print category on summarry.
 
@@ -537,51 +537,51 @@ namespace EvraLin
                 }
                 DataElementHeight += 5 * numNotesLines;
             }
-            else if ((paramData1.ParameterGroup == ParamGroup.FirmwareList) ||
-                (paramData1.ParameterGroup == ParamGroup.SupportedScannerModels) ||
-                (paramData1.ParameterGroup == ParamGroup.ScanToneDetails))
+            else if ((currentParamInfo.ParameterGroup == ParamGroup.FirmwareList) ||
+                (currentParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels) ||
+                (currentParamInfo.ParameterGroup == ParamGroup.ScanToneDetails))
             {
                 paramBarcodeStr = "";
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 paramCatDesc = "";//these arn't printed in fixed doc so no point in printing them in flow doc.
 
                 textParam = true;
                 barcodeGenComplete = true;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting
-                && paramData1.ParameterSubCategory == ParamSubCategory.BaseADF) //we only want to include the base records for the 2 and 4 digit lengths
+            else if (currentParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting
+                && currentParamInfo.ParameterSubCategory == ParamSubCategory.BaseADF) //we only want to include the base records for the 2 and 4 digit lengths
             {
                 // Only item 235 adds its description to the name.
-                if (paramData1.ItemCode == "235") //Excess portion of length barcode.
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                if (currentParamInfo.ItemCode == "235") //Excess portion of length barcode.
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 else
-                    paramBarcodeDesc = paramData1.ItemName;
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramGroupDesc = paramData1.ParamCategory;
+                    paramBarcodeDesc = currentParamInfo.ItemName;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 barcodeBitmap = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
             }
-            else if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings)
             {
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
-                paramGroupDesc = paramData1.ParamCategory;
-                paramCatDesc = paramData1.ParamCategory;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
+                paramGroupDesc = currentParamInfo.ParamCategory;
+                paramCatDesc = currentParamInfo.ParamCategory;
                 barcodeBitmap = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
             }
             else
             {
-                if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
+                if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
                 {
-                    paramBarcodeDesc = paramData1.Description + " " + paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.Description + " " + currentParamInfo.ItemName;
                 }
                 else
                 {
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 }
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramGroupDesc = paramData1.ParamCategory;
-                barcodeBitmap = paramData1.ParamEncodingImage;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramGroupDesc = currentParamInfo.ParamCategory;
+                barcodeBitmap = currentParamInfo.ParamEncodingImage;
             }
             bDefaultsBarcode = false;
         }
@@ -589,40 +589,40 @@ namespace EvraLin
         #region 1DReport
         private void Load1DReportParaminfo()
         {
-            paramData1 = (ParamInfo)ConfigParamBarcodes1D[barcodeNum.ToString()];
+            currentParamInfo = (ParamInfo)ConfigParamBarcodes1D[barcodeNum.ToString()];
 
-            paramCatDesc = paramData1.ParamCategory;
-            paramGroupDesc = paramData1.ParameterGroup.ToString();
+            paramCatDesc = currentParamInfo.ParamCategory;
+            paramGroupDesc = currentParamInfo.ParameterGroup.ToString();
 
             textParam = false;
             groupTitle = false;
             groupSubTitle = false;
 
-            if (paramData1.ParameterGroup == ParamGroup.Symbologies)
+            if (currentParamInfo.ParameterGroup == ParamGroup.Symbologies)
             {
                 // Preferred-symbol title entries leave the previous parameter's fields in place,
                 // apart from the category and group reset above.
-                if (paramData1.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
+                if (currentParamInfo.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
                 {
-                    if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
+                    if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
                     {
-                        paramBarcodeDesc = paramData1.Description + "  " + paramData1.ItemName;
+                        paramBarcodeDesc = currentParamInfo.Description + "  " + currentParamInfo.ItemName;
                     }
                     else
                     {
-                        paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
+                        paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
                     }
-                    paramGroupDesc = paramData1.ParamCategory;
-                    paramBarcodeStr = paramData1.ParamEncoding;
-                    barcodeBitmap = paramData1.ParamEncodingImage;
+                    paramGroupDesc = currentParamInfo.ParamCategory;
+                    paramBarcodeStr = currentParamInfo.ParamEncoding;
+                    barcodeBitmap = currentParamInfo.ParamEncodingImage;
                 }
             }
 
-            else if (paramData1.ParameterGroup == ParamGroup.NameNotes)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.NameNotes)
             {
                 paramBarcodeStr = "";
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 paramCatDesc = ""; //Notes are printed in flowdoc and since there is no param surounded by rectangle we should not print category on summarry.
                 textParam = true;
                 barcodeGenComplete = true;
@@ -636,89 +636,89 @@ namespace EvraLin
                 }
                 DataElementHeight += 5 * numNotesLines;
             }
-            else if ((paramData1.ParameterGroup == ParamGroup.FirmwareList) ||
-                (paramData1.ParameterGroup == ParamGroup.SupportedScannerModels) ||
-                (paramData1.ParameterGroup == ParamGroup.ScanToneDetails))
+            else if ((currentParamInfo.ParameterGroup == ParamGroup.FirmwareList) ||
+                (currentParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels) ||
+                (currentParamInfo.ParameterGroup == ParamGroup.ScanToneDetails))
             {
                 paramBarcodeStr = "";
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 paramCatDesc = "";//these arn't printed in fixed doc so no point in printing them in flow doc.
 
                 textParam = true;
                 barcodeGenComplete = true;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting
-                && paramData1.ParameterSubCategory == ParamSubCategory.BaseADF) //we only want to include the base records for the 2 and 4 digit lengths
+            else if (currentParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting
+                && currentParamInfo.ParameterSubCategory == ParamSubCategory.BaseADF) //we only want to include the base records for the 2 and 4 digit lengths
             {
-                if (paramData1.ItemCode == "235") //Excess portion of length barcode.
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                if (currentParamInfo.ItemCode == "235") //Excess portion of length barcode.
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 else
-                    paramBarcodeDesc = paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.ItemName;
                 // The ADF length prefix goes right after the start-code/FNC3 marker; an encoding
                 // without that marker stays unchanged.
-                paramBarcodeStr = paramData1.ParamEncoding.Replace("^{STARTCODE B}^{FNC3}", "^{STARTCODE B}^{FNC3}" + paramData1.ParamStartBarcodePrefixForAdfLength);
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeStr = currentParamInfo.ParamEncoding.Replace("^{STARTCODE B}^{FNC3}", "^{STARTCODE B}^{FNC3}" + currentParamInfo.ParamStartBarcodePrefixForAdfLength);
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 barcodeBitmap = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
             }
-            else if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings)
             {
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
-                paramGroupDesc = paramData1.ParamCategory;
-                paramCatDesc = paramData1.ParamCategory;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
+                paramGroupDesc = currentParamInfo.ParamCategory;
+                paramCatDesc = currentParamInfo.ParamCategory;
                 barcodeBitmap = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
             }
             else
             {
-                paramBarcodeStr = paramData1.ParamEncoding;
-                barcodeBitmap = paramData1.ParamEncodingImage;
-                if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                barcodeBitmap = currentParamInfo.ParamEncodingImage;
+                if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
                 {
-                    paramBarcodeDesc = paramData1.Description + " " + paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.Description + " " + currentParamInfo.ItemName;
                 }
                 else
                 {
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 }
-                paramGroupDesc = paramData1.ParamCategory;
+                paramGroupDesc = currentParamInfo.ParamCategory;
             }
             bDefaultsBarcode = false;
         }
 
         private void Load1DConcatReportParaminfo()
         {
-            paramData1 = (ParamInfo)ConfigParamBarcodes1DConcat[barcodeNum.ToString()];
+            currentParamInfo = (ParamInfo)ConfigParamBarcodes1DConcat[barcodeNum.ToString()];
 
-            paramCatDesc = paramData1.ParamCategory;
-            paramGroupDesc = paramData1.ParameterGroup.ToString();
+            paramCatDesc = currentParamInfo.ParamCategory;
+            paramGroupDesc = currentParamInfo.ParameterGroup.ToString();
 
             textParam = false;
             groupTitle = false;
             groupSubTitle = false;
 
-            if (paramData1.ParameterGroup == ParamGroup.Symbologies)
+            if (currentParamInfo.ParameterGroup == ParamGroup.Symbologies)
             {
-                if (paramData1.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
+                if (currentParamInfo.ParamSubGroup != PREFERRED_SYMBOL_TITLE)
                 {
-                    if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
+                    if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
                     {
-                        paramBarcodeDesc = paramData1.Description + "  " + paramData1.ItemName;
+                        paramBarcodeDesc = currentParamInfo.Description + "  " + currentParamInfo.ItemName;
                     }
                     else
                     {
-                        paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
+                        paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
                     }
-                    paramGroupDesc = paramData1.ParamCategory;
-                    paramBarcodeStr = paramData1.ParamEncoding;
-                    barcodeBitmap = paramData1.ParamEncodingImage;
+                    paramGroupDesc = currentParamInfo.ParamCategory;
+                    paramBarcodeStr = currentParamInfo.ParamEncoding;
+                    barcodeBitmap = currentParamInfo.ParamEncodingImage;
                 }
             }
-            else if (paramData1.ParameterGroup == ParamGroup.NameNotes)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.NameNotes)
             {
                 paramBarcodeStr = "";
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 paramCatDesc = ""; //Notes are printed in flowdoc and since there is no param surounded by rectangle we should not print category on summarry.
 
                 textParam = true;
@@ -733,51 +733,51 @@ namespace EvraLin
                 }
                 DataElementHeight += 5 * numNotesLines;
             }
-            else if ((paramData1.ParameterGroup == ParamGroup.FirmwareList) ||
-                (paramData1.ParameterGroup == ParamGroup.SupportedScannerModels) ||
-                (paramData1.ParameterGroup == ParamGroup.ScanToneDetails))
+            else if ((currentParamInfo.ParameterGroup == ParamGroup.FirmwareList) ||
+                (currentParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels) ||
+                (currentParamInfo.ParameterGroup == ParamGroup.ScanToneDetails))
             {
                 paramBarcodeStr = "";
-                paramBarcodeDesc = paramData1.paramValue;
-                paramGroupDesc = paramData1.ParamCategory;
+                paramBarcodeDesc = currentParamInfo.paramValue;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 paramCatDesc = "";//these arn't printed in fixed doc so no point in printing them in flow doc.
 
                 textParam = true;
                 barcodeGenComplete = true;
             }
-            else if (paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting
-                && paramData1.ParameterSubCategory == ParamSubCategory.BaseADF) //we only want to include the base records for the 2 and 4 digit lengths
+            else if (currentParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting
+                && currentParamInfo.ParameterSubCategory == ParamSubCategory.BaseADF) //we only want to include the base records for the 2 and 4 digit lengths
             {
-                if (paramData1.ItemCode == "235") //Excess portion of length barcode.
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                if (currentParamInfo.ItemCode == "235") //Excess portion of length barcode.
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 else
-                    paramBarcodeDesc = paramData1.ItemName;
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramGroupDesc = paramData1.ParamCategory;
+                    paramBarcodeDesc = currentParamInfo.ItemName;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramGroupDesc = currentParamInfo.ParamCategory;
                 barcodeBitmap = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
             }
-            else if (paramData1.ParameterGroup == ParamGroup.CommunicationSettings)
+            else if (currentParamInfo.ParameterGroup == ParamGroup.CommunicationSettings)
             {
-                paramBarcodeStr = paramData1.ParamEncoding;
-                paramBarcodeDesc = paramData1.ItemName + "  " + paramData1.Description;
-                paramGroupDesc = paramData1.ParamCategory;
-                paramCatDesc = paramData1.ParamCategory;
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                paramBarcodeDesc = currentParamInfo.ItemName + "  " + currentParamInfo.Description;
+                paramGroupDesc = currentParamInfo.ParamCategory;
+                paramCatDesc = currentParamInfo.ParamCategory;
                 barcodeBitmap = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
             }
 
             else
             {
-                paramBarcodeStr = paramData1.ParamEncoding;
-                barcodeBitmap = paramData1.ParamEncodingImage;
-                if (paramData1.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
+                paramBarcodeStr = currentParamInfo.ParamEncoding;
+                barcodeBitmap = currentParamInfo.ParamEncodingImage;
+                if (currentParamInfo.ItemDataType == GlobalEnumerations.NGParaDataType.NE)
                 {
-                    paramBarcodeDesc = paramData1.Description + " " + paramData1.ItemName;
+                    paramBarcodeDesc = currentParamInfo.Description + " " + currentParamInfo.ItemName;
                 }
                 else
                 {
-                    paramBarcodeDesc = paramData1.ItemName + " " + paramData1.Description;
+                    paramBarcodeDesc = currentParamInfo.ItemName + " " + currentParamInfo.Description;
                 }
-                paramGroupDesc = paramData1.ParamCategory;
+                paramGroupDesc = currentParamInfo.ParamCategory;
             }
             bDefaultsBarcode = false;
         }

@@ -787,9 +787,9 @@ namespace EvraLin
                             barcodeList.Add(bData);
                         }
 
-                        // paramData1 decides the ADF placement in the next barcode built.
-                        if (paramData1 != null && paramData1.ParameterGroup == ParamGroup.AdvancedDataFormatting &&
-                            paramData1.ParameterSubCategory == ParamSubCategory.PF)
+                        // currentParamInfo decides the ADF placement in the next barcode built.
+                        if (currentParamInfo != null && currentParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting &&
+                            currentParamInfo.ParameterSubCategory == ParamSubCategory.PF)
                         {
                             first = true;
                         }

@@ -136,7 +136,7 @@ namespace EvraLin
                     Load1DReportParaminfo();
 
                     // Parameter 616 is held in the first column except in landscape.
-                    if (paramData1.paramCode == 616.ToString() && PageOrientation != PAGE_LANDSCAPE)
+                    if (currentParamInfo.paramCode == 616.ToString() && PageOrientation != PAGE_LANDSCAPE)
                     {
                         col = 0;
                     }
@@ -148,7 +148,7 @@ namespace EvraLin
                         MorePages = false;
                         return MorePages;
                     }
-                    if (paramData1.ShowParamGroup)
+                    if (currentParamInfo.ShowParamGroup)
                     {   //Draw ParamGroup Title
 						ReportText.DrawReportPageText(paramGroupDesc, (LeftMargin + PageColumn[col]) - 30, yPos1, 14, FontWeights.Bold, ref ReportPage);
                         yPos1 = yPos1 + 18;
@@ -158,9 +158,9 @@ namespace EvraLin
                         yPos1 = yPos1 + 5;
                     }
 
-                    if(paramData1.ShowParamSubGroup)
+                    if(currentParamInfo.ShowParamSubGroup)
                     { // Display ParamSubGroup Title if it has changed and is not blank
-						ReportText.DrawReportPageText(paramData1.ParamSubGroup, (LeftMargin + PageColumn[col]) - 30 + 10, yPos1, 12, FontWeights.Bold, ref ReportPage);
+						ReportText.DrawReportPageText(currentParamInfo.ParamSubGroup, (LeftMargin + PageColumn[col]) - 30 + 10, yPos1, 12, FontWeights.Bold, ref ReportPage);
                         yPos1 = yPos1 + 13;
                     }
                     else
@@ -192,7 +192,7 @@ namespace EvraLin
                     {
                         Rect r;
                         // if param 607 then leave no gap on left margin
-                        if(paramData1.paramCode == 607.ToString() && PageOrientation == PAGE_LANDSCAPE && col == 0)
+                        if(currentParamInfo.paramCode == 607.ToString() && PageOrientation == PAGE_LANDSCAPE && col == 0)
                         {
                             r = new Rect((LeftMargin-20), yPos1, barcodeBitmap.PixelWidth, barcodeBitmap.PixelHeight);
                         }
@@ -249,7 +249,7 @@ namespace EvraLin
                 int curCol = 0;
                 // Records the page's starting y so the second column can start from a fixed offset
                 // below it.
-                int temp = yPos1;
+                int pageStartY = yPos1;
                 int row = 1;
                 while (count <= barcodeCnt && barcodesDisp <= barcodesPerPage && !barcodeGenComplete)
                 {
@@ -259,8 +259,8 @@ namespace EvraLin
                         // This condition is true for every group, because a group can never equal
                         // both NameNotes and FirmwareList. The else branch is therefore never
                         // taken.
-                        if (paramData1.ParameterGroup != ParamGroup.NameNotes || paramData1.ParameterGroup != ParamGroup.FirmwareList ||
-                            paramData1.ParameterGroup == ParamGroup.SupportedScannerModels || paramData1.ParameterGroup == ParamGroup.ScanToneDetails)
+                        if (currentParamInfo.ParameterGroup != ParamGroup.NameNotes || currentParamInfo.ParameterGroup != ParamGroup.FirmwareList ||
+                            currentParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels || currentParamInfo.ParameterGroup == ParamGroup.ScanToneDetails)
                         {
                             // When the fourth item is reached, drawing switches to column 1 and y
                             // resets below the starting position. This happens only once, because
@@ -268,7 +268,7 @@ namespace EvraLin
                             if (row == 4)
                             {
                                 col = 1;
-                                yPos1 = temp + barcodeGenerator.BarcodeHeight + BarcodeGap + 10;
+                                yPos1 = pageStartY + barcodeGenerator.BarcodeHeight + BarcodeGap + 10;
                             }
                             row++;
                         }
@@ -285,7 +285,7 @@ namespace EvraLin
                         this.col = 0;
                     }
 
-                    if (paramData1.paramCode == 616.ToString() && PageOrientation != PAGE_LANDSCAPE)
+                    if (currentParamInfo.paramCode == 616.ToString() && PageOrientation != PAGE_LANDSCAPE)
                     {
                         col = 0;
                     }
@@ -298,9 +298,9 @@ namespace EvraLin
 
 					// Unlike the diagonal path, this only checks for a group change. OtherSettings
 					// category changes don't redraw a title here.
-					if (paramData1.ParameterGroup != CurParamGroup)
+					if (currentParamInfo.ParameterGroup != CurParamGroup)
                     {
-                        CurParamGroup = paramData1.ParameterGroup;
+                        CurParamGroup = currentParamInfo.ParameterGroup;
                         if (CurParamGroup != ParamGroup.Start && CurParamGroup != ParamGroup.Appendix && CurParamGroup != ParamGroup.End)
                         {
 							ReportText.DrawReportPageText(paramGroupDesc, (LeftMargin + PageColumn[col]), yPos1, 14, FontWeights.Bold, ref ReportPage);
@@ -312,11 +312,11 @@ namespace EvraLin
                         yPos1 = yPos1+5;
                     }
 
-					if(paramData1.paramCode != 616.ToString() && paramData1.ParameterGroup != ParamGroup.AdvancedDataFormatting && paramData1.ParameterGroup != ParamGroup.NameNotes &&
-                        paramData1.ParameterGroup != ParamGroup.FirmwareList && paramData1.ParameterGroup != ParamGroup.ScanToneDetails && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels &&
-                        paramData1.ParameterGroup != ParamGroup.Start && paramData1.ParameterGroup != ParamGroup.End && paramData1.ParamSubGroup != CurParamSubGroup)
+					if(currentParamInfo.paramCode != 616.ToString() && currentParamInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting && currentParamInfo.ParameterGroup != ParamGroup.NameNotes &&
+                        currentParamInfo.ParameterGroup != ParamGroup.FirmwareList && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels &&
+                        currentParamInfo.ParameterGroup != ParamGroup.Start && currentParamInfo.ParameterGroup != ParamGroup.End && currentParamInfo.ParamSubGroup != CurParamSubGroup)
                     { // Display ParamSubGroup Title if it has changed and is not blank
-                        CurParamSubGroup = paramData1.ParamSubGroup;
+                        CurParamSubGroup = currentParamInfo.ParamSubGroup;
                         if (CurParamSubGroup != "")
                         {
 							ReportText.DrawReportPageText(CurParamSubGroup, (LeftMargin + PageColumn[col] + 10), yPos1, 12, FontWeights.Bold, ref ReportPage);
@@ -450,12 +450,12 @@ namespace EvraLin
                         return MorePages;
                     }
 
-                    if (paramData1.ParameterGroup != CurParamGroup || ((paramData1.ParameterGroup == ParamGroup.OtherSettings) && paramData1.ParamCategory != CurParamCategory))
+                    if (currentParamInfo.ParameterGroup != CurParamGroup || ((currentParamInfo.ParameterGroup == ParamGroup.OtherSettings) && currentParamInfo.ParamCategory != CurParamCategory))
                     {
-                        CurParamGroup = paramData1.ParameterGroup;
-                        if (paramData1.ParameterGroup == ParamGroup.OtherSettings)
+                        CurParamGroup = currentParamInfo.ParameterGroup;
+                        if (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings)
                         { // if param group OtherSettings get Param Categoty Desc from ParamGroup sheet
-                            CurParamCategory = paramData1.ParamCategory;
+                            CurParamCategory = currentParamInfo.ParamCategory;
                             paramGroupDesc = CurParamCategory; // pull desc from ParamCategory field
                         }
                         if (CurParamGroup != ParamGroup.Start && CurParamGroup != ParamGroup.Appendix && CurParamGroup != ParamGroup.End)
@@ -472,11 +472,11 @@ namespace EvraLin
                         this.groupTitle = false;
                     }
 
-					if (paramData1.paramCode != 616.ToString() && paramData1.ParameterGroup != ParamGroup.AdvancedDataFormatting && paramData1.ParameterGroup != ParamGroup.NameNotes &&
-                        paramData1.ParameterGroup != ParamGroup.FirmwareList && paramData1.ParameterGroup != ParamGroup.ScanToneDetails && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels &&
-                        paramData1.ParameterGroup != ParamGroup.Start && paramData1.ParameterGroup != ParamGroup.End && paramData1.ParamSubGroup != CurParamSubGroup)
+					if (currentParamInfo.paramCode != 616.ToString() && currentParamInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting && currentParamInfo.ParameterGroup != ParamGroup.NameNotes &&
+                        currentParamInfo.ParameterGroup != ParamGroup.FirmwareList && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels &&
+                        currentParamInfo.ParameterGroup != ParamGroup.Start && currentParamInfo.ParameterGroup != ParamGroup.End && currentParamInfo.ParamSubGroup != CurParamSubGroup)
                     { // Display ParamSubGroup Title if it has changed and is not blank
-                        CurParamSubGroup = paramData1.ParamSubGroup;
+                        CurParamSubGroup = currentParamInfo.ParamSubGroup;
                         if (CurParamSubGroup != "")
                         {
 							ReportText.DrawFlowTextLine("   " + CurParamSubGroup, 12, FontWeights.Bold, flowRowNum, col);
@@ -493,7 +493,7 @@ namespace EvraLin
 
 					// A barcode with no title above it gets two blank lines so its height matches
 					// the titled entries. The list groups, which get no titles, are left out.
-					if (!groupTitle && !groupSubTitle && paramData1.ParameterGroup != ParamGroup.FirmwareList && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels && paramData1.ParameterGroup != ParamGroup.ScanToneDetails)
+					if (!groupTitle && !groupSubTitle && currentParamInfo.ParameterGroup != ParamGroup.FirmwareList && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails)
                     {   // add an empty, invisible line to the flow table to make it line up with the 2D version
 						ReportText.DrawFlowTextLine(" ", 10, FontWeights.Normal, flowRowNum, col);
 						ReportText.DrawFlowTextLine(" ", 8, FontWeights.Normal, flowRowNum, col);
@@ -503,11 +503,11 @@ namespace EvraLin
 
                     // These two pseudo-parameters draw fixed Code 128 set B barcodes in place of
                     // the loaded bitmap.
-                    if (paramData1.paramCode == 1000003.ToString())
+                    if (currentParamInfo.paramCode == 1000003.ToString())
                     {
                         barcodeBitmap = this.barcodeGenerator.GenerateBarcodeImageSource("^{STARTCODE B}^{FNC3}1040600");
                     }
-                    else if (paramData1.paramCode == 1000002.ToString())
+                    else if (currentParamInfo.paramCode == 1000002.ToString())
                     {
                         barcodeBitmap = this.barcodeGenerator.GenerateBarcodeImageSource("^{STARTCODE B}^{FNC3}1040601");
                     }
@@ -626,12 +626,12 @@ namespace EvraLin
                     }
 
 
-                    if (paramData1.ParameterGroup != CurParamGroup || ((paramData1.ParameterGroup == ParamGroup.OtherSettings) && paramData1.ParamCategory != CurParamCategory))
+                    if (currentParamInfo.ParameterGroup != CurParamGroup || ((currentParamInfo.ParameterGroup == ParamGroup.OtherSettings) && currentParamInfo.ParamCategory != CurParamCategory))
                     {
-                        CurParamGroup = paramData1.ParameterGroup;
-                        if (paramData1.ParameterGroup == ParamGroup.OtherSettings)
+                        CurParamGroup = currentParamInfo.ParameterGroup;
+                        if (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings)
                         { // if param group OtherSettings get Param Categoty Desc from ParamGroup sheet
-                            CurParamCategory = paramData1.ParamCategory;
+                            CurParamCategory = currentParamInfo.ParamCategory;
                             paramGroupDesc = CurParamCategory; // pull desc from ParamCategory field
                         }
 
@@ -652,11 +652,11 @@ namespace EvraLin
                         this.groupTitle = false;
                         this.yPos1 = yPos1 + 5;
                     }
-					if (paramData1.paramCode != 616.ToString() && paramData1.ParameterGroup != ParamGroup.AdvancedDataFormatting && paramData1.ParameterGroup != ParamGroup.NameNotes &&
-                        paramData1.ParameterGroup != ParamGroup.ScanToneDetails && paramData1.ParameterGroup != ParamGroup.FirmwareList && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels &&
-                        paramData1.ParameterGroup != ParamGroup.Start && paramData1.ParameterGroup != ParamGroup.End && paramData1.ParamSubGroup != CurParamSubGroup)
+					if (currentParamInfo.paramCode != 616.ToString() && currentParamInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting && currentParamInfo.ParameterGroup != ParamGroup.NameNotes &&
+                        currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails && currentParamInfo.ParameterGroup != ParamGroup.FirmwareList && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels &&
+                        currentParamInfo.ParameterGroup != ParamGroup.Start && currentParamInfo.ParameterGroup != ParamGroup.End && currentParamInfo.ParamSubGroup != CurParamSubGroup)
                     { // Display ParamSubGroup Title if it has changed and is not blank
-                        CurParamSubGroup = paramData1.ParamSubGroup;
+                        CurParamSubGroup = currentParamInfo.ParamSubGroup;
                         if (CurParamSubGroup != "")
                         {
 							ReportText.DrawFlowTextLine("   " + tabs + CurParamSubGroup, 12, FontWeights.Bold, flowRowNum, col, 10);
@@ -670,7 +670,7 @@ namespace EvraLin
                         this.groupSubTitle = false;
                         this.yPos1 = yPos1 + 5;
                     }
-                    if (!groupTitle && !groupSubTitle && paramData1.ParameterGroup != ParamGroup.FirmwareList && paramData1.ParameterGroup != ParamGroup.SupportedScannerModels && paramData1.ParameterGroup != ParamGroup.ScanToneDetails)
+                    if (!groupTitle && !groupSubTitle && currentParamInfo.ParameterGroup != ParamGroup.FirmwareList && currentParamInfo.ParameterGroup != ParamGroup.SupportedScannerModels && currentParamInfo.ParameterGroup != ParamGroup.ScanToneDetails)
                     {
 						ReportText.DrawFlowTextLine(" ", 10, FontWeights.Normal, flowRowNum, col);
 						ReportText.DrawFlowTextLine(" ", 8, FontWeights.Normal, flowRowNum, col);
@@ -732,106 +732,106 @@ namespace EvraLin
         {
             numberBarcodeParam = false;
             // Looks up the current item and the one after it by 1-based string key. A missing key
-            // gives null. barcodeNum must have a matching entry here, because paramData1 is used
+            // gives null. barcodeNum must have a matching entry here, because currentParamInfo is used
             // without a check.
-            paramData1 = (ParamInfo)ConfigParamBarcodes1DConcat[barcodeNum.ToString()];
+            currentParamInfo = (ParamInfo)ConfigParamBarcodes1DConcat[barcodeNum.ToString()];
 			// hasMoreParams is only ever set to true here, never reset. The caller has to clear
 			// it.
 			if (barcodeNum <= barcodeCnt)
             {
-                ParamInfo paramData2 = (ParamInfo)ConfigParamBarcodes1DConcat[(barcodeNum + 1).ToString()];
+                ParamInfo nextParamInfo = (ParamInfo)ConfigParamBarcodes1DConcat[(barcodeNum + 1).ToString()];
 
-                if (paramData2 != null)
+                if (nextParamInfo != null)
                 {
                     // A group change, an OtherSettings category change, or certain next parameters
                     // force a page break before the next item. The listed ones always start on a
                     // fresh page.
-                    if (paramData1.ParameterGroup != paramData2.ParameterGroup)
+                    if (currentParamInfo.ParameterGroup != nextParamInfo.ParameterGroup)
                     {
                         hasMoreParams = true;
                     }
-                    if (paramData1.ParameterGroup == ParamGroup.OtherSettings && paramData2.ParameterGroup == ParamGroup.OtherSettings && paramData1.ParamCategory != paramData2.ParamCategory)
+                    if (currentParamInfo.ParameterGroup == ParamGroup.OtherSettings && nextParamInfo.ParameterGroup == ParamGroup.OtherSettings && currentParamInfo.ParamCategory != nextParamInfo.ParamCategory)
                     {
                         hasMoreParams = true;
                     }
-                    if (paramData2.paramCode == 616.ToString())
+                    if (nextParamInfo.paramCode == 616.ToString())
                     {
                         hasMoreParams = true;
                     }
 
-                    if (paramData2.paramCode == 607.ToString())
+                    if (nextParamInfo.paramCode == 607.ToString())
                     {
                         hasMoreParams = true;
                     }
 
                     // USB settings, SSI requested intercharacter and intermessage delay must be on their own page
-                    if (paramData2.paramCode == 45050.ToString())
+                    if (nextParamInfo.paramCode == 45050.ToString())
                     {
                         hasMoreParams = true;
                     }
-                    if (paramData2.paramCode == 45138.ToString())
+                    if (nextParamInfo.paramCode == 45138.ToString())
                     {
                         hasMoreParams = true;
                     }
 
                     // RS232 settings, SSI requested intercharacter and intermessage delay must be on their own page
-                    if (paramData2.paramCode == 45083.ToString())
+                    if (nextParamInfo.paramCode == 45083.ToString())
                     {
                         hasMoreParams = true;
                     }
 
-                    if (paramData2.paramCode == 45051.ToString())
+                    if (nextParamInfo.paramCode == 45051.ToString())
                     {
                         hasMoreParams = true;
                     }
                 }
 
                 // These pseudo-parameters always end the current page after themselves.
-                if ((paramData1.paramCode == 1000001.ToString()) || (paramData1.paramCode == 1000004.ToString()))
+                if ((currentParamInfo.paramCode == 1000001.ToString()) || (currentParamInfo.paramCode == 1000004.ToString()))
                 {
                     hasMoreParams = true;
                 }
-                if (paramData1.paramCode == 1000005.ToString())
-                {
-                    hasMoreParams = true;
-                }
-
-                if (paramData1.paramCode == 1000003.ToString())
-                {
-                    hasMoreParams = true;
-                }
-                if (paramData1.paramCode == 1000002.ToString())
+                if (currentParamInfo.paramCode == 1000005.ToString())
                 {
                     hasMoreParams = true;
                 }
 
-                if (paramData2 != null)
+                if (currentParamInfo.paramCode == 1000003.ToString())
+                {
+                    hasMoreParams = true;
+                }
+                if (currentParamInfo.paramCode == 1000002.ToString())
+                {
+                    hasMoreParams = true;
+                }
+
+                if (nextParamInfo != null)
                 {
                     // Within CommunicationSettings, each subgroup starts on its own page.
-                    if (paramData2.ParameterGroup == ParamGroup.CommunicationSettings && paramData1.ParamSubGroup != paramData2.ParamSubGroup)
+                    if (nextParamInfo.ParameterGroup == ParamGroup.CommunicationSettings && currentParamInfo.ParamSubGroup != nextParamInfo.ParamSubGroup)
                     {
                         hasMoreParams = true;
                     }
 
                     // AIM Identifier, SSI data processing flag 1 and 2 must be on their own page
-                    if (paramData2.ParameterGroup == ParamGroup.AdvancedDataFormatting && paramData2.ParameterSubCategory == 0)
+                    if (nextParamInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting && nextParamInfo.ParameterSubCategory == 0)
                     {
                         // The next item's encoded data section is checked. A match on these
                         // patterns means it has to stand alone. An A-prefixed FNC3 section marks
                         // it as a numeric-entry parameter instead.
-                        string temp = ParamBarcodes.GetParamDataSection(paramData2.ParamEncoding);
-                        if (temp == "7B1211" || temp.Contains("7P18FE02FD0"))
+                        string nextDataSection = ParamBarcodes.GetParamDataSection(nextParamInfo.ParamEncoding);
+                        if (nextDataSection == "7B1211" || nextDataSection.Contains("7P18FE02FD0"))
                             hasMoreParams = true;
-                        if (Regex.IsMatch(temp, @"^6C1.(9|C)(\S|\s)*"))
+                        if (Regex.IsMatch(nextDataSection, @"^6C1.(9|C)(\S|\s)*"))
                             hasMoreParams = true;
-                        if(temp.StartsWith(ParamBarcodes.GetParamDataSection("^{STARTCODE B}^{FNC3}A")))
+                        if(nextDataSection.StartsWith(ParamBarcodes.GetParamDataSection("^{STARTCODE B}^{FNC3}A")))
                             numberBarcodeParam = true;
                     }
 
                     // The text-list groups end barcode paging: they force a break, switch to text
                     // output, and mark 2D generation as complete.
-                    if (paramData2.ParameterGroup == ParamGroup.NameNotes || paramData2.ParameterGroup == ParamGroup.FirmwareList ||
-                        paramData2.ParameterGroup == ParamGroup.SupportedScannerModels || paramData2.ParameterGroup == ParamGroup.ScanToneDetails)
+                    if (nextParamInfo.ParameterGroup == ParamGroup.NameNotes || nextParamInfo.ParameterGroup == ParamGroup.FirmwareList ||
+                        nextParamInfo.ParameterGroup == ParamGroup.SupportedScannerModels || nextParamInfo.ParameterGroup == ParamGroup.ScanToneDetails)
                     {
                         hasMoreParams = true;
                         textParam = true;

@@ -690,9 +690,9 @@ namespace EvraLin
         private int CaptionParamNum = 1;
 
         /// <summary>
-        /// The paramData1
+        /// The parameter currently being laid out
         /// </summary>
-        private ParamInfo paramData1;
+        private ParamInfo currentParamInfo;
 
         /// <summary>
         /// The cur parameter index
@@ -1392,8 +1392,8 @@ namespace EvraLin
                 ProcessDLParsingBuffer = false;
                 // SingleOrDefault throws if attribute 646 appears more than once under "root", and
                 // a missing "root" key throws here.
-                Parameter param2 = scannerObj.RawParameterGroups["root"].Parameters.Where(o => o.ID == "646").SingleOrDefault();
-                if (param2 != null)
+                Parameter bufferParam = scannerObj.RawParameterGroups["root"].Parameters.Where(o => o.ID == "646").SingleOrDefault();
+                if (bufferParam != null)
                 {
                     if (onlyChangedParams)
                     {
@@ -1401,21 +1401,21 @@ namespace EvraLin
                         // changes.
                         if (!scannerObj.DLParsingParameterCat.IsDefault)
                         {
-                            DLParsingParam = param2;
+                            DLParsingParam = bufferParam;
                             ProcessDLParsingBuffer = true;
                         }
                     }
                     else
                     {
-                        DLParsingParam = param2;
+                        DLParsingParam = bufferParam;
                         ProcessDLParsingBuffer = true;
                     }
                 }
 
                 // Get the FlexiScript Param to process flexiScript config
                 ProcessFlexiScriptBuffer = false;
-                param2 = scannerObj.RawParameterGroups["root"].Parameters.Where(o => o.ID == "834").SingleOrDefault();
-                if (param2 != null)
+                bufferParam = scannerObj.RawParameterGroups["root"].Parameters.Where(o => o.ID == "834").SingleOrDefault();
+                if (bufferParam != null)
                 {
                     if (onlyChangedParams)
                     {
@@ -1424,27 +1424,27 @@ namespace EvraLin
                         if ((scannerObj.MDFParameterCat != null && (!scannerObj.MDFParameterCat.IsDefault || scannerObj.MDFParameterCat.PreferredSymbol.IsValid)) ||                             
                             (scannerObj.UdiParameterCat != null && !scannerObj.UdiParameterCat.IsDefault))
                         {
-                            FlexiScriptParam = param2;
+                            FlexiScriptParam = bufferParam;
                             ProcessFlexiScriptBuffer = true;
                         }
                     }
                     else
                     {
-                        FlexiScriptParam = param2;
+                        FlexiScriptParam = bufferParam;
                         ProcessFlexiScriptBuffer = true;
                     }
                 }
 
                 // Get the PLIParam to process PLI Parameter
                 ProcessPLIBuffer = false;
-                param2 = scannerObj.RawParameterGroups["root"].Parameters.Where(o => o.ID == "2115").SingleOrDefault();
-                if (param2 != null)
+                bufferParam = scannerObj.RawParameterGroups["root"].Parameters.Where(o => o.ID == "2115").SingleOrDefault();
+                if (bufferParam != null)
                 {
                     // A null PLI category prevents PLI processing only in changes-only mode; in
                     // full mode attribute 2115 is always processed.
                     if ((onlyChangedParams && scannerObj.PliParameterCat != null && !scannerObj.PliParameterCat.IsDefault) || !onlyChangedParams)
                     {
-                        PLIParam = param2;
+                        PLIParam = bufferParam;
                         ProcessPLIBuffer = true;
                     }
                 }
