@@ -498,71 +498,71 @@ namespace EvraLin
                for (i = 0; i < PageColCount && (count <= parametersPerPage); i++ )
                {
                  //config file params are setup with the param number in the hash table
-                 ParamInfo tempInfo = (ParamInfo)ConfigParams[paramNum.ToString()];
+                 ParamInfo paramInfo = (ParamInfo)ConfigParams[paramNum.ToString()];
 
-                 paramName = tempInfo.ItemName;
-                 paramDescr = tempInfo.Description;
+                 paramName = paramInfo.ItemName;
+                 paramDescr = paramInfo.Description;
 
-                 paramCatDesc = tempInfo.ParamCategory;
+                 paramCatDesc = paramInfo.ParamCategory;
 
-                 if (tempInfo.ParameterGroup == ParamGroup.Symbologies)
+                 if (paramInfo.ParameterGroup == ParamGroup.Symbologies)
                  {
-                    paramGroupDesc = tempInfo.ParamCategory;
+                    paramGroupDesc = paramInfo.ParamCategory;
                  }
-                 else if (tempInfo.ParameterGroup == ParamGroup.NameNotes ||
-                          tempInfo.ParameterGroup == ParamGroup.FirmwareList ||
-                          tempInfo.ParameterGroup == ParamGroup.SupportedScannerModels)
+                 else if (paramInfo.ParameterGroup == ParamGroup.NameNotes ||
+                          paramInfo.ParameterGroup == ParamGroup.FirmwareList ||
+                          paramInfo.ParameterGroup == ParamGroup.SupportedScannerModels)
                  {
                      // For these list-style groups the value itself is shown in the name column,
                      // and the category and description are blanked.
-                     paramName = tempInfo.paramValue;
-                     paramGroupDesc = tempInfo.ParamCategory;
+                     paramName = paramInfo.paramValue;
+                     paramGroupDesc = paramInfo.ParamCategory;
                      paramCatDesc = "";
                      paramDescr = "";
                  }
-                 else if (tempInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting)
+                 else if (paramInfo.ParameterGroup == ParamGroup.AdvancedDataFormatting)
                  {
-                     paramGroupDesc = tempInfo.ParamCategory;
+                     paramGroupDesc = paramInfo.ParamCategory;
 
                      // Rule-title rows (starting with the rule text but not with the rule-set
                      // text) go in the name column. All other rows go in the description column
                      // with the name column left empty. The prefix is compared against an
                      // upper-cased, trimmed item name, so the resource strings must be upper case
                      // to match.
-                     if (tempInfo.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_GROUP_DESC) &&
-                            !tempInfo.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_RULESET_DESC))
+                     if (paramInfo.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_GROUP_DESC) &&
+                            !paramInfo.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_RULESET_DESC))
                      {
-                        paramName = tempInfo.ItemName;
+                        paramName = paramInfo.ItemName;
                         paramDescr = "";
                      }
                      else
                      {
                         // Item code 235 also carries its description after the name.
-                        if (tempInfo.ItemCode == "235")
-                            paramDescr = tempInfo.ItemName + " " + tempInfo.Description;
+                        if (paramInfo.ItemCode == "235")
+                            paramDescr = paramInfo.ItemName + " " + paramInfo.Description;
                         else
-                            paramDescr = tempInfo.ItemName;
+                            paramDescr = paramInfo.ItemName;
 
                         paramName = "";
                      }
                  }
                  else
-                    paramGroupDesc = tempInfo.ParamCategory;
+                    paramGroupDesc = paramInfo.ParamCategory;
                  paramNum++;
  
                 // Dont use NameNotes or Firmware list to determine the change of current param catagory
-                if (tempInfo.ParameterGroup != ParamGroup.NameNotes &&
-                    tempInfo.ParameterGroup != ParamGroup.FirmwareList &&
-                    tempInfo.ParameterGroup != ParamGroup.SupportedScannerModels)
+                if (paramInfo.ParameterGroup != ParamGroup.NameNotes &&
+                    paramInfo.ParameterGroup != ParamGroup.FirmwareList &&
+                    paramInfo.ParameterGroup != ParamGroup.SupportedScannerModels)
                 {
                     // Has the param category changed since the last param?
-                    if (tempInfo.ParameterGroup != CurParamGroup)
+                    if (paramInfo.ParameterGroup != CurParamGroup)
                     {
-                       CurParamGroup = tempInfo.ParameterGroup;
+                       CurParamGroup = paramInfo.ParameterGroup;
 
                        // The next page's header shows the current category with the "continued"
                        // text, so a group split across pages is labelled.
-                       titleText = tempInfo.ParamCategory + reportResources[RES_ID_REPORT_DATA_CONTINUED_TEXT];
+                       titleText = paramInfo.ParamCategory + reportResources[RES_ID_REPORT_DATA_CONTINUED_TEXT];
 
                        // The General group gets no heading of its own; it is also the starting
                        // value set in DocInitPage.
@@ -593,15 +593,15 @@ namespace EvraLin
 
                     //Lets not put up a group name of "616-HIDClinicalValidation" .  This is only for backward compatibility and will be ignored
                     //If a name is there just don't print it.  
-                    if (tempInfo.paramCode != "616" && tempInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting &&
-                        tempInfo.ParameterGroup != ParamGroup.NameNotes &&
-                        tempInfo.ParameterGroup != ParamGroup.FirmwareList &&
-                        tempInfo.ParameterGroup != ParamGroup.SupportedScannerModels &&
-                        tempInfo.ParameterGroup != ParamGroup.General &&
-                        tempInfo.ParameterGroup != ParamGroup.End &&
-                        tempInfo.ParamSubGroup != CurParamSubGroup)
+                    if (paramInfo.paramCode != "616" && paramInfo.ParameterGroup != ParamGroup.AdvancedDataFormatting &&
+                        paramInfo.ParameterGroup != ParamGroup.NameNotes &&
+                        paramInfo.ParameterGroup != ParamGroup.FirmwareList &&
+                        paramInfo.ParameterGroup != ParamGroup.SupportedScannerModels &&
+                        paramInfo.ParameterGroup != ParamGroup.General &&
+                        paramInfo.ParameterGroup != ParamGroup.End &&
+                        paramInfo.ParamSubGroup != CurParamSubGroup)
                     {
-                        CurParamSubGroup = tempInfo.ParamSubGroup;
+                        CurParamSubGroup = paramInfo.ParamSubGroup;
                         // An empty sub-group name still becomes current but draws no heading, so
                         // the next non-empty name prints again.
                         if (CurParamSubGroup != "")
