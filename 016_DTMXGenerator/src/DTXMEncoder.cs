@@ -188,26 +188,26 @@ namespace DTMXGenerator
                 }
             }
 
-            int c = 1;
+            int codeword = 1;
             int row = 4;
             int col = 0;
             do
             {
                 if (row == NR && col == 0)
                 {
-                    CornerA(c++);
+                    CornerA(codeword++);
                 }
                 if ((row == NR - 2) && col == 0 && (NC % 4) != 0)
                 {
-                    CornerB(c++);
+                    CornerB(codeword++);
                 }
                 if ((row == NR - 2) && col == 0 && (NC % 8) == 4)
                 {
-                    CornerC(c++);
+                    CornerC(codeword++);
                 }
                 if ((row == NR + 4) && col == 2 && (NC % 8) == 0)
                 {
-                    CornerD(c++);
+                    CornerD(codeword++);
                 }
 
                 do
@@ -215,7 +215,7 @@ namespace DTMXGenerator
                     // Skips cells already taken by a corner shape.
                     if ((row < NR) && (col >= 0) && (places[row * NC + col] == 0))
                     {
-                        ecc200placementblock(row, col, c++);
+                        ecc200placementblock(row, col, codeword++);
                     }
                     row -= 2;
                     col += 2;
@@ -228,7 +228,7 @@ namespace DTMXGenerator
                 {
                     if ((row >= 0) && (col < NC) && (places[row * NC + col] == 0))
                     {
-                        ecc200placementblock(row, col, c++);
+                        ecc200placementblock(row, col, codeword++);
                     }
                     row += 2;
                     col -= 2;
@@ -261,24 +261,24 @@ namespace DTMXGenerator
             int blocks = (bytes + 2) / dataBlock;
             for (int i = 0; i < blocks; i++)
             {
-                byte[] c = new byte[256];
+                byte[] blockData = new byte[256];
                 for (int p = 0, j = i; j < bytes; p++, j += blocks)
                 {
-                    c[p] = binary[j];
+                    blockData[p] = binary[j];
                 }
 
-                int pw = 0;
+                int eccIndex = 0;
                 // ReedSolomon writes into its input, so each call gets a fresh copy.
-                int[] waste = new int[c.Length];
-                for (int j = 0; j < c.Length; j++)
+                int[] rsWorkArea = new int[blockData.Length];
+                for (int j = 0; j < blockData.Length; j++)
                 {
-                    waste[j] = c[j];
+                    rsWorkArea[j] = blockData[j];
                 }
                 for (int j = (i + blocks - bytes % blocks) % blocks; j < rsBlock * blocks; j += blocks)
                 {
-                    binary[bytes + j] = RS.ReedSolomon(waste,
+                    binary[bytes + j] = RS.ReedSolomon(rsWorkArea,
                         (bytes - i + blocks - 1) / blocks,
-                        ecc200AllMatrixSizes[structureID].RSblock, 256, 0x12d)[pw++];
+                        ecc200AllMatrixSizes[structureID].RSblock, 256, 0x12d)[eccIndex++];
                 }
             }
         }
@@ -334,7 +334,7 @@ namespace DTMXGenerator
             places = new int[NC * NR];
             Ecc200();
 
-            byte[] a = new byte[colum * row];
+            byte[] modules = new byte[colum * row];
             int j;
 
             // Rows count up from the bottom. In each region, row i is solid and row i+BH-1
@@ -343,22 +343,22 @@ namespace DTMXGenerator
             {
                 for (j = 0; j < colum; j++)
 				{
-					a[i * colum + j] = 1;
+					modules[i * colum + j] = 1;
 				}
                 for (j = 0; j < colum; j += 2)
                 {
-                    a[(i + ecc200AllMatrixSizes[matrix_ID].BH - 1) * colum + j] = 1;
+                    modules[(i + ecc200AllMatrixSizes[matrix_ID].BH - 1) * colum + j] = 1;
                 }
             }
             for (j = 0; j < colum; j += ecc200AllMatrixSizes[matrix_ID].BW)
             {
                 for (int i = 0; i < row; i++)
                 {
-                    a[i * colum + j] = 1;
+                    modules[i * colum + j] = 1;
                 }
                 for (int i = 0; i < row; i += 2)
                 {
-                    a[i * colum + j + ecc200AllMatrixSizes[matrix_ID].BW - 1] = 1;
+                    modules[i * colum + j + ecc200AllMatrixSizes[matrix_ID].BW - 1] = 1;
                 }
             }
             for (int i = 0; i < NR; i++)
@@ -373,14 +373,14 @@ namespace DTMXGenerator
                     {
                         // Skips two border modules per region. With BH 16, mapping row 14 lands on
                         // symbol row 1 + 14 + 2 = 17.
-                        a[(1 + i + 2 * (i / (ecc200AllMatrixSizes[matrix_ID].BH - 2))) * colum +
+                        modules[(1 + i + 2 * (i / (ecc200AllMatrixSizes[matrix_ID].BH - 2))) * colum +
                         (1 + j + 2 * (j / (ecc200AllMatrixSizes[matrix_ID].BW - 2)))] = 1;
                     }
                 }
             }
             width = colum;
             height = row;
-            return a;
+            return modules;
         }
     }
 }
