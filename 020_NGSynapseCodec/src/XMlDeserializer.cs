@@ -53,7 +53,7 @@ namespace NGSynapseCodec
                 int _maxBufferSize = 0;
 
 
-                int _onEncode;
+                int _parsedParameterID;
 
                 Collection<SynapseVersion> _versionCollection;
                 Collection<SynapseParameter> _parameterCollection = new Collection<SynapseParameter>();
@@ -149,7 +149,7 @@ namespace NGSynapseCodec
 
                                                                 // A non-numeric ID becomes 0, so several parameters
                                                                 // can share ID 0.
-                                                                _parameterID = int.TryParse(_Parameter.Attributes["ID"].InnerText, out _onEncode) ? _onEncode : 0;
+                                                                _parameterID = int.TryParse(_Parameter.Attributes["ID"].InnerText, out _parsedParameterID) ? _parsedParameterID : 0;
 
                                                                 foreach (XmlNode parameter in _Parameter.ChildNodes)
                                                                 {
