@@ -24,18 +24,18 @@ namespace NGPRGDefMachine
 				XmlNodeList Parameters=xmlDoc.GetElementsByTagName("Parameter");
 
 
-				foreach (XmlNode x in Parameters)
+				foreach (XmlNode parameterNode in Parameters)
 				{
 
 					// The first child node, not a named element, supplies the id; if it is
 					// whitespace or a comment, TryParse fails and the parameter is skipped.
-					if(int.TryParse(x.FirstChild.InnerText.Trim(),out pId))
+					if(int.TryParse(parameterNode.FirstChild.InnerText.Trim(),out pId))
 					{
 						// A duplicate id keeps the first definition; later ones are ignored.
 						// Calling Init again only adds ids not yet loaded.
 						if ( !ParameterDict.ContainsKey( pId) )
 						{
-							XmlNodeList Descriptions = x.ChildNodes;
+							XmlNodeList Descriptions = parameterNode.ChildNodes;
 							List<PRGDescription> desList = new List<PRGDescription>();
 							foreach (XmlNode node in Descriptions)
 							{
@@ -78,12 +78,12 @@ namespace NGPRGDefMachine
 		/// </summary>
 		public static List<PRGDescription> GetParaDescription(int ParaID)
 		{
-			List<PRGDescription> des = null;
+			List<PRGDescription> descriptions = null;
 			if(ParameterDict.Keys.Contains(ParaID))
 			{
-				des = ParameterDict[ParaID];
+				descriptions = ParameterDict[ParaID];
 			}
-			return des;
+			return descriptions;
 		}
 	}
 	public class PRGDescription
