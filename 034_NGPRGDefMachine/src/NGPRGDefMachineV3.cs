@@ -17,9 +17,7 @@ namespace NGPRGDefMachine
 				XmlDocument xmlDoc =new XmlDocument();
 				xmlDoc.XmlResolver = null;
 
-				string textvalue = File.ReadAllText(DefFile).Trim();
-
-				xmlDoc.LoadXml(textvalue);
+				xmlDoc.LoadXml(File.ReadAllText(DefFile).Trim());
 
 				XmlNodeList Parameters=xmlDoc.GetElementsByTagName("Parameter");
 
