@@ -281,9 +281,7 @@ namespace FlexiScriptBuilder
             {
                 // The bytes are turned into a string with the system ANSI code page before being
                 // handed to the native metadata reader.
-                var metaData = Marshal.PtrToStringAnsi(Tokenizer.FlexiMetaData(Encoding.Default.GetString(buffer)));
-
-                return metaData;
+                return Marshal.PtrToStringAnsi(Tokenizer.FlexiMetaData(Encoding.Default.GetString(buffer)));
             }
             catch (Exception exception)
             {

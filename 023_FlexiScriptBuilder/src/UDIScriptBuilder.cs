@@ -801,8 +801,7 @@ namespace FlexiScriptBuilder
         /// <returns>The parsing output buffer.</returns>
         private string GetParsingOutputBuffer(int m)
         {
-            string result = string.Format(ParsingOutputBuffer.Snippet, m + 1);
-            return result;
+            return string.Format(ParsingOutputBuffer.Snippet, m + 1);
         }
 
         /// <summary>
