@@ -649,8 +649,8 @@ namespace FlexiScriptBuilder
                                                         case "CodeBlocks":
                                                             foreach (var sourceBlock in parts.Elements("block").ToList())
                                                             {
-                                                                var q = sourceBlock.Elements("snippet").FirstOrDefault();
-                                                                if (q == null)
+                                                                var snippetElement = sourceBlock.Elements("snippet").FirstOrDefault();
+                                                                if (snippetElement == null)
                                                                     continue;
 
                                                                 // The code block text comes from the whole block's
@@ -794,8 +794,8 @@ namespace FlexiScriptBuilder
                                                         case "CodeBlocks":
                                                             foreach (var sourceBlock in parts.Elements("block").ToList())
                                                             {
-                                                                var q = sourceBlock.Elements("snippet").FirstOrDefault();
-                                                                if (q == null)
+                                                                var snippetElement = sourceBlock.Elements("snippet").FirstOrDefault();
+                                                                if (snippetElement == null)
                                                                     continue;
 
                                                                 var codeBlock = new CodeBlock

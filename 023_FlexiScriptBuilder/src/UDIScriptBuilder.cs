@@ -939,9 +939,9 @@ namespace FlexiScriptBuilder
             {
                 // SingleOrDefault throws if two pad fields fall in the same window, so at most one
                 // pause pad is allowed between two data fields.
-                UDIParsingField obj = standard.DataSet.Where(o => o.FieldCategory == UDIFieldCategories.AutoId && o.FieldType == UDIFieldType.Pad && o.Index >= startIndex && o.Index <= stopIndex).SingleOrDefault();
+                UDIParsingField pausePadField = standard.DataSet.Where(o => o.FieldCategory == UDIFieldCategories.AutoId && o.FieldType == UDIFieldType.Pad && o.Index >= startIndex && o.Index <= stopIndex).SingleOrDefault();
 
-                return obj != null ? obj.PauseSeperator.CurrentValue.ToString() : "0";
+                return pausePadField != null ? pausePadField.PauseSeperator.CurrentValue.ToString() : "0";
             }
         }
 
