@@ -40,11 +40,11 @@ namespace NGDLParsingCodec
                             // loading and init stays false.
                             DLParsingGlobalDataVersions.Add(GlobalData.Version, GlobalData);
                             GlobalData.DefaultDemoBuffer = dlPVers.SelectSingleNode("Settings/DefaultBuffer").InnerText;
-                            foreach (XmlNode fields in dlPVers.SelectNodes("DataDictionaries/SeperatorFields/Group"))
+                            foreach (XmlNode groupNode in dlPVers.SelectNodes("DataDictionaries/SeperatorFields/Group"))
                             {
-                                string comment = ResourceName(fields);
+                                string comment = ResourceName(groupNode);
 
-                                foreach (XmlNode field in fields.SelectNodes("Fields/Field"))
+                                foreach (XmlNode field in groupNode.SelectNodes("Fields/Field"))
                                 {
                                     // The description is read only when the field has more than
                                     // four attributes.
@@ -53,44 +53,44 @@ namespace NGDLParsingCodec
                                     GlobalData.AddToDataMap(fld);
                                 }
                             }
-                            foreach (XmlNode fields in dlPVers.SelectNodes("DataDictionaries/DateFormats/Group"))
+                            foreach (XmlNode groupNode in dlPVers.SelectNodes("DataDictionaries/DateFormats/Group"))
                             {
-                                string comment = ResourceName(fields);
+                                string comment = ResourceName(groupNode);
 
-                                foreach (XmlNode field in fields.SelectNodes("Fields/Field"))
+                                foreach (XmlNode field in groupNode.SelectNodes("Fields/Field"))
                                 {
                                     var fld = new DLParsingField(ResourceName(field), field.Attributes["value"].InnerText, comment, field.Attributes.Count > 4 ? field.Attributes["description"].InnerText : null, GlobalEnumerations.DLFieldTypes.Setting, field.Attributes["type"].InnerText, null, null, GlobalData);
                                     GlobalData.DateFormats.Add(fld);
                                     GlobalData.AddToSettingMap(fld);
                                 }
                             }
-                            foreach (XmlNode fields in dlPVers.SelectNodes("DataDictionaries/SimpleDateFormats/Group"))
+                            foreach (XmlNode groupNode in dlPVers.SelectNodes("DataDictionaries/SimpleDateFormats/Group"))
                             {
-                                string comment = ResourceName(fields);
+                                string comment = ResourceName(groupNode);
 
-                                foreach (XmlNode field in fields.SelectNodes("Fields/Field"))
+                                foreach (XmlNode field in groupNode.SelectNodes("Fields/Field"))
                                 {
                                     var fld = new DLParsingField(ResourceName(field), field.Attributes["value"].InnerText, comment, field.Attributes.Count > 4 ? field.Attributes["description"].InnerText : null, GlobalEnumerations.DLFieldTypes.Setting, field.Attributes["type"].InnerText, null, null, GlobalData);
                                     GlobalData.SimpleDateFormats.Add(fld);
                                     GlobalData.AddToSettingMap(fld);
                                 }
                             }
-                            foreach (XmlNode fields in dlPVers.SelectNodes("DataDictionaries/DateSeperators/Group"))
+                            foreach (XmlNode groupNode in dlPVers.SelectNodes("DataDictionaries/DateSeperators/Group"))
                             {
-                                string comment = ResourceName(fields);
+                                string comment = ResourceName(groupNode);
 
-                                foreach (XmlNode field in fields.SelectNodes("Fields/Field"))
+                                foreach (XmlNode field in groupNode.SelectNodes("Fields/Field"))
                                 {
                                     var fld = new DLParsingField(ResourceName(field), field.Attributes["value"].InnerText, comment, field.Attributes.Count > 4 ? field.Attributes["description"].InnerText : null, GlobalEnumerations.DLFieldTypes.Setting, field.Attributes["type"].InnerText, null, null, GlobalData);
                                     GlobalData.DateSeperators.Add(fld);
                                     GlobalData.AddToDataMap(fld);
                                 }
                             }
-                            foreach (XmlNode fields in dlPVers.SelectNodes("DataDictionaries/GenderOptions/Group"))
+                            foreach (XmlNode groupNode in dlPVers.SelectNodes("DataDictionaries/GenderOptions/Group"))
                             {
-                                string comment = ResourceName(fields);
+                                string comment = ResourceName(groupNode);
 
-                                foreach (XmlNode field in fields.SelectNodes("Fields/Field"))
+                                foreach (XmlNode field in groupNode.SelectNodes("Fields/Field"))
                                 {
                                     var fld = new DLParsingField(ResourceName(field), field.Attributes["value"].InnerText, comment, field.Attributes.Count > 4 ? field.Attributes["description"].InnerText : null, GlobalEnumerations.DLFieldTypes.Setting, field.Attributes["type"].InnerText, null, null, GlobalData);
                                     GlobalData.GenderOptions.Add(fld);
@@ -122,14 +122,14 @@ namespace NGDLParsingCodec
                             // Data fields are read after the feature flags because a field's type
                             // depends on them. Types other than "1" and "2", and those whose
                             // feature is off, become "0".
-                            foreach (XmlNode fields in dlPVers.SelectNodes("DataDictionaries/DataFields/Group"))
+                            foreach (XmlNode groupNode in dlPVers.SelectNodes("DataDictionaries/DataFields/Group"))
                             {
-                                string comment = ResourceName(fields);
+                                string comment = ResourceName(groupNode);
                                 // These defaults carry over from one field to the next within a
                                 // group once a date or gender field has set them.
                                 var Modifier = new DLParsingField("","","","",GlobalEnumerations.DLFieldTypes.Setting,"0",null,null,GlobalData);
                                 var Seperator = new DLParsingField("", "", "", "", GlobalEnumerations.DLFieldTypes.Setting, "0", null,null, GlobalData);
-                                foreach (XmlNode field in fields.SelectNodes("Fields/Field"))
+                                foreach (XmlNode field in groupNode.SelectNodes("Fields/Field"))
                                 {
                                     string Type = field.Attributes["type"].InnerText.Trim();
                                     if (Type.Trim().Equals("1"))
@@ -177,13 +177,13 @@ namespace NGDLParsingCodec
         /// Looks up the display text under "K_" plus the text-id. When there is none, it falls back
         /// to the trimmed name attribute.
         /// </summary>
-        private static string ResourceName(XmlNode fields)
+        private static string ResourceName(XmlNode node)
         {
-            string fieldid = fields.Attributes["text-id"].InnerText;
+            string fieldid = node.Attributes["text-id"].InnerText;
             string ResourceString = DLCodecRes.ResourceManager.GetString("K_"+fieldid);
             if (string.IsNullOrEmpty(ResourceString))
             {
-                ResourceString = fields.Attributes["name"].InnerText != null ? fields.Attributes["name"].InnerText.Trim() : "To Do";
+                ResourceString = node.Attributes["name"].InnerText != null ? node.Attributes["name"].InnerText.Trim() : "To Do";
             };
             return ResourceString;
         }
@@ -201,10 +201,10 @@ namespace NGDLParsingCodec
             // The first and last keys follow the order of the XML file, so the newest and oldest
             // choice relies on versions appearing in ascending order. The Version constructor
             // throws on strings that are not numeric versions.
-            Version Major = new Version(DLParsingGlobalDataVersions.Last().Key.ToString());
-            Version Minor = new Version (DLParsingGlobalDataVersions.First().Key.ToString());
+            Version newestVersion = new Version(DLParsingGlobalDataVersions.Last().Key.ToString());
+            Version oldestVersion = new Version (DLParsingGlobalDataVersions.First().Key.ToString());
             Version current = new Version(Version);
-            var CompareInt = current.CompareTo(Major);
+            var CompareInt = current.CompareTo(newestVersion);
             if (DLParsingGlobalDataVersions.ContainsKey(Version))
             {
                 return DLParsingGlobalDataVersions[Version];
@@ -243,9 +243,9 @@ namespace NGDLParsingCodec
                 if (paraCat.EnableDisableParameter.CurrentValue.Value == (1.ToString()))
                     paraCat.IsEnabled = true;
                 var GlobalData = paraCat.GlobalData as DLParsingGlobalData;
-                var Modifier = null as DLParsingField;
-                var Seperator = null as DLParsingField;
-                var Setting = null as DLParsingField;
+                var GenderOption = null as DLParsingField;
+                var DateFormat = null as DLParsingField;
+                var DateSeperator = null as DLParsingField;
                 var ruleItems = new List<DLParsingField>();
                 // Tokens are compared with map keys in upper case and without the "0x" prefix. For
                 // example, "0x1a 0x2B" becomes "1A 2B" and splits into "1A" and "2B".
@@ -260,13 +260,13 @@ namespace NGDLParsingCodec
                     Tokens.RemoveAt(Tokens.Count - 1);
                 if (GlobalData.SupportDateFormats && GlobalData.DateFormats.Count > 0 && GlobalData.DateSeperators.Count > 0)
                 {
-                    Seperator = GlobalData.DateFormats[0];
-                    Setting = GlobalData.DateSeperators[0];
+                    DateFormat = GlobalData.DateFormats[0];
+                    DateSeperator = GlobalData.DateSeperators[0];
                 }
                 if (GlobalData.SupportGenderOptions)
                 {
                     // FirstOrDefault yields null when no gender option has an empty value.
-                    Modifier = GlobalData.GenderOptions.FirstOrDefault(s => s.Value == "");
+                    GenderOption = GlobalData.GenderOptions.FirstOrDefault(s => s.Value == "");
                 }
                 // Tokens build up in bufString until it matches a setting or data key, so one key
                 // may span several tokens. If nothing matches by four characters (two bytes),
@@ -278,7 +278,7 @@ namespace NGDLParsingCodec
                     {
                         if(GlobalData.DateFormats.Contains(GlobalData.SettingMap[bufString]))
                         {
-                            Seperator = GlobalData.SettingMap[bufString];
+                            DateFormat = GlobalData.SettingMap[bufString];
                             // A date format may be followed by a two-byte separator key. When that
                             // key is found, both tokens are skipped so they are not read again as
                             // data.
@@ -287,7 +287,7 @@ namespace NGDLParsingCodec
                                 string key = Tokens[i + 1] + Tokens[i + 2];
                                 if (GlobalData.DataMap.ContainsKey(key))
                                 {
-                                    Setting = GlobalData.DataMap[key];
+                                    DateSeperator = GlobalData.DataMap[key];
                                     i += 2;
                                    
                                 }
@@ -296,7 +296,7 @@ namespace NGDLParsingCodec
                         }
                         else if (GlobalData.GenderOptions.Contains(GlobalData.SettingMap[bufString]))
                         {
-                            Modifier = GlobalData.SettingMap[bufString];
+                            GenderOption = GlobalData.SettingMap[bufString];
                             bufString = "";
                         }
                     }
@@ -309,24 +309,24 @@ namespace NGDLParsingCodec
                         {
                             if (paraCat.GlobalData.SupportDateFormats)
                             {
-                                field.Modifier = Seperator;
+                                field.Modifier = DateFormat;
                             }
                             if (paraCat.GlobalData.SupportDateSeperators)
                             {
-                                field.Seperator = Setting;
+                                field.Seperator = DateSeperator;
                             }
                         }
                         if (GlobalData.DataMap[bufString].ModifierType.Trim().Equals("2"))
                         {
                             if(paraCat.GlobalData.SupportGenderOptions)
                             {
-                                field.Modifier = Modifier;
-                                Modifier = null;
+                                field.Modifier = GenderOption;
+                                GenderOption = null;
                                 // Once a gender-typed field has taken the pending option, the
                                 // option resets to the one with an empty value. A gender setting
                                 // therefore applies only to the next gender field. The option is
                                 // null if no such option exists.
-                                Modifier = GlobalData.GenderOptions.FirstOrDefault(s => s.Value == "");
+                                GenderOption = GlobalData.GenderOptions.FirstOrDefault(s => s.Value == "");
                             }
                         }
                         ruleItems.Add(field);
