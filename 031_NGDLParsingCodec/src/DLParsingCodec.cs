@@ -30,8 +30,7 @@ namespace NGDLParsingCodec
                         // With no resolver, external entities and DTDs referenced by the file are
                         // not fetched.
                         dlpXML.XmlResolver = null;
-                        String strXML = File.ReadAllText(codecFile);
-                        dlpXML.LoadXml(strXML);
+                        dlpXML.LoadXml(File.ReadAllText(codecFile));
                         foreach (XmlNode dlPVers in dlpXML.SelectNodes("DLPData/DLPVersion"))
                         {
                             DLParsingGlobalData GlobalData = new DLParsingGlobalData();
