@@ -372,7 +372,7 @@ namespace NGDLParsingCodec
             try
             {
                 buffer = "";
-                string tmpBuffer = "";
+                string hexBuffer = "";
                 string bufferDefault = "";
                 
                 if (DLParsingGlobalData.GlobalConstants.SupportedVersions.Contains(paraCat.GlobalData.Version))
@@ -381,7 +381,7 @@ namespace NGDLParsingCodec
                     {
                         if(item.ModifierType =="1" && item.Modifier != null && item.Seperator != null)
                         {
-                            tmpBuffer += item.Modifier.Value + item.Seperator.Value;
+                            hexBuffer += item.Modifier.Value + item.Seperator.Value;
                             // bufferDefault leaves out date and gender settings that equal the
                             // first dictionary entries. This lets it be compared with the demo
                             // buffer, which omits them.
@@ -394,25 +394,25 @@ namespace NGDLParsingCodec
                         }
                         if (item.ModifierType == "2" && item.Modifier != null)
                         {
-                            tmpBuffer += item.Modifier.Value ;
+                            hexBuffer += item.Modifier.Value ;
                             if (string.Compare(paraCat.GlobalData.GenderOptions[0].Value, item.Modifier.Value) != 0)
                             {
                                 bufferDefault += item.Modifier.Value;
                             }
                         }
-                        tmpBuffer += item.Value;
+                        hexBuffer += item.Value;
                         bufferDefault += item.Value;
                     }
                 }
                 // Memory counts bytes, and each byte takes two hex characters. For example, 16
                 // bytes pads the buffer to 32 characters with '0'. A longer string is left as it
                 // is.
-                tmpBuffer = tmpBuffer.PadRight((int)paraCat.Memory * 2, '0');
+                hexBuffer = hexBuffer.PadRight((int)paraCat.Memory * 2, '0');
                 bufferDefault = bufferDefault.PadRight((int)paraCat.Memory * 2, '0');
                 // Each pair of hex characters becomes "0xNN ", so "1A2B" turns into "0x1A 0x2B".
-                for (int i = 0; i < tmpBuffer.Length; i += 2)
+                for (int i = 0; i < hexBuffer.Length; i += 2)
                 {
-                    buffer += "0x" + tmpBuffer.Substring(i, 2) + " ";
+                    buffer += "0x" + hexBuffer.Substring(i, 2) + " ";
                 }
                 buffer = buffer.Trim();
                 string bufferDefaultSpaced = "";
