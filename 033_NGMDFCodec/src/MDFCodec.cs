@@ -62,8 +62,7 @@ namespace NGMDFCodec
                 // With no resolver, no external DTDs or entities are fetched while the definition
                 // file loads.
                 XmlDocument xdoc = new XmlDocument { XmlResolver = null };
-                string codecFileText = File.ReadAllText(codecFile);
-                xdoc.LoadXml(codecFileText);
+                xdoc.LoadXml(File.ReadAllText(codecFile));
                 foreach (XmlNode mdfVersionNode in xdoc.SelectNodes("MDFData/MDFVersion"))
                 {
                     if (mdfVersionNode.Attributes != null)
@@ -102,8 +101,7 @@ namespace NGMDFCodec
             // The shared builder is pointed at this paracat, and that replaces whatever paracat
             // the previous call had set.
             FSBuilder.ObjParaCat = paracat;
-            bool result = FSBuilder.IsValidCode(buffer);
-            return result;            
+            return FSBuilder.IsValidCode(buffer);
         }
         public static string MDFDomToMDFBuffer(MDFParaCat paraCat)
         {
@@ -680,8 +678,7 @@ namespace NGMDFCodec
                 // "K_42", and ResourceManager returns null when that key is missing.
                 if (element.Attribute("text-id") == null) return value;
                 string resKey = "K_" + element.Attribute("text-id").Value;
-                value = NGMDFCodecRes.ResourceManager.GetString(resKey);
-                return value;
+                return NGMDFCodecRes.ResourceManager.GetString(resKey);
             }
             catch (Exception e)
             {
