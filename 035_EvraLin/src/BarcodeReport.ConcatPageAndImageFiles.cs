@@ -119,8 +119,8 @@ namespace EvraLin
                                         "", "", NGParaDataType.ParaCodePayloadNone, summaryRptInfo.ScannerName));
                             }
 
-                            paramBarcodeDesc = reportResources[2000];
-                            captionString = reportResources[2000];
+                            paramBarcodeDesc = reportResources[RES_ID_DEFAULTS_BARCODE_TITLE];
+                            captionString = reportResources[RES_ID_DEFAULTS_BARCODE_TITLE];
                             outputImage = barcodeGenerator.GenerateBarcodeImageSource(paramBarcodeStr);
                             bDefaultsBarcode = false;
                             textParam = false;
