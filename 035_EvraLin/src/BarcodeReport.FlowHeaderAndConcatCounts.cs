@@ -111,7 +111,7 @@ namespace EvraLin
                     ReportText.DrawFlowTextLine("v" + scannerObj.ADFParameterCat.GlobalData.Version, 12, 0, 1, CellHeight);
                 }
                 // The report type row is shown only for barcode types 2 and 3.
-                if (barcodeGenerator.BarcodeType == 3 || barcodeGenerator.BarcodeType == 2)
+                if (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_DT_RAW || barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417)
                 {
                     ReportText.DrawFlowTextLine(REPORT_TYPE_CAPTION, 12, 0, 0, CellHeight);
                     ReportText.DrawFlowTextLine(reportType, 12, 0, 1, CellHeight);

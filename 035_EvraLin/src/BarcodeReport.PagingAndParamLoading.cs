@@ -304,7 +304,7 @@ namespace EvraLin
 
                 // 2D pages use one 600-wide column; landscape 1D uses two 450-wide columns;
                 // portrait 1D uses one 640-wide column.
-                if (barcodeGenerator.BarcodeType == 2 ||  barcodeGenerator.BarcodeType == 3)
+                if (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417 ||  barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_DT_RAW)
                 {
                     System.Windows.Documents.TableColumn tcImageColumn = new System.Windows.Documents.TableColumn();
                     tcImageColumn.Width = new GridLength(600);
@@ -347,7 +347,7 @@ namespace EvraLin
                 // going by the methods each one calls.
                 switch (barcodeGenerator.BarcodeType)
                 {
-                    case 2:
+                    case (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417:
                         if (PDF417BarcodeList.Count > 0)
                         {
                             BarcodeData pdfBarcodeData = null;
@@ -384,7 +384,7 @@ namespace EvraLin
                             barcodeGenComplete = true;
                         }
                         break;
-                    case 3:
+                    case (int)BarcodeGeneratorTypes.BARCODE_TYPE_DT_RAW:
                         if (DataMatrixBarcodeList.Count > 0)
                         {
                             BarcodeData dataMatixBarcodeData = null;
@@ -411,7 +411,7 @@ namespace EvraLin
                             barcodeGenComplete = true;
                         }
                         break;
-                    case 1:
+                    case (int)BarcodeGeneratorTypes.BARCODE_TYPE_1D_CONCAT:
                         // 1D types clear the completion flag on every call, so the flag set while
                         // loading parameters matters only until the next page.
                         barcodeGenComplete = false;
@@ -428,7 +428,7 @@ namespace EvraLin
                                 MorePages = Create1DConcatFixedReportPage(ref vis, ref ReportPage);
                         }
                         break;
-                    case 0:
+                    case (int)BarcodeGeneratorTypes.BARCODE_TYPE_1D:
                         barcodeGenComplete = false;
                         if (!barcodeGenComplete)
                         {
@@ -444,7 +444,7 @@ namespace EvraLin
                         }
                         break;
                 }
-                if ((barcodeGenerator.BarcodeType == 2) || (barcodeGenerator.BarcodeType == 3))
+                if ((barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417) || (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_DT_RAW))
                 {
                     if (includeCaptions)
                     {

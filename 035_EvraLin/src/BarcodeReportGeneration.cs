@@ -490,7 +490,7 @@ namespace EvraLin
                 {
                     // The current mil size is remembered for every type except 2, before
                     // SetBarcodeInfo applies the new type's settings.
-                    if (barcodeGenerator.BarcodeType != 2)
+                    if (barcodeGenerator.BarcodeType != (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417)
                     {
                         preMilSize = barcodeGenerator.MilSize;
                     }
@@ -538,7 +538,7 @@ namespace EvraLin
                 {
 
                     // Type 2 is laid out on a single page, with its own instruction text.
-                    case 2:
+                    case (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417:
                         TotalPages = 1;
                         instructionsMsg = resourceInfoObj.title[13];
 
@@ -598,18 +598,18 @@ namespace EvraLin
                 displayBarcodeNumber = false;
                 // Each barcode type builds its own barcode list here, after the page geometry
                 // above is set, because the list builders may depend on that geometry.
-                if (barcodeGenerator.BarcodeType == 2)
+                if (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417)
                 {
                     pdfBarcodeIndex = 0;
                     GeneratePDFBarcodeList();
                 }
-                else if (barcodeGenerator.BarcodeType == 3)
+                else if (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_DT_RAW)
                 {
                     dtmBarcodeIndex = 0;
                     instructionsMsg = resourceInfoObj.title[13];
                     GenerateDataMatrixBarcodeList();
                 }
-                else if (barcodeGenerator.BarcodeType == 1)
+                else if (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_1D_CONCAT)
                 {
                     Exceed2DbarcodeCapacity = false;
                     Gen1DConcatBarcodeList();
@@ -735,7 +735,7 @@ namespace EvraLin
                     ReportText.DrawReportPageText("v" + scannerObj.ADFParameterCat.GlobalData.Version, LeftMargin + HEADING_COLUMN2_LOCATION, Ypos, 12, ref ReportPage);
                 }
 
-                if ((barcodeGenerator.BarcodeType == 3) || (barcodeGenerator.BarcodeType == 2))
+                if ((barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_DT_RAW) || (barcodeGenerator.BarcodeType == (int)BarcodeGeneratorTypes.BARCODE_TYPE_PDF417))
                 {
                     //report type
                     Ypos = Ypos + 15;
