@@ -730,122 +730,122 @@ namespace EvraLin
                     // moves both counters.
                     for (int i = 0; i < PageColCount && parameterCount <= parametersPerPage; parameterCount++, i++)
                     {
-                        ParamInfo param1 = (ParamInfo)ConfigParams[(paramNum).ToString()];
+                        ParamInfo lineParam = (ParamInfo)ConfigParams[(paramNum).ToString()];
                         if (VendorInfo.GetBoolean(NGVendor.VendorInfo.BooleanKey.Resource_ImageFile_isVisible))
                         {
-                            if (param1.ParameterSubCategory != ParamSubCategory.PLI)
+                            if (lineParam.ParameterSubCategory != ParamSubCategory.PLI)
                             {
-                                str = param1.ItemName + "(" + param1.ItemCode + ")";
+                                str = lineParam.ItemName + "(" + lineParam.ItemCode + ")";
                             }
                             else
                             {
-                                str = param1.ItemName;
+                                str = lineParam.ItemName;
                             }
                         }
                         else
                         {
-                            str = param1.ItemName;
+                            str = lineParam.ItemName;
                         }
 
-                        pstr = param1.Description;
-                        paramCatDesc = param1.ParamCategory;
+                        pstr = lineParam.Description;
+                        paramCatDesc = lineParam.ParamCategory;
                         // Per-group choice of the left text (str), right text (pstr) and group
                         // heading (paramGroupDesc).
-                        if (param1.ParameterGroup == ParamGroup.Symbologies)
+                        if (lineParam.ParameterGroup == ParamGroup.Symbologies)
                         {
-                            paramGroupDesc = param1.ParamCategory;
-                            if (FlowDocType && param1.ParameterSubCategory == ParamSubCategory.PLI)
+                            paramGroupDesc = lineParam.ParamCategory;
+                            if (FlowDocType && lineParam.ParameterSubCategory == ParamSubCategory.PLI)
                             {
-                                param1.ParamSubGroup = NGReportGen.Properties.NGReportGenRes.PLI_SubGroupFixDoc;
+                                lineParam.ParamSubGroup = NGReportGen.Properties.NGReportGenRes.PLI_SubGroupFixDoc;
                             }
                         }
-                        else if (param1.ParameterGroup == ParamGroup.NameNotes || param1.ParameterGroup == ParamGroup.FirmwareList || param1.ParameterGroup == ParamGroup.SupportedScannerModels)
+                        else if (lineParam.ParameterGroup == ParamGroup.NameNotes || lineParam.ParameterGroup == ParamGroup.FirmwareList || lineParam.ParameterGroup == ParamGroup.SupportedScannerModels)
                         {
-                            str = param1.paramValue;
-                            paramGroupDesc = param1.ParamCategory;
+                            str = lineParam.paramValue;
+                            paramGroupDesc = lineParam.ParamCategory;
                             paramCatDesc = "";
                             pstr = "";
                         }
-                        else if (param1.ParameterGroup == ParamGroup.DLP)
+                        else if (lineParam.ParameterGroup == ParamGroup.DLP)
                         {
-                            paramGroupDesc = NGReportGen.Properties.NGReportGenRes.ModifyData + " - " + param1.ParamCategory;
-                            pstr = param1.paramValue;
-                            str = param1.ItemName;
+                            paramGroupDesc = NGReportGen.Properties.NGReportGenRes.ModifyData + " - " + lineParam.ParamCategory;
+                            pstr = lineParam.paramValue;
+                            str = lineParam.ItemName;
                         }
                         //ADF Category - Item Name
-                        else if (param1.ParameterGroup == ParamGroup.AdvancedDataFormatting)
+                        else if (lineParam.ParameterGroup == ParamGroup.AdvancedDataFormatting)
                         {
-                            if (param1.ParameterSubCategory == ParamSubCategory.NONE)
+                            if (lineParam.ParameterSubCategory == ParamSubCategory.NONE)
                             {
-                                paramGroupDesc = param1.ParamCategory + " " + NGReportGen.Properties.NGReportGenRes.AdvancedDataFormatti_Message;
+                                paramGroupDesc = lineParam.ParamCategory + " " + NGReportGen.Properties.NGReportGenRes.AdvancedDataFormatti_Message;
                                 // An ADF line that starts a rule (starts with the Rule text but
                                 // not the rule-belongs text) goes in the left column alone. Other
                                 // ADF lines move to the right column.
-                                if (param1.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_GROUP_DESC) &&
-                                    !param1.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_RULESET_DESC))
+                                if (lineParam.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_GROUP_DESC) &&
+                                    !lineParam.ItemName.Trim().ToUpper().StartsWith(ADF_TITLE_RULESET_DESC))
                                 {
-                                    str = param1.ItemName;
+                                    str = lineParam.ItemName;
                                     pstr = "";
                                 }
                                 else
                                 {
                                     // For item code 235 the description is appended to the name.
-                                    if (param1.ItemCode == "235")
+                                    if (lineParam.ItemCode == "235")
                                     {
-                                        pstr = param1.ItemName + " " + param1.Description;
+                                        pstr = lineParam.ItemName + " " + lineParam.Description;
                                     }
                                     else
                                     {
-                                        pstr = param1.ItemName;
+                                        pstr = lineParam.ItemName;
                                     }
                                     str = "";
                                 }
                             }
 
-                            if (param1.ParameterSubCategory == ParamSubCategory.MDF)
+                            if (lineParam.ParameterSubCategory == ParamSubCategory.MDF)
                             {
-                                paramGroupDesc = param1.ParamCategory + NGReportGen.Properties.NGReportGenRes.MulticodeDataFormatt_Message ;
-                                str = param1.ItemName;
-                                pstr = param1.Description;
+                                paramGroupDesc = lineParam.ParamCategory + NGReportGen.Properties.NGReportGenRes.MulticodeDataFormatt_Message ;
+                                str = lineParam.ItemName;
+                                pstr = lineParam.Description;
                             }
                         }
                         else
                         {
-                            paramGroupDesc = param1.ParamCategory;
+                            paramGroupDesc = lineParam.ParamCategory;
                         }
 
                         // Incremented here, so from now on paramNum points to the next entry; the
                         // "paramNum - 1" reads below refer to the current one.
                         paramNum++;
 
-                        if (param1.ParameterGroup != ParamGroup.NameNotes &&
-                            param1.ParameterGroup != ParamGroup.FirmwareList &&
-                            param1.ParameterGroup != ParamGroup.SupportedScannerModels)
+                        if (lineParam.ParameterGroup != ParamGroup.NameNotes &&
+                            lineParam.ParameterGroup != ParamGroup.FirmwareList &&
+                            lineParam.ParameterGroup != ParamGroup.SupportedScannerModels)
                         {
                             // A group heading is needed when the group, subcategory or
                             // OtherSettings category changes, or when a General line opens a page
                             // under another title.
-                            if (param1.ParameterGroup != CurParamGroup ||
-                                param1.ParameterSubCategory != CurParamSubCategory ||
-                                (param1.ParameterGroup == ParamGroup.OtherSettings &&
-                                 param1.ParamCategory != CurParamCategory) ||
-                                (param1.ParameterGroup == ParamGroup.General &&
+                            if (lineParam.ParameterGroup != CurParamGroup ||
+                                lineParam.ParameterSubCategory != CurParamSubCategory ||
+                                (lineParam.ParameterGroup == ParamGroup.OtherSettings &&
+                                 lineParam.ParamCategory != CurParamCategory) ||
+                                (lineParam.ParameterGroup == ParamGroup.General &&
                                  lines == 0 &&
-                                 this.titleText != param1.ParamCategory))
+                                 this.titleText != lineParam.ParamCategory))
                             {
                                 // Title carried to the next page, made of the category plus the
                                 // continued text, so a page starting mid-group names it.
-                                string tempTitleText = param1.ParamCategory + this.reportResources[RES_ID_REPORT_DATA_CONTINUED_TEXT];
+                                string tempTitleText = lineParam.ParamCategory + this.reportResources[RES_ID_REPORT_DATA_CONTINUED_TEXT];
                                 // No heading is drawn when the page header already shows this
                                 // group, which avoids a repeat just below the header.
                                 if (this.titleText != paramGroupDesc && this.titleText != tempTitleText)
                                 {
-                                    CurParamGroup = param1.ParameterGroup;
-                                    CurParamSubCategory = param1.ParameterSubCategory;
-                                    if (param1.ParameterGroup == ParamGroup.OtherSettings)
+                                    CurParamGroup = lineParam.ParameterGroup;
+                                    CurParamSubCategory = lineParam.ParameterSubCategory;
+                                    if (lineParam.ParameterGroup == ParamGroup.OtherSettings)
                                     {
-                                        CurParamCategory = param1.ParamCategory;
-                                        paramGroupDesc = param1.ParamCategory;
+                                        CurParamCategory = lineParam.ParamCategory;
+                                        paramGroupDesc = lineParam.ParamCategory;
                                     }
 
                                     // General has no heading of its own; the page header title
@@ -879,17 +879,17 @@ namespace EvraLin
                             // Sub-group headings are skipped for parameter 616 and for groups
                             // whose layout provides its own headings. They are drawn only when the
                             // sub-group changes.
-                            if (param1.paramCode != "616" &&
-                            param1.ParameterGroup != ParamGroup.AdvancedDataFormatting &&
-                            param1.ParameterGroup != ParamGroup.NameNotes &&
-                            param1.ParameterGroup != ParamGroup.FirmwareList &&
-                            param1.ParameterGroup != ParamGroup.SupportedScannerModels &&
-                            param1.ParameterGroup != ParamGroup.General &&
-                            param1.ParameterGroup != ParamGroup.End &&
-                            param1.ParamSubGroup != CurParamSubGroup
+                            if (lineParam.paramCode != "616" &&
+                            lineParam.ParameterGroup != ParamGroup.AdvancedDataFormatting &&
+                            lineParam.ParameterGroup != ParamGroup.NameNotes &&
+                            lineParam.ParameterGroup != ParamGroup.FirmwareList &&
+                            lineParam.ParameterGroup != ParamGroup.SupportedScannerModels &&
+                            lineParam.ParameterGroup != ParamGroup.General &&
+                            lineParam.ParameterGroup != ParamGroup.End &&
+                            lineParam.ParamSubGroup != CurParamSubGroup
                             )
                             {
-                                CurParamSubGroup = param1.ParamSubGroup;
+                                CurParamSubGroup = lineParam.ParamSubGroup;
 
                                 if (CurParamSubGroup != "")
                                 {
@@ -914,9 +914,9 @@ namespace EvraLin
                             #region new code for Data Lock Parsing
                             // Data lock parsing rule rows, except parameter 645, are laid out by
                             // GenerateReportRaw in two columns.
-                            if (param1.ParameterGroup == ParamGroup.DLP &&
-                                param1.ParamSubGroup == DLParsingReport.DL_PARSING_SUBGROUP_DESC &&
-                                param1.paramCode != "645")
+                            if (lineParam.ParameterGroup == ParamGroup.DLP &&
+                                lineParam.ParamSubGroup == DLParsingReport.DL_PARSING_SUBGROUP_DESC &&
+                                lineParam.paramCode != "645")
                             {
                                 if (!DLParamSectionStarted)
                                 {
@@ -925,12 +925,12 @@ namespace EvraLin
                                     // the current entry.
                                     DLparamNumCol2 = paramNum - 1;
                                 }
-                                ReportText.GenerateReportRaw(param1, ref this.dlPageData, ref this.dlRuleID, ref DLparamNumCol2, ref Ypos, ref DLparamCol2GenComplete);
+                                ReportText.GenerateReportRaw(lineParam, ref this.dlPageData, ref this.dlRuleID, ref DLparamNumCol2, ref Ypos, ref DLparamCol2GenComplete);
                                 lines += 1;
                             }
                             #endregion
                             #region new code for UDI Parsing
-                             else if (param1.ParameterGroup == ParamGroup.UDI && param1.ItemCode == ParamSubCategory.UDI.ToString())
+                             else if (lineParam.ParameterGroup == ParamGroup.UDI && lineParam.ItemCode == ParamSubCategory.UDI.ToString())
                             {
                                 if (!UDIParamSectionStarted)
                                 {
@@ -939,13 +939,13 @@ namespace EvraLin
                                 }
                                 // UDI rule numbering and second-column state restart for each UDI
                                 // sub-group.
-                                if (!param1.ParamSubGroup.Equals(this.udiGroup))
+                                if (!lineParam.ParamSubGroup.Equals(this.udiGroup))
                                 {
                                     this.udiRuleID = 1;
                                     this.UDIparamCol2GenComplete = false;
-                                    this.udiGroup = param1.ParamSubGroup;
+                                    this.udiGroup = lineParam.ParamSubGroup;
                                 }
-                                ReportText.GenerateReportRaw(param1,
+                                ReportText.GenerateReportRaw(lineParam,
                                                              ref this.udiPageData, ref this.udiRuleID,
                                                              ref this.UDIparamNumCol2, ref Ypos,
                                                              ref this.UDIparamCol2GenComplete);
@@ -978,7 +978,7 @@ namespace EvraLin
                                         // Changed values are drawn in italics only in a full
                                         // report. In a changed-only report every line is a change,
                                         // so italics would add nothing.
-                                        if (param1.Changed == true && !(onlyChangedParams))
+                                        if (lineParam.Changed == true && !(onlyChangedParams))
                                         {
                                             ReportText.DrawFlowIndentTextLine(str, SUB_GROUP_TEXT_INDENT + 0, 0, 0, FontStyles.Italic);
                                             ContentHeight += ReportText.MeasureText(8);
@@ -991,7 +991,7 @@ namespace EvraLin
                                     }
                                     else
                                     {
-                                        if (param1.Changed == true && !(onlyChangedParams))
+                                        if (lineParam.Changed == true && !(onlyChangedParams))
                                         {
                                             ReportText.DrawReportPageText(
                                             str, LeftMargin + PageColumn[0] + 20, Ypos, 12, ref ReportPage, FontStyles.Italic);
@@ -1003,19 +1003,19 @@ namespace EvraLin
                                         }
                                     }
 
-                                    FontStyle fstyle = param1.Changed == true ? FontStyles.Italic : FontStyles.Normal ;
+                                    FontStyle fstyle = lineParam.Changed == true ? FontStyles.Italic : FontStyles.Normal ;
                                      
                                     // "^" marks a changed value when the parameter asks for it.
-                                    string desc = param1.Changed && param1.ShowChangedSymbol ? pstr+"^" : pstr;
+                                    string desc = lineParam.Changed && lineParam.ShowChangedSymbol ? pstr+"^" : pstr;
                                     // The description is broken every 80 characters in portrait
                                     // and 140 in landscape, e.g. 170 characters in portrait become
                                     // lines of 80, 80 and 10. Each line takes one line of the
                                     // budget.
                                     Regex regex = (PageOrientation == (int)System.Printing.PageOrientation.Landscape) ? new Regex(@".{140}") : new Regex(@".{80}");
-                                    string s1 = regex.Replace(desc, "$&" + Environment.NewLine);
+                                    string wrappedDesc = regex.Replace(desc, "$&" + Environment.NewLine);
                                     // The split is on '\n', so lines joined with "\r\n" keep a
                                     // trailing '\r'.
-                                    foreach (string currentLine in s1.Split('\n').ToList())
+                                    foreach (string currentLine in wrappedDesc.Split('\n').ToList())
                                     {
                                         if (FlowDocType)
                                         {
