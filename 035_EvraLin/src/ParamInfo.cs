@@ -545,17 +545,17 @@ namespace EvraLin
     public class cmdEventArgs : EventArgs
     {
 
-            string param1;
+            string paramText;
             
             public cmdEventArgs(string param)
             {
-                param1 = param;
+                paramText = param;
             }
 
             public string param
             {
-                get { return param1; }
-                set { param1 = value; }
+                get { return paramText; }
+                set { paramText = value; }
             }
         
     }
