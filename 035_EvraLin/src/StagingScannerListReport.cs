@@ -464,7 +464,7 @@ namespace EvraLin
  				//variables to keep track of positions of display items on page.
 				float posY = TopMargin + 120;
 
-				int t=0;
+				int flowRow=0;
 
 				int h = barcodeGenerator.BarcodeHeight;
 
@@ -582,7 +582,7 @@ namespace EvraLin
 
 					ContentHeight += ReportText.MeasureText(NUM_LINES_PER_PAGE);
 
-					t++;
+					flowRow++;
 				}	
 				else
 				{
@@ -658,38 +658,38 @@ namespace EvraLin
 						//create row within flow table.
 						flowTable.RowGroups[curPage].Rows.Add(new TableRow());
 
-						// Row t was added just above. t starts at 1 in flow mode because row 0 of
+						// Row flowRow was added just above. flowRow starts at 1 in flow mode because row 0 of
 						// the body table was created empty when the table was built, so the
 						// indices line up only if that first row stays.
-						flowTable.RowGroups[curPage].Rows[t].Cells.Add(new TableCell());
-						flowTable.RowGroups[curPage].Rows[t].Cells.Add(new TableCell());
-						flowTable.RowGroups[curPage].Rows[t].Cells.Add(new TableCell());
-						flowTable.RowGroups[curPage].Rows[t].Cells.Add(new TableCell());
-						flowTable.RowGroups[curPage].Rows[t].Cells.Add(new TableCell());
-						flowTable.RowGroups[curPage].Rows[t].Cells.Add(new TableCell());
+						flowTable.RowGroups[curPage].Rows[flowRow].Cells.Add(new TableCell());
+						flowTable.RowGroups[curPage].Rows[flowRow].Cells.Add(new TableCell());
+						flowTable.RowGroups[curPage].Rows[flowRow].Cells.Add(new TableCell());
+						flowTable.RowGroups[curPage].Rows[flowRow].Cells.Add(new TableCell());
+						flowTable.RowGroups[curPage].Rows[flowRow].Cells.Add(new TableCell());
+						flowTable.RowGroups[curPage].Rows[flowRow].Cells.Add(new TableCell());
 
 						// draw a blank space
-						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, t, 0);
-						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, t, 1);
-						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, t, 2);
-						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, t, 3);
-						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, t, 4);
-						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, t, 5);
+						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, flowRow, 0);
+						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, flowRow, 1);
+						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, flowRow, 2);
+						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, flowRow, 3);
+						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, flowRow, 4);
+						ReportText.DrawFlowTextLine ( " " , NUM_LINES_PER_PAGE, flowRow, 5);
 						// Flow content height is kept as a running total of measured text heights.
 						// Each scanner adds one blank row plus the data row measured twice.
 						ContentHeight += ReportText.MeasureText(NUM_LINES_PER_PAGE);
 
-						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.serialNumber,23 ), 10, t, 0);
-						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.modelNumber,25 ), 10, t, 1);
-						ReportText.DrawFlowTextLine ( ReportText.TrimString( MfgDateString,15 ), 10, t, 2);
-						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.FirmwareVersion,18 ), 10, t, 3);
-						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.ConfigFileName,28 ), 10, t, 4);
-						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.Status,25 ), 10, t, 5);
+						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.serialNumber,23 ), 10, flowRow, 0);
+						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.modelNumber,25 ), 10, flowRow, 1);
+						ReportText.DrawFlowTextLine ( ReportText.TrimString( MfgDateString,15 ), 10, flowRow, 2);
+						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.FirmwareVersion,18 ), 10, flowRow, 3);
+						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.ConfigFileName,28 ), 10, flowRow, 4);
+						ReportText.DrawFlowTextLine ( ReportText.TrimString( scannerInfo.Status,25 ), 10, flowRow, 5);
 						ContentHeight += ReportText.MeasureText(10);
 
 						ContentHeight += ReportText.MeasureText(10);
 
-						t++;
+						flowRow++;
 					}
 					else
 					{
