@@ -704,7 +704,7 @@ namespace EvraLin
         }
 
         /// <summary>
-        /// Added this for US0026220: Senario 5-Interleave 2 of 5-Barcode length
+        /// Senario 5-Interleave 2 of 5-Barcode length
         /// </summary>
         public bool AddADFParam(string groupHeading, AdfAdvancedSettings adfAdvancedSettingsItem, string group, bool isSubItem, bool isUndoChanges)
         {
@@ -758,7 +758,7 @@ namespace EvraLin
         }
 
         /// <summary>
-        /// Added this for US0026220: Senario 4-Barcode length Custom Entry (display issue- toggle between 2 and 4)
+        /// Senario 4-Barcode length Custom Entry (display issue- toggle between 2 and 4)
         /// </summary>
         public bool AddADFParam(string groupHeading, AdfAdvancedSettings adfAdvancedSettingsItem, string group, string customCharacters)
         {
@@ -916,7 +916,7 @@ namespace EvraLin
                 switch (groupId)
                 {
                     case 200:
-                        //For US0078134 - 80_200 - ADF Advanced Settings
+                        //80_200 - ADF Advanced Settings
                         adfBarcode = NGReportGenRes.BarcodeLengthPrefixTitle + targetItem.Title;
 
                         if (!string.IsNullOrEmpty(targetItem.BarcodeValuePrefix))
@@ -958,7 +958,7 @@ namespace EvraLin
                         return true;
 
                     case 400:
-                        //For US0078135 - 80_400 - String to Match
+                        //80_400 - String to Match
 
 
                         tmpval = string.Empty;
