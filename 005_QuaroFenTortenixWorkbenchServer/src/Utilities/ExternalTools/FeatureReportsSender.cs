@@ -17,13 +17,19 @@ namespace QuaroFen.Tortenix.Workbench.Server.Utilities.ExternalTools
         private readonly IAppEnvironmentInformationProvider _appEnvironment;
         private readonly IAdminProcessRunner _processRunner;
 
+        /// <summary>
+        /// A folder of this user's own (only its owner may write in it) made in the temp folder on
+        /// first use, so no other user can put another program in place of the one run as admin.
+        /// </summary>
+        private readonly Lazy<string> _privateTempFolderPath = new Lazy<string>(() => Directory.CreateTempSubdirectory().FullName);
+
         private string MainBackendFolderPath => _appEnvironment.GetCurrentDirectoryPath();
 
-        private string TempBackendFolderPath => Path.Combine(Path.GetTempPath(), BackendFolderName);
+        private string TempBackendFolderPath => Path.Combine(_privateTempFolderPath.Value, BackendFolderName);
 
         /// <summary>
-        /// On Linux the helper runs from a copy under the temp folder instead of the application
-        /// directory, so Initialize must have run before Execute there.
+        /// On Linux the helper runs from a copy in a private folder under the temp folder instead of
+        /// the application directory, so Initialize must have run before Execute there.
         /// </summary>
         private string BackendFolderPath => _appEnvironment.IsLinux() ? TempBackendFolderPath : MainBackendFolderPath;
 
