@@ -104,8 +104,7 @@ namespace COMPortReset
 
 
         /// <summary>
-        /// Returns true once the batch file has started, not when the change is done, because Start
-        /// does not wait.
+        /// Returns true once the batch file has run to its end; false when it is missing.
         /// </summary>
         public bool changeCOMport( string arg)
         {
@@ -128,6 +127,7 @@ namespace COMPortReset
                 process.StartInfo.WorkingDirectory = command_file.Substring(0, command_file.LastIndexOf("\\"));
                 process.StartInfo.Arguments = arg;
                 process.Start();
+                process.WaitForExit();
                 result = true;                      //処理
             }
 

@@ -22,8 +22,8 @@ namespace COMPortReset
 
                 //1. ターゲットのCOMを使っているポートを空いてるCOMに変更する
                 CChangeCOMPort.MovetoUnusedCOM(targetCOMPort);
-                // The batch runs asynchronously; the pauses give each rename time to finish before
-                // the next one starts.
+                // Each move returns once its batch has finished, so no rename overlaps the next one
+                // or the restart.
                 Thread.Sleep(500);
 
                 //2. 現在のCOM → ターゲットのCOMに変更　例 COM9 → COM2

@@ -55,6 +55,29 @@ namespace Desktop.Tests.COMPortReset
             Assert.Equal(new[] { "COM1", "COM2" }, ports);
         }
 
+        // A rename script of the test's own in the ChangeComPort folder that takes a second: the
+        // move goes on only once it has finished.
+        [Fact]
+        public void MovetoTatgetCOMWaitsForTheRename()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ChangeComPort");
+            string done = Path.Combine(folder, "done");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "COMPortNumberChanger.bat"), "#!/bin/sh\nsleep 1\necho \"$@\" > \"" + done + "\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(folder, "COMPortNumberChanger.bat") + "\"").WaitForExit();
+                var change = new ChangeCOMPort();
+                Snapshot(change, "COM1", "COM9");
+                change.MovetoTatgetCOM("COM9", "COM2");
+                Assert.Equal("COM9 COM2", File.Exists(done) ? File.ReadAllText(done).Trim() : null);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         private static string[] Snapshot(ChangeCOMPort change, params string[] ports)
         {
             typeof(ChangeCOMPort).GetField("CurrentCOMPorts", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(change, ports);
