@@ -187,8 +187,12 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
         {
             configModule.IsFelicaEnabled = cardSettingsData.IsFelicaEnabled;
             // Only the 212 and 424 rates are written back, so Rate106 and Rate848 from the request
-            // are ignored. A null FelicaRxTxBaudRates throws.
-            configModule.FelicaRxTxBaudRates = new Tortenix.Workbench.Core.Readers.Data.FelicaBaudRates(cardSettingsData.FelicaRxTxBaudRates.Rate212, cardSettingsData.FelicaRxTxBaudRates.Rate424);
+            // are ignored. A null FelicaRxTxBaudRates (the module gave none) leaves the rates as
+            // they are.
+            if (cardSettingsData.FelicaRxTxBaudRates != null)
+            {
+                configModule.FelicaRxTxBaudRates = new Tortenix.Workbench.Core.Readers.Data.FelicaBaudRates(cardSettingsData.FelicaRxTxBaudRates.Rate212, cardSettingsData.FelicaRxTxBaudRates.Rate424);
+            }
         }
 
         protected void SetIso15693CardSettingsData(IIso15693ConfigurationModule configModule, ref Ok5022CardSettingsView cardSettingsData)

@@ -247,35 +247,41 @@ namespace QuaroFen.Tortenix.Workbench.Server.Communication.Controllers.ReaderCon
             configModule.IsMifareEmulationEnabled = cardSettingsData.IsMifareEmulationEnabled;
             configModule.IsMifareKeyCacheEnabled = cardSettingsData.IsMifareKeyCacheEnabled;
             // Only the 212/424/848 rates reach the module; Rate106 in the views is ignored on
-            // write. Both Rx and Tx views must be non-null, or this throws and the flags above
-            // stay written.
-            configModule.Iso14443ARxTxBaudRates =
-                new Iso14443BaudRates(
-                    cardSettingsData.Iso14443ARxBaudRates.Rate212,
-                    cardSettingsData.Iso14443ARxBaudRates.Rate424,
-                    cardSettingsData.Iso14443ARxBaudRates.Rate848,
-                    cardSettingsData.Iso14443ATxBaudRates.Rate212,
-                    cardSettingsData.Iso14443ATxBaudRates.Rate424,
-                    cardSettingsData.Iso14443ATxBaudRates.Rate848);
+            // write. Without both Rx and Tx views (the module gave none) the rates are left as
+            // they are.
+            if (cardSettingsData.Iso14443ARxBaudRates != null && cardSettingsData.Iso14443ATxBaudRates != null)
+            {
+                configModule.Iso14443ARxTxBaudRates =
+                    new Iso14443BaudRates(
+                        cardSettingsData.Iso14443ARxBaudRates.Rate212,
+                        cardSettingsData.Iso14443ARxBaudRates.Rate424,
+                        cardSettingsData.Iso14443ARxBaudRates.Rate848,
+                        cardSettingsData.Iso14443ATxBaudRates.Rate212,
+                        cardSettingsData.Iso14443ATxBaudRates.Rate424,
+                        cardSettingsData.Iso14443ATxBaudRates.Rate848);
+            }
         }
 
         /// <param name="configModule">Device driver OR simulator to update.</param>
         /// <param name="cardSettingsData">Passes the structure to update <paramref name="configModule"/> with.</param>
         protected void SetIso14443BCardSettingsData(IIso14443BConfigurationModule configModule, ref CommonAviatorContactlessCardSettingsView cardSettingsData)
         {
-            // The enable flag is written before the baud rates, so it stays changed if building
+            // The enable flag is written before the baud rates, so it stays changed if writing
             // the rates throws.
             configModule.IsIso14443BEnabled = cardSettingsData.IsIso14443BEnabled;
-            // Same rule as for 14443-A: Rate106 is dropped, and null Rx or Tx views cause an
-            // exception after the enable flag is already set.
-            configModule.Iso14443BRxTxBaudRates =
-                new Iso14443BaudRates(
-                    cardSettingsData.Iso14443BRxBaudRates.Rate212,
-                    cardSettingsData.Iso14443BRxBaudRates.Rate424,
-                    cardSettingsData.Iso14443BRxBaudRates.Rate848,
-                    cardSettingsData.Iso14443BTxBaudRates.Rate212,
-                    cardSettingsData.Iso14443BTxBaudRates.Rate424,
-                    cardSettingsData.Iso14443BTxBaudRates.Rate848);
+            // Same rule as for 14443-A: Rate106 is dropped, and without both Rx and Tx views the
+            // rates are left as they are.
+            if (cardSettingsData.Iso14443BRxBaudRates != null && cardSettingsData.Iso14443BTxBaudRates != null)
+            {
+                configModule.Iso14443BRxTxBaudRates =
+                    new Iso14443BaudRates(
+                        cardSettingsData.Iso14443BRxBaudRates.Rate212,
+                        cardSettingsData.Iso14443BRxBaudRates.Rate424,
+                        cardSettingsData.Iso14443BRxBaudRates.Rate848,
+                        cardSettingsData.Iso14443BTxBaudRates.Rate212,
+                        cardSettingsData.Iso14443BTxBaudRates.Rate424,
+                        cardSettingsData.Iso14443BTxBaudRates.Rate848);
+            }
         }
         #endregion
 
