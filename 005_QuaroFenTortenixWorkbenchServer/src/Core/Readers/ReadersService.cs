@@ -60,7 +60,7 @@ namespace QuaroFen.Tortenix.Workbench.Server.Core.Readers
             {
                 lock (_keyboardWedgesMutex)
                 {
-                    return _keyboardWedges;
+                    return _keyboardWedges.ToList();
                 }
             }
         }
