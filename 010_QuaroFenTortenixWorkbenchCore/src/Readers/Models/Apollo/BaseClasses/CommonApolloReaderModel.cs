@@ -51,12 +51,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models.Apollo.BaseClasses
         private readonly IIso15693CardConfigurationCapabilities _iso15693CardCapabilities;
         private readonly IFelicaCardConfigurationCapabilities _feliCaCardCapabilities;
         private readonly ITechOrderCapabilities _techOrderCapabilities;
-        /// <summary>
-        /// This field is typed as the plain ISO 15693 configuration capability and is created by
-        /// the same factory call as the ISO 15693 field, so the iClass 15693 getter and setter use
-        /// the generic ISO 15693 enable calls.
-        /// </summary>
-        private readonly IIso15693CardConfigurationCapabilities _iClass15693CardCapabilities;
+        private readonly IiClass15693CardCapabilities _iClass15693CardCapabilities;
         private readonly IiClass14443BCardCapabilities _iClass14443BCardCapabilities;
         private readonly IConfigCardsCapabilities _configCardsCapabilities;
         private readonly ISystemConfigurationCapabilities _systemConfigurationCapabilities;
@@ -81,9 +76,7 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models.Apollo.BaseClasses
             _iso15693CardCapabilities = capabilitiesFactory.CreateIso15693CardConfigurationCapabilities(readerApi);
             _feliCaCardCapabilities = capabilitiesFactory.CreateFelicaCardConfigurationCapabilities(readerApi);
             _techOrderCapabilities = capabilitiesFactory.CreateTechOrderCapabilities(readerApi);
-            // Same factory method as the ISO 15693 capability above, but a separate instance is
-            // stored for the iClass 15693 members.
-            _iClass15693CardCapabilities = capabilitiesFactory.CreateIso15693CardConfigurationCapabilities(readerApi);
+            _iClass15693CardCapabilities = capabilitiesFactory.CreateIClass15693CardCapabilities(readerApi);
             _iClass14443BCardCapabilities = capabilitiesFactory.CreateIClass14443BCardCapabilities(readerApi);
             _configCardsCapabilities = capabilitiesFactory.CreateConfigCardsCapabilities(readerApi);
             _systemConfigurationCapabilities = capabilitiesFactory.CreateSystemConfigurationCapabilities(readerApi);
@@ -190,22 +183,14 @@ namespace QuaroFen.Tortenix.Workbench.Core.Readers.Models.Apollo.BaseClasses
             _feliCaCardCapabilities.SetFelicaEnable(value);
         }
 
-        /// <summary>
-        /// Reads through the ISO 15693 enable call on the iClass 15693 instance, so the value
-        /// depends on what that factory instance does for GetIso15693Enable.
-        /// </summary>
         public bool GetiClass15693Enable()
         {
-            return _iClass15693CardCapabilities.GetIso15693Enable();
+            return _iClass15693CardCapabilities.GetiClass15693Enable();
         }
 
-        /// <summary>
-        /// Writes through SetIso15693Enable on the iClass 15693 instance; swapping the field for
-        /// _iso15693CardCapabilities would change the call target but not the command used.
-        /// </summary>
         public void SetiClass15693Enable(bool value)
         {
-            _iClass15693CardCapabilities.SetIso15693Enable(value);
+            _iClass15693CardCapabilities.SetiClass15693Enable(value);
         }
 
         public bool GetIso15693Enable()
