@@ -1918,12 +1918,13 @@ namespace PelveMex
                 catch (Exception exc)
                 {
                     filledRule.IsRuleAddedToBuffer = false;
+                    ruleCntr--;
                     logger.Error(GetFunctionName(this.GetType().Name, Properties.PelveMexRes.GetADFBuffer)+Properties.PelveMexRes.Exception + 
                         Properties.PelveMexRes.Colon + exc.Message);
                 }
             }
             // The rule count is written as two hex digits, the width that GetADFRules reads back.
-            // The count is taken from the whole list before encoding.
+            // It is the whole list less the rules left out because they threw.
             ADFRules = ruleCntr.ToString("X2") + ADFRules;
             string formattedADFstr = "";
             switch (FormatType)
