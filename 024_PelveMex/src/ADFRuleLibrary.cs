@@ -492,10 +492,9 @@ namespace PelveMex
 
                         if (_library.Count < 1)
                         {
-                            // An empty default library returns an empty list rather than the
-                            // existing rules. The caller only falls back to its own list on null,
-                            // so in this case the loaded rules are dropped.
-                            return FinalRuleSet;
+                            // An empty default library has nothing to merge: the existing rules
+                            // are returned as they are.
+                            return DefaultRuleSet;
                         }
                         foreach (XmlNode xnode in _library)
                         {

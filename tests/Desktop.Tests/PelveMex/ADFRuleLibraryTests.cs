@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.IO;
+using MeltaLor;
+using PelveMex;
+using Xunit;
+
+namespace Desktop.Tests.PelveMexTests
+{
+    [Collection("ADF singletons")]
+    public class ADFRuleLibraryTests
+    {
+        private static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        private static List<IAdfRule> Rules(int count)
+        {
+            IAdfGlobalData globalData = ADFRuleMachineTests.InitialiseAdf1();
+            var rules = new List<IAdfRule>();
+            for (int i = 0; i < count; i++)
+            {
+                ADFRule rule = ADFRuleMachineTests.SendAndPause(globalData);
+                rule.Name = "Rule " + i;
+                rules.Add(rule);
+            }
+            return rules;
+        }
+
+        [Fact]
+        public void DefaultLibraryWithoutRulesKeepsTheLoadedRules()
+        {
+            string dir = NewFolder();
+            ADFRuleLibrary library = ADFRuleLibrary.Instance;
+            library.LibraryPath = Path.Combine(dir, "AdfRuleLibrary.adf");
+            library.DefaultRuleLibraryPath = Path.Combine(dir, "AdfRuleDefaultLibrary.adf");
+            File.WriteAllText(library.DefaultRuleLibraryPath, "<ADFRuleLibrary version=\"1.0\" />");
+            library.ExportToFile(Rules(2), library.LibraryPath);
+
+            Assert.Equal(new[] { "Rule 0", "Rule 1" }, library.GetADFRuleLibrary(library.LibraryPath).ConvertAll(r => r.Name));
+            Assert.Equal(2, library.GetADFRuleLibrary(library.LibraryPath).Count);
+        }
+    }
+}
