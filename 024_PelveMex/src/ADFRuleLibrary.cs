@@ -795,17 +795,14 @@ namespace PelveMex
                 }
                 foreach (var rulesByVersion in versionGroups.Values)
                 {
-                    // These lists are reset once per version group, not once per chunk, so each
-                    // chunk's dictionary entry refers to the same growing list. Every chunk key of
-                    // a version therefore ends up holding the values of all chunks in that
-                    // version.
-                    added = new List<string>();
-                    defaultRuleReportNamelList = new List<string>();
-                    ruleLibraryNoteList = new List<string>();
-                    adfRuleSetsCollectionList = new List<MeltaLor.AdfRuleSetsDetails>();
-
                     for (int i = 0; i <= rulesByVersion.Count / 100; i++)
                     {
+                        // These lists are new for each chunk, so each chunk's dictionary entry
+                        // holds the values of that chunk's rules only.
+                        added = new List<string>();
+                        defaultRuleReportNamelList = new List<string>();
+                        ruleLibraryNoteList = new List<string>();
+                        adfRuleSetsCollectionList = new List<MeltaLor.AdfRuleSetsDetails>();
                         List<MeltaLor.IAdfRule> latestCopiedRuleSet = new List<MeltaLor.IAdfRule>();
                         // Chunks of up to 100 rules per buffer. With 250 rules, i runs 0..2 and
                         // the chunks cover 0-99, 100-199 and 200-249. With exactly 200 rules, i

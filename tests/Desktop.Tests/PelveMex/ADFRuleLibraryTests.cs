@@ -24,9 +24,33 @@ namespace Desktop.Tests.PelveMexTests
             {
                 ADFRule rule = ADFRuleMachineTests.SendAndPause(globalData);
                 rule.Name = "Rule " + i;
+                rule.Notes = "Note " + i;
+                rule.DefaultAdfLibraryReportName = "Report " + i;
+                rule.IsDefaultLibraryRule = i % 2 == 1;
                 rules.Add(rule);
             }
             return rules;
+        }
+
+        [Fact]
+        public void LibraryOfMoreThanAHundredRulesKeepsEachRulesNotesAndFlags()
+        {
+            string dir = NewFolder();
+            ADFRuleLibrary library = ADFRuleLibrary.Instance;
+            library.LibraryPath = Path.Combine(dir, "AdfRuleLibrary.adf");
+            library.DefaultRuleLibraryPath = Path.Combine(dir, "none.adf");
+            library.ExportToFile(Rules(102), library.LibraryPath);
+
+            List<IAdfRule> loaded = library.GetADFRuleLibrary(library.LibraryPath);
+
+            Assert.Equal(102, loaded.Count);
+            for (int i = 99; i < 102; i++)
+            {
+                Assert.Equal("Rule " + i, loaded[i].Name);
+                Assert.Equal("Note " + i, loaded[i].Notes);
+                Assert.Equal("Report " + i, loaded[i].DefaultAdfLibraryReportName);
+                Assert.Equal(i % 2 == 1, loaded[i].IsDefaultLibraryRule);
+            }
         }
 
         [Fact]
