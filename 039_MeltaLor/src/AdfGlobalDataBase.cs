@@ -107,10 +107,6 @@ namespace MeltaLor
 
         //Once we've parsed, temporaray variables to help us set the barcode dictionary
         private Dictionary<String, String> _ADFActionBarcodeDictionary = new Dictionary<String, String>();
-        /// <summary>
-        /// These private copies are the only fields SetBarcodeDictionaries fills. The public
-        /// dictionary properties are left unchanged.
-        /// </summary>
         private Dictionary<String, String> _CodeTypeBarcodeDictionary = new Dictionary<String, String>();
         /// <summary>
         /// sets the dictionaries for the barcode: adf mapping file. Both are passed from the front end.  If this function is not called,
@@ -121,12 +117,12 @@ namespace MeltaLor
         /// <returns>true if succeeded</returns>
         public bool SetBarcodeDictionaries(Dictionary<string, string> ADFActionBarcodeDictionary, Dictionary<string, string> CodeTypeBarcodeDictionary)
         {
-			// Both dictionaries must be non-null. Otherwise false is returned and neither field
+			// Both dictionaries must be non-null. Otherwise false is returned and neither property
 			// changes.
 			if (ADFActionBarcodeDictionary != null && CodeTypeBarcodeDictionary != null)
 			{
-                this._ADFActionBarcodeDictionary = ADFActionBarcodeDictionary;
-                this._CodeTypeBarcodeDictionary = CodeTypeBarcodeDictionary;
+                this.ADFActionBarcodeDictionary = ADFActionBarcodeDictionary;
+                this.CodeTypeBarcodeDictionary = CodeTypeBarcodeDictionary;
                 return true;
 			}
 			return false;

@@ -88,5 +88,17 @@ namespace Desktop.Tests.MeltaLorTests
 
             Assert.Single(rule.AdfCriteriaCollection[1]);
         }
+
+        [Fact]
+        public void BarcodeDictionariesSetFromTheFrontEndAreTheGlobalDataDictionaries()
+        {
+            var globalData = new Adf2GlobalData();
+            var actions = new Dictionary<string, string> { { "21", "Send remaining data" } };
+            var codeTypes = new Dictionary<string, string> { { "03", "QR Code" } };
+
+            Assert.True(globalData.SetBarcodeDictionaries(actions, codeTypes));
+            Assert.Same(actions, globalData.ADFActionBarcodeDictionary);
+            Assert.Same(codeTypes, globalData.CodeTypeBarcodeDictionary);
+        }
     }
 }
