@@ -45,9 +45,9 @@ namespace MeltaLor
 
         public bool Add(ScannerPlugIn PlugIn)
         {
-            // Only compares and reports a match; the plug-in is not stored, and ScannerPlugIns
-            // stays empty. A plug-in without versions returns null Models, which makes this throw.
-            if (PlugIn.Models.Equals(this._Model))
+            // Only reports whether the plug-in lists this model; the plug-in is not stored, and
+            // ScannerPlugIns stays empty. A plug-in without versions lists no model.
+            if (PlugIn.Models != null && PlugIn.Models.Contains(this._Model))
             {
                 return true;
             }
