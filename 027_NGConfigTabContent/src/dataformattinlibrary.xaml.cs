@@ -596,9 +596,9 @@ namespace NGConfigTabContent
                         {
                             importedFileName = names[names.Length - 1];
                         }
-                        // A Success return is shown with the "no new rules" message, and any other
-                        // code with the "imported successfully" message.
-                        if (ApplicationManager.GetManager().ImportADFRule(importFileNames[index], false, out importedADFLibrary) == IOReturnCodes.Success)
+                        // Only IOC_ERROR_NONE (rules added) is shown with the "imported successfully"
+                        // message; Success (no new rules) and a failed import get the import-error one.
+                        if (ApplicationManager.GetManager().ImportADFRule(importFileNames[index], false, out importedADFLibrary) != IOReturnCodes.IOC_ERROR_NONE)
                         {
                             //The file "{0}" does not contain any new rules.
                             MessageDialog messageDialog = new MessageDialog();
