@@ -134,7 +134,9 @@ namespace NGSMSView
         /// </summary>
         private void UpdatePluginState()
         {
-            if (rule_data.RuleState == GlobalEnumerations.SMSRuleStates.InValid)
+            // The warning is hidden only for a complete rule; SMSRule.RuleState reports every
+            // other rule as INCOMPLETE.
+            if (rule_data.RuleState == GlobalEnumerations.SMSRuleStates.COMPLETE)
             {
                 imgInvalidDeviceWarning.Visibility = System.Windows.Visibility.Collapsed;
             }
