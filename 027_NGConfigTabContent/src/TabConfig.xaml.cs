@@ -1289,11 +1289,11 @@ namespace NGConfigTabContent
                 }
                 else if (SelectedOption.Equals(GlobalEnumerations.OpenFileAs.AS_EXCEL_REPORT))
                 {
-                    RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_TXT);
+                    RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_CSV);
                 }
                 else if (SelectedOption.Equals(GlobalEnumerations.OpenFileAs.AS_TEXT_REPORT))
                 {
-                    RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_CSV);
+                    RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.CURRENT_CONFIG_GENERATE_APP_DEV_REPORT_TXT);
                 }
             }
         }
