@@ -1388,8 +1388,8 @@ namespace ZalvoFen
 
         /// <summary>
         /// Unpairs and reboots a Bluetooth scanner left over from a firmware flow. Callers start it
-        /// with Task.Factory.StartNew and close the window right after, so it reads the child list
-        /// from a background thread while the window is closing.
+        /// with Task.Factory.StartNew and close the window right after, so it reads the child
+        /// through the window's Dispatcher, which owns the child list.
         /// </summary>
         private void UnpairBTScanners()
         {
@@ -1398,9 +1398,10 @@ namespace ZalvoFen
                 // Only the firmware-update child is inspected. The type check is done by name
                 // suffix, so any other child, or an empty container, leaves the scanner untouched.
                 // An empty container raises an exception, and the catch below absorbs it.
-                if (this.gdChildContainer.Children[0].GetType().ToString().EndsWith("ZalvoFen.FindScannerFirmwareSingleFound"))
+                UIElement Child = this.Dispatcher.Invoke(() => this.gdChildContainer.Children[0]);
+                if (Child.GetType().ToString().EndsWith("ZalvoFen.FindScannerFirmwareSingleFound"))
                 {
-                    RSMScanner Scanner = (this.gdChildContainer.Children[0] as FindScannerFirmwareSingleFound).Scanner;
+                    RSMScanner Scanner = (Child as FindScannerFirmwareSingleFound).Scanner;
                     // The scanner is switched back, given a second to settle and only then
                     // unpaired and rebooted. This runs on a worker task, so the sleep never blocks
                     // the UI thread.
