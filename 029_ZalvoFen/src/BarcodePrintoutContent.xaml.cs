@@ -1543,14 +1543,12 @@ namespace ZalvoFen
 
                     case GlobalEnumerations.ReportTypes.PAIRING:
                     case GlobalEnumerations.ReportTypes.BATCH_REPORT:
-                    case GlobalEnumerations.ReportTypes.TRIGGER_BAR:
-                    case GlobalEnumerations.ReportTypes.TRIGGER_SELECTION_BAR:
                     case GlobalEnumerations.ReportTypes.QA_REPORT:
                     case GlobalEnumerations.ReportTypes.CONTACTSCAN_RPT:
                     case GlobalEnumerations.ReportTypes.NANO_REPORT:
                     case GlobalEnumerations.ReportTypes.TRAINING_REPORT:
                         // The pairing value is passed as the barcode for every type in this group.
-                        // SINGLEBARCODE and SELECTION types use _SingleBarcode instead.
+                        // SINGLEBARCODE, SELECTION and TRIGGER types use _SingleBarcode instead.
                         appMgr.RefreshSingleBarcodeReport(_BarcodeReportType, _DefaultPairingBarcode, ref PrintBINDER);
                         docViewer.Document = PrintBINDER.Document;
                         break;
@@ -1605,6 +1603,8 @@ namespace ZalvoFen
 
                     case GlobalEnumerations.ReportTypes.SINGLEBARCODE_REPORT:
                     case GlobalEnumerations.ReportTypes.SELECTION_BARCODE_REPORT:
+                    case GlobalEnumerations.ReportTypes.TRIGGER_BAR:
+                    case GlobalEnumerations.ReportTypes.TRIGGER_SELECTION_BAR:
                         appMgr.RefreshSingleBarcodeReport(_BarcodeReportType, _SingleBarcode, ref PrintBINDER);
                         docViewer.Document = PrintBINDER.Document;
                         break;
