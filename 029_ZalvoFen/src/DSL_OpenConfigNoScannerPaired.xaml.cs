@@ -27,7 +27,7 @@ namespace ZalvoFen
 
         private void btnCancel_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.AsCancel);
+            RaiseNGMessageDialogRoutedEvent(GlobalEnumerations.MessageActionType.Cancel);
         }
         /// <summary>
         /// Bubbles the chosen action as an NGMessageRoutedEvent so the hosting window decides how
