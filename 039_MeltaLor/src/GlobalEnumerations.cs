@@ -4740,9 +4740,9 @@ namespace MeltaLor
             AS_BROWSER_REPORT,
             AS_EXCEL_REPORT,
             AS_TEXT_REPORT,
-            CSVString,
-            ReportString,
-            SegString,
+            CSVString = AS_EXCEL_REPORT,
+            ReportString = AS_BROWSER_REPORT,
+            SegString = AS_TEXT_REPORT,
         }
 
         public enum FieldAction
