@@ -148,7 +148,7 @@ namespace DorriLia
                         break;
                     case ReportTypes.TRIGGER_BAR:
                     case ReportTypes.TRIGGER_SELECTION_BAR:
-                        // The dialog passes its pairing default here; the trigger barcode is the one it opened with.
+                        // The trigger barcode is the one the dialog opened with, whatever barcode is passed here.
                         report = TriggerBarcodeReportObj;
                         report.BarcodeTypeSelection = BarcodeTypes.BARCODE_TRIGGER_ASSIGNMENT;
                         BarcodeData = triggerBarcodeData;
