@@ -5446,7 +5446,7 @@ namespace MeltaLor
             COMPLETE, 
             INCOMPLETE,
             // Names the callers use; an alias is another spelling of a member above.
-            Valid,
+            Valid = COMPLETE,
         }
 
         public enum SMSPackageStates
