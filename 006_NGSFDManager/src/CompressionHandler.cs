@@ -101,8 +101,9 @@ namespace NGSFDManager
                 foreach (var packagePart in parts)
                 {
                     // Part URIs begin with "/", so concatenating gives "dest/part", and the
-                    // slashes are then turned into backslashes.
-                    var partTargetPath = destinationPackagePath + packagePart.Uri.OriginalString;
+                    // slashes are then turned into backslashes. A part name may hold the packed
+                    // file name escaped (a space as %20); unescaping gives that name back.
+                    var partTargetPath = destinationPackagePath + Uri.UnescapeDataString(packagePart.Uri.OriginalString);
                     partTargetPath = partTargetPath.Replace('/', '\\');
                     partTargetPath = Path.GetFullPath(partTargetPath);
                     // Rejects a part whose resolved path escapes the destination, for example

@@ -332,6 +332,11 @@ namespace NGSFDManager
                     package.Notes = packageNode.SelectSingleNode("notes").InnerText;
                     package.Version = packageNode.SelectSingleNode("version").InnerText;
                     var hash = packageNode.SelectSingleNode("hash").InnerText;
+                    if (hash != CreateMd5ForFolder(Filepath))
+                    {
+                        package.Status = GlobalEnumerations.SMSPackageStates.INVALID;
+                        return;
+                    }
                     var Nodes = xmlDoc.SelectNodes("//devices/device");
                     foreach (XmlNode deviceNode in Nodes)
                     {
@@ -796,13 +801,14 @@ namespace NGSFDManager
 
         /// <summary>
         /// Hashes the relative path in lower case and then the contents of each file, in ordinal
-        /// path order, as one MD5 stream. An empty folder never finalizes the hash, so md5.Hash
-        /// throws.
+        /// path order, as one MD5 stream. The top-level metadata.xml, which holds the hash, is left
+        /// out. An empty folder never finalizes the hash, so md5.Hash throws.
         /// </summary>
         private static string CreateMd5ForFolder(string path)
         {
             // include nested folders
             var files = Directory.GetFiles(path, "*.*", SearchOption.AllDirectories)
+                                 .Where(p => !p.Substring(path.Length + 1).Equals("metadata.xml", StringComparison.OrdinalIgnoreCase))
                                  .OrderBy(p => p).ToList();
 
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();

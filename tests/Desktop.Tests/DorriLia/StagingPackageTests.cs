@@ -21,7 +21,7 @@ namespace Desktop.Tests.DorriLia
     {
         // The main window's open of a staging package whose plug-in isn't installed here: the plug-in is imported
         // from the package, the rule takes it, and a re-save keeps the rule's configuration; a package without the
-        // plug-in's file is reported as an install failure.
+        // plug-in's file no longer matches the folder hash it was saved with and is refused as invalid.
         [Fact]
         public void OpeningImportsThePackagesPluginAndReSavingKeepsItsConfiguration()
         {
@@ -59,7 +59,7 @@ namespace Desktop.Tests.DorriLia
             plugins = PluginStore.Manager();
             try
             {
-                Assert.Equal(GlobalEnumerations.SMSPackageStates.SMS_INSTALL_FAIL, manager.GetSFDPackage(noPlugin, false).Status);
+                Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSFDPackage(noPlugin, false).Status);
 
                 SMSPackage read = manager.GetSFDPackage(file, false);
                 Assert.Equal(GlobalEnumerations.SMSPackageStates.OpenSuccess, read.Status);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
 using System.Xml;
 using BelveDex;
 using DorriLia;
@@ -61,6 +63,14 @@ namespace Desktop.Tests.NGSFDManagerTests
             // Each rule's plug-in is found in the package under the name rebuilt from its full name (025 imports it from there).
             Assert.EndsWith("Resources\\Plug-ins\\" + second.Plugin.FullNameEx + ".SCNPLG", read.Rules[1].PluginFilename);
 
+            // A packed configuration changed after saving no longer matches the folder hash kept in metadata.xml.
+            string changed = Path.Combine(work, "Changed.sfdpkg");
+            File.Copy(file, changed);
+            string entry;
+            using (ZipArchive zip = ZipFile.OpenRead(changed))
+                entry = zip.Entries.Single(e => e.FullName.EndsWith("Front_desk.scncfg")).FullName;
+            SMSPackageManagerTests.ChangeOneByte(changed, entry, "Front desk", "Front desz");
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(changed).Status);
             SMSPackageManagerTests.ChangeOneByte(file, "metadata.xml", "Lobby", "Lobbz");
             Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(file).Status);
             Assert.Equal(GlobalEnumerations.SMSPackageStates.MISSING, manager.GetSDFPackage(Path.Combine(work, "none.sfdpkg")).Status);
