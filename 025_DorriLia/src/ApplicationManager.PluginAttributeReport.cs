@@ -188,7 +188,10 @@ namespace DorriLia
                 dialog.RestoreDirectory = true;
                 dialog.Title = DorriLiaRes.SaveAppDevReport;
                 dialog.FileName = ReportName;
-                dialog.ShowDialog();
+                if (dialog.ShowDialog() != DialogResult.OK)
+                {
+                    return GlobalEnumerations.IOReturnCodes.Cancel;
+                }
                 // The file is written only when FileName is non-empty. FileName starts out as
                 // ReportName.
                 if (dialog.FileName != "")
