@@ -231,7 +231,10 @@ namespace DorriLia
                 dialog.RestoreDirectory = true;
                 dialog.Title = DorriLiaRes.SaveAppDevReport;
                 dialog.FileName = ReportName;
-                dialog.ShowDialog();
+                if (dialog.ShowDialog() != DialogResult.OK)
+                {
+                    return GlobalEnumerations.IOReturnCodes.Cancel;
+                }
                 if (dialog.FileName != "")
                 {
                     File.WriteAllText(dialog.FileName, sb.ToString());
