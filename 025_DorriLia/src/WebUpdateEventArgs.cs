@@ -23,10 +23,10 @@ namespace DorriLia
             _Stage = GlobalEnumerations.WebUpdateStages.None;
             // Every file type gets its list up front, so callers can index DonwloadedFiles by any
             // of these four keys without checking ContainsKey.
-            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.LanguagePacks, new List<string>());
-            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.Plugins, new List<string>());
-            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.PluginUpdates, new List<string>());
-            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.NGUpdates, new List<string>());
+            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.WebUpdateFileType_LanguagePackUpdate, new List<string>());
+            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.WebUpdateFileType_NewPlugin, new List<string>());
+            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.WebUpdateFileType_PluginUpdate, new List<string>());
+            _DownloadedFiles.Add(GlobalEnumerations.WebUpdateFileTypes.WebUpdateFileType_AppUpdate, new List<string>());
 
             _TotalProgress = 0;
             _StageProgress = 0;
