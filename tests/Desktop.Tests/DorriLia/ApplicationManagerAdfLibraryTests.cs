@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Desktop.Tests.DorriLia
 {
+    [Collection("ADF singletons")]
     public class ApplicationManagerAdfLibraryTests
     {
         [Fact]
