@@ -597,7 +597,7 @@ namespace NGConfigTabContent
                             importedFileName = names[names.Length - 1];
                         }
                         // Only IOC_ERROR_NONE (rules added) is shown with the "imported successfully"
-                        // message; Success (no new rules) and a failed import get the import-error one.
+                        // message; Success (no new rules) and a failed import get the "no new rules" one.
                         if (ApplicationManager.GetManager().ImportADFRule(importFileNames[index], false, out importedADFLibrary) != IOReturnCodes.IOC_ERROR_NONE)
                         {
                             //The file "{0}" does not contain any new rules.
