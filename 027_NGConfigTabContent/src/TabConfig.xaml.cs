@@ -689,6 +689,7 @@ namespace NGConfigTabContent
             }
             else
             {
+                IsConfigSavedEarlier = IsSaved;
                 //Multiple Mdfcode enabled and user doesnt save the new configuration
                 if (!IsSaved && isValidMdfRulesAvailable() && IsInValidMdfRulesAvailable())
                 {
@@ -714,8 +715,8 @@ namespace NGConfigTabContent
                     if (ConfigModifyContentScreen != null)
                         ConfigModifyContentScreen.UpdateRuleView();
                     ClearConfigurationStack(false); //save and program
-                    // Restores the saved flag to match the choice made in the prompt: true only if
-                    // the user chose to save there.
+                    // Restores the saved flag to what it was before the load, or, when a save
+                    // prompt was shown, to whether the user chose to save there.
                     IsSaved = IsConfigSavedEarlier;
                 }
             }
