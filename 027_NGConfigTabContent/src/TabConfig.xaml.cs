@@ -716,7 +716,7 @@ namespace NGConfigTabContent
                         ConfigModifyContentScreen.UpdateRuleView();
                     ClearConfigurationStack(false); //save and program
                     // Restores the saved flag to what it was before the load, or, when a save
-                    // prompt was shown, to whether the user chose to save there.
+                    // prompt was shown, to whether the save chosen there was written.
                     IsSaved = IsConfigSavedEarlier;
                 }
             }
@@ -851,8 +851,8 @@ namespace NGConfigTabContent
         }
 
         /// <summary>
-        /// YES saves through the routed event and returns true. NO stops the load. Any other answer
-        /// returns false but still allows the load.
+        /// YES saves through the routed event and returns whether the save was written. NO stops
+        /// the load. Any other answer returns false but still allows the load.
         /// </summary>
         private bool ShowSaveMDFConfigMsg()
         {
@@ -863,7 +863,7 @@ namespace NGConfigTabContent
             if (SaveConfigurationMessageDialog.ActionType == GlobalEnumerations.MessageActionType.YES)  //Yes
             {
                 RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.CURRENT_CONFIG_SAVE);
-                return true;
+                return IsSaved;
             }
             else if (SaveConfigurationMessageDialog.ActionType == GlobalEnumerations.MessageActionType.NO)  //No
             {
@@ -886,7 +886,7 @@ namespace NGConfigTabContent
             {
                 ClearEmptyRulesAndUpdateMdfRulesView();
                 RaiseNGActionRoutedEvent(GlobalEnumerations.GlobalActions.CURRENT_CONFIG_SAVE);
-                return true;
+                return IsSaved;
             }
             else if (SaveConfigurationMessageDialog.ActionType == GlobalEnumerations.MessageActionType.CANCEL ||
                      SaveConfigurationMessageDialog.ActionType == GlobalEnumerations.MessageActionType.NO) //No
