@@ -673,6 +673,7 @@ namespace NGConfigTabContent
                 DSlActiveDialog.SetMessageDialogType(GlobalEnumerations.MessageDialogType.INFORMATION_DLS_ACTIVE_MSG);
                 DSlActiveDialog.Owner = ApplicationManager.GetManager().MainWindowObject as Window;
                 DSlActiveDialog.ShowDialog();
+                continueLoadToScanner = DSlActiveDialog.ActionType == GlobalEnumerations.MessageActionType.CLOSE_DIALOG;
                 if (DSlActiveDialog.ActionType == GlobalEnumerations.MessageActionType.CLOSE_DIALOG)
                 {
                     UpdateConfigurationTabHeader();
@@ -722,8 +723,9 @@ namespace NGConfigTabContent
             }
 
             // Unpairing runs on a worker task so the UI thread does not wait through its
-            // one-second pause.
-            Task.Factory.StartNew(() => UnpairBTScanner(DOMScannerObj.Family));
+            // one-second pause, and only when the configuration went on to the load.
+            if (continueLoadToScanner)
+                Task.Factory.StartNew(() => UnpairBTScanner(DOMScannerObj.Family));
 
         }
 
