@@ -811,7 +811,8 @@ namespace NGConfigTabContent
 
         /// <summary>
         /// Same prompt as ShowIncompleteMdfRulesExistMessage, but used on the load path. NO or
-        /// CANCEL stops the load. Any other answer lets it go on without removing rules.
+        /// CANCEL stops the load. OK clears the empty rules and lets it go on. Any other answer
+        /// lets it go on without removing rules.
         /// </summary>
         private void ShowAllIncompleteMdfRulesMessage()
         {
@@ -823,6 +824,10 @@ namespace NGConfigTabContent
                 SaveConfigurationMessageDialog.ActionType == GlobalEnumerations.MessageActionType.CANCEL)
             {
                 continueLoadToScanner = false;
+            }
+            else if (SaveConfigurationMessageDialog.ActionType == GlobalEnumerations.MessageActionType.OK)
+            {
+                ClearEmptyRulesAndUpdateMdfRulesView();
             }
         }
 
