@@ -269,8 +269,8 @@ namespace RentaNex
                 {
 
 
-                    var firmware = Rule.Plugin.Firmware;
-                    if (!Rule.Plugin.PluginNameEx.Contains("LS2208"))
+                    var firmware = Rule.Plugin != null ? Rule.Plugin.Firmware : "";
+                    if (Rule.Plugin != null && !Rule.Plugin.PluginNameEx.Contains("LS2208"))
                     {
 
                         foreach (var com in Rule.Plugin.FirmwareComponents.Values)

@@ -136,5 +136,26 @@ namespace Desktop.Tests.RentaNexTests
             Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "DS81"), true);
             Directory.Delete(Path.Combine(PluginStore.Root, "Plug-ins", "LI42"), true);
         }
+
+        // 038 saves a package that is not complete once the user agrees: a rule with no plug-in chosen is left out.
+        [Fact]
+        public void RuleWithoutAPluginIsLeftOutOfTheSavedPackage()
+        {
+            string work = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            SMSPackageManager manager = SMSPackageManager.GetManager(DataDef);
+            SMSPackage package = manager.GetSMSPackage();
+            package.Name = "Lobby";
+            package.IsGlobalTriggersSelected = false;
+            SMSRule rule;
+            package.AddNewRule(out rule);
+            package.Filename = Path.Combine(work, "Lobby.smspkg");
+
+            Assert.Equal(GlobalEnumerations.IOReturnCodes.NoError, manager.SaveSMSPackage(package));
+
+            SMSPackage read = manager.GetSMSPackage(package.Filename);
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.Exctract, read.Status);
+            Assert.Empty(read.Rules);
+            Directory.Delete(work, true);
+        }
     }
 }
