@@ -451,10 +451,11 @@ namespace PelveMex
                 logger.Error(GetFunctionName(GetType().Name, PelveMex.Properties.PelveMexRes.GetADFRuleLibrary) + PelveMex.Properties.PelveMexRes.Exception + PelveMex.Properties.PelveMexRes.Colon + ex.Message);
                 throw new ADFRuleLibraryLoadingFailedException(PelveMex.Properties.PelveMexRes.UnknownExceptionOccu_Message + " " + ex.Message + "\n" + ex.StackTrace, ex);
             }
-            // Every successful load writes the merged result back to LibraryPath, even when
-            // filePath points to another file, such as an import source. This rewrites the main
-            // library and its self-hash on each call.
-            SaveRuleLibrary(FullRuleSetLibrary);
+            // Every successful load of LibraryPath writes the merged result back to it, rewriting
+            // the library and its self-hash. Another file, such as an import source, leaves the
+            // library as it is.
+            if (filePath == LibraryPath)
+                SaveRuleLibrary(FullRuleSetLibrary);
             return FullRuleSetLibrary;
         }
         public List<MeltaLor.IAdfRule> GetFullADFRuleLibrary(string filePathDefaultRules, List<MeltaLor.IAdfRule> existingRuleSet)
@@ -694,9 +695,8 @@ namespace PelveMex
                     throw new System.IO.FileNotFoundException(PelveMex.Properties.PelveMexRes.File + " " + LibraryPath + " " + PelveMex.Properties.PelveMexRes.NotFound);
                 }
 
-                // Loading the library also saves it. Loading the import file next overwrites
-                // LibraryPath with that file's rules plus defaults, and then SaveRuleLibrary below
-                // writes the combined list.
+                // Loading the library also saves it. Loading the import file next leaves
+                // LibraryPath as it is, and then SaveRuleLibrary below writes the combined list.
                 LibraryRules = GetADFRuleLibrary(LibraryPath);
 
                 // The import file must pass the self-hash check before it is parsed. Failure is

@@ -66,5 +66,25 @@ namespace Desktop.Tests.PelveMexTests
             Assert.Equal(new[] { "Rule 0", "Rule 1" }, library.GetADFRuleLibrary(library.LibraryPath).ConvertAll(r => r.Name));
             Assert.Equal(2, library.GetADFRuleLibrary(library.LibraryPath).Count);
         }
+
+        // Import reads the import file through GetADFRuleLibrary before it merges and saves; until
+        // that save the library file keeps its own rules.
+        [Fact]
+        public void ReadingAnotherLibraryFileLeavesTheLibraryFileAsItWas()
+        {
+            string dir = NewFolder();
+            ADFRuleLibrary library = ADFRuleLibrary.Instance;
+            library.LibraryPath = Path.Combine(dir, "AdfRuleLibrary.adf");
+            library.DefaultRuleLibraryPath = Path.Combine(dir, "none.adf");
+            library.ExportToFile(Rules(2), library.LibraryPath);
+            string import = Path.Combine(dir, "Import.adf");
+            List<IAdfRule> imported = Rules(1);
+            imported[0].Name = "Imported";
+            library.ExportToFile(imported, import);
+
+            Assert.Equal(new[] { "Imported" }, library.GetADFRuleLibrary(import).ConvertAll(r => r.Name));
+
+            Assert.Equal(new[] { "Rule 0", "Rule 1" }, library.GetADFRuleLibrary(library.LibraryPath).ConvertAll(r => r.Name));
+        }
     }
 }
