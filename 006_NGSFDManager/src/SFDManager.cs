@@ -285,7 +285,8 @@ namespace NGSFDManager
 
             if (File.Exists(TempFolder + "\\metadata.xml"))
             {
-                // The temp folder stays: the rules' plug-in and config paths point into it.
+                // The temp folder of a package read in full stays: the rules' plug-in and config
+                // paths point into it.
                 Package.ExtractedFilePath = TempFolder;
                 // Read the metadata file.
                 try
@@ -296,6 +297,18 @@ namespace NGSFDManager
                 {
                     Package.Status = GlobalEnumerations.SMSPackageStates.INVALID;
                     return Package;
+                }
+
+                if (Package.Status != GlobalEnumerations.SMSPackageStates.OK)
+                {
+                    try
+                    {
+                        Directory.Delete(TempFolder, true);
+                    }
+                    catch (System.Exception)
+                    {
+                        // Do not really care if folder was not delete as it is just a temp and the OS will delete the temp soonish.
+                    }
                 }
                 return Package;
             }

@@ -70,7 +70,10 @@ namespace Desktop.Tests.NGSFDManagerTests
             using (ZipArchive zip = ZipFile.OpenRead(changed))
                 entry = zip.Entries.Single(e => e.FullName.EndsWith("Front_desk.scncfg")).FullName;
             SMSPackageManagerTests.ChangeOneByte(changed, entry, "Front desk", "Front desz");
-            Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(changed).Status);
+            SMSPackage refused = manager.GetSDFPackage(changed);
+            Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, refused.Status);
+            // Only a package read in full keeps its unpacked folder.
+            Assert.False(Directory.Exists(refused.ExtractedFilePath));
             SMSPackageManagerTests.ChangeOneByte(file, "metadata.xml", "Lobby", "Lobbz");
             Assert.Equal(GlobalEnumerations.SMSPackageStates.INVALID, manager.GetSDFPackage(file).Status);
             Assert.Equal(GlobalEnumerations.SMSPackageStates.MISSING, manager.GetSDFPackage(Path.Combine(work, "none.sfdpkg")).Status);
