@@ -486,7 +486,8 @@ namespace RentaNex
             }
             if (File.Exists(target + "\\sms.ldf"))
             {
-                // The temp folder stays: the rules' plug-in and config paths point into it.
+                // The temp folder of a package read in full stays: the rules' plug-in and config
+                // paths point into it.
                 NewPackage.ExtractedFilePath = target;
                 try
                 {
@@ -501,6 +502,17 @@ namespace RentaNex
                 if (File.Exists(target + "\\3") || File.Exists(target + "\\2"))
                 {
                     NewPackage.GlobalData.EventOnPackageDownload = false;
+                }
+
+                try
+                {
+                    if (NewPackage.Status != GlobalEnumerations.SMSPackageStates.Exctract && Directory.Exists(target))
+                    {
+                        Directory.Delete(target, true);
+                    }
+                }
+                catch (Exception)
+                {
                 }
             }
             else

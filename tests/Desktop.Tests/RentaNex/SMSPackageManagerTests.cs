@@ -130,6 +130,8 @@ namespace Desktop.Tests.RentaNexTests
             SMSPackage changed = manager.GetSMSPackage(package.Filename);
             Assert.Equal(GlobalEnumerations.SMSPackageStates.Invalid, changed.Status);
             Assert.NotEqual("Lobbz", changed.Name);
+            // Only a package read in full keeps its unpacked folder.
+            Assert.False(Directory.Exists(changed.ExtractedFilePath));
 
             Assert.Equal(GlobalEnumerations.SMSPackageStates.FileError, manager.GetSMSPackage(Path.Combine(work, "none.smspkg")).Status);
             Directory.Delete(work, true);
