@@ -748,11 +748,9 @@ namespace DorriLia
                                     // joined into one range cell on a single line.
                                     if (!pKey.Value.Equals(""))
                                     {
-                                        // This writes the comma-free value back into the
-                                        // parameter's own value entry, so the change stays in the
-                                        // scanner data.
-                                        pKey.Value = pKey.Value.Replace(",", " ");
-                                        outputType = outputType + "[" + pKey.Value + "] - " + pKey.Caption + " ";
+                                        // Commas in the value become spaces in the report only;
+                                        // the parameter's own value entry keeps them.
+                                        outputType = outputType + "[" + pKey.Value.Replace(",", " ") + "] - " + pKey.Caption + " ";
                                     }
                                 }
                                 paraValues.AppendLine(outputType + "," + attributeDescription);
