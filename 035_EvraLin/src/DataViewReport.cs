@@ -804,7 +804,8 @@ namespace EvraLin
 
                 scanItemCount = 0;
                 // Reads the enumerator set in DocInitPage, so only the items chosen for the report
-                // type are written.
+                // type are written. It is reset first, so a second save writes the items again.
+                queryScans.Reset();
                 while (queryScans.MoveNext())
                 {
                     DataViewInfo scanItem = (DataViewInfo)(queryScans.Current);
