@@ -509,7 +509,7 @@ namespace NGCheckForUpdates
                     else
                     {
                         // Unsubscribe, then publish the downloaded set and the pending plugin list
-                        // on UpdateInfo before listeners are told the download is complete.
+                        // on UpdateInfo before listeners are told how the download ended.
                         IxmeRel.GetManager().WebDownloadEvent -= autoUpdateWebDownloadEventHandler;
                         IxmeRel.GetManager().WebDownloadProgressEvent -= autoUpdateWebDownloadProgressEventHandler;
                         this.UpdateInfo.AutoDownloadWebUpdates = webUpdates;
@@ -864,7 +864,8 @@ namespace NGCheckForUpdates
 
         /// <summary>
         /// Starts the combined plugin download. An empty list completes the download phase at once
-        /// as APP_DOWNLOAD_COMPLETE.
+        /// as APP_DOWNLOAD_COMPLETE, or as UpdatedFileDownloadFailed after the application
+        /// download failed.
         /// </summary>
         private void AutoDownloadPlugInUpdates()
         {
@@ -883,7 +884,10 @@ namespace NGCheckForUpdates
             }
             else
             {
-                curState = GlobalEnumerations.AutoUpdateState.APP_DOWNLOAD_COMPLETE;
+                if (AppDownloadErrorOccured)
+                    curState = GlobalEnumerations.AutoUpdateState.UpdatedFileDownloadFailed;
+                else
+                    curState = GlobalEnumerations.AutoUpdateState.APP_DOWNLOAD_COMPLETE;
                 autoDownloadCompleteEvent.Set();
             }
         }

@@ -155,6 +155,33 @@ namespace Desktop.Tests.NGCheckForUpdatesTests
             });
         }
 
+        // The automatic download (AutoCheckForUpdates) whose application download fails on the connection, with no
+        // plug-in to download after it: the run ends as a failed update download, which the start tab shows as its
+        // network error, not as APP_DOWNLOAD_COMPLETE.
+        [Fact]
+        public void AutoDownloadWhoseApplicationDownloadFailsEndsAsAFailedDownload()
+        {
+            typeof(ApplicationManager).GetField("_AppManager", Field).SetValue(null, FormatterServices.GetUninitializedObject(typeof(ApplicationManager)));
+            try
+            {
+                var auto = new AutoCheckForUpdates { UpdateInfo = new CheckForUpdatesInfo { UpdateType = GlobalEnumerations.CheckForUpdatesType.AllUpdates } };
+                FieldInfo flow = typeof(AutoCheckForUpdates).GetField("CurrentState", Field);
+                flow.SetValue(auto, Enum.Parse(flow.FieldType, "DownloadingAppUpdates"));
+                var done = new ManualResetEvent(false);
+                typeof(AutoCheckForUpdates).GetField("autoDownloadCompleteEvent", Field).SetValue(auto, done);
+
+                typeof(AutoCheckForUpdates).GetMethod("OnAutoUpdateWebDownloadEvent", Field)
+                    .Invoke(auto, new object[] { null, new WebDownloadStatusEventArgs(GlobalEnumerations.WebDownloadStates.ConnectionError) });
+
+                Assert.True(done.WaitOne(0));
+                Assert.Equal(GlobalEnumerations.AutoUpdateState.UpdatedFileDownloadFailed, typeof(AutoCheckForUpdates).GetField("curState", Field).GetValue(auto));
+            }
+            finally
+            {
+                typeof(ApplicationManager).GetField("_AppManager", Field).SetValue(null, null);
+            }
+        }
+
         // A check that finds the service stopped (AutoCheckForUpdates: it doesn't answer at the start) shows the start
         // tab's service-unavailable state, which checks again.
         [Fact]
