@@ -14,7 +14,7 @@ namespace MeltaLor
         private List<ADFRule> _Rules = new List<ADFRule>();
         private int _Index;
         private string _Name;
-        private ADFGlobalData _GlobalData;
+        private IAdfGlobalData _GlobalData;
 
         /// <summary>
         /// GlobalData is kept by reference, so rules added here are compared by identity against
