@@ -631,7 +631,7 @@ namespace MeltaLor
 
                             adfCriteriaItems = GlobalData.CriteriaLibrary.CriteriaGroupList[800].AdfCriteriaItems;
                             // Group 800 must contain an item whose Value is "2D". Otherwise Clone
-                            // is called on null and the exception is swallowed below.
+                            // is called on null and the exception reaches the caller.
                             AdfCriteriaItem aci = adfCriteriaItems.Where(x => x.Value == "2D").FirstOrDefault().Clone();
                             tmpCriteriaGroup.Add(aci);
                             criteriaGroupsList.Add(tmpCriteriaGroup);
@@ -663,7 +663,7 @@ namespace MeltaLor
             }
             catch (Exception)
             {
-                
+                throw;
             }
         }
 

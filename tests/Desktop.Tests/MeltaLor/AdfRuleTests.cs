@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MeltaLor;
 using Xunit;
@@ -73,6 +74,20 @@ namespace Desktop.Tests.MeltaLorTests
             Assert.Equal("2D", ((AdfCriteriaItem)((List<object>)saved[1])[0]).Value);
             Assert.NotSame(first, ((List<object>)saved[0])[0]);
             Assert.True(rule.CheckForPossibleLossOfData());
+        }
+
+        [Fact]
+        public void SavingCriteriaThatCannotBeReadTellsTheCallerAndKeepsTheSavedSection()
+        {
+            Adf2Rule rule = NewRule(Action(0xE1, "BSTR[]", "STRING"));
+            rule.CriteriaList.Add(new List<object> { new AdfCriteriaItem { GroupId = "200", CurrentValue = 12 } });
+            rule.CurrentCriteriaCollectionIndex = 1;
+            rule.SaveCriteriaToCriteriaCollection(false);
+
+            rule.CriteriaList.Add(new List<object> { new AdfCriteriaItem { GroupId = "abc" } });
+
+            Assert.Throws<FormatException>(() => rule.SaveCriteriaToCriteriaCollection(false));
+            Assert.Single(rule.AdfCriteriaCollection[1]);
         }
 
         [Fact]
