@@ -23,11 +23,12 @@ namespace MeltaLor
         }
         
         /// <summary>
-        /// _Model is never assigned here, so Name and Model keep their empty default.
+        /// The model takes the plug-in's name, the scanner the plug-in is made for.
         /// </summary>
         public ScannerModel(ScannerPlugIn PlugIn, string Description)
         {
             _Family = PlugIn.Family;
+            _Model = PlugIn.Name;
             _Description = Description;
             this.Add(PlugIn);
         }
@@ -35,6 +36,7 @@ namespace MeltaLor
         public ScannerModel(ScannerPlugIn PlugIn)
         {
             _Family = PlugIn.Family;
+            _Model = PlugIn.Name;
             _Description = "Undefined";
             this.Add(PlugIn);
         }
