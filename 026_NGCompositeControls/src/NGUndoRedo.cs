@@ -28,25 +28,26 @@ namespace NGCompositeControls
         {
             NewItem.CanUndo = true;
             this.HistoryStack.Add(NewItem);
-            // Points at the item before the newest, so the first undo returns the entry one before
-            // the last added.
-            CarrotIndex = HistoryStack.Count - 2;
+            // Points at the newest, so the first undo returns the entry just added; the last action
+            // goes back to its default, as a redo has nothing to take until an undo.
+            CarrotIndex = HistoryStack.Count - 1;
+            LastActionPerformed = MeltaLor.GlobalEnumerations.HistoryLastAction.UndoAction;
             return this.HistoryStack;
         }
         public HistoryItem UndoRequest()
         {
             // With CarrotIndex at -1 the history is empty or fully undone, and null is returned.
-            if (CarrotIndex - (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.RedoAction ? 2 : 0) < 0)
+            if (CarrotIndex - (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.RedoAction ? 1 : 0) < 0)
             {
                 //No more undo's
                 return null;
             }
-            // After a redo the index sits past the item just redone, so it steps back two to reach
-            // the item before it.
+            // After a redo the index sits past the item just redone, so it steps back one to reach
+            // that item.
             if (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.RedoAction)
             {
-                //we have previously pressed redo so want to back up 2 in the carrot index
-                CarrotIndex = CarrotIndex - 2;
+                //we have previously pressed redo so want to back up 1 in the carrot index
+                CarrotIndex = CarrotIndex - 1;
             }
             
             HistoryItem Current = this.HistoryStack[CarrotIndex];
@@ -92,16 +93,16 @@ namespace NGCompositeControls
         }
         public HistoryItem RedoRequest()
         {
-            if (CarrotIndex + (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.UndoAction ? 2 : 0) >= HistoryStack.Count)
+            if (CarrotIndex + (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.UndoAction ? 1 : 0) >= HistoryStack.Count)
             {
                 //No more Redo's
                 return null;
             }            
-            // After an undo the index sits below the item just undone, so it steps forward two.
+            // After an undo the index sits below the item just undone, so it steps forward one.
             if (LastActionPerformed == MeltaLor.GlobalEnumerations.HistoryLastAction.UndoAction)
             {
-                //we have previously pressed Undo so want to add 2 in the carrot index
-                this.CarrotIndex = this.CarrotIndex +2;
+                //we have previously pressed Undo so want to add 1 in the carrot index
+                this.CarrotIndex = this.CarrotIndex +1;
             }
 
             // The guard rejects an index at or above Count, so this indexer stays in range.
