@@ -644,8 +644,8 @@ namespace NGCompositeControls
         }
 
         /// <summary>
-        /// Unchecks standard check boxes only. isEnabled is only passed down and never used to
-        /// check boxes.
+        /// Checks the standard check boxes when isEnabled is true and unchecks them otherwise; other
+        /// controls are left as they are.
         /// </summary>
         void ToggleTicks(StackPanel container, bool isEnabled)
         {
@@ -666,7 +666,10 @@ namespace NGCompositeControls
                         NGCheckBoxStandard cb = container.Children[i] as NGCheckBoxStandard;
                         if (cb != null)
                         {
-                            cb.Uncheck();
+                            if (isEnabled)
+                                cb.Check();
+                            else
+                                cb.Uncheck();
                         }
                     }
                 }
