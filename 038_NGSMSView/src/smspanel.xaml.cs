@@ -400,7 +400,9 @@ namespace NGSMSView
                     break;
                 case (int)Positions.DEVICES:
                     current_position = Positions.DEVICES;
-                    BackNext(false);
+                    // ShrinkRules has put every rule back at its start, so a forward step opens
+                    // the selected rule's first page.
+                    BackNext(true);
                     break;
                 case (int)Positions.ADD_DEVICE_GROUP:
                     
