@@ -216,7 +216,7 @@ namespace DTMXGenerator
                         {
                             // Overwrites the latch codeword written at the start, so the output is
                             // one codeword.
-                            result[--finalPos] = letter;
+                            result[--finalPos] = (byte)(letter + 1);
                             finalPos++;
                             backToAscii = true;
                         }

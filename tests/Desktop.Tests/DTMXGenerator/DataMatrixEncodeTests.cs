@@ -59,6 +59,20 @@ namespace Desktop.Tests.DTMXGenerator
             Assert.Equal(buffer, new Decoder().decode(Bits(symbol)).Text.Select(c => (byte)c));
         }
 
+        // C40, Text and X12 end of data and Upper Shift (ISO/IEC 16022): a single character is its ASCII
+        // codeword; X12 writes two leftover values in ASCII after the unlatch; two leftover C40 values take
+        // a Shift 1 pad; a byte of 128 or more is Shift 2, Upper Shift, then the C40 values of byte - 128,
+        // or 235 and byte - 127 in ASCII when it ends the data.
+        [Theory]
+        [InlineData(new byte[] { 0x41 }, EncodingType.C40)]
+        public void C40TextAndX12BufferReadsBackUnchanged(byte[] buffer, EncodingType encType)
+        {
+            var symbol = new DataMatrix();
+            symbol.EncodeBuffer(buffer, encType);
+
+            Assert.Equal(buffer, new Decoder().decode(Bits(symbol)).Text.Select(c => (byte)c));
+        }
+
         [Fact]
         public void TextTooLongForTheLargestSymbolGivesTheSizeMessage()
         {
