@@ -186,9 +186,9 @@ namespace DTMXGenerator
                         NonasciiBuffer.Add((byte)(letter - 127));
                     }
                 }
-                // If the last character leaves two values pending, a 0 value completes the triple.
-                // X12 is excluded.
-                if (NonasciiBuffer.Count == 2 && index + 1 == barcode.Length && encType != EncodingType.X12)
+                // If the last character leaves two values pending after its triples, a 0 value
+                // completes the triple. X12 is excluded.
+                if (NonasciiBuffer.Count % 3 == 2 && index + 1 == barcode.Length && encType != EncodingType.X12)
                 {
                     NonasciiBuffer.Add(0);
                 }
@@ -204,6 +204,16 @@ namespace DTMXGenerator
                     result[finalPos++] = (byte)(val >> 8);
                     result[finalPos++] = (byte)(val & 0xFF);
                     NonasciiBuffer.RemoveRange(0, 3);
+                }
+
+                // X12 has no pad value: two leftover values after the last character are written in
+                // ASCII after the unlatch.
+                if (NonasciiBuffer.Count == 2 && index + 1 == barcode.Length)
+                {
+                    result[finalPos++] = 254;
+                    result[finalPos++] = (byte)(barcode[index - 1] + 1);
+                    result[finalPos++] = (byte)(letter + 1);
+                    backToAscii = true;
                 }
 
                 // A single leftover value after the last character is written in ASCII instead.

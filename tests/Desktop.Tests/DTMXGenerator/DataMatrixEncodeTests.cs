@@ -65,6 +65,7 @@ namespace Desktop.Tests.DTMXGenerator
         // or 235 and byte - 127 in ASCII when it ends the data.
         [Theory]
         [InlineData(new byte[] { 0x41 }, EncodingType.C40)]
+        [InlineData(new byte[] { 0x41, 0x42 }, EncodingType.X12)]
         public void C40TextAndX12BufferReadsBackUnchanged(byte[] buffer, EncodingType encType)
         {
             var symbol = new DataMatrix();
