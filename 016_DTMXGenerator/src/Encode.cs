@@ -164,26 +164,26 @@ namespace DTMXGenerator
                     {
                         return;
                     }
-                    NonasciiBuffer.Add(0);
+                    NonasciiBuffer.Add(1); /* Shift 2 */
                     NonasciiBuffer.Add(30); /* Upper shift */
-                    if (basicSet.IndexOf((char)(letter - 127)) >= 0 || (letter - 127 <= 3 && letter - 127 >= 0))
+                    if (basicSet.IndexOf((char)(letter - 128)) >= 0)
                     {
-                        NonasciiBuffer.Add((byte)(letter - 127));
+                        NonasciiBuffer.Add((byte)(basicSet.IndexOf((char)(letter - 128)) + 3));
                     }
-                    else if (letter - 127 >= 0 && letter - 127 <= 31)
+                    else if (letter - 128 >= 0 && letter - 128 <= 31)
                     {
                         NonasciiBuffer.Add(0);
-                        NonasciiBuffer.Add((byte)(letter - 127));
+                        NonasciiBuffer.Add((byte)(letter - 128));
                     }
-                    else if (shift2Set.IndexOf((char)(letter - 127)) >= 0)
+                    else if (shift2Set.IndexOf((char)(letter - 128)) >= 0)
                     {
                         NonasciiBuffer.Add(1);
-                        NonasciiBuffer.Add((byte)(letter - 127));
+                        NonasciiBuffer.Add((byte)shift2Set.IndexOf((char)(letter - 128)));
                     }
-                    else if (letter - 127 >= 96 && letter - 127 <= 127)
+                    else if (shift3Set.IndexOf((char)(letter - 128)) >= 0 || letter == 255)
                     {
                         NonasciiBuffer.Add(2);
-                        NonasciiBuffer.Add((byte)(letter - 127));
+                        NonasciiBuffer.Add((byte)(letter == 255 ? 31 : shift3Set.IndexOf((char)(letter - 128))));
                     }
                 }
                 // If the last character leaves two values pending after its triples, a 0 value
