@@ -245,7 +245,7 @@ namespace DTMXGenerator
                     {
                         result[finalPos++] = 254;
                         result[finalPos++] = 235;
-                        result[finalPos++] = (byte)(letter - 128);
+                        result[finalPos++] = (byte)(letter - 127);
                         backToAscii = true;
                     }
                 }

@@ -68,6 +68,7 @@ namespace Desktop.Tests.DTMXGenerator
         [InlineData(new byte[] { 0x41, 0x42 }, EncodingType.X12)]
         [InlineData(new byte[] { 0x41, 0xE1 }, EncodingType.C40)]
         [InlineData(new byte[] { 0xC1, 0x81, 0xA1, 0xE1, 0xFF, 0x41, 0x42 }, EncodingType.C40)]
+        [InlineData(new byte[] { 0x41, 0xC1 }, EncodingType.C40)]
         public void C40TextAndX12BufferReadsBackUnchanged(byte[] buffer, EncodingType encType)
         {
             var symbol = new DataMatrix();
