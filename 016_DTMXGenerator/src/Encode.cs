@@ -192,6 +192,12 @@ namespace DTMXGenerator
                 {
                     NonasciiBuffer.Add(0);
                 }
+                // A shifted last character whose second value would be left alone is written in
+                // ASCII below: its shift, the third value of a triple, becomes the 0 pad.
+                if (NonasciiBuffer.Count % 3 == 1 && index + 1 == barcode.Length && letter < 128 && basicVal < 0)
+                {
+                    NonasciiBuffer[NonasciiBuffer.Count - 2] = 0;
+                }
 
                 // A triple is emitted as soon as three values are buffered. One or two leftover
                 // values wait for the next character.

@@ -77,6 +77,17 @@ namespace Desktop.Tests.DTMXGenerator
             Assert.Equal(buffer, new Decoder().decode(Bits(symbol)).Text.Select(c => (byte)c));
         }
 
+        // "AB!" in C40 is A, B, Shift 2 and 0: the triple A, B, Shift 1 pad, then the unlatch and '!' in
+        // ASCII; no triple may end in a shift whose value never follows.
+        [Fact]
+        public void C40LastShiftedCharacterLeavesNoDanglingShift()
+        {
+            byte[] final = new byte[3000];
+            Encode.Ecncode(System.Text.Encoding.ASCII.GetBytes("AB!"), final, EncodingType.C40, -1, false);
+
+            Assert.Equal(new byte[] { 230, 89, 217, 254, 34 }, final.Take(5));
+        }
+
         [Fact]
         public void TextTooLongForTheLargestSymbolGivesTheSizeMessage()
         {
