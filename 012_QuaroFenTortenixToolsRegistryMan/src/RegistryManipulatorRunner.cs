@@ -102,13 +102,17 @@ namespace QuaroFen.Tortenix.Tools.RegistryManipulator
 
         private async Task<ConfigurationResult[]> Execute(string arguments, bool requiresElevation = false)
         {
-            // Not awaited, so the tool keeps running while the pipe is read; only a task that has
-            // already failed is awaited, to rethrow its exception.
+            // Not awaited, so the tool keeps running while the pipe is read; a task that has
+            // already failed is awaited at once, to rethrow its exception.
             var exectionResult = ExecuteRegmanProcess(arguments, requiresElevation);
             if (exectionResult.IsFaulted)
                 await exectionResult.ConfigureAwait(false);
 
-            return await ReadRegmanResult().ConfigureAwait(false);
+            // The tool's exit is awaited with the read and listed first, so a nonzero status
+            // surfaces as its exception, whether its results came back or the pipe timed out.
+            var readResult = ReadRegmanResult();
+            await Task.WhenAll(exectionResult, readResult).ConfigureAwait(false);
+            return readResult.Result;
         }
 
         private async Task<ConfigurationResult[]> ReadRegmanResult()

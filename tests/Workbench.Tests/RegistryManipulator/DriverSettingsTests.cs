@@ -28,5 +28,18 @@ namespace Workbench.Tests.RegistryManipulator
             Assert.Equal("{\"OperatingMode\":null,\"ExchangeLevel\":null,\"VoltageSequence\":{\"First\":3,\"Second\":2,\"Third\":1,\"IsDeviceDriverResposibleForVoltageSequence\":false},\"StopTrackingTime\":null}",
                 await client.GetStringAsync("api/driver/settings"));
         }
+
+        [Fact]
+        public async Task RegmanFailureFailsTheRequest()
+        {
+            using var server = await ServerProcess.Start();
+            // A file where regman keeps its registry: every value it reads fails, and it exits with
+            // that status after sending its results.
+            File.WriteAllText(server.RegistryPath, "");
+
+            var response = await server.Client.GetAsync("api/driver/settings");
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+            Assert.Contains("retry the operation", await response.Content.ReadAsStringAsync());
+        }
     }
 }

@@ -16,6 +16,11 @@ namespace Workbench.Tests.Server
 
         public HttpClient Client { get; } = new();
 
+        /// <summary>
+        /// Where the regman it starts keeps its registry (MONO_REGISTRY_PATH).
+        /// </summary>
+        public string RegistryPath => Path.Combine(_home, "registry");
+
         private ServerProcess()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -29,7 +34,7 @@ namespace Workbench.Tests.Server
             };
             start.Environment["XDG_CONFIG_HOME"] = _home;
             start.Environment["TMPDIR"] = _home;
-            start.Environment["MONO_REGISTRY_PATH"] = Path.Combine(_home, "registry");
+            start.Environment["MONO_REGISTRY_PATH"] = RegistryPath;
             _server = Process.Start(start);
             // Its log output is read and dropped, so a full pipe never stops the server.
             _server.OutputDataReceived += (_, _) => { };
